@@ -1,0 +1,9 @@
+using Entitas;
+
+/// <summary>
+/// Flag marking an entity as an AI state created by CreateAIState.
+/// </summary>
+[AI]
+public class AIStateComponent : IComponent 
+{
+}

@@ -1,0 +1,11 @@
+using Entitas;
+
+/// <summary>
+/// Holds an AoeInfo in both the Game and Combat contexts.
+/// </summary>
+[Game]
+[Combat]
+public class AoeInfoComponent : IComponent
+{
+    public AoeInfo value;
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Broad attack category used by combat logic.
+/// </summary>
+public enum AttackType
+{
+    MELEE,
+    RANGED,
+    SPELL,
+}

@@ -1,0 +1,13 @@
+public class AudioFilterStack : CustomStack<ProjectStar.AudioFilter>
+{
+    /// <summary>
+    /// Empties the stack by popping one item at a time until Count reaches zero.
+    /// </summary>
+    public void Clear()
+    {
+        while (Count > 0)
+        {
+            Pop();
+        }
+    }
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// None means nothing is blocked.
+/// </summary>
+public enum BlockType
+{
+    None,
+    BlockEverything,
+    BlockPlayerOnly,
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+[ExecuteInEditMode]
+public class BoxColliderGenerator : MonoBehaviour
+{
+}

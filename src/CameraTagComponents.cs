@@ -1,0 +1,17 @@
+using Entitas;
+using Entitas.CodeGeneration.Attributes;
+using Gardaro.Entitas;
+
+/// <summary>
+/// Unique flag with no data marking the main camera entity.
+/// </summary>
+[View, Unique]
+public class MainCameraComponent : IComponent
+{
+}
+
+[View, Unique]
+public class MapCameraComponent : IComponent
+{
+    public MapCameraBehaviour value;
+}

@@ -1,0 +1,11 @@
+using Dalnorio.Attributes;
+using Entitas;
+
+/// <summary>
+/// Flag marking an entity as able to respawn.
+/// </summary>
+[World()]
+public class CanRespawn : IComponent
+{
+   
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// Character gender choice.
+/// </summary>
+public enum CharacterGender
+{
+    MALE,
+    FEMALE,
+}

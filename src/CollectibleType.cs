@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// Kinds of pickup.
+/// </summary>
+public enum CollectibleType
+{
+    GOLD,
+    EXP,
+    CRYSTAL,
+}

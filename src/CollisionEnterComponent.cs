@@ -1,0 +1,9 @@
+using Entitas;
+
+/// <summary>
+/// Tag component for a collision enter.
+/// </summary>
+[Combat]
+public class CollisionEnterComponent : IComponent
+{
+}

@@ -1,0 +1,9 @@
+using Entitas;
+
+/// <summary>
+/// Tag component for a collision exit.
+/// </summary>
+[Combat]
+public class CollisionExitComponent : IComponent
+{
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// Physical or magical damage category.
+/// </summary>
+public enum CombatDamageType
+{
+    PHYSICAL,
+    MAGICAL,
+}

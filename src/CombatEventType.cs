@@ -1,0 +1,10 @@
+using UnityEngine;
+
+/// <summary>
+/// Event kind, attack or heal.
+/// </summary>
+public enum CombatEventType
+{
+    ATTACK,
+    HEAL,
+}

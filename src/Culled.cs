@@ -1,0 +1,7 @@
+using Entitas;
+
+/// <summary>
+/// Flag component in the Game context with no data.
+/// </summary>
+[Game]
+public class Culled : IComponent { }

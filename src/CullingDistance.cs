@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// Camera culling range preset.
+/// </summary>
+public enum CullingDistance
+{
+    NORMAL,
+    NEAR,
+    FAR
+}

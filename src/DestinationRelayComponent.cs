@@ -1,0 +1,11 @@
+using Entitas;
+using Relays;
+
+/// <summary>
+/// Holds a parameterless Sigtrap Relay.
+/// </summary>
+[Game]
+public class DestinationRelayComponent : IComponent
+{
+    public Relay reachedDestinationEvents;
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+[System.Serializable]
+public class DialogueChoiceInfo
+{
+    public DialogueChoiceType choiceType;
+    /// <summary>
+    /// Text for this choice.
+    /// </summary>
+    public Line displayMessage;
+}

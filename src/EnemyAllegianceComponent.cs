@@ -1,0 +1,10 @@
+using DG.Tweening;
+using Entitas;
+
+/// <summary>
+/// Tag component marking enemy allegiance.
+/// </summary>
+[Combat, Game]
+public class EnemyAllegianceComponent : IComponent
+{
+}

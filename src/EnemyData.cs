@@ -1,0 +1,11 @@
+using System;
+
+/// <summary>
+/// Pairs a string value with a spawn count.
+/// </summary>
+[Serializable]
+public class EnemyData
+{
+    public string value;
+    public int spawnNum;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class EnemyShipCannonAttackConfig : ShipCannonAttackConfig
+{
+    public GameObject ShipFireTell;
+}

@@ -1,0 +1,17 @@
+namespace Entitas.CodeGeneration.Attributes {
+  /* This class is used to make it conditionally compile between
+   * Entitas.CodeGeneration.Attributes and Entitas.
+   * The attributes must exist in both namespaces!
+   * This is not required when your project doesn't have an Entitas.Unity.dll and you
+   * can simply use UnityEngine instead
+  */
+}
+
+namespace ProjectStar {
+
+  using Entitas.CodeGeneration.Attributes;
+
+  [GUI]
+  [Unique]
+  public class HasOverlappingNavigationTrackersComponent : IComponent { }
+}

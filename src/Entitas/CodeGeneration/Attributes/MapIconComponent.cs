@@ -1,0 +1,25 @@
+namespace Entitas.CodeGeneration.Attributes {
+  /* This class is used to make it conditionally compile between
+   * Entitas.CodeGeneration.Attributes and Entitas.
+   * The attributes must exist in both namespaces!
+   * This is not required when your project doesn't have an Entitas.Unity.dll and you
+   * can simply use UnityEngine instead
+  */
+}
+
+namespace ProjectStar {
+
+  using Entitas.CodeGeneration.Attributes;
+  using UnityEngine;
+
+  [GUI]
+  public class MapIconComponent : IComponent {
+    [EntityIndex] public MapIconType mapIconType;
+    /// <summary>
+    /// Icons are looked up by their world collider, which must be unique per icon.
+    /// </summary>
+    [PrimaryEntityIndex] public Collider worldCollider;
+    public MapIcon value;
+    public GameEntity worldEntityLink;
+  }
+}

@@ -1,0 +1,10 @@
+using Entitas;
+
+/// <summary>
+/// Game context component holding one EquipmentEffects value.
+/// </summary>
+[Game]
+public class EquipmentEffectsComponent : IComponent
+{
+    public EquipmentEffects value;
+}

@@ -1,0 +1,11 @@
+using Entitas;
+using Entitas.CodeGeneration.Attributes;
+
+/// <summary>
+/// Unique, unlike EquippedSpellsComponent, which has one instance per owner.
+/// </summary>
+[Game, Unique]
+public class EquippedPlayerShipSpellsComponent : IComponent
+{
+	public EquippedSpells value;
+}

@@ -1,0 +1,9 @@
+using System;
+
+/// <summary>
+/// Marker attribute with no members. It can only be placed on classes.
+/// </summary>
+[AttributeUsage(AttributeTargets.Class)]
+public class HideProjectileEnterAttribute : Attribute
+{
+}

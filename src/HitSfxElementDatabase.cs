@@ -1,0 +1,20 @@
+using UnityEngine;
+
+public class HitSfxElementDatabase : AddressableSingletonScriptableObject<HitSfxElementDatabase>
+{
+    [UnityEngine.Serializable]
+    public class ElementSfxDict : UnitySerializedDictionary<ElementalType, SoundData> { }
+    [SerializeField]
+    private ElementSfxDict dictionary;
+
+    /// <summary>
+    /// Returns false and a default sound when the element has no entry; there is no fallback sound.
+    /// </summary>
+    public bool TryGetHitSfx(ElementalType elementType, out SoundData sound)
+    {
+        if (!dictionary.TryGetValue(elementType, out sound))
+            return false;
+
+        return true;
+    }
+}

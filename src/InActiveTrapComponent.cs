@@ -1,0 +1,7 @@
+using Entitas;
+
+/// <summary>
+/// A flag only, separate from InactiveComponent.
+/// </summary>
+[Game]
+public class InActiveTrapComponent : IComponent { }

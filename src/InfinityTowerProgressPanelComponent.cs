@@ -1,0 +1,12 @@
+using Entitas;
+using Entitas.CodeGeneration.Attributes;
+
+/// <summary>
+/// Unique: one tower progress panel.
+/// </summary>
+[GUI]
+[Unique]
+public class InfinityTowerProgressPanelComponent : IComponent
+{
+    public InfinityTowerProgressPanel value;
+}

@@ -1,0 +1,11 @@
+using HutongGames.PlayMaker;
+
+[ActionCategory("Custom - Infinity Tower")]
+public class InfinityTowerShowEntranceLight : InfinityTowerFSMActionBase
+{
+	public override void OnEnter()
+	{
+		manager.RestoreEntranceLight();
+		Finish();
+	}
+}

@@ -1,0 +1,13 @@
+using Entitas.CodeGeneration.Attributes;
+using Entitas;
+using Entitas.Unity;
+
+/// <summary>
+/// Unique: one instance title panel.
+/// </summary>
+[GUI]
+[Unique]
+public class InstanceTitlePanelComponent : IComponent
+{
+    public InstanceTitlePanel value;
+}

@@ -1,0 +1,34 @@
+using System.Collections.Generic;
+using UnityEngine;
+using Sigtrap.Relays;
+
+/// <summary>
+/// Lazily creates one relay per key, so subscribers and raisers share an instance without setup.
+/// </summary>
+public class KeyEvents
+{
+    Dictionary<KeyData, Relay> keyObtained = new Dictionary<KeyData, Relay>();
+
+    public Relay GetKeyEvent(KeyData keyData)
+    {
+        // The first request for a key creates and stores its relay; later requests return that
+        // same relay.
+        if (keyObtained.TryGetValue(keyData, out var r))
+        {
+            return r;
+        }
+        else
+        {
+            r = new Relay();
+            keyObtained.Add(keyData, r);
+            return r;
+        }
+    }
+
+    public Relay GetKeyEvent(string guid)
+    {
+        // A guid the database cannot resolve is still passed on as the dictionary key.
+        var keyData = AddressableSingletonScriptableObject<KeyDatabase>.Instance.GetEntry(guid);
+        return GetKeyEvent(keyData);
+    }
+}

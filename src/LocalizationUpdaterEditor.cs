@@ -1,0 +1,10 @@
+using TMPro;
+using UnityEngine;
+using UnityEngine.Localization.Tables;
+
+/// <summary>
+/// Has no members.
+/// </summary>
+public class LocalizationUpdaterEditor : MonoBehaviour
+{
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+using Entitas;
+using Entitas.CodeGeneration.Attributes;
+//----------------------------------------------------------------------
+[Game]
+public class LootDropEventComponent : IComponent
+{
+}

@@ -1,0 +1,10 @@
+using Entitas;
+using Entitas.CodeGeneration.Attributes;
+
+[Game]
+public class MeleeAttackCommandComponent : IComponent {
+    /// <summary>
+    /// The attack configuration to run for this command.
+    /// </summary>
+    public UnitMainAttackConfig config;
+}

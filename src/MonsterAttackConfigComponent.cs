@@ -1,0 +1,10 @@
+using Entitas;
+
+/// <summary>
+/// Holds a UnitAttackConfig for an AI entity.
+/// </summary>
+[AI]
+public class MonsterAttackConfigComponent : IComponent 
+{
+    public UnitAttackConfig value;
+}

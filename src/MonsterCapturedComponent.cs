@@ -1,0 +1,7 @@
+using Entitas;
+
+/// <summary>
+/// A flag only.
+/// </summary>
+[Game]
+public class MonsterCapturedComponent : IComponent {}

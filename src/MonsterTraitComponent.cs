@@ -1,0 +1,8 @@
+using DesperateDevs.Extensions;
+using Entitas;
+
+[Game]
+public class MonsterTraitComponent : IComponent
+{
+    public MonsterTraitsTypes traits;
+}

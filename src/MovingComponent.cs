@@ -1,0 +1,8 @@
+using Entitas;
+using UnityEngine;
+
+/// <summary>
+/// A flag only.
+/// </summary>
+[Game]
+public class MovingComponent : IComponent { }

@@ -1,0 +1,7 @@
+using Entitas;
+
+/// <summary>
+/// A flag marking NPCs.
+/// </summary>
+[Game]
+public class NPCComponent : IComponent { }

@@ -1,0 +1,10 @@
+using Entitas;
+using UnityEngine;
+
+[Game]
+public class ParticleEffectComponent : IComponent {
+    /// <summary>
+    /// A reference to the Unity ParticleSystem.
+    /// </summary>
+    public ParticleSystem value;
+}

@@ -1,0 +1,9 @@
+using Entitas;
+using Entitas.CodeGeneration.Attributes;
+using UnityEngine;
+
+/// <summary>
+/// A flag only.
+/// </summary>
+[Game]
+public class PlayerCharacterComponent : IComponent { }

@@ -1,0 +1,7 @@
+using Entitas;
+
+/// <summary>
+/// A flag; the counterpart of EnemyOwnedProxyComponent.
+/// </summary>
+[Game, Combat]
+public class PlayerOwnedProxyComponent : IComponent { }

@@ -1,0 +1,7 @@
+using Entitas;
+
+/// <summary>
+/// A flag for the previous frame's rolling state.
+/// </summary>
+[Game]
+public class PreviouslyRollingComponent : IComponent { }

@@ -1,0 +1,7 @@
+using Entitas;
+
+/// <summary>
+/// A flag while a destination relay is processed.
+/// </summary>
+[Game]
+public class ProcessingDestinationRelayComponent : IComponent { }

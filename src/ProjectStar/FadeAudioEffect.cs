@@ -1,0 +1,30 @@
+using System;
+using DG.Tweening;
+namespace ProjectStar
+{
+    /// <summary>
+    /// Fades the current zone's music and ambience together over playDuration.
+    /// </summary>
+    [Serializable]
+    public class FadeAudioEffect : ScreenEffectBase
+    {
+        public FadeTransition fadeTransition;
+
+        public override void Play(System.Action completionCallback)
+        {
+            // Returns without calling completionCallback when there is no zone or no audio
+            // settings, and the success path never calls it either.
+            if (!Contexts.sharedInstance.world.hasCurrentSceneZoneVisual)
+            {
+                return;
+            }
+            AudioSettings zoneAudioSettings = Contexts.sharedInstance.world.currentSceneZoneVisual.data.zoneAudioSettings;
+            if (zoneAudioSettings == null)
+            {
+                return;
+            }
+            Contexts.sharedInstance.audio.FadeAudio(fadeTransition, AudioType.Music, zoneAudioSettings.baseAudio, playDuration, 0.0f);
+            Contexts.sharedInstance.audio.FadeAudio(fadeTransition, AudioType.Ambience, zoneAudioSettings.ambienceAudio, playDuration, 0.0f);
+        }
+    }
+}

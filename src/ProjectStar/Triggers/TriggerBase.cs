@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace ProjectStar.Triggers
+{
+    /// <summary>
+    /// Common asset base for all trigger parts.
+    /// </summary>
+    public abstract class TriggerBase : ScriptableObject
+    {
+    }
+}

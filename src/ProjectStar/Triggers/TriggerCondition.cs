@@ -1,0 +1,10 @@
+namespace ProjectStar.Triggers
+{
+    /// <summary>
+    /// Returns whether the owning trigger may proceed.
+    /// </summary>
+    public abstract class TriggerCondition : TriggerBase
+    {
+        public abstract bool Execute();
+    }
+}

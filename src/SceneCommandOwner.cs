@@ -1,0 +1,8 @@
+using Entitas;
+using Entitas.CodeGeneration.Attributes;
+
+[Framework]
+[Unique]
+public class SceneCommandOwner : IComponent
+{
+}

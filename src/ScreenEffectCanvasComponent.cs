@@ -1,0 +1,12 @@
+using Entitas;
+using Entitas.CodeGeneration.Attributes;
+using Gardaro.Entitas;
+
+/// <summary>
+/// Unique GUI flag with no data for the screen effect canvas.
+/// </summary>
+[GUI,Unique]
+public class ScreenEffectCanvasComponent : IComponent
+{
+
+}

@@ -1,0 +1,11 @@
+using Entitas;
+using Entitas.CodeGeneration.Attributes;
+
+/// <summary>
+/// Unique per Game context; holds the GenericCamFocus instance for ship entry.
+/// </summary>
+[Game, Unique]
+public class ShipEnterCamFocusRuntimeScreenEffectComponent : IComponent
+{
+	public GenericCamFocus ScreenEffect;
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+using Entitas;
+
+/// <summary>
+/// Change it via Replace so reactive systems see the new ShipFeedbackState.
+/// </summary>
+[Game]
+public class ShipFeedbackStateComponent : IComponent
+{
+    public ShipFeedbackState value;
+}

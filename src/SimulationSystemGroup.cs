@@ -1,0 +1,11 @@
+using Entitas;
+using ProjectStar;
+
+public class SimulationSystemGroup : Feature
+{
+    public SimulationSystemGroup(Contexts contexts)
+    {
+        Add(new GameStateSystems(contexts));
+        Add(new GameplaySystems(contexts));
+    }
+}

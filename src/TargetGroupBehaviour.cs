@@ -1,0 +1,8 @@
+using Cinemachine;
+using UnityEngine;
+
+/// <summary>
+/// Declares no members of its own.
+/// </summary>
+public class TargetGroupBehaviour : MonoBehaviour {
+}

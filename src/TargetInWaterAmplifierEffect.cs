@@ -1,0 +1,25 @@
+using UnityEngine;
+
+public class TargetInWaterAmplifierEffect : EffectConfigBase, IPreCombatEffect
+{
+    public DamageMultiplier multiplier;
+
+    public void ProcessPreCombatEffect(CombatContext context, GameEntity source, GameEntity target, CombatEvent combatEvent)
+    {
+        // Skips targets not flagged as water-based, so this multiplier only applies against them.
+        if (!combatEvent.attackEventInfo.attackInfo.eventFlags.HasFlag(CombatEventFlags.TARGET_IS_WATER_BASED)) {
+            return;
+        }
+
+        // Two pooled copies are added, one for the message and one for the calculation; since both
+        // join the same list, that list has two entries for this effect.
+        var messageMultiplier = AddressableSingletonScriptableObject<GenericPoolHandler>.Instance.GetObjFromPool<DamageMultiplier>();
+        var calculationMultiplier = AddressableSingletonScriptableObject<GenericPoolHandler>.Instance.GetObjFromPool<DamageMultiplier>();
+        // Init copies the configured values into the pooled instances, so the config asset is
+        // never put in the list itself.
+        messageMultiplier.Init(this.multiplier);
+        calculationMultiplier.Init(this.multiplier);
+        combatEvent.combatEventInfo.attackInfo.multipliers.Add(messageMultiplier);
+        combatEvent.combatEventInfo.attackInfo.multipliers.Add(calculationMultiplier);
+    }
+}

@@ -1,0 +1,13 @@
+using Entitas;
+using Entitas.CodeGeneration.Attributes;
+using UnityEngine;
+
+/// <summary>
+/// Unique: one flags-info display.
+/// </summary>
+[GUI]
+[Unique]
+public class UIMewGameFlagsInfoComponent : IComponent
+{
+    public UIMewGameFlagsInfo value;
+}

@@ -1,0 +1,7 @@
+using Entitas;
+
+/// <summary>
+/// Flag only; its presence marks the unit, and no duration is stored.
+/// </summary>
+[Game]
+public class UndamageableUnitComponent : IComponent { }

@@ -1,0 +1,8 @@
+using Entitas;
+using UnityEngine;
+
+[Game]
+public class WaterRipplesParticlesComponent : IComponent
+{
+	public ParticleSystem value;
+}

@@ -1,0 +1,4 @@
+using Entitas;
+
+[Game]
+public class Waypoint : IComponent {}

@@ -1,0 +1,11 @@
+using Entitas;
+using Entitas.CodeGeneration.Attributes;
+
+/// <summary>
+/// Not unique: focus panels may exist per entity.
+/// </summary>
+[GUI]
+public class WorldDialogueFocusPanelComponent : IComponent
+{
+    public WorldDialogueFocusPanel value;
+}

@@ -1,0 +1,12 @@
+using Entitas;
+using Entitas.CodeGeneration.Attributes;
+using UnityEngine;
+
+/// <summary>
+/// Not unique: each speaker entity can have its own dialogue bubble.
+/// </summary>
+[GUI]
+public class WorldDialoguePanelComponent : IComponent
+{
+    public WorldDialoguePanel value;
+}
