@@ -1,0 +1,287 @@
+// Stand-in for the Unity engine: Time, Application, Debug, PlayerPrefs, JsonUtility, Resources.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text.Json;
+using System.Text.Json.Serialization.Metadata;
+using UnityEngine.StandIn;
+
+namespace UnityEngine
+{
+    public static class Time
+    {
+        static double now, unscaled, fixedT, realtime;
+        static float dt, udt;
+        public static float timeScale { get; set; } = 1f;
+        public static float fixedDeltaTime { get; set; } = 0.02f;
+        public static float maximumDeltaTime { get; set; } = 1f / 3f;
+        public static float deltaTime => Engine.InFixedStep ? fixedDeltaTime : dt;
+        public static float unscaledDeltaTime => udt;
+        public static float smoothDeltaTime => dt;
+        public static float fixedUnscaledDeltaTime => fixedDeltaTime;
+        public static float time => Engine.InFixedStep ? (float)fixedT : (float)now;
+        public static double timeAsDouble => now;
+        public static float unscaledTime => (float)unscaled;
+        public static double unscaledTimeAsDouble => unscaled;
+        public static float fixedTime { get => (float)fixedT; internal set => fixedT = value; }
+        public static float realtimeSinceStartup => (float)realtime;
+        public static double realtimeSinceStartupAsDouble => realtime;
+        public static float timeSinceLevelLoad => (float)now;
+        public static int frameCount { get; private set; }
+        public static bool inFixedTimeStep => Engine.InFixedStep;
+        internal static void Advance(float frame)
+        {
+            frameCount++;
+            udt = Mathf.Min(frame, maximumDeltaTime);
+            dt = udt * timeScale;
+            now += dt; unscaled += udt; realtime += frame;
+        }
+    }
+
+    public enum RuntimePlatform
+    {
+        OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13, LinuxEditor = 16,
+        WebGLPlayer = 17, WSAPlayerX86 = 18, WSAPlayerX64 = 19, WSAPlayerARM = 20, PS4 = 25, XboxOne = 27, tvOS = 31, Switch = 32, Stadia = 34,
+        GameCoreXboxSeries = 36, GameCoreXboxOne = 37, PS5 = 38
+    }
+    public enum SystemLanguage { Afrikaans, Arabic, Basque, Belarusian, Bulgarian, Catalan, Chinese, Czech, Danish, Dutch, English, Estonian, Faroese, Finnish, French, German, Greek, Hebrew, Hungarian, Icelandic, Indonesian, Italian, Japanese, Korean, Latvian, Lithuanian, Norwegian, Polish, Portuguese, Romanian, Russian, SerboCroatian, Slovak, Slovenian, Spanish, Swedish, Thai, Turkish, Ukrainian, Vietnamese, ChineseSimplified, ChineseTraditional, Unknown, Hungarian2 = 45 }
+    public enum LogType { Error, Assert, Warning, Log, Exception }
+    public enum StackTraceLogType { None, ScriptOnly, Full }
+    public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
+
+    public static class Application
+    {
+        public delegate void LogCallback(string condition, string stackTrace, LogType type);
+        static readonly Dictionary<LogType, StackTraceLogType> traces = new Dictionary<LogType, StackTraceLogType>();
+        public static event LogCallback logMessageReceived;
+        public static event LogCallback logMessageReceivedThreaded;
+        public static event Action quitting;
+        public static event Func<bool> wantsToQuit;
+        public static event Action<bool> focusChanged;
+        public static string persistentDataPath { get { var p = Engine.PersistentDataPath; Directory.CreateDirectory(p); return p; } }
+        public static string dataPath => Engine.AssetsPath;
+        public static string streamingAssetsPath => Path.Combine(Engine.AssetsPath, "StreamingAssets");
+        public static string temporaryCachePath { get { var p = Path.Combine(Engine.PersistentDataPath, "Cache"); Directory.CreateDirectory(p); return p; } }
+        public static string consoleLogPath => Engine.ConsoleLogPath;
+        public static RuntimePlatform platform => RuntimePlatform.WindowsPlayer;
+        public static bool isEditor => false;
+        public static bool isPlaying => true;
+        public static bool isMobilePlatform => false;
+        public static bool isConsolePlatform => false;
+        public static bool isFocused => true;
+        public static bool isBatchMode => false;
+        public static bool genuine => true;
+        public static string version { get; set; } = "1.0";
+        public static string unityVersion => "2021.3.0f1";
+        public static string productName { get; set; } = "ProjectStar";
+        public static string companyName { get; set; } = "";
+        public static string identifier { get; set; } = "";
+        public static string buildGUID => "";
+        public static int targetFrameRate { get; set; } = -1;
+        public static bool runInBackground { get; set; }
+        public static SystemLanguage systemLanguage => SystemLanguage.English;
+        public static NetworkReachability internetReachability => NetworkReachability.ReachableViaLocalAreaNetwork;
+        public static ThreadPriority backgroundLoadingPriority { get; set; } = ThreadPriority.Normal;
+        public static void Quit() => Quit(0);
+        public static void Quit(int exitCode)
+        {
+            if (wantsToQuit != null && wantsToQuit.GetInvocationList().Cast<Func<bool>>().Any(f => !f())) return;
+            ExitCode = exitCode; Engine.QuitRequested = true;
+        }
+        internal static int ExitCode;
+        internal static void OnQuitting() => quitting?.Invoke();
+        public static void OpenURL(string url) => Debug.Log("OpenURL: " + url);
+        public static StackTraceLogType GetStackTraceLogType(LogType t) => traces.TryGetValue(t, out var s) ? s : StackTraceLogType.ScriptOnly;
+        public static void SetStackTraceLogType(LogType t, StackTraceLogType s) => traces[t] = s;
+        internal static void Raise(string message, string trace, LogType type) { logMessageReceived?.Invoke(message, trace, type); logMessageReceivedThreaded?.Invoke(message, trace, type); }
+    }
+    public enum ThreadPriority { Low, BelowNormal, Normal, High = 4 }
+
+    public static class Debug
+    {
+        static readonly object gate = new object();
+        static StreamWriter file; static string filePath;
+        public static bool isDebugBuild => false;
+        public static bool developerConsoleVisible { get; set; }
+        static void Write(LogType type, object message, string trace = "")
+        {
+            var text = message is string s ? s : message?.ToString() ?? "Null";
+            lock (gate)
+            {
+                (type == LogType.Log ? Console.Out : Console.Error).WriteLine(text);
+                try
+                {
+                    if (filePath != Engine.ConsoleLogPath) { file?.Dispose(); filePath = Engine.ConsoleLogPath; Directory.CreateDirectory(Path.GetDirectoryName(filePath)); file = new StreamWriter(filePath, true) { AutoFlush = true }; }
+                    file.WriteLine(text);
+                }
+                catch (IOException) { }
+            }
+            Application.Raise(text, trace, type);
+        }
+        public static void Log(object message) => Write(LogType.Log, message);
+        public static void Log(object message, Object context) => Write(LogType.Log, message);
+        public static void LogFormat(string format, params object[] args) => Write(LogType.Log, string.Format(format, args));
+        public static void LogFormat(Object context, string format, params object[] args) => Write(LogType.Log, string.Format(format, args));
+        public static void LogWarning(object message) => Write(LogType.Warning, message);
+        public static void LogWarning(object message, Object context) => Write(LogType.Warning, message);
+        public static void LogWarningFormat(string format, params object[] args) => Write(LogType.Warning, string.Format(format, args));
+        public static void LogWarningFormat(Object context, string format, params object[] args) => Write(LogType.Warning, string.Format(format, args));
+        public static void LogError(object message) => Write(LogType.Error, message);
+        public static void LogError(object message, Object context) => Write(LogType.Error, message);
+        public static void LogErrorFormat(string format, params object[] args) => Write(LogType.Error, string.Format(format, args));
+        public static void LogErrorFormat(Object context, string format, params object[] args) => Write(LogType.Error, string.Format(format, args));
+        public static void LogException(Exception exception) => Write(LogType.Exception, $"{exception.GetType().FullName}: {exception.Message}", exception.StackTrace ?? "");
+        public static void LogException(Exception exception, Object context) => LogException(exception);
+        public static void LogAssertion(object message) => Write(LogType.Assert, message);
+        public static void Assert(bool condition) { if (!condition) Write(LogType.Assert, "Assertion failed"); }
+        public static void Assert(bool condition, object message) { if (!condition) Write(LogType.Assert, message); }
+        public static void Assert(bool condition, object message, Object context) { if (!condition) Write(LogType.Assert, message); }
+        public static void AssertFormat(bool condition, string format, params object[] args) { if (!condition) Write(LogType.Assert, string.Format(format, args)); }
+        public static void DrawLine(Vector3 start, Vector3 end, Color color = default, float duration = 0f, bool depthTest = true) { }
+        public static void DrawRay(Vector3 start, Vector3 dir, Color color = default, float duration = 0f, bool depthTest = true) { }
+        public static void Break() { }
+        public static void ClearDeveloperConsole() { }
+    }
+
+    public static class PlayerPrefs
+    {
+        // Kept as JSON in the persistent data folder; written by Save and at quit.
+        class Store { public Dictionary<string, int> ints { get; set; } = new(); public Dictionary<string, float> floats { get; set; } = new(); public Dictionary<string, string> strings { get; set; } = new(); }
+        static Store store; static string loadedFrom;
+        static string FilePath => Path.Combine(Engine.PersistentDataPath, "PlayerPrefs.json");
+        static Store S
+        {
+            get
+            {
+                if (store == null || loadedFrom != FilePath)
+                {
+                    loadedFrom = FilePath;
+                    store = File.Exists(loadedFrom) ? JsonSerializer.Deserialize<Store>(File.ReadAllText(loadedFrom)) ?? new Store() : new Store();
+                }
+                return store;
+            }
+        }
+        static void Drop(string key) { S.ints.Remove(key); S.floats.Remove(key); S.strings.Remove(key); }
+        public static void SetInt(string key, int value) { Drop(key); S.ints[key] = value; }
+        public static void SetFloat(string key, float value) { Drop(key); S.floats[key] = value; }
+        public static void SetString(string key, string value) { Drop(key); S.strings[key] = value; }
+        public static int GetInt(string key, int defaultValue = 0) => S.ints.TryGetValue(key, out var v) ? v : defaultValue;
+        public static float GetFloat(string key, float defaultValue = 0f) => S.floats.TryGetValue(key, out var v) ? v : defaultValue;
+        public static string GetString(string key, string defaultValue = "") => S.strings.TryGetValue(key, out var v) ? v : defaultValue;
+        public static bool HasKey(string key) => S.ints.ContainsKey(key) || S.floats.ContainsKey(key) || S.strings.ContainsKey(key);
+        public static void DeleteKey(string key) => Drop(key);
+        public static void DeleteAll() { store = new Store(); loadedFrom = FilePath; }
+        public static void Save()
+        {
+            if (store == null) return;
+            Directory.CreateDirectory(Path.GetDirectoryName(loadedFrom));
+            File.WriteAllText(loadedFrom, JsonSerializer.Serialize(store));
+        }
+    }
+
+    public static class JsonUtility
+    {
+        // Unity's rules: public or [SerializeField] fields, no properties, no engine object references.
+        internal static readonly JsonSerializerOptions Options = new JsonSerializerOptions
+        {
+            IncludeFields = true,
+            NumberHandling = System.Text.Json.Serialization.JsonNumberHandling.AllowNamedFloatingPointLiterals,
+            TypeInfoResolver = new DefaultJsonTypeInfoResolver { Modifiers = { Fields } }
+        };
+        static readonly JsonSerializerOptions Pretty = new JsonSerializerOptions(Options) { WriteIndented = true };
+        static void Fields(JsonTypeInfo info)
+        {
+            if (info.Kind != JsonTypeInfoKind.Object) return;
+            info.Properties.Clear();
+            foreach (var f in SerializedFields(info.Type))
+            {
+                var p = info.CreateJsonPropertyInfo(f.FieldType, f.Name);
+                p.Get = f.GetValue; p.Set = f.SetValue;
+                info.Properties.Add(p);
+            }
+        }
+        internal static IEnumerable<FieldInfo> SerializedFields(Type type)
+        {
+            var seen = new HashSet<string>();
+            for (var t = type; t != null && t != typeof(object) && t != typeof(Object) && t != typeof(ValueType); t = t.BaseType)
+                foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    if (Engine.Serialized(f) && !typeof(Object).IsAssignableFrom(f.FieldType) && !typeof(Delegate).IsAssignableFrom(f.FieldType) && seen.Add(f.Name)) yield return f;
+        }
+        public static string ToJson(object obj) => ToJson(obj, false);
+        public static string ToJson(object obj, bool prettyPrint) => obj == null ? "" : JsonSerializer.Serialize(obj, obj.GetType(), prettyPrint ? Pretty : Options);
+        public static T FromJson<T>(string json) => (T)FromJson(json, typeof(T));
+        public static object FromJson(string json, Type type)
+        {
+            if (string.IsNullOrEmpty(json)) return null;
+            if (typeof(ScriptableObject).IsAssignableFrom(type)) { var so = ScriptableObject.CreateInstance(type); FromJsonOverwrite(json, so); return so; }
+            return JsonSerializer.Deserialize(json, type, Options);
+        }
+        public static void FromJsonOverwrite(string json, object objectToOverwrite)
+        {
+            if (string.IsNullOrEmpty(json)) return;
+            using var doc = JsonDocument.Parse(json);
+            var fields = SerializedFields(objectToOverwrite.GetType()).ToDictionary(f => f.Name);
+            foreach (var prop in doc.RootElement.EnumerateObject())
+                if (fields.TryGetValue(prop.Name, out var f)) f.SetValue(objectToOverwrite, prop.Value.Deserialize(f.FieldType, Options));
+        }
+    }
+
+    public class TextAsset : Object
+    {
+        readonly string m_Text;
+        public TextAsset() : this("") { }
+        public TextAsset(string text) { m_Text = text; }
+        public string text => m_Text;
+        public byte[] bytes => System.Text.Encoding.UTF8.GetBytes(m_Text);
+        public override string ToString() => m_Text;
+    }
+
+    public class ResourceRequest : AsyncOperation
+    {
+        internal ResourceRequest(Object asset) : base(true) { this.asset = asset; }
+        public Object asset { get; }
+    }
+
+    public static class Resources
+    {
+        // Reads assets/<path>.json into a fresh ScriptableObject, or a text file into a TextAsset; anything else is not there.
+        public static Object Load(string path) => Load(path, typeof(Object));
+        public static T Load<T>(string path) where T : Object => Load(path, typeof(T)) as T;
+        public static Object Load(string path, Type type) => Engine.LoadAsset(path, type);
+        public static T[] LoadAll<T>(string path) where T : Object => LoadAll(path, typeof(T)).Cast<T>().ToArray();
+        public static Object[] LoadAll(string path) => LoadAll(path, typeof(Object));
+        public static Object[] LoadAll(string path, Type type)
+        {
+            var dir = Path.Combine(Engine.AssetsPath, path);
+            if (!Directory.Exists(dir)) return new Object[0];
+            return Directory.GetFiles(dir).Select(f => Load(Path.Combine(path, Path.GetFileNameWithoutExtension(f)), type)).Where(o => o != null).Distinct().ToArray();
+        }
+        public static ResourceRequest LoadAsync(string path) => new ResourceRequest(Load(path));
+        public static ResourceRequest LoadAsync<T>(string path) where T : Object => new ResourceRequest(Load<T>(path));
+        public static ResourceRequest LoadAsync(string path, Type type) => new ResourceRequest(Load(path, type));
+        public static void UnloadAsset(Object assetToUnload) { }
+        public static AsyncOperation UnloadUnusedAssets() => new AsyncOperation(true);
+    }
+}
+
+namespace UnityEngine.StandIn
+{
+    public static partial class Engine
+    {
+        /// <summary>Loads assets/&lt;path&gt;.json as a fresh instance of a ScriptableObject type (or a .txt/.json/.bytes file as a TextAsset); null when there is none.</summary>
+        public static Object LoadAsset(string path, Type type)
+        {
+            string Find(params string[] exts) => exts.Select(e => Path.Combine(AssetsPath, path + e)).FirstOrDefault(File.Exists);
+            if (type.IsAssignableFrom(typeof(TextAsset)) && type != typeof(Object) || type == typeof(Object) && Find(".txt", ".bytes") != null)
+            { var f = Find(".txt", ".json", ".bytes"); return f == null ? null : new TextAsset(File.ReadAllText(f)) { name = Path.GetFileName(path) }; }
+            var file = Find(".json");
+            if (file == null || !typeof(ScriptableObject).IsAssignableFrom(type)) return null;
+            var so = ScriptableObject.CreateInstance(type);
+            so.name = Path.GetFileName(path);
+            JsonUtility.FromJsonOverwrite(File.ReadAllText(file), so);
+            return so;
+        }
+    }
+}
