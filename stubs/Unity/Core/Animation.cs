@@ -1,0 +1,228 @@
+// Stand-in for the Unity engine: Animator, Animation, clips and curves (parameters and states kept, nothing animated).
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine
+{
+    public enum AnimatorControllerParameterType { Float = 1, Int = 3, Bool = 4, Trigger = 9 }
+    public enum AnimatorCullingMode { AlwaysAnimate, CullUpdateTransforms, CullCompletely }
+    public enum AnimatorUpdateMode { Normal, AnimatePhysics, UnscaledTime }
+    public class AnimatorControllerParameter
+    {
+        public string name { get; set; }
+        public int nameHash => Animator.StringToHash(name);
+        public AnimatorControllerParameterType type { get; set; }
+        public float defaultFloat { get; set; }
+        public int defaultInt { get; set; }
+        public bool defaultBool { get; set; }
+    }
+
+    public struct AnimatorStateInfo
+    {
+        internal int hash; internal float time, len, spd;
+        public int shortNameHash => hash;
+        public int fullPathHash => hash;
+        public int nameHash => hash;
+        public int tagHash => 0;
+        public float normalizedTime => time;
+        public float length => len;
+        public float speed => spd;
+        public float speedMultiplier => 1f;
+        public bool loop => false;
+        public bool IsName(string name) => Animator.StringToHash(name) == hash || Animator.StringToHash("Base Layer." + name) == hash;
+        public bool IsTag(string tag) => false;
+    }
+    public struct AnimatorClipInfo { public AnimationClip clip { get; internal set; } public float weight { get; internal set; } }
+
+    public class Motion : Object { }
+    public sealed class AnimationClip : Motion
+    {
+        readonly List<AnimationEvent> list = new List<AnimationEvent>();
+        public float length { get; set; }
+        public float frameRate { get; set; } = 60f;
+        public bool isLooping { get; set; }
+        public WrapMode wrapMode { get; set; }
+        public AnimationEvent[] events { get => list.ToArray(); set { list.Clear(); if (value != null) list.AddRange(value); } }
+        public void AddEvent(AnimationEvent e) => list.Add(e);
+    }
+    public enum WrapMode { Default = 0, Once = 1, Clamp = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
+    public sealed class AnimationEvent
+    {
+        public string functionName { get; set; }
+        public float time { get; set; }
+        public float floatParameter { get; set; }
+        public int intParameter { get; set; }
+        public string stringParameter { get; set; }
+        public Object objectReferenceParameter { get; set; }
+    }
+
+    public class RuntimeAnimatorController : Object
+    {
+        internal readonly List<AnimationClip> clips = new List<AnimationClip>();
+        public AnimationClip[] animationClips => clips.ToArray();
+    }
+    public class AnimatorOverrideController : RuntimeAnimatorController
+    {
+        readonly Dictionary<string, AnimationClip> overrides = new Dictionary<string, AnimationClip>();
+        public AnimatorOverrideController() { }
+        public AnimatorOverrideController(RuntimeAnimatorController controller) { runtimeAnimatorController = controller; }
+        public RuntimeAnimatorController runtimeAnimatorController { get; set; }
+        public AnimationClip this[string name] { get => overrides.TryGetValue(name, out var c) ? c : null; set => overrides[name] = value; }
+        public AnimationClip this[AnimationClip clip] { get => this[clip.name]; set => this[clip.name] = value; }
+        public int overridesCount => overrides.Count;
+    }
+
+    public abstract class StateMachineBehaviour : ScriptableObject
+    {
+        public virtual void OnStateEnter(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
+        public virtual void OnStateUpdate(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
+        public virtual void OnStateExit(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
+        public virtual void OnStateMove(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
+        public virtual void OnStateIK(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
+    }
+
+    public class Animator : Behaviour
+    {
+        readonly Dictionary<int, object> values = new Dictionary<int, object>();
+        readonly Dictionary<int, int> states = new Dictionary<int, int>();
+        readonly Dictionary<int, float> weights = new Dictionary<int, float>();
+        public static int StringToHash(string name)
+        {
+            // A stable 32-bit hash of the name (FNV-1a).
+            unchecked { uint h = 2166136261; foreach (char c in name ?? "") { h ^= c; h *= 16777619; } return (int)h; }
+        }
+        public RuntimeAnimatorController runtimeAnimatorController { get; set; }
+        public float speed { get; set; } = 1f;
+        public bool applyRootMotion { get; set; }
+        public bool keepAnimatorStateOnDisable { get; set; }
+        public AnimatorCullingMode cullingMode { get; set; }
+        public AnimatorUpdateMode updateMode { get; set; }
+        public int layerCount => Math.Max(1, weights.Count);
+        public bool isInitialized => runtimeAnimatorController != null;
+        public AnimatorControllerParameter[] parameters => new AnimatorControllerParameter[0];
+        public int parameterCount => 0;
+        T Get<T>(int id) => values.TryGetValue(id, out var v) && v is T t ? t : default;
+        public void SetBool(string name, bool value) => values[StringToHash(name)] = value;
+        public void SetBool(int id, bool value) => values[id] = value;
+        public bool GetBool(string name) => Get<bool>(StringToHash(name));
+        public bool GetBool(int id) => Get<bool>(id);
+        public void SetFloat(string name, float value) => values[StringToHash(name)] = value;
+        public void SetFloat(int id, float value) => values[id] = value;
+        public void SetFloat(string name, float value, float dampTime, float deltaTime) => SetFloat(name, value);
+        public void SetFloat(int id, float value, float dampTime, float deltaTime) => SetFloat(id, value);
+        public float GetFloat(string name) => Get<float>(StringToHash(name));
+        public float GetFloat(int id) => Get<float>(id);
+        public void SetInteger(string name, int value) => values[StringToHash(name)] = value;
+        public void SetInteger(int id, int value) => values[id] = value;
+        public int GetInteger(string name) => Get<int>(StringToHash(name));
+        public int GetInteger(int id) => Get<int>(id);
+        public void SetTrigger(string name) => values[StringToHash(name)] = true;
+        public void SetTrigger(int id) => values[id] = true;
+        public void ResetTrigger(string name) => values.Remove(StringToHash(name));
+        public void ResetTrigger(int id) => values.Remove(id);
+        public void Play(string stateName, int layer = -1, float normalizedTime = 0f) => Play(StringToHash(stateName), layer, normalizedTime);
+        public void Play(int stateNameHash, int layer = -1, float normalizedTime = 0f) => states[Math.Max(0, layer)] = stateNameHash;
+        public void PlayInFixedTime(string stateName, int layer = -1, float fixedTime = 0f) => Play(stateName, layer);
+        public void PlayInFixedTime(int stateNameHash, int layer = -1, float fixedTime = 0f) => Play(stateNameHash, layer);
+        public void CrossFade(string stateName, float duration, int layer = -1, float normalizedTimeOffset = 0f) => Play(stateName, layer);
+        public void CrossFade(int stateHash, float duration, int layer = -1, float normalizedTimeOffset = 0f) => Play(stateHash, layer);
+        public void CrossFadeInFixedTime(string stateName, float duration, int layer = -1, float fixedTimeOffset = 0f) => Play(stateName, layer);
+        public void CrossFadeInFixedTime(int stateHash, float duration, int layer = -1, float fixedTimeOffset = 0f) => Play(stateHash, layer);
+        public bool HasState(int layerIndex, int stateID) => states.TryGetValue(layerIndex, out var s) && s == stateID;
+        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) => new AnimatorStateInfo { hash = states.TryGetValue(layerIndex, out var s) ? s : 0, spd = speed };
+        public AnimatorStateInfo GetNextAnimatorStateInfo(int layerIndex) => default;
+        public AnimatorClipInfo[] GetCurrentAnimatorClipInfo(int layerIndex) => new AnimatorClipInfo[0];
+        public bool IsInTransition(int layerIndex) => false;
+        public float GetLayerWeight(int layerIndex) => weights.TryGetValue(layerIndex, out var w) ? w : layerIndex == 0 ? 1f : 0f;
+        public void SetLayerWeight(int layerIndex, float weight) => weights[layerIndex] = weight;
+        public void Rebind() { values.Clear(); states.Clear(); }
+        public void Update(float deltaTime) { }
+    }
+
+    public sealed class AnimationState
+    {
+        public string name { get; internal set; }
+        public AnimationClip clip { get; internal set; }
+        public float time { get; set; }
+        public float normalizedTime { get; set; }
+        public float speed { get; set; } = 1f;
+        public float length => clip?.length ?? 0f;
+        public bool enabled { get; set; }
+        public float weight { get; set; }
+        public WrapMode wrapMode { get; set; }
+    }
+
+    public sealed class Animation : Behaviour, IEnumerable
+    {
+        readonly List<AnimationState> list = new List<AnimationState>();
+        AnimationState playing;
+        public AnimationClip clip { get; set; }
+        public bool playAutomatically { get; set; } = true;
+        public WrapMode wrapMode { get; set; }
+        public bool isPlaying => playing != null;
+        public AnimationState this[string name] => list.Find(s => s.name == name);
+        public void AddClip(AnimationClip c, string newName) { list.RemoveAll(s => s.name == newName); list.Add(new AnimationState { name = newName, clip = c }); }
+        public int GetClipCount() => list.Count;
+        public bool Play() => clip != null ? Play(clip.name) : false;
+        public bool Play(string animation)
+        {
+            var s = this[animation] ?? (clip != null && clip.name == animation ? Add(clip) : null);
+            if (s == null) return false;
+            if (playing != null) playing.enabled = false;
+            playing = s; s.enabled = true; s.time = 0f; return true;
+        }
+        AnimationState Add(AnimationClip c) { AddClip(c, c.name); return this[c.name]; }
+        public bool IsPlaying(string name) => playing != null && playing.name == name;
+        public void Stop() { if (playing != null) playing.enabled = false; playing = null; }
+        public void Stop(string name) { if (IsPlaying(name)) Stop(); }
+        public void Rewind() { foreach (var s in list) s.time = 0f; }
+        public void Sample() { }
+        public IEnumerator GetEnumerator() => list.ToArray().GetEnumerator();
+    }
+
+    [Serializable]
+    public struct Keyframe
+    {
+        public float time, value, inTangent, outTangent;
+        public Keyframe(float time, float value) { this.time = time; this.value = value; inTangent = outTangent = 0f; }
+        public Keyframe(float time, float value, float inTangent, float outTangent) { this.time = time; this.value = value; this.inTangent = inTangent; this.outTangent = outTangent; }
+    }
+
+    [Serializable]
+    public class AnimationCurve
+    {
+        public Keyframe[] m_Curve;
+        public AnimationCurve(params Keyframe[] keys) { m_Curve = keys ?? new Keyframe[0]; }
+        public AnimationCurve() : this(new Keyframe[0]) { }
+        public Keyframe[] keys { get => (Keyframe[])m_Curve.Clone(); set => m_Curve = (Keyframe[])value.Clone(); }
+        public int length => m_Curve.Length;
+        public Keyframe this[int index] => m_Curve[index];
+        public int AddKey(float time, float value) => AddKey(new Keyframe(time, value));
+        public int AddKey(Keyframe key)
+        {
+            var l = m_Curve.ToList(); int i = l.FindIndex(k => k.time > key.time); if (i < 0) i = l.Count;
+            l.Insert(i, key); m_Curve = l.ToArray(); return i;
+        }
+        // Cubic Hermite between the keys, clamped outside them.
+        public float Evaluate(float t)
+        {
+            var k = m_Curve; if (k.Length == 0) return 0f;
+            if (t <= k[0].time) return k[0].value;
+            if (t >= k[k.Length - 1].time) return k[k.Length - 1].value;
+            int i = 0; while (t > k[i + 1].time) i++;
+            Keyframe a = k[i], b = k[i + 1]; float dt = b.time - a.time; if (dt <= 0f) return a.value;
+            if (float.IsInfinity(a.outTangent) || float.IsInfinity(b.inTangent)) return a.value;
+            float s = (t - a.time) / dt, s2 = s * s, s3 = s2 * s;
+            return (2 * s3 - 3 * s2 + 1) * a.value + (s3 - 2 * s2 + s) * dt * a.outTangent + (-2 * s3 + 3 * s2) * b.value + (s3 - s2) * dt * b.inTangent;
+        }
+        public static AnimationCurve Linear(float t0, float v0, float t1, float v1)
+        {
+            float slope = t1 == t0 ? 0f : (v1 - v0) / (t1 - t0);
+            return new AnimationCurve(new Keyframe(t0, v0, 0f, slope), new Keyframe(t1, v1, slope, 0f));
+        }
+        public static AnimationCurve EaseInOut(float t0, float v0, float t1, float v1) => new AnimationCurve(new Keyframe(t0, v0), new Keyframe(t1, v1));
+        public static AnimationCurve Constant(float t0, float t1, float v) => new AnimationCurve(new Keyframe(t0, v), new Keyframe(t1, v));
+    }
+}
