@@ -47,6 +47,9 @@ namespace UnityEngine
         public AnimationEvent[] events { get => list.ToArray(); set { list.Clear(); if (value != null) list.AddRange(value); } }
         public void AddEvent(AnimationEvent e) => list.Add(e);
     }
+    public enum PlayMode { StopSameLayer = 0, StopAll = 4 }
+    public enum QueueMode { CompleteOthers = 0, PlayNow = 2 }
+    public enum AnimationCullingType { AlwaysAnimate, BasedOnRenderers }
     public enum WrapMode { Default = 0, Once = 1, Clamp = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
     public sealed class AnimationEvent
     {
@@ -103,6 +106,11 @@ namespace UnityEngine
         public bool isInitialized => runtimeAnimatorController != null;
         public AnimatorControllerParameter[] parameters => new AnimatorControllerParameter[0];
         public int parameterCount => 0;
+        public AnimatorControllerParameter GetParameter(int index) => parameters[index];
+        // The controller's state machine behaviours are not loaded here.
+        public T GetBehaviour<T>() where T : StateMachineBehaviour => null;
+        public void WriteDefaultValues() { }
+        public void StopPlayback() { }
         T Get<T>(int id) => values.TryGetValue(id, out var v) && v is T t ? t : default;
         public void SetBool(string name, bool value) => values[StringToHash(name)] = value;
         public void SetBool(int id, bool value) => values[id] = value;
@@ -148,6 +156,7 @@ namespace UnityEngine
         public float time { get; set; }
         public float normalizedTime { get; set; }
         public float speed { get; set; } = 1f;
+        public float normalizedSpeed { get; set; } = 1f;
         public float length => clip?.length ?? 0f;
         public bool enabled { get; set; }
         public float weight { get; set; }
@@ -161,6 +170,7 @@ namespace UnityEngine
         public AnimationClip clip { get; set; }
         public bool playAutomatically { get; set; } = true;
         public WrapMode wrapMode { get; set; }
+        public AnimationCullingType cullingType { get; set; }
         public bool isPlaying => playing != null;
         public AnimationState this[string name] => list.Find(s => s.name == name);
         public void AddClip(AnimationClip c, string newName) { list.RemoveAll(s => s.name == newName); list.Add(new AnimationState { name = newName, clip = c }); }
@@ -173,6 +183,10 @@ namespace UnityEngine
             if (playing != null) playing.enabled = false;
             playing = s; s.enabled = true; s.time = 0f; return true;
         }
+        public bool Play(PlayMode mode) => Play();
+        public bool Play(string animation, PlayMode mode) => Play(animation);
+        // Nothing plays out here, so a queued clip starts once nothing else plays.
+        public AnimationState PlayQueued(string animation, QueueMode queue = QueueMode.CompleteOthers, PlayMode mode = PlayMode.StopSameLayer) { if (playing == null || queue == QueueMode.PlayNow) Play(animation); return this[animation]; }
         AnimationState Add(AnimationClip c) { AddClip(c, c.name); return this[c.name]; }
         public bool IsPlaying(string name) => playing != null && playing.name == name;
         public void Stop() { if (playing != null) playing.enabled = false; playing = null; }

@@ -142,6 +142,7 @@ namespace UnityEngine
         public static void DrawLine(Vector3 start, Vector3 end, Color color = default, float duration = 0f, bool depthTest = true) { }
         public static void DrawRay(Vector3 start, Vector3 dir, Color color = default, float duration = 0f, bool depthTest = true) { }
         public static void Break() { }
+        public static void DebugBreak() { }
         public static void ClearDeveloperConsole() { }
     }
 

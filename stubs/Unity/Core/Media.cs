@@ -9,9 +9,11 @@ namespace UnityEngine
         public int samples { get; internal set; }
         public int channels { get; internal set; } = 2;
         public int frequency { get; internal set; } = 44100;
+        public bool LoadAudioData() => true;
         public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream) =>
             new AudioClip { name = name, samples = lengthSamples, channels = channels, frequency = frequency, length = frequency > 0 ? (float)lengthSamples / frequency : 0f };
     }
+    public enum AudioSourceCurveType { CustomRolloff, SpatialBlend, ReverbZoneMix, Spread }
     public enum AudioRolloffMode { Logarithmic, Linear, Custom }
     public enum AudioVelocityUpdateMode { Auto, Fixed, Dynamic }
 
@@ -51,6 +53,8 @@ namespace UnityEngine
         public void Stop() { startedAt = -1f; }
         public void Pause() { }
         public void UnPause() { }
+        public bool isVirtual => false;
+        public void SetCustomCurve(AudioSourceCurveType type, AnimationCurve curve) { }
         public void PlayOneShot(AudioClip clip) { }
         public void PlayOneShot(AudioClip clip, float volumeScale) { }
         public static void PlayClipAtPoint(AudioClip clip, Vector3 position, float volume = 1f) { }
@@ -87,7 +91,7 @@ namespace UnityEngine
     {
         bool playing, emitting, paused;
         internal float duration_ = 5f, lifetime = 5f, speed = 5f, size = 1f, gravity, simSpeed = 1f;
-        internal bool loop_ = true, unscaled, playOnAwake_ = true;
+        internal bool loop_ = true, unscaled, playOnAwake_ = true, prewarm;
         internal MinMaxGradient color = Color.white;
         internal ParticleSystemStopAction stopAction_;
         internal ParticleSystemSimulationSpace space;
@@ -130,6 +134,7 @@ namespace UnityEngine
             internal MainModule(ParticleSystem s) { this.s = s; }
             public float duration { get => s.duration_; set => s.duration_ = value; }
             public bool loop { get => s.loop_; set => s.loop_ = value; }
+            public bool prewarm { get => s.prewarm; set => s.prewarm = value; }
             public bool playOnAwake { get => s.playOnAwake_; set => s.playOnAwake_ = value; }
             public MinMaxCurve startLifetime { get => s.lifetime; set => s.lifetime = value.constant; }
             public float startLifetimeMultiplier { get => s.lifetime; set => s.lifetime = value; }

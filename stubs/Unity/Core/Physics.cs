@@ -77,6 +77,7 @@ namespace UnityEngine
         public float angularDrag { get; set; } = 0.05f;
         public bool useGravity { get; set; } = true;
         public bool isKinematic { get; set; }
+        public bool freezeRotation { get => (constraints & RigidbodyConstraints.FreezeRotation) == RigidbodyConstraints.FreezeRotation; set => constraints = value ? constraints | RigidbodyConstraints.FreezeRotation : constraints & ~RigidbodyConstraints.FreezeRotation; }
         public bool detectCollisions { get; set; } = true;
         public RigidbodyConstraints constraints { get; set; }
         public RigidbodyInterpolation interpolation { get; set; }
@@ -173,6 +174,13 @@ namespace UnityEngine
         public static bool CheckBox(Vector3 center, Vector3 halfExtents, Quaternion orientation = default, int layermask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal) => false;
     }
 
+    public struct QueryParameters
+    {
+        public int layerMask; public bool hitMultipleFaces; public QueryTriggerInteraction hitTriggers; public bool hitBackfaces;
+        public QueryParameters(int layerMask = Physics.DefaultRaycastLayers, bool hitMultipleFaces = false, QueryTriggerInteraction hitTriggers = QueryTriggerInteraction.UseGlobal, bool hitBackfaces = false)
+        { this.layerMask = layerMask; this.hitMultipleFaces = hitMultipleFaces; this.hitTriggers = hitTriggers; this.hitBackfaces = hitBackfaces; }
+        public static QueryParameters Default => new QueryParameters(Physics.DefaultRaycastLayers);
+    }
     public struct BoundingSphere
     {
         public Vector3 position; public float radius;

@@ -5,8 +5,42 @@ using System.Collections.Generic;
 namespace UnityEngine
 {
     public class Texture : Object { public virtual int width { get; set; } public virtual int height { get; set; } }
-    public class Texture2D : Texture { public Texture2D(int width, int height) { this.width = width; this.height = height; } }
-    public class RenderTexture : Texture { public RenderTexture(int width, int height, int depth) { this.width = width; this.height = height; } }
+    public enum TextureFormat { Alpha8 = 1, RGB24 = 3, RGBA32 = 4, ARGB32 = 5 }
+    public enum RenderTextureFormat { ARGB32 = 0, Depth = 1, ARGBHalf = 2, Default = 7 }
+    public class Texture2D : Texture
+    {
+        public Texture2D(int width, int height) { this.width = width; this.height = height; }
+        public Texture2D(int width, int height, TextureFormat format, bool mipChain) : this(width, height) { }
+        // No image decoder here: the bytes are kept, the size stays.
+        public bool LoadImage(byte[] data) { this.data = data; return data != null && data.Length > 0; }
+        byte[] data;
+    }
+    public class RenderTexture : Texture
+    {
+        public RenderTexture(int width, int height, int depth) { this.width = width; this.height = height; }
+        public RenderTexture(int width, int height, int depth, RenderTextureFormat format) : this(width, height, depth) { }
+        public bool Create() => true;
+        public void Release() { }
+    }
+    public static class ColorUtility
+    {
+        public static string ToHtmlStringRGB(Color c) { Color32 k = c; return $"{k.r:X2}{k.g:X2}{k.b:X2}"; }
+        public static string ToHtmlStringRGBA(Color c) { Color32 k = c; return $"{k.r:X2}{k.g:X2}{k.b:X2}{k.a:X2}"; }
+        // #RGB, #RGBA, #RRGGBB, #RRGGBBAA or a few colour names.
+        public static bool TryParseHtmlString(string s, out Color color)
+        {
+            color = default;
+            if (string.IsNullOrEmpty(s)) return false;
+            var named = new System.Collections.Generic.Dictionary<string, Color> { ["red"] = Color.red, ["green"] = Color.green, ["blue"] = Color.blue, ["white"] = Color.white, ["black"] = Color.black, ["yellow"] = Color.yellow, ["cyan"] = Color.cyan, ["magenta"] = Color.magenta, ["grey"] = Color.gray, ["gray"] = Color.gray, ["clear"] = Color.clear };
+            if (s[0] != '#') { if (!named.TryGetValue(s.ToLowerInvariant(), out var n)) return false; color = n; return true; }
+            var h = s.Substring(1);
+            if (h.Length == 3 || h.Length == 4) h = string.Concat(System.Linq.Enumerable.Select(h, ch => new string(ch, 2)));
+            if (h.Length == 6) h += "FF";
+            if (h.Length != 8 || !uint.TryParse(h, System.Globalization.NumberStyles.HexNumber, null, out var v)) return false;
+            color = new Color32((byte)(v >> 24), (byte)(v >> 16), (byte)(v >> 8), (byte)v);
+            return true;
+        }
+    }
 
     public sealed class Sprite : Object
     {
@@ -20,6 +54,11 @@ namespace UnityEngine
 
     public sealed class Shader : Object
     {
+        public enum PropertyType { Color, Vector, Float, Range, Texture, Int }
+        // A stand-in shader declares no properties.
+        public int GetPropertyCount() => 0;
+        public string GetPropertyName(int index) => throw new IndexOutOfRangeException();
+        public PropertyType GetPropertyType(int index) => throw new IndexOutOfRangeException();
         static readonly Dictionary<string, int> ids = new Dictionary<string, int>();
         static readonly Dictionary<int, object> globals = new Dictionary<int, object>();
         public static int PropertyToID(string name) { lock (ids) { if (!ids.TryGetValue(name, out var id)) ids[name] = id = ids.Count + 1; return id; } }
@@ -88,6 +127,7 @@ namespace UnityEngine
         public void SetTexture(string name, Texture value) => props.SetTexture(name, value);
         public void SetTexture(int id, Texture value) => props.SetTexture(id, value);
         readonly HashSet<string> keywords = new HashSet<string>();
+        public void CopyPropertiesFromMaterial(Material m) { props.values.Clear(); foreach (var kv in m.props.values) props.values[kv.Key] = kv.Value; }
         public void EnableKeyword(string keyword) => keywords.Add(keyword);
         public void DisableKeyword(string keyword) => keywords.Remove(keyword);
         public bool IsKeywordEnabled(string keyword) => keywords.Contains(keyword);
@@ -110,6 +150,8 @@ namespace UnityEngine
         public int sortingLayerID { get; set; }
         public string sortingLayerName { get; set; } = "Default";
         public Bounds bounds => new Bounds(transform.position, Vector3.zero);
+        public Bounds localBounds { get; set; }
+        public MotionVectorGenerationMode motionVectorGenerationMode { get; set; }
         public Material sharedMaterial { get => shared.Length > 0 ? shared[0] : null; set => sharedMaterials = new[] { value }; }
         public Material[] sharedMaterials { get => (Material[])shared.Clone(); set { shared = value ?? new Material[0]; own = null; } }
         // Reading material gives this renderer its own copies, as Unity does.
@@ -134,7 +176,9 @@ namespace UnityEngine
         public Vector2 size { get; set; } = Vector2.one;
         public SpriteDrawMode drawMode { get; set; }
     }
+    public enum MotionVectorGenerationMode { Camera, Object, ForceNoMotion }
     public class MeshRenderer : Renderer { }
+    public class SkinnedMeshRenderer : Renderer { public bool updateWhenOffscreen { get; set; } public Mesh sharedMesh { get; set; } }
     public sealed class MeshFilter : Component { public Mesh mesh { get; set; } public Mesh sharedMesh { get => mesh; set => mesh = value; } }
     public sealed class Mesh : Object
     {
@@ -162,6 +206,7 @@ namespace UnityEngine
     public class TrailRenderer : Renderer
     {
         public float time { get; set; } = 5f;
+        public float widthMultiplier { get; set; } = 1f;
         public bool emitting { get; set; } = true;
         public float startWidth { get; set; } = 1f;
         public float endWidth { get; set; } = 1f;
@@ -170,6 +215,7 @@ namespace UnityEngine
         public void Clear() { }
     }
 
+    public enum TransparencySortMode { Default, Perspective, Orthographic, CustomAxis }
     public enum CameraClearFlags { Skybox = 1, Color = 2, SolidColor = 2, Depth = 3, Nothing = 4 }
     public sealed class Camera : Behaviour
     {
@@ -188,6 +234,20 @@ namespace UnityEngine
         public Color backgroundColor { get; set; }
         public CameraClearFlags clearFlags { get; set; } = CameraClearFlags.Skybox;
         public RenderTexture targetTexture { get; set; }
+        public TransparencySortMode transparencySortMode { get; set; }
+        public Vector3 transparencySortAxis { get; set; } = Vector3.forward;
+        float[] cullDistances = new float[32];
+        public float[] layerCullDistances { get => (float[])cullDistances.Clone(); set => cullDistances = (float[])value.Clone(); }
+        public void CalculateFrustumCorners(Rect viewport, float z, MonoOrStereoscopicEye eye, Vector3[] outCorners)
+        {
+            // Corners in camera space at distance z: bottom-left, top-left, top-right, bottom-right.
+            float h = HalfHeightAt(z), w = h * aspect;
+            for (int i = 0; i < 4; i++)
+            {
+                float vx = i >= 2 ? viewport.xMax : viewport.xMin, vy = i == 1 || i == 2 ? viewport.yMax : viewport.yMin;
+                outCorners[i] = new Vector3((vx * 2f - 1f) * w, (vy * 2f - 1f) * h, z);
+            }
+        }
         public Rect rect { get; set; } = new Rect(0, 0, 1, 1);
         public int pixelWidth => Mathf.RoundToInt(Screen.width * rect.width);
         public int pixelHeight => Mathf.RoundToInt(Screen.height * rect.height);
@@ -228,6 +288,8 @@ namespace UnityEngine
         public float spotAngle { get; set; } = 30f;
     }
 
+    public static class RenderSettings { public static Material skybox { get; set; } = new Material((Shader)null) { name = "Skybox" }; }
+    public static class GL { public static void Clear(bool clearDepth, bool clearColor, Color backgroundColor) { } }
     public static class Gizmos
     {
         public static Color color { get; set; } = Color.white;
