@@ -1,0 +1,65 @@
+using System.Collections.Generic;
+using System.IO;
+using UnityEngine;
+using UnityEngine.StandIn;
+using Xunit;
+
+namespace ProjectStar.Tests.UnityCore
+{
+    [Collection("Unity engine")]
+    public class DataTests
+    {
+        class Config : ScriptableObject
+        {
+            [SerializeField] int level;
+            public Vector3 spawn;
+            public List<string> names;
+            public int Level => level;
+        }
+
+        [Fact]
+        public void ResourcesLoadFillsAFreshScriptableObjectFromItsJsonAndJsonUtilityRoundTrips()
+        {
+            var dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(Path.Combine(dir, "Configs"));
+            File.WriteAllText(Path.Combine(dir, "Configs", "Main.json"), "{\"level\":3,\"spawn\":{\"x\":1,\"y\":2,\"z\":3},\"names\":[\"a\"]}");
+            var old = Engine.AssetsPath;
+            Engine.AssetsPath = dir;
+            try
+            {
+                var c = Resources.Load<Config>("Configs/Main");
+                Assert.Equal(3, c.Level);
+                Assert.Equal(new Vector3(1, 2, 3), c.spawn);
+                Assert.Equal("Main", c.name);
+                Assert.NotSame(c, Resources.Load<Config>("Configs/Main"));
+                Assert.Null(Resources.Load<Config>("Configs/Missing"));
+                var back = ScriptableObject.CreateInstance<Config>();
+                JsonUtility.FromJsonOverwrite(JsonUtility.ToJson(c), back);
+                Assert.Equal(3, back.Level);
+                Assert.Equal(new[] { "a" }, back.names);
+            }
+            finally { Engine.AssetsPath = old; Directory.Delete(dir, true); }
+        }
+
+        [Fact]
+        public void PlayerPrefsAreKeptInTheirFile()
+        {
+            var dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            var old = Engine.PersistentDataPath;
+            Engine.PersistentDataPath = dir;
+            try
+            {
+                PlayerPrefs.SetInt("k", 5);
+                PlayerPrefs.SetString("s", "x");
+                PlayerPrefs.Save();
+                Engine.PersistentDataPath = Path.Combine(dir, "other");
+                Assert.False(PlayerPrefs.HasKey("k"));
+                Engine.PersistentDataPath = dir;
+                Assert.Equal(5, PlayerPrefs.GetInt("k"));
+                Assert.Equal(0f, PlayerPrefs.GetFloat("k"));
+                Assert.Equal("x", PlayerPrefs.GetString("s"));
+            }
+            finally { Engine.PersistentDataPath = old; Directory.Delete(dir, true); }
+        }
+    }
+}
