@@ -15,7 +15,7 @@ namespace Entitas.CodeGeneration.Attributes {
         }
     }
 
-    [AttributeUsage(AttributeTargets.Class | AttributeTargets.Struct)]
+    [AttributeUsage(AttributeTargets.Class | AttributeTargets.Struct | AttributeTargets.Enum)]
     public class UniqueAttribute : Attribute {
     }
 

@@ -34,6 +34,10 @@ namespace Entitas {
     }
 
     public static class ContextExtension {
+        public static TEntity[] GetEntities<TEntity>(this IContext<TEntity> context, IMatcher<TEntity> matcher) where TEntity : class, IEntity {
+            return context.GetGroup(matcher).GetEntities();
+        }
+
         /// A collector on the group of the matcher that gathers the entities it gains.
         public static ICollector<TEntity> CreateCollector<TEntity>(this IContext<TEntity> context, IMatcher<TEntity> matcher) where TEntity : class, IEntity {
             return context.CreateCollector(new TriggerOnEvent<TEntity>(matcher, GroupEvent.Added));
