@@ -63,4 +63,9 @@ namespace Entitas.CodeGeneration.Attributes {
             this.cleanupMode = cleanupMode;
         }
     }
+
+    /// Marks a method the generated Contexts constructor calls once the contexts exist.
+    [AttributeUsage(AttributeTargets.Method)]
+    public class PostConstructorAttribute : Attribute {
+    }
 }
