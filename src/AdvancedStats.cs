@@ -1,5 +1,5 @@
 using System;
-using Relays;
+using Sigtrap.Relays;
 using System.Collections.Generic;
 using ProjectStar;
 using UnityEngine;

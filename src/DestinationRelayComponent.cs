@@ -1,5 +1,5 @@
 using Entitas;
-using Relays;
+using Sigtrap.Relays;
 
 /// <summary>
 /// Holds a parameterless Sigtrap Relay.

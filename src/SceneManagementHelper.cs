@@ -505,6 +505,6 @@ public static class SceneManagementHelper
         Contexts.sharedInstance.audio.PlaySound(GameConfig.Instance.audioConfig.startGameSFX);
         // Music fades out over 1.5 seconds while the start sound plays.
         Contexts.sharedInstance.audio.StopAudio(AudioType.Music, 1.5f);
-        Contexts.sharedInstance.input.SetVibrationToAll(VibrationPresetReferences.TitleToGame, Haptics.Motor.BothMotor);
+        Contexts.sharedInstance.input.SetVibrationToAll(VibrationPresetReferences.TitleToGame, ProjectStar.Haptics.Motor.BothMotor);
     }
 }

@@ -1,6 +1,5 @@
 using DragonBones;
 using Entitas;
-using UKitMath;
 using UnityEngine;
 
 public class UpdateFogAmount : IExecuteSystem {

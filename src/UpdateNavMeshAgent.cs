@@ -2,7 +2,6 @@ using DragonBones;
 using Entitas;
 using UnityEngine;
 using UnityEngine.AI;
-using UKitMath;
 
 public class UpdateNavMeshAgent : IExecuteSystem {
 	private IGroup<GameEntity> entities;
@@ -63,7 +62,7 @@ public class UpdateNavMeshAgent : IExecuteSystem {
 				    !e.animationFlags.value.HasFlag(AnimationFlags.CannotMove)) {
 					// An agent stalled near its path end outside combat is forced to stop even if
 					// hasArrived was false.
-					if (navMeshAgent.velocity.sqrMagnitude <= UKitMath.Constants.EPSILON && !e.isInCombatMode) {
+					if (navMeshAgent.velocity.sqrMagnitude <= Constants.EPSILON && !e.isInCombatMode) {
 						if ((navMeshAgent.pathEndPosition - e.transform.value.position).sqrMagnitude <
 						    (navMeshAgent.stoppingDistance * navMeshAgent.stoppingDistance)) {
 							shouldStop = true;

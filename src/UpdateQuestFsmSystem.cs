@@ -2,7 +2,6 @@ using Entitas;
 using HutongGames.PlayMaker;
 using HutongGames.PlayMaker.Actions;
 using System.Collections.Generic;
-using UKitMath;
 
 public class UpdateQuestFsmSystem : IExecuteSystem {
     private IGroup<GameEntity> entities;

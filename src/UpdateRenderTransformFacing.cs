@@ -1,7 +1,6 @@
 using UnityEngine;
 using DG.Tweening;
 using Entitas;
-using UKitMath;
 
 
 public class UpdateRenderTransformFacing : IExecuteSystem {

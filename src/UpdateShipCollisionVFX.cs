@@ -77,7 +77,7 @@ public class UpdateShipCollisionVFX : IExecuteSystem
                                         {
                                             inputContext.SetVibration(player.playerId.value,
                                                 VibrationPresetReferences.ShipCollision,
-                                                Haptics.Motor.BothMotor);
+                                                ProjectStar.Haptics.Motor.BothMotor);
                                         }
 
                                         audioContext.PlaySound(AddressableSingletonScriptableObject<GameConfig>.Instance.audioConfig

@@ -43,7 +43,7 @@ public class UpdateShipMoveFeedbacks : IExecuteSystem
                         // vibration cannot be stopped.
                         var hash = $"Player{playerId}_{VibrationPresetReferences.ShipSail}".GetHashCode();
                         inputContext.StopVibration(entity.playerId.value, VibrationPresetReferences.ShipSail,
-                            Haptics.Motor.BothMotor, hash);
+                            ProjectStar.Haptics.Motor.BothMotor, hash);
                     });
                 }
                 shipFeedbackState.value = ShipFeedbackState.None;
@@ -77,7 +77,7 @@ public class UpdateShipMoveFeedbacks : IExecuteSystem
                 {
                     var playerId = entity.playerId.value;
                     var hash = $"Player{playerId}_{VibrationPresetReferences.ShipSail}".GetHashCode();
-                    inputContext.SetVibration(playerId, VibrationPresetReferences.ShipSail, Haptics.Motor.BothMotor,
+                    inputContext.SetVibration(playerId, VibrationPresetReferences.ShipSail, ProjectStar.Haptics.Motor.BothMotor,
                         hash);
                 });
             }
@@ -93,7 +93,7 @@ public class UpdateShipMoveFeedbacks : IExecuteSystem
                     var playerId = entity.playerId.value;
                     var hash = $"Player{playerId}_{VibrationPresetReferences.ShipSail}".GetHashCode();
                     inputContext.StopVibration(playerId, VibrationPresetReferences.ShipSail,
-                        Haptics.Motor.BothMotor, hash);
+                        ProjectStar.Haptics.Motor.BothMotor, hash);
                 });
             }
 
@@ -112,7 +112,7 @@ public class UpdateShipMoveFeedbacks : IExecuteSystem
                     ship.playerReference.players.IterateWithBuffer((player, i) =>
                     {
                         inputContext.SetVibration(player.playerId.value, VibrationPresetReferences.ShipBoost,
-                            Haptics.Motor.BothMotor);
+                            ProjectStar.Haptics.Motor.BothMotor);
                     });
                 }
                 else if (boostComp.lifetime > endTime)

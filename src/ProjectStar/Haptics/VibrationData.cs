@@ -5,8 +5,8 @@ using UnityEngine;
 namespace ProjectStar.Haptics {
   [Serializable]
   public class VibrationData {
-    public VibrationRotationalData rotationalData;
-    public VibrationLinearData linearData;
+    public VibrationRotationalData rotationalData = new VibrationRotationalData();
+    public VibrationLinearData linearData = new VibrationLinearData();
 
   }
 }

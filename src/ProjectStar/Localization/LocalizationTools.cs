@@ -163,7 +163,7 @@ namespace ProjectStar.Localization {
       return TranslateOrDefault(table, entry, content);
     }
 
-    public static string TranslateOrDefault(ScriptLocalizedTerms term, string content = "") {
+    public static string TranslateOrDefault(this ScriptLocalizedTerms term, string content = "") {
       return TranslateOrDefault(LocalizedCategories.Script.ToString(), term.ToString(), content);
     }
 
