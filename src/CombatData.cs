@@ -6,10 +6,12 @@ using Object = UnityEngine.Object;
 
 #region Interfaces
 
+#if false // repeat: ICombatEffect is built from CombatInterfaces.cs
 public interface ICombatEffect : ICloneable
 {
     void SetSource(GameEntity source);
 }
+#endif
 
 public interface IAttackInfo
 {
@@ -21,6 +23,7 @@ public interface IAttackInfo
 #endregion
 
 #region Enums
+#if false // repeats: CombatEventType and CombatEventFlags are built from CombatEventType.cs and CombatEventFlags.cs
 public enum CombatEventType
 {
     NONE = 0,
@@ -67,6 +70,7 @@ public enum CombatEventFlags
     CANNOT_CONTACT_DEFENSE_SLOT = 2 << 14,
 }
 
+#endif
 #endregion
 
 /// <summary>

@@ -13,6 +13,7 @@ public interface IAoeTick
 	void OnAoeTick( GameEntity source, GameEntity[] targets, GameEntity aoeEntity );
 }
 
+#if false // repeats: IAttackInfo is built from CombatData.cs, the IBuff* interfaces from CombatTimedBuff.cs
 public interface IAttackInfo
 {
 	AttackEventInfo GetAttackEventInfo();
@@ -41,6 +42,7 @@ public interface IBuffTick
 {
 	void OnBuffTick( CombatTimedBuff buff, GameEntity target );
 }
+#endif
 
 public interface ICombatAgentHealthListener
 {
@@ -58,6 +60,7 @@ public interface ICombatEffect
 	void ProcessCombatEffect( CombatContext context, GameEntity source, GameEntity target, CombatLog combatLog );
 }
 
+#if false // repeat: IDamageMultiplier is built from DamageMultiplier.cs
 public interface IDamageMultiplier
 {
 	/// <summary>
@@ -67,6 +70,7 @@ public interface IDamageMultiplier
 	float GetMagicMultiplier();
 	float GetDefMultiplier();
 }
+#endif
 
 public interface IOnCastEffect
 {

@@ -76,7 +76,7 @@ public class SpawnCombatText : IExecuteSystem, IInitializeSystem
                 
                 if (e.target.value.isPlayerControlled)
                 {
-                    if (info.eventType == CombatEventType.ATTACK_DAMAGE)
+                    if (info.eventType == CombatEventType.ATTACK)
                     {
                         // Player damage arrives negative and is shown as a positive number; for
                         // example, -12 shows "12". Any other event type gets a leading "+".
