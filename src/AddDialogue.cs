@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using HutongGames.PlayMaker;
 using ProjectStar.Localization;
 using UnityEngine;
+using ProjectStar;
 using Random = UnityEngine.Random;
 
 [ActionCategory("Custom - Dialogue")]

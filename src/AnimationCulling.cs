@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
+using Lanlezo.LodHelper;
 
 /// <summary>
 /// Disables the legacy Animation component when culled. Bounds come from child SpriteRenderers

@@ -1,4 +1,5 @@
 using UnityEngine;
+using Lanlezo.LodHelper;
 
 /// <summary>
 /// Disabling the Animator is refused while layer 0 is in the "Escape" state, so that state keeps

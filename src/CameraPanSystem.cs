@@ -2,6 +2,7 @@ using Cinemachine;
 using DG.Tweening;
 using Entitas;
 using UnityEngine;
+using ProjectStar;
 
 /// <summary>
 /// Pans the world virtual camera from the pan input axis, either by moving it off its follow offset

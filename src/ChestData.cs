@@ -6,6 +6,7 @@ using UnityEngine;
 using UnityEngine.AI;
 using UnityEngine.Serialization;
 using Gardaro.AIEngine.Navmesh;
+using ProjectStar;
 
 /// <summary>
 /// Maps each chest ID to its own relay, created on first request so listeners and dispatchers for

@@ -1,6 +1,7 @@
 using Entitas;
 using ProjectStar.Gameplay;
 using UnityEngine;
+using ProjectStar;
 
 /// <summary>
 /// Steers each collectible toward its target along a turning arc, cancelling the magnet outside

@@ -1,5 +1,6 @@
 using Entitas;
 using UnityEngine;
+using ProjectStar;
 
 /// <summary>
 /// Tints hit targets; a target already tinted is skipped, so an active tint is never restarted by a

@@ -3,6 +3,7 @@ using System.Linq;
 using DG.Tweening;
 using UnityEngine;
 using Entitas;
+using ProjectStar;
 
 [System.Serializable]
 public class GameConfig : AddressableSingletonScriptableObject<GameConfig>

@@ -5,6 +5,7 @@ using System.Linq;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
+using ProjectStar.UI;
 
 /// <summary>
 /// Meant to represent individual Rewired "bindable" actions when re-binding in Control/Input.

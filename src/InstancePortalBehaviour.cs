@@ -1,6 +1,7 @@
 using Cinemachine;
 using Gardaro;
 using UnityEngine;
+using ProjectStar;
 
 /// <summary>
 /// Portal that sends players to another scene by issuing a change-scene command, and records which

@@ -1,6 +1,7 @@
 using Entitas.CodeGeneration.Attributes;
 using Entitas;
 using Entitas.Unity;
+using ProjectStar;
 
 /// <summary>
 /// Unique: one instance title panel.

@@ -7,6 +7,7 @@ using Sigtrap.Relays;
 using UnityEngine;
 using Entitas.Unity;
 using Entitas.CodeGeneration.Attributes;
+using ProjectStar;
 
 /// <summary>
 /// Base for anything players can interact with: it tracks which player entities are in range,

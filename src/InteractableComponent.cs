@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using Entitas;
 using Entitas.CodeGeneration.Attributes;
 using UnityEngine;
+using ProjectStar;
 
 [Game]
 public class InteractableComponent : IComponent{

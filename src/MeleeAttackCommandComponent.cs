@@ -1,5 +1,6 @@
 using Entitas;
 using Entitas.CodeGeneration.Attributes;
+using ProjectStar;
 
 [Game]
 public class MeleeAttackCommandComponent : IComponent {

@@ -2,6 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using DG.Tweening;
 using UnityEngine;
+using ProjectStar;
 
 /// <summary>
 /// Tints meshes through property blocks, so shared materials are not changed. The tints list is a

@@ -1,4 +1,5 @@
 using Entitas;
+using ProjectStar;
 
 /// <summary>
 /// Holds a UnitAttackConfig for an AI entity.

@@ -5,6 +5,7 @@ using Gardaro;
 using Sigtrap.Relays;
 using System.Collections.Generic;
 using UnityEngine;
+using ProjectStar;
 
 /// <summary>
 /// The player ship's interactable component. It builds the ship entity's components from the game

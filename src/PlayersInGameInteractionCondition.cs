@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using ProjectStar;
 
 /// <summary>
 /// Checks if the number of players in the game is equal to requiredPlayerCount.

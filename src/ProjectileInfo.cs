@@ -2,6 +2,7 @@ using Gardaro;
 using Entitas.VisualDebugging.Unity;
 using UnityEngine;
 using DG.Tweening;
+using ProjectStar;
 
 [System.Serializable]
 public class ProjectileInfo : IGenericPoolable

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
+using ProjectStar;
 
 /// <summary>
 /// Validates interaction only if ALL players are interacting with this interactable.

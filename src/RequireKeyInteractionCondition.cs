@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using ProjectStar;
 
 /// <summary>
 /// Condition that checks if user currently holds the required key.

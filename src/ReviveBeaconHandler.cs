@@ -3,6 +3,7 @@ using Entitas;
 using Entitas.Unity;
 using UnityEngine;
 using ProjectStar.Haptics;
+using ProjectStar;
 
 /// <summary>
 /// Drives revive progress on active beacons: polls revivers in range, starts or stops revive audio,

@@ -1,5 +1,6 @@
 using Entitas;
 using UnityEngine;
+using ProjectStar;
 
 /// <summary>
 /// Applies revive events in Execute and destroys the processed event entities in Cleanup, so each

@@ -2,6 +2,7 @@ using System;
 using System.Runtime.Serialization;
 using Gardaro.Framework.FileSystem;
 using UnityEngine;
+using Gardaro.ProjectStar;
 
 [Serializable]
 public class SaveGameData {

@@ -7,6 +7,7 @@ using ProjectStar.Localization;
 using Sigtrap.Relays;
 using TMPro;
 using UnityEngine;
+using ProjectStar.UI;
 
 public class SaveLoadPanel : UIScreen, IUICommandListener
 {  

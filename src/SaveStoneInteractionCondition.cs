@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
+using ProjectStar;
 
 /// <summary>
 /// Checks to see if the entity interacting with the save stone is in combat or not.

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
+using ProjectStar;
 
 /// <summary>
 /// Checks if the Save Stone has not been killed.

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using ProjectStar;
 
 [Serializable]
 public class ShipDockValidateCondition : BaseInteractionCondition

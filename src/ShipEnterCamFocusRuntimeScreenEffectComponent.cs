@@ -1,5 +1,6 @@
 using Entitas;
 using Entitas.CodeGeneration.Attributes;
+using ProjectStar;
 
 /// <summary>
 /// Unique per Game context; holds the GenericCamFocus instance for ship entry.

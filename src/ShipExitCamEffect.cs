@@ -1,6 +1,7 @@
 using System;
 using UnityEngine;
 using DG.Tweening;
+using ProjectStar;
 
 public class ShipExitCamEffect : GenericCamRestore
 {

@@ -1,4 +1,5 @@
 using UnityEngine;
+using ProjectStar.UI;
 
 public class SimpleTweenAnimPlayer : MonoBehaviour
 {

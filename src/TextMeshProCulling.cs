@@ -2,6 +2,7 @@ using Gardaro;
 using Gardaro.Culling;
 using TMPro;
 using UnityEngine;
+using Lanlezo.LodHelper;
 
 /// <summary>
 /// Turns off both the TextMeshPro component and its renderer so culled text neither updates nor

@@ -1,5 +1,6 @@
 using Rewired;
 using UnityEngine;
+using RewiredConsts;
 
 public class TouchKitManager : MonoBehaviour
 {

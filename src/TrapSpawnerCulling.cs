@@ -1,5 +1,6 @@
 using Entitas.Unity;
 using UnityEngine;
+using Lanlezo.LodHelper;
 
 /// <summary>
 /// Marks the trap spawned by a TrapSpawner, plus its projectile dummy, as inactive while the

@@ -8,6 +8,7 @@ using System;
 using UnityEngine.Localization.Tables;
 using Gardaro;
 using ProjectStar;
+using ProjectStar.UI;
 
 /// <summary>
 /// Pooled grid cell for one inventory entry. It records which players occupy it as a bitmask and

@@ -2,6 +2,7 @@ using DG.Tweening;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
+using ProjectStar.UI;
 
 /// <summary>
 /// Base inventory slot; occupiedOwner is the item shown, or null when the slot is empty.

@@ -5,6 +5,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.EventSystems;
+using ProjectStar.UI;
 
 /// <summary>
 /// Base for panels inside a controller panel: shows and hides through button links and the parent's

@@ -1,6 +1,7 @@
 using Entitas;
 using Entitas.CodeGeneration.Attributes;
 using UnityEngine;
+using ProjectStar;
 
 /// <summary>
 /// Unique: one flags-info display.

@@ -9,6 +9,7 @@ using Rewired;
 using Sigtrap.Relays;
 using UnityEngine;
 using UnityEngine.Serialization;
+using ProjectStar.UI;
 
 /// <summary>
 /// Base for message panels: PreShowInit claims input and canvas, ShowIntro plays intro anims,

@@ -8,6 +8,7 @@ using ProjectStar.Localization;
 using Rewired;
 using Sigtrap.Relays;
 using UnityEngine;
+using ProjectStar.UI;
 
 /// <summary>
 /// Start screen that waits for any button release, then announces new game plus and mew game

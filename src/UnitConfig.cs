@@ -3,6 +3,7 @@ using UnityEngine;
 using UnityEngine.Serialization;
 using UnityEngine.U2D.Animation;
 using ProjectStar.Localization;
+using ProjectStar;
 
 [System.Serializable]
 public struct EnemyMainAttack

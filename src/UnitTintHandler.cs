@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using DG.Tweening;
 using Entitas;
 using UnityEngine;
+using ProjectStar;
 using Tween = DG.Tweening.Tween;
 
 /// <summary>

@@ -2,6 +2,7 @@ using DragonBones;
 using Entitas;
 using UnityEngine;
 using UnityEngine.AI;
+using ProjectStar;
 
 public class UpdateNavMeshAgent : IExecuteSystem {
 	private IGroup<GameEntity> entities;

@@ -1,5 +1,6 @@
 using Entitas;
 using Entitas.CodeGeneration.Attributes;
+using ProjectStar;
 
 /// <summary>
 /// Not unique: focus panels may exist per entity.

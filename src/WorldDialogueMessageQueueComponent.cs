@@ -1,6 +1,7 @@
 using System;
 using Entitas;
 using Entitas.CodeGeneration.Attributes;
+using ProjectStar;
 
 /// <summary>
 /// Holds the queued dialogue for a speaker; the speaker is the lookup key.

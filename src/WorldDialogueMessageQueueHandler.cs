@@ -10,6 +10,7 @@ using UIExtensions;
 using GardaroUnity.Extension.UnityEngineObject;
 using UnityEngine.Serialization;
 using DG.Tweening;
+using ProjectStar;
 
 
 /// <summary>

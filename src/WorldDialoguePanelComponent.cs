@@ -1,6 +1,7 @@
 using Entitas;
 using Entitas.CodeGeneration.Attributes;
 using UnityEngine;
+using ProjectStar;
 
 /// <summary>
 /// Not unique: each speaker entity can have its own dialogue bubble.

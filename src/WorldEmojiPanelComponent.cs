@@ -1,5 +1,6 @@
 using Entitas;
 using Entitas.CodeGeneration.Attributes;
+using ProjectStar;
 
 /// <summary>
 /// Not unique: emoji bubbles can exist for many entities.
