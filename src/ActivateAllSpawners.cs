@@ -55,7 +55,7 @@ public class ActivateAllSpawners : IExecuteSystem
                         for (int j = 0; j < obj.tableItem.spawnCount; j++)
                         {
                             Vector3 position = script.transform.position;
-                            if (script.spawnLocation == SpawnLocation.RANDOMIZED)
+                            if (script.spawnLocation == SpawnLocation.RADIUS)
                                 position = GetRandomPosition(script);
                             // Runs when the unit is removed and keeps spawnedEnemies in step,
                             // which lets the cleared check see a count of zero.

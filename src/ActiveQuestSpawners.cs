@@ -213,7 +213,7 @@ public class ActiveQuestSpawners
                 {
                     UnitSpawner spawner = quest.unitSpawner.spawner;
                     Vector3 position = spawner.transform.position;
-                    if (spawner.spawnLocation == UnitSpawner.SpawnLocation.RandomSpawn)
+                    if (spawner.spawnLocation == SpawnLocation.RADIUS)
                     {
                         position = GetRandomPosition(spawner);
                     }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Core;
 
 /// <summary>
 /// Holds a stat with a base value and il holds the hud feedback (buff|debuff feedback value)

@@ -367,7 +367,7 @@ public static class CombatHelper
     public static float ApplyDamageFormula(CombatEventType combatEventType, IDamageMultiplier dmgMultiplier, float flatMultiplier, CombatAgent.CombatStats targetStats)
     {
         var damageConfig = AddressableSingletonScriptableObject<GameConfig>.Instance.combatDamageConfig;
-        if (combatEventType == CombatEventType.DAMAGE)
+        if (combatEventType == CombatEventType.ATTACK)
         {
             return DamageFormulaHybrid(dmgMultiplier, flatMultiplier, targetStats, damageConfig.multiplicativeParam, damageConfig.subtractiveParam);
         }

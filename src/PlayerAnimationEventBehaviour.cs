@@ -97,7 +97,7 @@ public class PlayerAnimationEventBehaviour : MonoBehaviour
         WeaponAttacks.SwingConfig swingConfig = playerEntity.GetWeaponSwingConfig((SwingCode)swingNumber);
         // Each dash hit bumps this counter; hits after the first (counter above 1) neither spend
         // gun ammo nor switch to special ammo.
-        if (swingNumber == (int)SwingCode.DASH)
+        if (swingNumber == (int)SwingCode.DASH_ATTACK)
         {
             if (playerEntity.hasDashAttackCounter)
             {
@@ -144,7 +144,7 @@ public class PlayerAnimationEventBehaviour : MonoBehaviour
                     return;
                 }
             }
-            else if (!(swingNumber == (int)SwingCode.DASH && playerEntity.hasDashAttackCounter
+            else if (!(swingNumber == (int)SwingCode.DASH_ATTACK && playerEntity.hasDashAttackCounter
                 && playerEntity.dashAttackCounter.doAttackHitCounter > 1)
                     && playerEntity.gunAmmo.value.currValue <= playerEntity.gunAmmo.specialAmmoCount)
             {
@@ -226,7 +226,7 @@ public class PlayerAnimationEventBehaviour : MonoBehaviour
         {
             // For guns these flags are replaced by ammo state: full magazine counts as first
             // swing, one round left as last.
-            bool isFirstSwingOfCombo = (swingNumber == (int)SwingCode.QUICK_SLASH_1 || swingNumber == (int)SwingCode.DASH);
+            bool isFirstSwingOfCombo = (swingNumber == (int)SwingCode.SWING_1 || swingNumber == (int)SwingCode.DASH_ATTACK);
             // Assumes swing codes for the combo are numbered so the last one equals numOfSwings.
             bool isLastSwingOfCombo = swingNumber == playerWeaponConfig.numOfSwings;
             if (playerWeaponConfig.weaponType == WeaponType.GUNS)
@@ -276,7 +276,7 @@ public class PlayerAnimationEventBehaviour : MonoBehaviour
         if (playerWeaponConfig.weaponType == WeaponType.GUNS)
         {
             attackEventInfo.attackInfo.eventFlags |= CombatEventFlags.IS_ATTACK_FROM_GUN;
-            if (!(swingNumber == (int)SwingCode.DASH && playerEntity.hasDashAttackCounter
+            if (!(swingNumber == (int)SwingCode.DASH_ATTACK && playerEntity.hasDashAttackCounter
                 && playerEntity.dashAttackCounter.doAttackHitCounter > 1))
             {
                 // Taken by ref so the decrement writes into the component's gauge rather than a

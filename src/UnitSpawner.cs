@@ -325,7 +325,7 @@ public static class UnitSpawnerExtension {
         bool isTriggerSpawn = false
     ) {
         GameObject spawnedUnit;
-        if (spawnData.config.unitType == UnitType.NORMAL)
+        if (spawnData.config.unitType == UnitType.Monster)
             spawnedUnit = GameObjectManager.Instance.Spawn("BaseEnemy");
         else
             spawnedUnit = GameObjectManager.Instance.Spawn("BaseShipEnemy");
@@ -374,7 +374,7 @@ public static class UnitSpawnerExtension {
         float _probability = 1f
     ) {
         GameObject spawnedUnit;
-        if (_config.unitType == UnitType.NORMAL)
+        if (_config.unitType == UnitType.Monster)
             spawnedUnit = GameObjectManager.Instance.Spawn("BaseEnemy");
         else
             spawnedUnit = GameObjectManager.Instance.Spawn("BaseShipEnemy");

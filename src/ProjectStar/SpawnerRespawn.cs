@@ -70,7 +70,7 @@
 
                 if (enemyConfig != null)
                 {
-                    GameObject respawningEnemy = enemyConfig.unitType == UnitType.Normal ?
+                    GameObject respawningEnemy = enemyConfig.unitType == UnitType.Monster ?
                         GameObjectManager.Instance.Spawn("BaseEnemy", true) :
                         GameObjectManager.Instance.Spawn("BaseShipEnemy", true);
 

@@ -1,0 +1,6 @@
+/// <summary>
+/// Category of a collider a component tags.
+/// </summary>
+public enum ColliderCategory
+{
+}

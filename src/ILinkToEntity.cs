@@ -1,0 +1,6 @@
+/// <summary>
+/// Marks a behaviour that links its GameObject to an entity.
+/// </summary>
+public interface ILinkToEntity
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Kind of trap.
+/// </summary>
+public enum TrapType
+{
+}

@@ -1,0 +1,12 @@
+/// <summary>
+/// Comparison TriggerHelper.Compare applies.
+/// </summary>
+public enum TriggerValueComparison
+{
+    Equal,
+    LessThan,
+    LessThanOrEqual,
+    GreaterThan,
+    GreatherThanOrEqual,
+    NotEqual,
+}
