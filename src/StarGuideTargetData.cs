@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 
 using UnityEngine.SceneManagement;
-using static GameEventHandler;
 
 [Serializable]
 public class StarGuideTargetData

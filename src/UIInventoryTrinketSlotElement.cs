@@ -1,7 +1,6 @@
 using DG.Tweening;
 using DG.Tweening.Core;
 using DG.Tweening.Plugins.Options;
-using EventSystemFix;
 using Gardaro;
 using Gardaro.InputSystem;
 using ProjectStar;

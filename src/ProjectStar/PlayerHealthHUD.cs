@@ -6,7 +6,6 @@ using Gardaro.Extension;
 using UnityEngine;
 using UnityEngine.UI;
 using System.Collections.Generic;
-using MeshCombiner;
 
 namespace ProjectStar
 {
