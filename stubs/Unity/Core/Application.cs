@@ -271,18 +271,52 @@ namespace UnityEngine.StandIn
 {
     public static partial class Engine
     {
-        /// <summary>Loads assets/&lt;path&gt;.json as a fresh instance of a ScriptableObject type (or a .txt/.json/.bytes file as a TextAsset); null when there is none.</summary>
+        /// <summary>
+        /// Loads an asset from assets/&lt;path&gt;: a .txt/.json/.bytes file as a TextAsset, or a .json file as a fresh
+        /// ScriptableObject (its type: the one asked for, else "$type" in the file, else the class named like the file)
+        /// or as a prefab ({"$type":"GameObject","name":..,"active":..,"components":[{"$type":..,fields..}],"children":[..]},
+        /// kept out of the scene until instantiated). Null when there is none.
+        /// </summary>
         public static Object LoadAsset(string path, Type type)
         {
             string Find(params string[] exts) => exts.Select(e => Path.Combine(AssetsPath, path + e)).FirstOrDefault(File.Exists);
             if (type.IsAssignableFrom(typeof(TextAsset)) && type != typeof(Object) || type == typeof(Object) && Find(".txt", ".bytes") != null)
             { var f = Find(".txt", ".json", ".bytes"); return f == null ? null : new TextAsset(File.ReadAllText(f)) { name = Path.GetFileName(path) }; }
             var file = Find(".json");
-            if (file == null || !typeof(ScriptableObject).IsAssignableFrom(type)) return null;
-            var so = ScriptableObject.CreateInstance(type);
-            so.name = Path.GetFileName(path);
-            JsonUtility.FromJsonOverwrite(File.ReadAllText(file), so);
+            if (file == null) return null;
+            using var doc = JsonDocument.Parse(File.ReadAllText(file));
+            var asset = Build(doc.RootElement, type, Path.GetFileName(path));
+            return type.IsInstanceOfType(asset) ? asset : null;
+        }
+        static Type TypeNamed(string name, Type baseType) => AppDomain.CurrentDomain.GetAssemblies().SelectMany(a => { try { return a.GetTypes(); } catch (ReflectionTypeLoadException e) { return e.Types.Where(t => t != null); } })
+            .FirstOrDefault(t => (t.FullName == name || t.Name == name) && baseType.IsAssignableFrom(t) && !t.IsAbstract);
+        static Object Build(JsonElement json, Type type, string name)
+        {
+            string declared = json.ValueKind == JsonValueKind.Object && json.TryGetProperty("$type", out var t) ? t.GetString() : null;
+            if (declared == "GameObject" || declared == null && type == typeof(GameObject)) return Prefab(json, name);
+            var soType = typeof(ScriptableObject).IsAssignableFrom(type) && !type.IsAbstract ? type : TypeNamed(declared ?? name, typeof(ScriptableObject));
+            if (soType == null) return null;
+            var so = ScriptableObject.CreateInstance(soType);
+            so.name = name;
+            JsonUtility.FromJsonOverwrite(json.GetRawText(), so);
             return so;
+        }
+        static GameObject Prefab(JsonElement json, string name)
+        {
+            var go = new GameObject(json.TryGetProperty("name", out var n) ? n.GetString() : name, false);
+            if (json.TryGetProperty("active", out var a)) go.m_Active = a.GetBoolean();
+            if (json.TryGetProperty("components", out var cs))
+                foreach (var c in cs.EnumerateArray())
+                {
+                    var ct = TypeNamed(c.GetProperty("$type").GetString(), typeof(Component));
+                    if (ct == null) continue;
+                    var comp = typeof(Transform).IsAssignableFrom(ct) ? go.transform : (Component)Activator.CreateInstance(ct, true);
+                    if (comp != go.transform) { comp.gameObject = go; go.m_Components.Add(comp); }
+                    JsonUtility.FromJsonOverwrite(c.GetRawText(), comp);
+                }
+            if (json.TryGetProperty("children", out var ch))
+                foreach (var c in ch.EnumerateArray()) Prefab(c, "GameObject").transform.SetParentQuiet(go.transform);
+            return go;
         }
     }
 }

@@ -72,7 +72,7 @@ namespace UnityEngine.StandIn
         }
 
         internal static void Register(GameObject go) => objects.Add(go);
-        internal static void Attach(MonoBehaviour mb) { behaviours.Add(mb); Refresh(mb); }
+        internal static void Attach(MonoBehaviour mb) { behaviours.Add(mb); mb.m_Registered = true; Refresh(mb); }
         internal static void Refresh(GameObject go)
         {
             foreach (var g in go.Subtree(true).ToArray())
@@ -81,7 +81,7 @@ namespace UnityEngine.StandIn
         // Brings a behaviour's messages in line with its state: Awake once active, OnEnable/OnDisable as it goes live or not.
         internal static void Refresh(MonoBehaviour mb)
         {
-            if (mb.m_Destroyed || !behaviours.Contains(mb)) return;
+            if (mb.m_Destroyed || !mb.m_Registered) return;
             bool active = mb.gameObject.activeInHierarchy;
             if (active && !mb.m_Awoken) { mb.m_Awoken = true; Call(mb, "Awake"); if (mb.m_Destroyed) return; }
             bool live = active && mb.enabled;
@@ -208,7 +208,7 @@ namespace UnityEngine.StandIn
             Stop(mb, c => true);
             CancelInvoke(mb, null);
             if (mb.m_Awoken) Call(mb, "OnDestroy");
-            behaviours.Remove(mb);
+            behaviours.Remove(mb); mb.m_Registered = false;
         }
 
         internal static void SwapTransform(GameObject go)
@@ -223,7 +223,8 @@ namespace UnityEngine.StandIn
             old.m_Destroyed = true;
         }
 
-        // Instantiate: copies the GameObject tree with its components' serialized fields; references into the copied tree point at the copies.
+        // Instantiate: copies the GameObject tree with its components' serialized fields (all of an engine component's state);
+        // references into the copied tree point at the copies.
         internal static Object Clone(Object original, Transform parent, bool worldPositionStays, (Vector3 p, Quaternion r)? at)
         {
             if (original == null) throw new ArgumentException("The Object you want to instantiate is null.");
@@ -241,7 +242,7 @@ namespace UnityEngine.StandIn
             var t = root.transform;
             if (at.HasValue) { t.SetParentQuiet(parent); t.position = at.Value.p; t.rotation = at.Value.r; }
             else if (parent != null) { t.SetParentQuiet(parent); if (worldPositionStays) { t.position = srcGo.transform.position; t.rotation = srcGo.transform.rotation; } }
-            foreach (var mb in root.Subtree(true).SelectMany(g => g.m_Components.OfType<MonoBehaviour>()).ToArray()) { behaviours.Add(mb); Refresh(mb); }
+            foreach (var mb in root.Subtree(true).SelectMany(g => g.m_Components.OfType<MonoBehaviour>()).ToArray()) Attach(mb);
             return original is GameObject ? root : map[original];
         }
         static GameObject CopyTree(GameObject src, Dictionary<Object, Object> map)
@@ -268,7 +269,7 @@ namespace UnityEngine.StandIn
         {
             for (var type = src.GetType(); type != null && type != typeof(MonoBehaviour) && type != typeof(Behaviour) && type != typeof(Component) && type != typeof(object); type = type.BaseType)
                 foreach (var f in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    if (Serialized(f)) f.SetValue(dst, CopyValue(f.GetValue(src), map, depth));
+                    if (Serialized(f) || !f.IsInitOnly && type.Assembly == typeof(Object).Assembly) f.SetValue(dst, CopyValue(f.GetValue(src), map, depth));
         }
         internal static bool Serialized(FieldInfo f) => !f.IsInitOnly && !f.IsNotSerialized && (f.IsPublic || f.IsDefined(typeof(SerializeField), true) || f.IsDefined(typeof(SerializeReference), true)) && !f.IsDefined(typeof(System.Runtime.CompilerServices.CompilerGeneratedAttribute), false);
         static object CopyValue(object v, Dictionary<Object, Object> map, int depth)

@@ -8,7 +8,7 @@ namespace UnityEngine
 {
     public class MonoBehaviour : Behaviour
     {
-        internal bool m_Awoken, m_Live, m_Started;
+        internal bool m_Awoken, m_Live, m_Started, m_Registered;
         public bool useGUILayout { get; set; } = true;
         public bool runInEditMode { get; set; }
         public static void print(object message) => Debug.Log(message);

@@ -19,6 +19,7 @@ namespace UnityEngine
     {
         public RenderTexture(int width, int height, int depth) { this.width = width; this.height = height; }
         public RenderTexture(int width, int height, int depth, RenderTextureFormat format) : this(width, height, depth) { }
+        public static RenderTexture active { get; set; }
         public bool Create() => true;
         public void Release() { }
     }
@@ -151,6 +152,8 @@ namespace UnityEngine
         public string sortingLayerName { get; set; } = "Default";
         public Bounds bounds => new Bounds(transform.position, Vector3.zero);
         public Bounds localBounds { get; set; }
+        public bool receiveShadows { get; set; } = true;
+        public bool allowOcclusionWhenDynamic { get; set; } = true;
         public MotionVectorGenerationMode motionVectorGenerationMode { get; set; }
         public Material sharedMaterial { get => shared.Length > 0 ? shared[0] : null; set => sharedMaterials = new[] { value }; }
         public Material[] sharedMaterials { get => (Material[])shared.Clone(); set { shared = value ?? new Material[0]; own = null; } }

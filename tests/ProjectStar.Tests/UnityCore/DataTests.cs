@@ -17,6 +17,30 @@ namespace ProjectStar.Tests.UnityCore
             public int Level => level;
         }
 
+        class Marker : MonoBehaviour { public int hits; public bool awake; void Awake() => awake = true; }
+
+        [Fact]
+        public void ResourcesLoadBuildsAPrefabThatStaysOutOfTheSceneUntilInstantiated()
+        {
+            var dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(dir);
+            File.WriteAllText(Path.Combine(dir, "Thing.json"), "{\"$type\":\"GameObject\",\"name\":\"Thing\",\"components\":[{\"$type\":\"" + typeof(Marker).FullName + "\",\"hits\":2}],\"children\":[{\"name\":\"Child\"}]}");
+            var old = Engine.AssetsPath;
+            Engine.AssetsPath = dir;
+            try
+            {
+                var prefab = (GameObject)Resources.Load("Thing");
+                Assert.False(prefab.GetComponent<Marker>().awake);
+                Assert.Null(GameObject.Find("Thing"));
+                var copy = Object.Instantiate(prefab);
+                Assert.True(copy.GetComponent<Marker>().awake);
+                Assert.Equal(2, copy.GetComponent<Marker>().hits);
+                Assert.NotNull(copy.transform.Find("Child"));
+                Object.DestroyImmediate(copy);
+            }
+            finally { Engine.AssetsPath = old; Directory.Delete(dir, true); }
+        }
+
         [Fact]
         public void ResourcesLoadFillsAFreshScriptableObjectFromItsJsonAndJsonUtilityRoundTrips()
         {
@@ -28,6 +52,7 @@ namespace ProjectStar.Tests.UnityCore
             try
             {
                 var c = Resources.Load<Config>("Configs/Main");
+                Assert.Null(Resources.Load("Configs/Main"));
                 Assert.Equal(3, c.Level);
                 Assert.Equal(new Vector3(1, 2, 3), c.spawn);
                 Assert.Equal("Main", c.name);
