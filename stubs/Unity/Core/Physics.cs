@@ -174,13 +174,6 @@ namespace UnityEngine
         public static bool CheckBox(Vector3 center, Vector3 halfExtents, Quaternion orientation = default, int layermask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal) => false;
     }
 
-    public struct QueryParameters
-    {
-        public int layerMask; public bool hitMultipleFaces; public QueryTriggerInteraction hitTriggers; public bool hitBackfaces;
-        public QueryParameters(int layerMask = Physics.DefaultRaycastLayers, bool hitMultipleFaces = false, QueryTriggerInteraction hitTriggers = QueryTriggerInteraction.UseGlobal, bool hitBackfaces = false)
-        { this.layerMask = layerMask; this.hitMultipleFaces = hitMultipleFaces; this.hitTriggers = hitTriggers; this.hitBackfaces = hitBackfaces; }
-        public static QueryParameters Default => new QueryParameters(Physics.DefaultRaycastLayers);
-    }
     public struct BoundingSphere
     {
         public Vector3 position; public float radius;
