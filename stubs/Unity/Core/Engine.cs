@@ -41,13 +41,13 @@ namespace UnityEngine.StandIn
             {
                 Time.fixedTime += Time.fixedDeltaTime;
                 InFixedStep = true;
-                try { foreach (var mb in Running()) Call(mb, "FixedUpdate"); Resume(Coroutine.Wait.Fixed); }
+                try { Message("FixedUpdate"); Resume(Coroutine.Wait.Fixed); }
                 finally { InFixedStep = false; }
             }
-            foreach (var mb in Running()) Call(mb, "Update");
+            Message("Update");
             RunInvokes();
             Resume(Coroutine.Wait.Frame);
-            foreach (var mb in Running()) Call(mb, "LateUpdate");
+            Message("LateUpdate");
             Resume(Coroutine.Wait.EndOfFrame);
             foreach (var d in doomed.ToArray()) if (d.at <= Time.time) { doomed.Remove(d); DestroyNow(d.obj); }
             if (QuitRequested && !HasQuit) Quit();
@@ -64,11 +64,19 @@ namespace UnityEngine.StandIn
             PlayerPrefs.Save();
         }
 
-        static MonoBehaviour[] Running() => behaviours.Where(mb => mb.m_Live && mb.m_Started && !mb.m_Destroyed).ToArray();
+        // A behaviour that an earlier one disables or destroys in the same pass gets no call.
+        static void Message(string name)
+        {
+            foreach (var mb in behaviours.Where(mb => mb.m_Live && mb.m_Started && !mb.m_Destroyed).ToArray())
+                if (mb.m_Live && !mb.m_Destroyed) Call(mb, name);
+        }
+        static MonoBehaviour[] Unstarted() => behaviours.Where(mb => mb.m_Live && !mb.m_Started && !mb.m_Destroyed).ToArray();
         static void StartNew()
         {
-            foreach (var mb in behaviours.ToArray())
-                if (mb.m_Live && !mb.m_Started && !mb.m_Destroyed) { mb.m_Started = true; if (Call(mb, "Start") is IEnumerator e) Start(mb, e); }
+            // Behaviours that a Start creates start in the same frame.
+            for (var due = Unstarted(); due.Length > 0; due = Unstarted())
+                foreach (var mb in due)
+                    if (mb.m_Live && !mb.m_Started && !mb.m_Destroyed) { mb.m_Started = true; if (Call(mb, "Start") is IEnumerator e) Start(mb, e); }
         }
 
         internal static void Register(GameObject go) => objects.Add(go);
@@ -83,7 +91,7 @@ namespace UnityEngine.StandIn
         {
             if (mb.m_Destroyed || !mb.m_Registered) return;
             bool active = mb.gameObject.activeInHierarchy;
-            if (active && !mb.m_Awoken) { mb.m_Awoken = true; Call(mb, "Awake"); if (mb.m_Destroyed) return; }
+            if (active && !mb.m_Awoken) { mb.m_Awoken = true; Call(mb, "Awake"); if (mb.m_Destroyed) return; active = mb.gameObject.activeInHierarchy; }
             bool live = active && mb.enabled;
             if (live == mb.m_Live) return;
             mb.m_Live = live;
@@ -132,7 +140,7 @@ namespace UnityEngine.StandIn
         {
             if (routine == null) throw new NullReferenceException("routine is null");
             var c = new Coroutine(mb, routine, method);
-            if (!mb.gameObject.activeInHierarchy) { Debug.LogError($"Coroutine couldn't be started because the the game object '{mb.name}' is inactive!"); return c; }
+            if (!mb.gameObject.activeInHierarchy) { Debug.LogError($"Coroutine couldn't be started because the the game object '{mb.name}' is inactive!"); c.Done = true; return c; }
             routines.Add(c);
             c.Step();
             if (c.Done) routines.Remove(c);
