@@ -35,6 +35,7 @@ namespace UnityEngine.StandIn
         /// <summary>One frame: fixed steps as due, Start for new behaviours, Update, invokes and coroutines, LateUpdate, end-of-frame coroutines, the destroy queue.</summary>
         public static void RunFrame()
         {
+            if (!initialized) RunInitializers();
             Time.Advance(FrameSeconds);
             StartNew();
             while (Time.fixedTime + Time.fixedDeltaTime <= Time.time)
@@ -69,6 +70,20 @@ namespace UnityEngine.StandIn
         {
             foreach (var mb in behaviours.Where(mb => mb.m_Live && mb.m_Started && !mb.m_Destroyed).ToArray())
                 if (mb.m_Live && !mb.m_Destroyed) Call(mb, name);
+        }
+        static bool initialized;
+        // [RuntimeInitializeOnLoadMethod] methods of the game's assemblies, once, in Unity's load order, before the first frame.
+        static void RunInitializers()
+        {
+            initialized = true;
+            var order = new[] { RuntimeInitializeLoadType.SubsystemRegistration, RuntimeInitializeLoadType.AfterAssembliesLoaded, RuntimeInitializeLoadType.BeforeSplashScreen, RuntimeInitializeLoadType.BeforeSceneLoad, RuntimeInitializeLoadType.AfterSceneLoad };
+            var calls = AppDomain.CurrentDomain.GetAssemblies().Where(a => !a.IsDynamic && a.GetReferencedAssemblies().Any(n => n.Name == "UnityEngine"))
+                .SelectMany(a => { try { return a.GetTypes(); } catch (ReflectionTypeLoadException e) { return e.Types.Where(t => t != null).ToArray(); } })
+                .SelectMany(t => t.GetMethods(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                .Select(m => (m, a: m.GetCustomAttribute<RuntimeInitializeOnLoadMethodAttribute>())).Where(x => x.a != null && x.m.GetParameters().Length == 0)
+                .OrderBy(x => Array.IndexOf(order, x.a.loadType)).ToArray();
+            foreach (var (m, _) in calls)
+                try { m.Invoke(null, null); } catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
         }
         static MonoBehaviour[] Unstarted() => behaviours.Where(mb => mb.m_Live && !mb.m_Started && !mb.m_Destroyed).ToArray();
         static void StartNew()
