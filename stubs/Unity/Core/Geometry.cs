@@ -44,23 +44,6 @@ namespace UnityEngine
         public override int GetHashCode() => HashCode.Combine(x, y, width, height);
     }
 
-    [Serializable]
-    public struct BoundsInt
-    {
-        public Vector3Int position, size;
-        public BoundsInt(Vector3Int position, Vector3Int size) { this.position = position; this.size = size; }
-        public BoundsInt(int x, int y, int z, int sizeX, int sizeY, int sizeZ) : this(new Vector3Int(x, y, z), new Vector3Int(sizeX, sizeY, sizeZ)) { }
-        public int x => position.x; public int y => position.y; public int z => position.z;
-        public Vector3Int min => position;
-        public Vector3Int max => position + size;
-        public int xMin => position.x; public int yMin => position.y; public int zMin => position.z;
-        public int xMax => position.x + size.x; public int yMax => position.y + size.y; public int zMax => position.z + size.z;
-        public Vector3 center => (Vector3)position + (Vector3)size * 0.5f;
-        public bool Contains(Vector3Int p) => p.x >= xMin && p.y >= yMin && p.z >= zMin && p.x < xMax && p.y < yMax && p.z < zMax;
-        public System.Collections.Generic.IEnumerable<Vector3Int> allPositionsWithin
-        { get { for (int k = zMin; k < zMax; k++) for (int j = yMin; j < yMax; j++) for (int i = xMin; i < xMax; i++) yield return new Vector3Int(i, j, k); } }
-    }
-
     public struct Ray
     {
         Vector3 m_Origin, m_Direction;
