@@ -109,6 +109,7 @@ namespace UnityEngine
         public Shader shader { get; set; }
         public Color color { get => GetColor("_Color"); set => SetColor("_Color", value); }
         public Texture mainTexture { get => props.GetTexture("_MainTex"); set => props.SetTexture("_MainTex", value); }
+        public Vector2 mainTextureOffset { get => props.GetVector("_MainTex_ST_Offset"); set => props.SetVector("_MainTex_ST_Offset", value); }
         public bool HasProperty(string name) => props.values.ContainsKey(Shader.PropertyToID(name));
         public bool HasProperty(int id) => props.values.ContainsKey(id);
         public void SetFloat(string name, float value) => props.SetFloat(name, value);
