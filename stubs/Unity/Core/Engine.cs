@@ -254,7 +254,10 @@ namespace UnityEngine.StandIn
             var srcGo = original as GameObject ?? (original as Component)?.gameObject;
             if (srcGo == null)
             {
-                var copy = original.CloneShallow(); copy.name = original.name + "(Clone)";
+                // A ScriptableObject gets its serialized fields copied, a material its properties, any other asset a shallow copy.
+                Object copy = original is Material m ? new Material(m) : original is ScriptableObject ? (Object)Activator.CreateInstance(original.GetType(), true) : original.CloneShallow();
+                if (copy is ScriptableObject) CopyFields(original, copy, new Dictionary<Object, Object>(), 0);
+                copy.name = original.name + "(Clone)";
                 if (copy is ScriptableObject) { Call(copy, "Awake"); Call(copy, "OnEnable"); }
                 return copy;
             }
@@ -290,7 +293,7 @@ namespace UnityEngine.StandIn
         }
         static void CopyFields(object src, object dst, Dictionary<Object, Object> map, int depth)
         {
-            for (var type = src.GetType(); type != null && type != typeof(MonoBehaviour) && type != typeof(Behaviour) && type != typeof(Component) && type != typeof(object); type = type.BaseType)
+            for (var type = src.GetType(); type != null && type != typeof(MonoBehaviour) && type != typeof(Behaviour) && type != typeof(Component) && type != typeof(ScriptableObject) && type != typeof(Object); type = type.BaseType)
                 foreach (var f in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                     if (Serialized(f) || !f.IsInitOnly && type.Assembly == typeof(Object).Assembly) f.SetValue(dst, CopyValue(f.GetValue(src), map, depth));
         }
