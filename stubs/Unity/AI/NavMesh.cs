@@ -1,0 +1,117 @@
+// Stand-in for UnityEngine.AI: there is no baked navmesh, so every point is on it and paths run straight; agents move only when told to.
+using System.Collections.Generic;
+
+namespace UnityEngine.AI
+{
+    public enum NavMeshPathStatus { PathComplete, PathPartial, PathInvalid }
+    public enum ObstacleAvoidanceType { NoObstacleAvoidance, LowQualityObstacleAvoidance, MedQualityObstacleAvoidance, GoodQualityObstacleAvoidance, HighQualityObstacleAvoidance }
+
+    public struct NavMeshHit
+    {
+        public Vector3 position, normal;
+        public float distance;
+        public int mask;
+        public bool hit;
+    }
+
+    public struct NavMeshQueryFilter
+    {
+        public int agentTypeID;
+        public int areaMask;
+    }
+
+    public struct NavMeshBuildSettings
+    {
+        public int agentTypeID;
+        public float agentRadius, agentHeight, agentSlope, agentClimb;
+    }
+
+    public sealed class NavMeshPath
+    {
+        internal Vector3[] m_Corners = new Vector3[0];
+        public Vector3[] corners => m_Corners;
+        public NavMeshPathStatus status { get; internal set; } = NavMeshPathStatus.PathInvalid;
+        public int GetCornersNonAlloc(Vector3[] results) { int n = Mathf.Min(results.Length, m_Corners.Length); System.Array.Copy(m_Corners, results, n); return n; }
+        public void ClearCorners() { m_Corners = new Vector3[0]; status = NavMeshPathStatus.PathInvalid; }
+    }
+
+    public static class NavMesh
+    {
+        public const int AllAreas = -1;
+
+        static readonly List<(string name, NavMeshBuildSettings settings)> agentTypes = new List<(string, NavMeshBuildSettings)>
+        {
+            ("Humanoid", new NavMeshBuildSettings { agentTypeID = 0, agentRadius = 0.5f, agentHeight = 2f, agentSlope = 45f, agentClimb = 0.75f })
+        };
+        static readonly List<string> areas = new List<string> { "Walkable", "Not Walkable", "Jump" };
+
+        public static int GetSettingsCount() => agentTypes.Count;
+        public static NavMeshBuildSettings GetSettingsByIndex(int index) => agentTypes[index].settings;
+        public static NavMeshBuildSettings GetSettingsByID(int agentTypeID) => agentTypes.Find(a => a.settings.agentTypeID == agentTypeID).settings;
+        public static string GetSettingsNameFromID(int agentTypeID) => agentTypes.Find(a => a.settings.agentTypeID == agentTypeID).name;
+        public static int GetAreaFromName(string areaName) => areas.IndexOf(areaName);
+
+        /// <summary>The straight path from source to target.</summary>
+        public static bool CalculatePath(Vector3 sourcePosition, Vector3 targetPosition, int areaMask, NavMeshPath path)
+        {
+            path.m_Corners = new[] { sourcePosition, targetPosition };
+            path.status = NavMeshPathStatus.PathComplete;
+            return true;
+        }
+
+        public static bool CalculatePath(Vector3 sourcePosition, Vector3 targetPosition, NavMeshQueryFilter filter, NavMeshPath path)
+            => CalculatePath(sourcePosition, targetPosition, filter.areaMask, path);
+
+        /// <summary>The given point itself: every point counts as on the navmesh.</summary>
+        public static bool SamplePosition(Vector3 sourcePosition, out NavMeshHit hit, float maxDistance, int areaMask)
+        {
+            hit = new NavMeshHit { position = sourcePosition, normal = Vector3.up, hit = true };
+            return true;
+        }
+
+        public static bool SamplePosition(Vector3 sourcePosition, out NavMeshHit hit, float maxDistance, NavMeshQueryFilter filter)
+            => SamplePosition(sourcePosition, out hit, maxDistance, filter.areaMask);
+
+        public static bool FindClosestEdge(Vector3 sourcePosition, out NavMeshHit hit, int areaMask)
+            => SamplePosition(sourcePosition, out hit, 0f, areaMask);
+    }
+
+    /// <summary>Keeps its destination and a straight path to it; the position changes only through Warp, Move or nextPosition.</summary>
+    public class NavMeshAgent : Behaviour
+    {
+        Vector3 m_Destination;
+        public NavMeshPath path { get; set; } = new NavMeshPath();
+        public float speed = 3.5f, angularSpeed = 120f, acceleration = 8f, stoppingDistance, radius = 0.5f, height = 2f, baseOffset;
+        public bool autoBraking = true, updatePosition = true, updateRotation = true, isStopped;
+        public int agentTypeID, areaMask = NavMesh.AllAreas, avoidancePriority = 50;
+        public ObstacleAvoidanceType obstacleAvoidanceType = ObstacleAvoidanceType.HighQualityObstacleAvoidance;
+        public Vector3 velocity;
+
+        public bool isOnNavMesh => isActiveAndEnabled;
+        public bool pathPending => false;
+        public bool hasPath => path.status != NavMeshPathStatus.PathInvalid && path.corners.Length > 0;
+        public NavMeshPathStatus pathStatus => path.status;
+        public Vector3 pathEndPosition => hasPath ? path.corners[path.corners.Length - 1] : transform.position;
+        public float remainingDistance => hasPath ? Vector3.Distance(transform.position, pathEndPosition) : 0f;
+        public Vector3 nextPosition { get => transform.position; set => transform.position = value; }
+
+        public Vector3 destination { get => m_Destination; set => SetDestination(value); }
+
+        public bool SetDestination(Vector3 target)
+        {
+            m_Destination = target;
+            return NavMesh.CalculatePath(transform.position, target, areaMask, path);
+        }
+
+        public bool SetPath(NavMeshPath newPath) { path = newPath; if (hasPath) m_Destination = pathEndPosition; return hasPath; }
+        public void ResetPath() => path.ClearCorners();
+        public bool Warp(Vector3 newPosition) { transform.position = newPosition; ResetPath(); return true; }
+        public void Move(Vector3 offset) => transform.position += offset;
+    }
+
+    public class NavMeshObstacle : Behaviour
+    {
+        public bool carving;
+        public float radius = 0.5f, height = 2f;
+    }
+}
