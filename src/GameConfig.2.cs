@@ -5,7 +5,6 @@ using UnityEngine;
 using UnityEngine.Localization;
 using static ProjectStar.Constants;
 
-using LocalizeText = UnityEngine.Localization.LocalizedString;
 
 /// <summary>
 /// Per-stat growth settings shared by all monsters unless an enemy sets overrideConfig.

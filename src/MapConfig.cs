@@ -1,4 +1,3 @@
-using Cinemachine.Utility;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

@@ -3,7 +3,6 @@ using Entitas;
 using ProjectStar;
 using UnityEngine;
 using UnityEngine.PlayerLoop;
-using UnityEngine.UIElements;
 
 /// <summary>
 /// Shows an arrow at the screen edge when a player goes off screen. It runs on the Cinemachine

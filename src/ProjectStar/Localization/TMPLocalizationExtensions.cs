@@ -1,6 +1,5 @@
 using Entitas;
 using TMPro;
-using Unity.AI.Navigation;
 using UnityEngine;
 
 namespace ProjectStar.Localization {

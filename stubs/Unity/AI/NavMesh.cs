@@ -23,7 +23,7 @@ namespace UnityEngine.AI
     public struct NavMeshBuildSettings
     {
         public int agentTypeID;
-        public float agentRadius, agentHeight, agentSlope, agentClimb;
+        public float agentRadius;
     }
 
     public sealed class NavMeshPath
@@ -31,7 +31,6 @@ namespace UnityEngine.AI
         internal Vector3[] m_Corners = new Vector3[0];
         public Vector3[] corners => m_Corners;
         public NavMeshPathStatus status { get; internal set; } = NavMeshPathStatus.PathInvalid;
-        public int GetCornersNonAlloc(Vector3[] results) { int n = Mathf.Min(results.Length, m_Corners.Length); System.Array.Copy(m_Corners, results, n); return n; }
         public void ClearCorners() { m_Corners = new Vector3[0]; status = NavMeshPathStatus.PathInvalid; }
     }
 
@@ -41,7 +40,7 @@ namespace UnityEngine.AI
 
         static readonly List<(string name, NavMeshBuildSettings settings)> agentTypes = new List<(string, NavMeshBuildSettings)>
         {
-            ("Humanoid", new NavMeshBuildSettings { agentTypeID = 0, agentRadius = 0.5f, agentHeight = 2f, agentSlope = 45f, agentClimb = 0.75f })
+            ("Humanoid", new NavMeshBuildSettings { agentTypeID = 0, agentRadius = 0.5f })
         };
         static readonly List<string> areas = new List<string> { "Walkable", "Not Walkable", "Jump" };
 
@@ -81,8 +80,8 @@ namespace UnityEngine.AI
     {
         Vector3 m_Destination;
         public NavMeshPath path { get; set; } = new NavMeshPath();
-        public float speed = 3.5f, angularSpeed = 120f, acceleration = 8f, stoppingDistance, radius = 0.5f, height = 2f, baseOffset;
-        public bool autoBraking = true, updatePosition = true, updateRotation = true, isStopped;
+        public float speed = 3.5f, angularSpeed = 120f, acceleration = 8f, stoppingDistance, radius = 0.5f;
+        public bool autoBraking = true, updatePosition = true, isStopped;
         public int agentTypeID, areaMask = NavMesh.AllAreas, avoidancePriority = 50;
         public ObstacleAvoidanceType obstacleAvoidanceType = ObstacleAvoidanceType.HighQualityObstacleAvoidance;
         public Vector3 velocity;
@@ -103,15 +102,9 @@ namespace UnityEngine.AI
             return NavMesh.CalculatePath(transform.position, target, areaMask, path);
         }
 
-        public bool SetPath(NavMeshPath newPath) { path = newPath; if (hasPath) m_Destination = pathEndPosition; return hasPath; }
-        public void ResetPath() => path.ClearCorners();
-        public bool Warp(Vector3 newPosition) { transform.position = newPosition; ResetPath(); return true; }
+        public bool Warp(Vector3 newPosition) { transform.position = newPosition; path.ClearCorners(); return true; }
         public void Move(Vector3 offset) => transform.position += offset;
     }
 
-    public class NavMeshObstacle : Behaviour
-    {
-        public bool carving;
-        public float radius = 0.5f, height = 2f;
-    }
+    public class NavMeshObstacle : Behaviour { }
 }

@@ -8,18 +8,15 @@ namespace Cinemachine
 {
     public interface ICinemachineCamera
     {
-        string Name { get; }
         int Priority { get; set; }
         Transform Follow { get; set; }
-        Transform LookAt { get; set; }
-        GameObject VirtualCameraGameObject { get; }
     }
 
     [Serializable]
     public struct LensSettings
     {
-        public float FieldOfView, OrthographicSize, NearClipPlane, FarClipPlane, Dutch;
-        public static LensSettings Default => new LensSettings { FieldOfView = 40f, OrthographicSize = 10f, NearClipPlane = 0.1f, FarClipPlane = 5000f };
+        public float FieldOfView, OrthographicSize;
+        public static LensSettings Default => new LensSettings { FieldOfView = 40f, OrthographicSize = 10f };
     }
 
     public static class CinemachineCore
@@ -35,13 +32,10 @@ namespace Cinemachine
     public abstract class CinemachineVirtualCameraBase : MonoBehaviour, ICinemachineCamera
     {
         public int m_Priority = 10;
-        public Transform m_Follow, m_LookAt;
+        public Transform m_Follow;
 
-        public string Name => name;
         public int Priority { get => m_Priority; set => m_Priority = value; }
         public Transform Follow { get => m_Follow; set => m_Follow = value; }
-        public Transform LookAt { get => m_LookAt; set => m_LookAt = value; }
-        public GameObject VirtualCameraGameObject => gameObject;
 
         protected virtual void OnEnable() { CinemachineCore.activeCameras.Remove(this); CinemachineCore.activeCameras.Insert(0, this); }
         protected virtual void OnDisable() => CinemachineCore.activeCameras.Remove(this);
@@ -194,8 +188,5 @@ namespace Cinemachine
         public void GenerateImpulse(Vector3 velocity) => m_ImpulseDefinition.CreateEvent(transform.position, velocity);
     }
 
-    public class CinemachineIndependentImpulseListener : MonoBehaviour
-    {
-        public float m_Gain = 1;
-    }
+    public class CinemachineIndependentImpulseListener : MonoBehaviour { }
 }

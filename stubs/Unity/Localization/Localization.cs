@@ -29,7 +29,6 @@ namespace UnityEngine.Localization
     {
         [SerializeField] LocaleIdentifier m_Identifier;
         public LocaleIdentifier Identifier { get => m_Identifier; set => m_Identifier = value; }
-        public string LocaleName => name;
 
         public static Locale CreateLocale(string code)
         {
@@ -100,7 +99,6 @@ namespace UnityEngine.Localization.Tables
         public StringTableEntry GetEntryFromReference(TableEntryReference entry)
             => TryGetValue(entry, out var value) ? new StringTableEntry { Key = entry.Key, Value = value } : null;
 
-        public StringTableEntry GetEntry(string key) => GetEntryFromReference(key);
     }
 
     public class AssetTable : LocalizationTable
@@ -134,9 +132,6 @@ namespace UnityEngine.Localization.Settings
                     Path.Combine(LocalizationSettings.Folder, key.Item2, key.Item1 + ".json"));
             return table;
         }
-
-        public AsyncOperationHandle<TTable> GetTableAsync(TableReference tableReference, Locale locale = null)
-            => AsyncOperationHandle<TTable>.Done(GetTable(tableReference, locale));
 
         /// <summary>Every table that has a file for the locale.</summary>
         public AsyncOperationHandle<IList<TTable>> GetAllTables(Locale locale = null)

@@ -27,7 +27,6 @@ namespace UnityEngine.Playables
         public bool IsPlaying() => IsValid() && state.playing;
         public void SetTimeUpdateMode(DirectorUpdateMode value) => state.mode = value;
         public void Play() { if (!state.playing) { state.playing = true; state.startTime = state.Now; } }
-        public void Stop() => state.playing = false;
         public void Destroy() { state.playing = false; state.destroyed = true; }
         public Playable GetRootPlayable(int index) => state.roots[index];
 
@@ -61,12 +60,9 @@ namespace UnityEngine.Playables
         }
 
         public Playable GetHandle() => this;
-        public bool IsValid() => node != null && node.graph.IsValid();
 
         /// <summary>Seconds since the graph started playing.</summary>
         public double GetTime() => node.graph.IsPlaying() ? node.graph.state.Now - node.graph.state.startTime : 0;
-        public int GetInputCount() => node.inputs.Count;
-        public float GetInputWeight(int inputIndex) => node.weights[inputIndex];
         public void SetInputWeight(int inputIndex, float weight) => node.weights[inputIndex] = weight;
     }
 }
@@ -85,9 +81,8 @@ namespace UnityEngine.Animations
     public struct AnimationClipPlayable : IPlayable
     {
         Playable handle;
-        public AnimationClip clip { get; private set; }
         public Playable GetHandle() => handle;
-        public static AnimationClipPlayable Create(PlayableGraph graph, AnimationClip clip) => new AnimationClipPlayable { handle = Playable.Create(graph, 0), clip = clip };
+        public static AnimationClipPlayable Create(PlayableGraph graph, AnimationClip clip) => new AnimationClipPlayable { handle = Playable.Create(graph, 0) };
         public static implicit operator Playable(AnimationClipPlayable playable) => playable.handle;
     }
 

@@ -12,14 +12,11 @@ namespace TMPro
         MidlineLeft, Midline, MidlineRight, BaselineLeft, Baseline, BaselineRight, Justified, Flush
     }
 
-    public enum FontStyles { Normal = 0, Bold = 1, Italic = 2, Underline = 4, LowerCase = 8, UpperCase = 16, SmallCaps = 32, Strikethrough = 64 }
-
     public class TMP_Asset : ScriptableObject { }
 
     public class TMP_FontAsset : TMP_Asset
     {
         public List<TMP_FontAsset> fallbackFontAssetTable = new List<TMP_FontAsset>();
-        public Material material;
     }
 
     public class TMP_SpriteAsset : TMP_Asset { }
@@ -67,19 +64,13 @@ namespace TMPro
         [SerializeField] protected string m_text = "";
         public TMP_FontAsset font;
         public float fontSize = 36;
-        public FontStyles fontStyle;
         public TextAlignmentOptions alignment = TextAlignmentOptions.TopLeft;
-        public bool richText = true, enableWordWrapping = true, isRightToLeftText, enableAutoSizing;
+        public bool isRightToLeftText;
         public TMP_ColorGradient colorGradientPreset;
-        public TMP_SpriteAsset spriteAsset;
         public int maxVisibleCharacters = 99999;
         public bool havePropertiesChanged { get; set; }
         public TMP_TextInfo textInfo { get; } = new TMP_TextInfo();
-        public Material fontMaterial
-        {
-            get => fontMaterialInstance ?? (fontMaterialInstance = new Material(font != null && font.material != null ? font.material : new Material(Shader.Find("TextMeshPro/Distance Field"))));
-            set => fontMaterialInstance = value;
-        }
+        public Material fontMaterial => fontMaterialInstance ?? (fontMaterialInstance = new Material(Shader.Find("TextMeshPro/Distance Field")));
         Material fontMaterialInstance;
 
         public virtual string text
@@ -94,7 +85,7 @@ namespace TMPro
             set { var c = color; c.a = value; color = c; }
         }
 
-        public string GetParsedText() => richText ? richTextTag.Replace(m_text, "") : m_text;
+        public string GetParsedText() => richTextTag.Replace(m_text, "");
 
         /// <summary>Rough size of the parsed text: half the font size per character of the longest line, one font size per line.</summary>
         public float preferredWidth
@@ -123,7 +114,6 @@ namespace TMPro
             return textInfo;
         }
 
-        public void SetText(string text) => this.text = text;
         public virtual void UpdateGeometry(Mesh mesh, int index) { }
     }
 

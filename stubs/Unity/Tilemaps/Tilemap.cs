@@ -7,12 +7,10 @@ namespace UnityEngine
     {
         public Vector3Int position, size;
         public BoundsInt(Vector3Int position, Vector3Int size) { this.position = position; this.size = size; }
-        public int xMin => position.x;
-        public int yMin => position.y;
-        public int zMin => position.z;
+        public int x => position.x;
+        public int y => position.y;
         public int xMax => position.x + size.x;
         public int yMax => position.y + size.y;
-        public int zMax => position.z + size.z;
         public Vector3Int min => position;
         public Vector3Int max => position + size;
     }
@@ -46,7 +44,6 @@ namespace UnityEngine.Tilemaps
     public abstract class TileBase : ScriptableObject
     {
         public virtual void GetTileData(Vector3Int position, ITilemap tilemap, ref TileData tileData) { }
-        public virtual void RefreshTile(Vector3Int position, ITilemap tilemap) { }
     }
 
     public class Tile : TileBase
@@ -79,7 +76,6 @@ namespace UnityEngine.Tilemaps
         public Orientation orientation;
 
         public BoundsInt cellBounds => bounds;
-        public Vector3Int origin => bounds.position;
         public Vector3Int size => bounds.size;
         public Bounds localBounds
         {
@@ -92,8 +88,6 @@ namespace UnityEngine.Tilemaps
         }
 
         public TileBase GetTile(Vector3Int position) => tiles.TryGetValue(position, out var tile) ? tile : null;
-        public T GetTile<T>(Vector3Int position) where T : TileBase => GetTile(position) as T;
-        public Sprite GetSprite(Vector3Int position) => tileData.TryGetValue(position, out var data) ? data.sprite : null;
 
         public void SetTile(Vector3Int position, TileBase tile)
         {

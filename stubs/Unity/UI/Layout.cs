@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.UI layout and canvas components (layout groups, LayoutElement, CanvasScaler, GraphicRaycaster): settings are kept, sizes summed from the children.
+// Stand-in for UnityEngine.UI layout and canvas components (layout groups, LayoutElement, CanvasScaler, GraphicRaycaster): settings are kept, preferred sizes summed from the children.
 using UnityEngine.EventSystems;
 
 namespace UnityEngine
@@ -9,8 +9,6 @@ namespace UnityEngine
     public class RectOffset
     {
         public int left, right, top, bottom;
-        public RectOffset() { }
-        public RectOffset(int left, int right, int top, int bottom) { this.left = left; this.right = right; this.top = top; this.bottom = bottom; }
         public int horizontal => left + right;
         public int vertical => top + bottom;
     }
@@ -20,14 +18,13 @@ namespace UnityEngine.UI
 {
     public abstract class LayoutGroup : UIBehaviour
     {
-        [SerializeField] protected RectOffset m_Padding = new RectOffset();
+        public RectOffset padding = new RectOffset();
         public TextAnchor childAlignment;
 
-        public RectOffset padding { get => m_Padding; set => m_Padding = value; }
         public virtual float preferredWidth => padding.horizontal + ChildSpan(0);
         public virtual float preferredHeight => padding.vertical + ChildSpan(1);
 
-        /// <summary>The children's extent along the axis: summed along the group's own axis, the largest across it.</summary>
+        /// <summary>The active children's extent along the axis (0 width, 1 height): the largest child by default.</summary>
         protected virtual float ChildSpan(int axis)
         {
             float span = 0;
@@ -37,13 +34,11 @@ namespace UnityEngine.UI
         }
     }
 
+    /// <summary>Along its own axis the children's sizes add up, with the spacing between them.</summary>
     public abstract class HorizontalOrVerticalLayoutGroup : LayoutGroup
     {
         public float spacing;
-        public bool childForceExpandWidth = true, childForceExpandHeight = true;
-        public bool childControlWidth = true, childControlHeight = true;
-        public bool childScaleWidth, childScaleHeight;
-        public bool reverseArrangement;
+        public bool childControlHeight = true;
 
         protected abstract int Axis { get; }
 
@@ -64,59 +59,23 @@ namespace UnityEngine.UI
 
     public class GridLayoutGroup : LayoutGroup
     {
-        public enum Corner { UpperLeft, UpperRight, LowerLeft, LowerRight }
-        public enum Axis { Horizontal, Vertical }
-        public enum Constraint { Flexible, FixedColumnCount, FixedRowCount }
-
-        public Corner startCorner;
-        public Axis startAxis;
         public Vector2 cellSize = new Vector2(100, 100);
         public Vector2 spacing;
-        public Constraint constraint;
         public int constraintCount = 2;
     }
 
     public class LayoutElement : UIBehaviour
     {
-        public bool ignoreLayout;
-        public float minWidth = -1, minHeight = -1, preferredWidth = -1, preferredHeight = -1, flexibleWidth = -1, flexibleHeight = -1;
-        public int layoutPriority = 1;
-    }
-
-    public class ContentSizeFitter : UIBehaviour
-    {
-        public enum FitMode { Unconstrained, MinSize, PreferredSize }
-        public FitMode horizontalFit, verticalFit;
-    }
-
-    public class AspectRatioFitter : UIBehaviour
-    {
-        public enum AspectMode { None, WidthControlsHeight, HeightControlsWidth, FitInParent, EnvelopeParent }
-        public AspectMode aspectMode;
-        public float aspectRatio = 1f;
-    }
-
-    public static class LayoutRebuilder
-    {
-        public static void ForceRebuildLayoutImmediate(RectTransform layoutRoot) { }
-        public static void MarkLayoutForRebuild(RectTransform rect) { }
+        public float minWidth = -1, minHeight = -1, preferredWidth = -1, preferredHeight = -1;
     }
 
     public class CanvasScaler : UIBehaviour
     {
-        public enum ScaleMode { ConstantPixelSize, ScaleWithScreenSize, ConstantPhysicalSize }
         public enum ScreenMatchMode { MatchWidthOrHeight, Expand, Shrink }
 
-        public ScaleMode uiScaleMode;
         public ScreenMatchMode screenMatchMode;
         public Vector2 referenceResolution = new Vector2(800, 600);
-        public float matchWidthOrHeight;
-        public float scaleFactor = 1f;
-        public float referencePixelsPerUnit = 100f;
     }
 
-    public class GraphicRaycaster : BaseRaycaster
-    {
-        public bool ignoreReversedGraphics = true;
-    }
+    public class GraphicRaycaster : BaseRaycaster { }
 }
