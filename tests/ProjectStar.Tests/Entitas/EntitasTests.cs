@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Entitas;
+using Entitas.Unity;
 using Xunit;
 
 namespace ProjectStar.Tests.Entitas
@@ -84,6 +85,23 @@ namespace ProjectStar.Tests.Entitas
             var reused = context.CreateEntity();
             Assert.Same(entity, reused);
             Assert.False(reused.HasComponent(A));
+        }
+
+        [Fact]
+        public void LinkedGameObjectKeepsItsDestroyedEntityFromReuseUntilUnlinked()
+        {
+            var context = NewContext();
+            var entity = context.CreateEntity();
+            var go = new UnityEngine.GameObject("linked");
+            go.Link(entity);
+            Assert.Same(entity, go.GetEntityLink().entity);
+            Assert.Throws<EntitasException>(() => go.Link(context.CreateEntity()));
+
+            entity.Destroy();
+            Assert.NotSame(entity, context.CreateEntity());
+            go.Unlink();
+            Assert.Null(go.GetEntityLink().entity);
+            Assert.Same(entity, context.CreateEntity());
         }
 
         class NameSystem : ReactiveSystem<TestEntity>
