@@ -17,27 +17,19 @@ namespace Entitas {
     }
 
     public delegate void ContextEntityChanged(IContext context, IEntity entity);
-    public delegate void ContextGroupChanged(IContext context, IGroup group);
 
     public interface IContext {
         event ContextEntityChanged OnEntityCreated;
-        event ContextEntityChanged OnEntityWillBeDestroyed;
-        event ContextEntityChanged OnEntityDestroyed;
-        event ContextGroupChanged OnGroupCreated;
 
         int totalComponents { get; }
         Stack<IComponent>[] componentPools { get; }
         ContextInfo contextInfo { get; }
         int count { get; }
-        int reusableEntitiesCount { get; }
         int retainedEntitiesCount { get; }
 
         void DestroyAllEntities();
         void AddEntityIndex(IEntityIndex entityIndex);
         IEntityIndex GetEntityIndex(string name);
-        void ResetCreationIndex();
-        void ClearComponentPool(int index);
-        void ClearComponentPools();
         void Reset();
     }
 
@@ -84,9 +76,6 @@ namespace Entitas {
     public class Context<TEntity> : IContext<TEntity> where TEntity : class, IEntity {
 
         public event ContextEntityChanged OnEntityCreated;
-        public event ContextEntityChanged OnEntityWillBeDestroyed;
-        public event ContextEntityChanged OnEntityDestroyed;
-        public event ContextGroupChanged OnGroupCreated;
 
         readonly int _totalComponents;
         readonly Stack<IComponent>[] _componentPools;
@@ -110,27 +99,15 @@ namespace Entitas {
         readonly EntityEvent _cachedEntityReleased;
         readonly EntityEvent _cachedDestroyEntity;
 
-        public Context(int totalComponents, Func<TEntity> entityFactory)
-            : this(totalComponents, 0, null, null, entityFactory) {
-        }
-
         public Context(int totalComponents, int startCreationIndex, ContextInfo contextInfo, Func<IEntity, IAERC> aercFactory, Func<TEntity> entityFactory) {
             _totalComponents = totalComponents;
             _startCreationIndex = startCreationIndex;
             _creationIndex = startCreationIndex;
-            if (contextInfo != null) {
-                _contextInfo = contextInfo;
-                if (contextInfo.componentNames.Length != totalComponents) {
-                    throw new ContextInfoException(this, contextInfo);
-                }
-            } else {
-                var names = new string[totalComponents];
-                for (int i = 0; i < totalComponents; i++) {
-                    names[i] = "Index " + i;
-                }
-                _contextInfo = new ContextInfo("Unnamed Context", names, null);
+            _contextInfo = contextInfo;
+            if (contextInfo.componentNames.Length != totalComponents) {
+                throw new ContextInfoException(this, contextInfo);
             }
-            _aercFactory = aercFactory ?? (entity => new SafeAERC(entity));
+            _aercFactory = aercFactory;
             _entityFactory = entityFactory;
             _componentPools = new Stack<IComponent>[totalComponents];
             _groupsForIndex = new List<IGroup<TEntity>>[totalComponents];
@@ -145,7 +122,6 @@ namespace Entitas {
         public Stack<IComponent>[] componentPools { get { return _componentPools; } }
         public ContextInfo contextInfo { get { return _contextInfo; } }
         public int count { get { return _entities.Count; } }
-        public int reusableEntitiesCount { get { return _reusableEntities.Count; } }
         public int retainedEntitiesCount { get { return _retainedEntities.Count; } }
 
         public TEntity CreateEntity() {
@@ -208,9 +184,6 @@ namespace Entitas {
                     }
                     _groupsForIndex[index].Add(group);
                 }
-                if (OnGroupCreated != null) {
-                    OnGroupCreated(this, group);
-                }
             }
             return group;
         }
@@ -230,26 +203,10 @@ namespace Entitas {
             return entityIndex;
         }
 
-        public void ResetCreationIndex() {
-            _creationIndex = _startCreationIndex;
-        }
-
-        public void ClearComponentPool(int index) {
-            var pool = _componentPools[index];
-            if (pool != null) {
-                pool.Clear();
-            }
-        }
-
-        public void ClearComponentPools() {
-            for (int i = 0; i < _componentPools.Length; i++) {
-                ClearComponentPool(i);
-            }
-        }
-
+        /// Destroys every entity and starts creation indices over.
         public void Reset() {
             DestroyAllEntities();
-            ResetCreationIndex();
+            _creationIndex = _startCreationIndex;
         }
 
         public override string ToString() {
@@ -303,13 +260,7 @@ namespace Entitas {
                     "This can happen if an entity is destroyed twice or belongs to another context.");
             }
             _entitiesCache = null;
-            if (OnEntityWillBeDestroyed != null) {
-                OnEntityWillBeDestroyed(this, entity);
-            }
             tEntity.InternalDestroy();
-            if (OnEntityDestroyed != null) {
-                OnEntityDestroyed(this, entity);
-            }
             if (tEntity.retainCount == 1) {
                 // Only the context still holds it: reuse it right away.
                 tEntity.OnEntityReleased -= _cachedEntityReleased;

@@ -127,20 +127,12 @@ namespace Entitas {
         public IAERC aerc { get { return _aerc; } }
         public int retainCount { get { return _aerc.retainCount; } }
 
-        public void Initialize(int creationIndex, int totalComponents, Stack<IComponent>[] componentPools, ContextInfo contextInfo = null, IAERC aerc = null) {
+        public void Initialize(int creationIndex, int totalComponents, Stack<IComponent>[] componentPools, ContextInfo contextInfo, IAERC aerc) {
             _components = new IComponent[totalComponents];
             _componentPools = componentPools;
-            _contextInfo = contextInfo ?? new ContextInfo("No Context", CreateDefaultNames(totalComponents), null);
-            _aerc = aerc ?? new SafeAERC(this);
+            _contextInfo = contextInfo;
+            _aerc = aerc;
             Reactivate(creationIndex);
-        }
-
-        static string[] CreateDefaultNames(int count) {
-            var names = new string[count];
-            for (int i = 0; i < count; i++) {
-                names[i] = i.ToString();
-            }
-            return names;
         }
 
         public void Reactivate(int creationIndex) {
@@ -305,12 +297,10 @@ namespace Entitas {
 
         public void Retain(object owner) {
             _aerc.Retain(owner);
-            _toStringCache = null;
         }
 
         public void Release(object owner) {
             _aerc.Release(owner);
-            _toStringCache = null;
             if (_aerc.retainCount == 0 && OnEntityReleased != null) {
                 OnEntityReleased(this);
             }

@@ -15,27 +15,18 @@ namespace Entitas {
         }
     }
 
-    /// Follows a group: an entity is indexed under its key(s) while it is in the group, and the key
+    /// Follows a group: an entity is indexed under its key while it is in the group, and the key
     /// is read again from the component that was there when it leaves.
     public abstract class AbstractEntityIndex<TEntity, TKey> : IEntityIndex where TEntity : class, IEntity {
 
         protected readonly string _name;
         protected readonly IGroup<TEntity> _group;
         protected readonly Func<TEntity, IComponent, TKey> _getKey;
-        protected readonly Func<TEntity, IComponent, TKey[]> _getKeys;
-        protected readonly bool _isSingleKey;
 
         protected AbstractEntityIndex(string name, IGroup<TEntity> group, Func<TEntity, IComponent, TKey> getKey) {
             _name = name;
             _group = group;
             _getKey = getKey;
-            _isSingleKey = true;
-        }
-
-        protected AbstractEntityIndex(string name, IGroup<TEntity> group, Func<TEntity, IComponent, TKey[]> getKeys) {
-            _name = name;
-            _group = group;
-            _getKeys = getKeys;
         }
 
         public string name { get { return _name; } }
@@ -51,28 +42,20 @@ namespace Entitas {
             Clear();
         }
 
+        /// Indexes the entities already in the group, handing getKey the component as the events do.
         protected void IndexEntities(IGroup<TEntity> group) {
+            var indices = group.matcher.indices;
             foreach (var entity in group) {
-                ForEachKey(entity, null, AddEntity);
+                AddEntity(_getKey(entity, indices.Length == 1 ? entity.GetComponent(indices[0]) : null), entity);
             }
         }
 
         void OnEntityAdded(IGroup<TEntity> group, TEntity entity, int index, IComponent component) {
-            ForEachKey(entity, component, AddEntity);
+            AddEntity(_getKey(entity, component), entity);
         }
 
         void OnEntityRemoved(IGroup<TEntity> group, TEntity entity, int index, IComponent component) {
-            ForEachKey(entity, component, RemoveEntity);
-        }
-
-        void ForEachKey(TEntity entity, IComponent component, Action<TKey, TEntity> action) {
-            if (_isSingleKey) {
-                action(_getKey(entity, component), entity);
-            } else {
-                foreach (var key in _getKeys(entity, component)) {
-                    action(key, entity);
-                }
-            }
+            RemoveEntity(_getKey(entity, component), entity);
         }
 
         protected abstract void Clear();
@@ -90,22 +73,8 @@ namespace Entitas {
         readonly Dictionary<TKey, TEntity> _index;
 
         public PrimaryEntityIndex(string name, IGroup<TEntity> group, Func<TEntity, IComponent, TKey> getKey)
-            : this(name, group, getKey, null) {
-        }
-
-        public PrimaryEntityIndex(string name, IGroup<TEntity> group, Func<TEntity, IComponent, TKey[]> getKeys)
-            : this(name, group, getKeys, null) {
-        }
-
-        public PrimaryEntityIndex(string name, IGroup<TEntity> group, Func<TEntity, IComponent, TKey> getKey, IEqualityComparer<TKey> comparer)
             : base(name, group, getKey) {
-            _index = new Dictionary<TKey, TEntity>(comparer);
-            Activate();
-        }
-
-        public PrimaryEntityIndex(string name, IGroup<TEntity> group, Func<TEntity, IComponent, TKey[]> getKeys, IEqualityComparer<TKey> comparer)
-            : base(name, group, getKeys) {
-            _index = new Dictionary<TKey, TEntity>(comparer);
+            _index = new Dictionary<TKey, TEntity>();
             Activate();
         }
 
@@ -144,22 +113,8 @@ namespace Entitas {
         readonly Dictionary<TKey, HashSet<TEntity>> _index;
 
         public EntityIndex(string name, IGroup<TEntity> group, Func<TEntity, IComponent, TKey> getKey)
-            : this(name, group, getKey, null) {
-        }
-
-        public EntityIndex(string name, IGroup<TEntity> group, Func<TEntity, IComponent, TKey[]> getKeys)
-            : this(name, group, getKeys, null) {
-        }
-
-        public EntityIndex(string name, IGroup<TEntity> group, Func<TEntity, IComponent, TKey> getKey, IEqualityComparer<TKey> comparer)
             : base(name, group, getKey) {
-            _index = new Dictionary<TKey, HashSet<TEntity>>(comparer);
-            Activate();
-        }
-
-        public EntityIndex(string name, IGroup<TEntity> group, Func<TEntity, IComponent, TKey[]> getKeys, IEqualityComparer<TKey> comparer)
-            : base(name, group, getKeys) {
-            _index = new Dictionary<TKey, HashSet<TEntity>>(comparer);
+            _index = new Dictionary<TKey, HashSet<TEntity>>();
             Activate();
         }
 

@@ -9,7 +9,6 @@ namespace Entitas {
 
     public interface IGroup {
         int count { get; }
-        void RemoveAllEventHandlers();
     }
 
     public interface IGroup<TEntity> : IGroup, IEnumerable<TEntity> where TEntity : class, IEntity {
@@ -20,7 +19,6 @@ namespace Entitas {
         IMatcher<TEntity> matcher { get; }
 
         void HandleEntitySilently(TEntity entity);
-        void HandleEntity(TEntity entity, int index, IComponent component);
         GroupChanged<TEntity> HandleEntity(TEntity entity);
         void UpdateEntity(TEntity entity, int index, IComponent previousComponent, IComponent newComponent);
 
@@ -62,13 +60,6 @@ namespace Entitas {
             }
         }
 
-        public void HandleEntity(TEntity entity, int index, IComponent component) {
-            var groupEvent = HandleEntity(entity);
-            if (groupEvent != null) {
-                groupEvent(this, entity, index, component);
-            }
-        }
-
         /// Updates membership and returns the event to raise, or null when nothing changed.
         public GroupChanged<TEntity> HandleEntity(TEntity entity) {
             if (_matcher.Matches(entity)) {
@@ -89,12 +80,6 @@ namespace Entitas {
                     OnEntityUpdated(this, entity, index, previousComponent, newComponent);
                 }
             }
-        }
-
-        public void RemoveAllEventHandlers() {
-            OnEntityAdded = null;
-            OnEntityRemoved = null;
-            OnEntityUpdated = null;
         }
 
         bool Add(TEntity entity) {
