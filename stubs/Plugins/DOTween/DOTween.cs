@@ -12,7 +12,6 @@ namespace DG.Tweening
 
     public static class DOTween
     {
-        public static float timeScale = 1;
         static readonly List<Tween> tweens = new List<Tween>();
         static DOTweenComponent runner;
 
@@ -34,7 +33,7 @@ namespace DG.Tweening
         {
             foreach (var t in tweens.ToArray())
                 if (t.active && t.isPlaying && t.updateType == type)
-                    t.Advance((t.isIndependentUpdate ? unscaledDeltaTime : deltaTime) * timeScale);
+                    t.Advance(t.isIndependentUpdate ? unscaledDeltaTime : deltaTime);
         }
 
         public static Sequence Sequence() => new Sequence();

@@ -1,4 +1,4 @@
-// Stand-in for DOTween's easing (DG.Tweening.Ease, EaseFunction, Core.Easing): the standard easing equations.
+// Stand-in for DOTween's easing (DG.Tweening.Ease, Core.Easing.EaseManager): the standard easing equations.
 using System;
 
 namespace DG.Tweening
@@ -17,8 +17,6 @@ namespace DG.Tweening
         InBack, OutBack, InOutBack,
         InBounce, OutBounce, InOutBounce,
     }
-
-    public delegate float EaseFunction(float time, float duration, float overshootOrAmplitude, float period);
 }
 
 namespace DG.Tweening.Core.Easing
@@ -26,13 +24,14 @@ namespace DG.Tweening.Core.Easing
     public static class EaseManager
     {
         const float HalfPi = MathF.PI / 2, TwoPi = MathF.PI * 2;
+        // The Back overshoot and the Elastic amplitude (at least 1) and period (a fraction of the duration).
+        const float Overshoot = 1.70158f, Amplitude = 1, Period = 0.3f;
 
         // Eased progress (0 at the start, 1 at the end; Back and Elastic overshoot) for time in [0, duration].
-        public static float Evaluate(Ease ease, EaseFunction custom, float time, float duration, float overshootOrAmplitude, float period)
+        public static float Evaluate(Ease ease, float time, float duration)
         {
-            if (custom != null) return custom(time, duration, overshootOrAmplitude, period);
             if (duration <= 0) return 1;
-            float t = time / duration, s = overshootOrAmplitude;
+            float t = time / duration, s = Overshoot;
             switch (ease)
             {
                 case Ease.Linear: return t;
@@ -59,10 +58,10 @@ namespace DG.Tweening.Core.Easing
                 case Ease.InCirc: return 1 - MathF.Sqrt(1 - t * t);
                 case Ease.OutCirc: t -= 1; return MathF.Sqrt(1 - t * t);
                 case Ease.InOutCirc: return t < 0.5f ? 0.5f * (1 - MathF.Sqrt(1 - 4 * t * t)) : 0.5f * (MathF.Sqrt(1 - (2 * t - 2) * (2 * t - 2)) + 1);
-                case Ease.InElastic: return 1 - Elastic(1 - t, s, period, duration);
-                case Ease.OutElastic: return Elastic(t, s, period, duration);
+                case Ease.InElastic: return 1 - Elastic(1 - t);
+                case Ease.OutElastic: return Elastic(t);
                 case Ease.InOutElastic:
-                    return t < 0.5f ? 0.5f * (1 - Elastic(1 - 2 * t, s, period, duration)) : 0.5f * (1 + Elastic(2 * t - 1, s, period, duration));
+                    return t < 0.5f ? 0.5f * (1 - Elastic(1 - 2 * t)) : 0.5f * (1 + Elastic(2 * t - 1));
                 case Ease.InBack: return t * t * ((s + 1) * t - s);
                 case Ease.OutBack: t -= 1; return t * t * ((s + 1) * t + s) + 1;
                 case Ease.InOutBack:
@@ -75,13 +74,12 @@ namespace DG.Tweening.Core.Easing
             }
         }
 
-        // Damped sine settling at 1: amplitude (at least 1) and period in seconds (0 takes 0.3 of the duration).
-        static float Elastic(float t, float amplitude, float period, float duration)
+        // Damped sine settling at 1.
+        static float Elastic(float t)
         {
             if (t <= 0 || t >= 1) return t <= 0 ? 0 : 1;
-            float p = period > 0 ? period / Math.Max(duration, 0.0001f) : 0.3f;
-            float a = Math.Max(amplitude, 1), phase = p / TwoPi * MathF.Asin(1 / a);
-            return a * MathF.Pow(2, -10 * t) * MathF.Sin((t - phase) * TwoPi / p) + 1;
+            float phase = Period / TwoPi * MathF.Asin(1 / Amplitude);
+            return Amplitude * MathF.Pow(2, -10 * t) * MathF.Sin((t - phase) * TwoPi / Period) + 1;
         }
 
         static float Bounce(float t)

@@ -25,6 +25,9 @@ namespace DG.Tweening
         public static TweenerCore<Color, Color, ColorOptions> DOColor(this Material target, Color endValue, float duration)
             => DOTween.To(() => target.color, x => target.color = x, endValue, duration).SetTarget(target);
 
+        public static TweenerCore<Color, Color, ColorOptions> DOColor(this Material target, Color endValue, string property, float duration)
+            => DOTween.To(() => target.GetColor(property), x => target.SetColor(property, x), endValue, duration).SetTarget(target);
+
         public static TweenerCore<Color, Color, ColorOptions> DOFade(this Material target, float endValue, float duration)
             => DOTween.ToAlpha(() => target.color, x => target.color = x, endValue, duration).SetTarget(target);
 

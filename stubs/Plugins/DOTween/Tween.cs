@@ -23,8 +23,6 @@ namespace DG.Tweening
         internal int loops = 1;
         internal LoopType loopType;
         internal Ease ease = Ease.Unset;
-        internal EaseFunction customEase;
-        internal float overshootOrAmplitude = 1.70158f, period;
         internal UpdateType updateType;
         internal bool isIndependentUpdate, autoKill = true, isPlaying = true, active = true;
         internal bool isSpeedBased, isRelative;
@@ -46,7 +44,7 @@ namespace DG.Tweening
         internal float EasedProgress(float pos, int loop)
         {
             if (loopType == LoopType.Yoyo && loop % 2 == 1) pos = duration - pos;
-            return EaseManager.Evaluate(ease, customEase, pos, duration, overshootOrAmplitude, period);
+            return EaseManager.Evaluate(ease, pos, duration);
         }
 
         // Advances by dt seconds, delay first.
@@ -113,10 +111,9 @@ namespace DG.Tweening
 
         public Sequence Append(Tween t) { lastAppendTime = duration; return Insert(duration, t); }
         public Sequence Join(Tween t) => Insert(lastAppendTime, t);
-        public Sequence Prepend(Tween t) { Shift(t.delay + t.LoopsDuration); return Insert(0, t); }
         public Sequence AppendInterval(float interval) { duration += interval; return this; }
         public Sequence PrependInterval(float interval) { Shift(interval); return this; }
-        public Sequence AppendCallback(TweenCallback callback) => InsertCallback(duration, callback);
+        public Sequence AppendCallback(TweenCallback callback) { items.Add((duration, null, callback)); return this; }
 
         public Sequence Insert(float atPosition, Tween t)
         {
@@ -125,13 +122,6 @@ namespace DG.Tweening
             t.sequenceParent = this;
             items.Add((atPosition, t, null));
             duration = Math.Max(duration, atPosition + t.delay + t.LoopsDuration);
-            return this;
-        }
-
-        public Sequence InsertCallback(float atPosition, TweenCallback callback)
-        {
-            items.Add((atPosition, null, callback));
-            duration = Math.Max(duration, atPosition);
             return this;
         }
 

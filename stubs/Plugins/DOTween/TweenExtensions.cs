@@ -26,14 +26,6 @@ namespace DG.Tweening
         {
             if (t == null) return t;
             t.ease = ease;
-            t.customEase = null;
-            return t;
-        }
-
-        public static T SetEase<T>(this T t, AnimationCurve animCurve) where T : Tween
-        {
-            if (t == null || animCurve == null) return t;
-            t.customEase = (time, duration, overshoot, period) => animCurve.Evaluate(duration > 0 ? time / duration : 1);
             return t;
         }
 
@@ -62,7 +54,6 @@ namespace DG.Tweening
     public static class TweenExtensions
     {
         public static bool IsActive(this Tween t) => t != null && t.active;
-        public static bool IsPlaying(this Tween t) => t != null && t.active && t.isPlaying;
         public static float Duration(this Tween t, bool includeLoops = true) => t == null ? 0 : includeLoops ? t.LoopsDuration : t.duration;
         public static float Elapsed(this Tween t, bool includeLoops = true)
             => t == null ? 0 : includeLoops || t.duration <= 0 ? t.fullPosition : t.fullPosition - t.completedLoops * t.duration;
