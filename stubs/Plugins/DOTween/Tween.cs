@@ -134,17 +134,27 @@ namespace DG.Tweening
 
         internal override void Apply(float pos, int loop, bool forward)
         {
-            bool backward = loopType == LoopType.Yoyo && loop % 2 == 1;
-            if (backward) pos = duration - pos;
-            if (loop != lastLoop && !backward)
+            bool backward = IsBackward(loop);
+            if (loop != lastLoop)
             {
-                // A new forward loop: the children go back to their start silently.
-                for (int i = items.Count - 1; i >= 0; i--)
-                    if (items[i].tween != null && items[i].tween.startupDone) Rewind(items[i].tween);
-                lastPos = -1;
+                // The loop left behind is played to its end first, then a forward loop starts from a silent rewind.
+                if (forward && loop > lastLoop && !IsBackward(lastLoop)) Run(duration, true);
+                if (!backward)
+                {
+                    for (int i = items.Count - 1; i >= 0; i--)
+                        if (items[i].tween != null && items[i].tween.startupDone) Rewind(items[i].tween);
+                    lastPos = -1;
+                }
+                lastLoop = loop;
             }
-            lastLoop = loop;
-            bool fire = forward && !backward;
+            Run(backward ? duration - pos : pos, forward && !backward);
+        }
+
+        bool IsBackward(int loop) => loopType == LoopType.Yoyo && loop % 2 == 1;
+
+        // Puts every child where it stands at pos; callbacks passed since the last run fire when fire is set.
+        void Run(float pos, bool fire)
+        {
             foreach (var (time, tween, callback) in items.ToArray())
             {
                 if (!active) return;
@@ -160,6 +170,8 @@ namespace DG.Tweening
             }
             lastPos = pos;
         }
+
+        internal void ResetPlayhead() { lastPos = -1; lastLoop = 0; }
 
         static void Rewind(Tween t)
         {

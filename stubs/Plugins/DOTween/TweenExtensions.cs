@@ -86,6 +86,7 @@ namespace DG.Tweening
             t.fullPosition = 0;
             t.isComplete = false;
             if (t.startupDone) t.Goto(0, false);
+            (t as Sequence)?.ResetPlayhead();
             t.isPlaying = true;
         }
 
