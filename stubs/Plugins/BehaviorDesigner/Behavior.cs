@@ -1,0 +1,191 @@
+// Stand-in for Behavior Designer's runtime (BehaviorDesigner.Runtime.Behavior, BehaviorTree, ExternalBehavior, BehaviorManager).
+using System.Collections.Generic;
+using BehaviorDesigner.Runtime.Tasks;
+using UnityEngine;
+
+namespace BehaviorDesigner.Runtime
+{
+    /// <summary>The tasks (children of the root, run as a sequence) and variables of a tree.</summary>
+    public class BehaviorSource
+    {
+        public List<Task> RootChildren = new List<Task>();
+        public List<SharedVariable> Variables = new List<SharedVariable>();
+    }
+
+    /// <summary>A tree kept as an asset, which trees can run in place of their own.</summary>
+    public class ExternalBehavior : ScriptableObject
+    {
+        public BehaviorSource BehaviorSource = new BehaviorSource();
+
+        /// <summary>Readies a copy for use: each variable is known by its name.</summary>
+        public void Init()
+        {
+            foreach (var variable in BehaviorSource.Variables) variable.IsShared = true;
+        }
+    }
+
+    public class ExternalBehaviorTree : ExternalBehavior { }
+
+    /// <summary>
+    /// Runs the children of its root in order as a sequence, one tick at a time: a Running child
+    /// is resumed on the next tick, a Failure ends the run with Failure, and the run succeeds when
+    /// all children succeed. A finished run starts over when RestartWhenComplete is set;
+    /// otherwise the tree completes and stops.
+    /// </summary>
+    public abstract class Behavior : MonoBehaviour
+    {
+        [SerializeField] BehaviorSource behaviorSource = new BehaviorSource();
+        ExternalBehavior externalBehavior;
+        bool running;
+        int current;
+        bool currentStarted;
+
+        public bool RestartWhenComplete;
+        public bool PauseWhenDisabled;
+        public TaskStatus ExecutionStatus { get; private set; } = TaskStatus.Inactive;
+
+        public BehaviorSource BehaviorSource => externalBehavior != null ? externalBehavior.BehaviorSource : behaviorSource;
+
+        public ExternalBehavior ExternalBehavior
+        {
+            get { return externalBehavior; }
+            set
+            {
+                bool wasRunning = running;
+                DisableBehavior();
+                externalBehavior = value;
+                if (wasRunning) EnableBehavior();
+            }
+        }
+
+        public SharedVariable GetVariable(string name) => BehaviorSource.Variables.Find(v => v.Name == name);
+
+        /// <summary>
+        /// Sets the named variable; a shared variable given as the value hands on its own value.
+        /// A name the tree does not know is added when the value is a shared variable.
+        /// </summary>
+        public void SetVariableValue(string name, object value)
+        {
+            var variable = GetVariable(name);
+            if (variable == null)
+            {
+                if (value is SharedVariable added)
+                {
+                    added.Name = name;
+                    added.IsShared = true;
+                    BehaviorSource.Variables.Add(added);
+                }
+                return;
+            }
+            variable.SetValue(value is SharedVariable shared ? shared.GetValue() : value);
+        }
+
+        public void EnableBehavior()
+        {
+            if (running) return;
+            running = true;
+            current = 0;
+            currentStarted = false;
+            ExecutionStatus = TaskStatus.Running;
+            foreach (var task in BehaviorSource.RootChildren)
+            {
+                task.Owner = this;
+                task.OnAwake();
+            }
+            if (BehaviorManager.instance != null) BehaviorManager.instance.Add(this);
+        }
+
+        public void DisableBehavior()
+        {
+            if (!running) return;
+            var tasks = BehaviorSource.RootChildren;
+            if (currentStarted && current < tasks.Count) tasks[current].OnEnd();
+            Complete(ExecutionStatus == TaskStatus.Running ? TaskStatus.Inactive : ExecutionStatus);
+        }
+
+        protected virtual void OnDisable()
+        {
+            if (!PauseWhenDisabled) DisableBehavior();
+        }
+
+        internal TaskStatus Tick()
+        {
+            if (!running || !isActiveAndEnabled) return ExecutionStatus;
+            var tasks = BehaviorSource.RootChildren;
+            if (current == 0 && !currentStarted) ExecutionStatus = TaskStatus.Running;
+            while (current < tasks.Count)
+            {
+                var task = tasks[current];
+                if (!currentStarted)
+                {
+                    currentStarted = true;
+                    task.OnStart();
+                }
+                var status = task.OnUpdate();
+                if (status == TaskStatus.Running) return ExecutionStatus = TaskStatus.Running;
+                currentStarted = false;
+                task.OnEnd();
+                if (status == TaskStatus.Failure) return EndRun(TaskStatus.Failure);
+                current++;
+            }
+            return EndRun(TaskStatus.Success);
+        }
+
+        TaskStatus EndRun(TaskStatus status)
+        {
+            current = 0;
+            ExecutionStatus = status;
+            if (!RestartWhenComplete) Complete(status);
+            return status;
+        }
+
+        void Complete(TaskStatus status)
+        {
+            running = false;
+            current = 0;
+            currentStarted = false;
+            ExecutionStatus = status;
+            if (BehaviorManager.instance != null) BehaviorManager.instance.Remove(this);
+            foreach (var task in BehaviorSource.RootChildren) task.OnBehaviorComplete();
+        }
+    }
+
+    public class BehaviorTree : Behavior { }
+
+    public enum UpdateIntervalType
+    {
+        EveryFrame,
+        Manual,
+    }
+
+    /// <summary>Ticks the enabled trees every frame, or only when <see cref="Tick"/> is called for Manual.</summary>
+    public class BehaviorManager : MonoBehaviour
+    {
+        public static BehaviorManager instance;
+
+        public UpdateIntervalType UpdateInterval = UpdateIntervalType.EveryFrame;
+        readonly List<Behavior> behaviors = new List<Behavior>();
+
+        void Awake() => instance = this;
+
+        void OnDestroy()
+        {
+            if (instance == this) instance = null;
+        }
+
+        internal void Add(Behavior behavior)
+        {
+            if (!behaviors.Contains(behavior)) behaviors.Add(behavior);
+        }
+
+        internal void Remove(Behavior behavior) => behaviors.Remove(behavior);
+
+        void Update()
+        {
+            if (UpdateInterval != UpdateIntervalType.EveryFrame) return;
+            foreach (var behavior in behaviors.ToArray()) behavior.Tick();
+        }
+
+        public void Tick(Behavior behavior) => behavior.Tick();
+    }
+}

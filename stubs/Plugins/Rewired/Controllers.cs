@@ -1,0 +1,78 @@
+// Stand-in for Rewired's controllers (Rewired.Controller, Joystick, Keyboard, Mouse, CustomController, ControllerIdentifier, ControllerStatusChangedEventArgs).
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace Rewired
+{
+    public struct ControllerIdentifier
+    {
+        public ControllerType controllerType;
+        public int controllerId;
+        public Guid hardwareTypeGuid;
+        public string hardwareIdentifier;
+    }
+
+    /// <summary>
+    /// A device. The stand-in reads no hardware: what players do comes from the host's feed
+    /// (ReInput.SetButton / SetAxis), and devices come and go through ReInput.ConnectJoystick.
+    /// </summary>
+    public class Controller
+    {
+        public int id { get; internal set; }
+        public string name { get; internal set; }
+        public string hardwareName => name;
+        public ControllerType type { get; internal set; }
+        public Guid hardwareTypeGuid { get; internal set; }
+        public bool enabled { get; set; } = true;
+        public bool isConnected { get; internal set; } = true;
+
+        public ControllerIdentifier identifier => new ControllerIdentifier
+        {
+            controllerType = type, controllerId = id, hardwareTypeGuid = hardwareTypeGuid, hardwareIdentifier = name,
+        };
+
+        /// <summary>The controller's raw buttons; the stand-in feeds actions, not raw elements, so there are none.</summary>
+        public IList<Button> Buttons { get; } = new List<Button>();
+
+        public class Button
+        {
+            public ControllerElementIdentifier elementIdentifier { get; internal set; }
+            public bool justPressed { get; internal set; }
+        }
+    }
+
+    public class ControllerElementIdentifier
+    {
+        public int id { get; internal set; }
+        public string name { get; internal set; }
+    }
+
+    public class ControllerWithAxes : Controller { }
+
+    public class Joystick : ControllerWithAxes
+    {
+        /// <summary>Rumble: there is no motor to drive.</summary>
+        public void SetVibration(int motorIndex, float motorLevel) { }
+        public void StopVibration() { }
+    }
+
+    public class Keyboard : Controller { }
+
+    public class Mouse : ControllerWithAxes
+    {
+        public Vector2 screenPosition { get; set; }
+    }
+
+    public class CustomController : ControllerWithAxes { }
+
+    public class ControllerStatusChangedEventArgs : EventArgs
+    {
+        public Controller controller { get; }
+        public int controllerId => controller.id;
+        public ControllerType controllerType => controller.type;
+        public string name => controller.name;
+
+        public ControllerStatusChangedEventArgs(Controller controller) { this.controller = controller; }
+    }
+}
