@@ -52,6 +52,8 @@ namespace HutongGames.PlayMaker
     public class FsmGameObject : NamedVariable
     {
         public GameObject Value;
+
+        public void Clear() => Value = null;
     }
 
     /// <summary>A resizable array variable whose elements are of <see cref="ElementType"/>.</summary>

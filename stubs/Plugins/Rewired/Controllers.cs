@@ -22,6 +22,7 @@ namespace Rewired
         public int id { get; internal set; }
         public string name { get; internal set; }
         public string hardwareName => name;
+        public string hardwareIdentifier => name;
         public ControllerType type { get; internal set; }
         public Guid hardwareTypeGuid { get; internal set; }
         public bool enabled { get; set; } = true;
@@ -29,7 +30,7 @@ namespace Rewired
 
         public ControllerIdentifier identifier => new ControllerIdentifier
         {
-            controllerType = type, controllerId = id, hardwareTypeGuid = hardwareTypeGuid, hardwareIdentifier = name,
+            controllerType = type, controllerId = id, hardwareTypeGuid = hardwareTypeGuid, hardwareIdentifier = hardwareIdentifier,
         };
 
         /// <summary>The controller's raw buttons; the stand-in feeds actions, not raw elements, so there are none.</summary>
@@ -52,9 +53,28 @@ namespace Rewired
 
     public class Joystick : ControllerWithAxes
     {
+        public CalibrationMap calibrationMap { get; } = new CalibrationMap();
+
         /// <summary>Rumble: there is no motor to drive.</summary>
         public void SetVibration(int motorIndex, float motorLevel) { }
         public void StopVibration() { }
+    }
+
+    /// <summary>The dead zone of each joystick axis; kept only, as the stand-in is fed actions, not axes.</summary>
+    public class CalibrationMap
+    {
+        readonly Dictionary<int, AxisCalibration> axes = new Dictionary<int, AxisCalibration>();
+
+        public AxisCalibration GetAxis(int index)
+        {
+            if (!axes.TryGetValue(index, out var axis)) axes[index] = axis = new AxisCalibration();
+            return axis;
+        }
+    }
+
+    public class AxisCalibration
+    {
+        public float deadZone;
     }
 
     public class Keyboard : Controller { }

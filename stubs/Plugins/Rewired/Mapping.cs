@@ -156,7 +156,23 @@ namespace Rewired
         public ActionElementMap GetFirstElementMapWithAction(int actionId, bool skipDisabledMaps) =>
             maps.FirstOrDefault(m => m.actionId == actionId && (!skipDisabledMaps || m.enabled));
 
+        public bool ContainsElementIdentifier(int elementIdentifierId) => maps.Any(m => m.elementIdentifierId == elementIdentifierId);
+
+        public int GetButtonMapsWithAction(int actionId, bool skipDisabledMaps, List<ActionElementMap> results)
+        {
+            results.Clear();
+            results.AddRange(ButtonMapsWithAction(actionId).Where(m => !skipDisabledMaps || m.enabled));
+            return results.Count;
+        }
+
         public bool CreateElementMap(ElementAssignment assignment) => CreateElementMap(assignment, out _);
+
+        /// <summary>Binds a keyboard key; the key's element identifier is its key code.</summary>
+        public bool CreateElementMap(int actionId, Pole axisContribution, KeyCode keyCode, ModifierKeyFlags modifierKeyFlags) =>
+            CreateElementMap(new ElementAssignment(controllerType, ControllerElementType.Button, (int)keyCode, AxisRange.Positive, keyCode, modifierKeyFlags, actionId, axisContribution, false));
+
+        public bool CreateElementMap(int actionId, Pole axisContribution, int elementIdentifierId, ControllerElementType elementType, AxisRange axisRange, bool invert) =>
+            CreateElementMap(new ElementAssignment(controllerType, elementType, elementIdentifierId, axisRange, KeyCode.None, ModifierKeyFlags.None, actionId, axisContribution, invert));
 
         public bool CreateElementMap(ElementAssignment assignment, out ActionElementMap elementMap)
         {
