@@ -38,6 +38,7 @@ namespace Rewired
         class ActionState
         {
             public float fed, value, previous;
+            public int fedFrame;
             public ControllerType fedSource, source;
             public float activeSince, heldBeforeChange;
         }
@@ -74,6 +75,7 @@ namespace Rewired
             var state = State(actionId);
             state.fed = value;
             state.fedSource = source;
+            state.fedFrame = Time.frameCount;
         }
 
         ActionState State(int actionId)
@@ -82,7 +84,7 @@ namespace Rewired
             return state;
         }
 
-        /// <summary>Takes the fed values once per frame.</summary>
+        /// <summary>Once per frame, takes the values fed before this frame.</summary>
         internal void Sync()
         {
             if (syncedFrame == Time.frameCount) return;
@@ -92,6 +94,7 @@ namespace Rewired
             foreach (var state in states.Values)
             {
                 state.previous = state.value;
+                if (state.fedFrame >= syncedFrame) continue;
                 state.value = state.fed;
                 state.source = state.fedSource;
                 if (Math.Sign(state.value) != Math.Sign(state.previous))
