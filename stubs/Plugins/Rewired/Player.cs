@@ -154,6 +154,7 @@ namespace Rewired
         /// <summary>Calls the callback for the event; only for the given action, or for every action when none is given.</summary>
         public void AddInputEventDelegate(Action<InputActionEventData> callback, UpdateLoopType updateLoop, InputActionEventType eventType, int actionId = -1, object[] arguments = null)
         {
+            InputManager.Ensure();
             registrations.Add(new Registration { callback = callback, updateLoop = updateLoop, eventType = eventType, actionId = actionId, arguments = arguments });
         }
 

@@ -161,9 +161,9 @@ namespace Rewired
 
             public IList<InputAction> Actions => actions.Values.ToList();
             public IEnumerable<InputCategory> ActionCategories => MapCategories;
-            public IEnumerable<InputMapCategory> MapCategories => categories.Values.ToList();
+            public IList<InputMapCategory> MapCategories => categories.Values.ToList();
 
-            public IEnumerable<InputLayout> MapLayouts(ControllerType controllerType) => layouts.Count == 0 ? new[] { GetJoystickLayout(0) } : layouts.Values.ToArray();
+            public IList<InputLayout> MapLayouts(ControllerType controllerType) => layouts.Count == 0 ? new[] { GetJoystickLayout(0) } : layouts.Values.ToArray();
 
             public InputAction GetAction(int actionId)
             {
