@@ -10,12 +10,29 @@ namespace BehaviorDesigner.Runtime
     {
         public List<Task> RootChildren = new List<Task>();
         public List<SharedVariable> Variables = new List<SharedVariable>();
+
+        /// <summary>A copy with its own tasks and variables; the copied tasks use the copied variables.</summary>
+        internal BehaviorSource Copy()
+        {
+            var copy = new BehaviorSource();
+            var copies = new Dictionary<SharedVariable, SharedVariable>();
+            foreach (var variable in Variables)
+            {
+                copies[variable] = variable.Copy();
+                copy.Variables.Add(copies[variable]);
+            }
+            foreach (var task in RootChildren) copy.RootChildren.Add(task.Copy(copies));
+            return copy;
+        }
     }
 
     /// <summary>A tree kept as an asset, which trees can run in place of their own.</summary>
     public class ExternalBehavior : ScriptableObject
     {
         public BehaviorSource BehaviorSource = new BehaviorSource();
+
+        /// <summary>An instantiated copy of the asset gets its own tree, so what one user changes stays its own.</summary>
+        void Awake() => BehaviorSource = BehaviorSource.Copy();
 
         /// <summary>Readies a copy for use: each variable is known by its name.</summary>
         public void Init()

@@ -13,6 +13,8 @@ namespace BehaviorDesigner.Runtime
         public bool IsShared;
         public bool IsNone => IsShared && string.IsNullOrEmpty(Name);
 
+        internal SharedVariable Copy() => (SharedVariable)MemberwiseClone();
+
         public abstract object GetValue();
         public abstract void SetValue(object value);
     }

@@ -1,5 +1,7 @@
 // Stand-in for Behavior Designer's tasks (BehaviorDesigner.Runtime.Tasks: Task, Action, Conditional, TaskStatus, TaskCategory).
 using System;
+using System.Collections.Generic;
+using System.Reflection;
 using UnityEngine;
 
 namespace BehaviorDesigner.Runtime.Tasks
@@ -28,6 +30,22 @@ namespace BehaviorDesigner.Runtime.Tasks
         public virtual void OnLateUpdate() { }
         public virtual void OnEnd() { }
         public virtual void OnBehaviorComplete() { }
+
+        /// <summary>A copy whose shared variables are the given copies (or copies of its own).</summary>
+        internal Task Copy(Dictionary<SharedVariable, SharedVariable> variables)
+        {
+            var copy = (Task)MemberwiseClone();
+            copy.Owner = null;
+            for (var type = GetType(); type != typeof(Task); type = type.BaseType)
+            {
+                foreach (var field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    if (field.GetValue(copy) is SharedVariable variable)
+                        field.SetValue(copy, variables.TryGetValue(variable, out var shared) ? shared : variable.Copy());
+                }
+            }
+            return copy;
+        }
     }
 
     /// <summary>A task that does something.</summary>

@@ -115,7 +115,8 @@ namespace HutongGames.PlayMaker
         public string StartState;
         /// <summary>When set, the owner's Update leaves the ticking to whoever calls <see cref="Update"/>.</summary>
         public bool ManualUpdate;
-        public bool RestartOnEnable = true;
+        /// <summary>When set, enabling the owner again starts over from the start state; otherwise the machine resumes.</summary>
+        public bool RestartOnEnable;
         public bool setDirty;
 
         public FsmState ActiveState { get; private set; }

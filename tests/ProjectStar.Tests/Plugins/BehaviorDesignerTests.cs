@@ -78,6 +78,25 @@ namespace ProjectStar.Tests.Plugins
             Assert.Contains("update", after.calls);
         }
 
+        class UsesWaypoint : Action { public SharedInt waypoint; }
+
+        [Fact]
+        public void InstantiatedExternalTreeHasItsOwnTasksAndVariables()
+        {
+            var asset = ScriptableObject.CreateInstance<ExternalBehavior>();
+            var waypoint = new SharedInt { Name = "Waypoint", Value = 1 };
+            asset.BehaviorSource.Variables.Add(waypoint);
+            asset.BehaviorSource.RootChildren.Add(new UsesWaypoint { waypoint = waypoint });
+
+            var copy = Object.Instantiate(asset);
+            var tree = Tree();
+            tree.ExternalBehavior = copy;
+            tree.SetVariableValue("Waypoint", 5);
+
+            Assert.Equal(1, waypoint.Value);
+            Assert.Equal(5, ((UsesWaypoint)copy.BehaviorSource.RootChildren[0]).waypoint.Value);
+        }
+
         [Fact]
         public void VariablesMoveToASwappedInExternalTreeBySetVariableValue()
         {
