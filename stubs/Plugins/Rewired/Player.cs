@@ -158,9 +158,10 @@ namespace Rewired
             registrations.Add(new Registration { callback = callback, updateLoop = updateLoop, eventType = eventType, actionId = actionId, arguments = arguments });
         }
 
+        /// <summary>Removes the delegate added with the same arguments (an action given when adding must be given here).</summary>
         public void RemoveInputEventDelegate(Action<InputActionEventData> callback, UpdateLoopType updateLoop, InputActionEventType eventType, int actionId = -1)
         {
-            registrations.RemoveAll(r => r.callback == callback && r.updateLoop == updateLoop && r.eventType == eventType && (actionId < 0 || r.actionId == actionId));
+            registrations.RemoveAll(r => r.callback == callback && r.updateLoop == updateLoop && r.eventType == eventType && r.actionId == actionId);
         }
 
         internal void FireEvents(UpdateLoopType updateLoop)

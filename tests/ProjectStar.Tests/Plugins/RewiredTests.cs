@@ -29,8 +29,8 @@ namespace ProjectStar.Tests.Plugins
             Engine.RunFrame();
 
             Assert.Equal(new[] { InputActionEventType.ButtonJustPressed, InputActionEventType.ButtonJustReleased }, events);
-            player.RemoveInputEventDelegate(record, UpdateLoopType.Update, InputActionEventType.ButtonJustPressed);
-            player.RemoveInputEventDelegate(record, UpdateLoopType.Update, InputActionEventType.ButtonJustReleased);
+            player.RemoveInputEventDelegate(record, UpdateLoopType.Update, InputActionEventType.ButtonJustPressed, action);
+            player.RemoveInputEventDelegate(record, UpdateLoopType.Update, InputActionEventType.ButtonJustReleased, action);
         }
 
         [Fact]
@@ -54,7 +54,7 @@ namespace ProjectStar.Tests.Plugins
 
             // Held just under 1 s at 60 frames/s: repeats at 0.26, 0.46, 0.66 and 0.86 s.
             Assert.Equal(5, repeats);
-            player.RemoveInputEventDelegate(count, UpdateLoopType.Update, InputActionEventType.ButtonRepeating);
+            player.RemoveInputEventDelegate(count, UpdateLoopType.Update, InputActionEventType.ButtonRepeating, action);
         }
     }
 }
