@@ -1,4 +1,5 @@
 using System;
+using ProjectStar;
 
 /// <summary>
 /// The constants are component indices. Each one must equal its position in both componentNames and

@@ -1,4 +1,6 @@
 using Entitas;
+using ProjectStar;
+using Core;
 /// <summary>
 /// Index constants for combat components; each value is the position of that component in the name
 /// and type arrays below.

@@ -1,5 +1,7 @@
 using System.Collections.Generic;
 using Entitas;
+using ProjectStar;
+using Core;
 
 /// <summary>
 /// Typed access to each combat component. Every accessor uses a fixed index, and that index must

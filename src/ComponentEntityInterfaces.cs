@@ -1,6 +1,8 @@
 using System.Collections.Generic;
 using UnityEngine;
 using Sigtrap.Relays;
+using ProjectStar;
+using Core;
 
 /// <summary>
 /// Flag interfaces such as this one expose a single bool that is present when true, and have no Add

@@ -1,5 +1,6 @@
 using System;
 using Entitas;
+using ProjectStar;
 
 public static class ContextsIdExtensions 
 {

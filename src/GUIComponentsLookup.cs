@@ -1,3 +1,4 @@
+using ProjectStar;
 /// <summary>
 /// Maps each GUI component to a fixed integer index, plus a name and type table at matching
 /// positions.

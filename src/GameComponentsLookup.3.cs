@@ -1,3 +1,5 @@
+using ProjectStar;
+using Core;
 public static class GameComponentsLookup {
 
     public const int ActiveScreenEffectPlayer = 0;

@@ -1,3 +1,4 @@
+using Core;
 public sealed partial class GameEntity : Entitas.Entity, ITargetEntity, ITargetListEntity, ITargetPositionEntity, ITargetTransformEntity, ITimedBuffEntity, ITimerCallbackEntity, ITimerEntity, ITransformEntity {
 
     /// <summary>

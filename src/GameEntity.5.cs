@@ -1,3 +1,4 @@
+using ProjectStar;
 public sealed partial class GameEntity
 {
     /// <summary>

@@ -5,7 +5,6 @@ public sealed partial class GameMatcher {
     /// Cache slot for the CutSceneFastForward matcher. It stays null until the getter first runs,
     /// and from then on holds one shared instance for the rest of the process.
     /// </summary>
-    static Entitas.IMatcher<GameEntity> _matcherCutSceneFastForward;
 
     /// <summary>
     /// Lazily built matcher for entities that have the CutSceneFastForward component. Every later
@@ -43,7 +42,6 @@ public sealed partial class GameMatcher {
     /// <summary>
     /// Cache slot for the CutsceneOwner matcher. It is filled on first read and never cleared.
     /// </summary>
-    static Entitas.IMatcher<GameEntity> _matcherCutsceneOwner;
 
     /// <summary>
     /// Matches every entity that has the CutsceneOwner component. It follows the same build-once,
@@ -68,7 +66,6 @@ public sealed partial class GameMatcher {
     /// <summary>
     /// Cache slot for the DashAttackCounter matcher. It is filled on first read and never cleared.
     /// </summary>
-    static Entitas.IMatcher<GameEntity> _matcherDashAttackCounter;
 
     /// <summary>
     /// Selects entities holding a DashAttackCounter component. This is a single-component filter;
@@ -90,7 +87,6 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
-    static Entitas.IMatcher<GameEntity> _matcherDashAttackUnlocked;
 
     /// <summary>
     /// Selects entities with DashAttackUnlocked. It is separate from DashAttackUnlockedCounter
@@ -110,7 +106,6 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
-    static Entitas.IMatcher<GameEntity> _matcherDashAttackUnlockedCounter;
 
     /// <summary>
     /// Selects entities with DashAttackUnlockedCounter. It does not require DashAttackUnlocked or
@@ -130,7 +125,6 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
-    static Entitas.IMatcher<GameEntity> _matcherDeathEventProcessed;
 
     /// <summary>
     /// Selects entities carrying DeathEventProcessed. Each such entity matches on that component
@@ -150,7 +144,6 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
-    static Entitas.IMatcher<GameEntity> _matcherDespawnDelay;
 
     /// <summary>
     /// Selects entities that have a DespawnDelay component, whatever its value.
@@ -169,7 +162,6 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
-    static Entitas.IMatcher<GameEntity> _matcherDestinationRelay;
 
     /// <summary>
     /// Selects entities with DestinationRelay. It is built on first read like every other matcher
@@ -189,7 +181,6 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
-    static Entitas.IMatcher<GameEntity> _matcherDestroyed;
 
     /// <summary>
     /// Selects entities with the Destroyed component. Because the matcher tests presence only, an
@@ -209,7 +200,6 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
-    static Entitas.IMatcher<GameEntity> _matcherDestructible;
 
     /// <summary>
     /// Selects entities with Destructible. It is a separate filter from DestructibleFX, so an
@@ -229,7 +219,6 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
-    static Entitas.IMatcher<GameEntity> _matcherDestructibleFX;
 
     /// <summary>
     /// Selects entities with DestructibleFX, independently of Destructible.
@@ -248,7 +237,6 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
-    static Entitas.IMatcher<GameEntity> _matcherDialogueSpeaker;
 
     /// <summary>
     /// Selects entities with a DialogueSpeaker component.
@@ -267,7 +255,6 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
-    static Entitas.IMatcher<GameEntity> _matcherDirection;
 
     /// <summary>
     /// Selects entities with a Direction component. It is separate from Facing and FreezeFacing
@@ -287,7 +274,6 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
-    static Entitas.IMatcher<GameEntity> _matcherDisableHitFlash;
 
     /// <summary>
     /// Selects entities with DisableHitFlash.
@@ -306,7 +292,6 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
-    static Entitas.IMatcher<GameEntity> _matcherDockRepairBeacon;
 
     /// <summary>
     /// Selects entities with DockRepairBeacon. It does not also require DockRepair.
@@ -325,7 +310,6 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
-    static Entitas.IMatcher<GameEntity> _matcherDockRepair;
 
     /// <summary>
     /// Selects entities with DockRepair, independently of the beacon and occupants-updated
@@ -345,7 +329,6 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
-    static Entitas.IMatcher<GameEntity> _matcherDockRepairOccupantsUpdatedEvent;
 
     /// <summary>
     /// Selects entities with DockRepairOccupantsUpdatedEvent.
@@ -364,7 +347,6 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
-    static Entitas.IMatcher<GameEntity> _matcherEnemyAllegiance;
 
     /// <summary>
     /// Selects entities with EnemyAllegiance. This is a different component from Enemy, so the two
@@ -384,7 +366,6 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
-    static Entitas.IMatcher<GameEntity> _matcherEnemy;
 
     /// <summary>
     /// Selects entities with the Enemy component only. It does not check EnemyAllegiance or
@@ -404,7 +385,6 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
-    static Entitas.IMatcher<GameEntity> _matcherEnemyOwnedProxy;
 
     /// <summary>
     /// Selects entities with EnemyOwnedProxy.
@@ -423,7 +403,6 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
-    static Entitas.IMatcher<GameEntity> _matcherEnemyShipBehaviour;
 
     /// <summary>
     /// Selects entities with EnemyShipBehaviour.
@@ -442,7 +421,6 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
-    static Entitas.IMatcher<GameEntity> _matcherEquipItemCommand;
 
     /// <summary>
     /// Selects entities with EquipItemCommand.
@@ -461,7 +439,6 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
-    static Entitas.IMatcher<GameEntity> _matcherEquipmentChangedEvent;
 
     /// <summary>
     /// Selects entities with EquipmentChangedEvent.
@@ -480,7 +457,6 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
-    static Entitas.IMatcher<GameEntity> _matcherEquipment;
 
     /// <summary>
     /// Selects entities with Equipment. The several Equipment and Equipped components each get
@@ -500,7 +476,6 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
-    static Entitas.IMatcher<GameEntity> _matcherEquipmentEffects;
 
     /// <summary>
     /// Selects entities with EquipmentEffects.
@@ -519,7 +494,6 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
-    static Entitas.IMatcher<GameEntity> _matcherEquipmentItemData;
 
     /// <summary>
     /// Selects entities with EquipmentItemData.
@@ -538,7 +512,6 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
-    static Entitas.IMatcher<GameEntity> _matcherEquipmentUpgradeShopInteractable;
 
     /// <summary>
     /// Selects entities with EquipmentUpgradeShopInteractable.
@@ -557,7 +530,6 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
-    static Entitas.IMatcher<GameEntity> _matcherEquippedItems;
 
     /// <summary>
     /// Selects entities with EquippedItems.
@@ -576,7 +548,6 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
-    static Entitas.IMatcher<GameEntity> _matcherEquippedPlayerShipSpells;
 
     /// <summary>
     /// Selects entities with EquippedPlayerShipSpells. It is distinct from EquippedSpells.
@@ -595,7 +566,6 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
-    static Entitas.IMatcher<GameEntity> _matcherEquippedShipBlueprints;
 
     /// <summary>
     /// Selects entities with EquippedShipBlueprints.
@@ -614,7 +584,6 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
-    static Entitas.IMatcher<GameEntity> _matcherEquippedSpells;
 
     /// <summary>
     /// Selects entities with EquippedSpells, independently of EquippedPlayerShipSpells.
@@ -633,7 +602,6 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
-    static Entitas.IMatcher<GameEntity> _matcherFacePlayerWhenFlee;
 
     /// <summary>
     /// Selects entities with FacePlayerWhenFlee. It does not require Fleeing.
@@ -652,7 +620,6 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
-    static Entitas.IMatcher<GameEntity> _matcherFacing;
 
     /// <summary>
     /// Selects entities with Facing.
@@ -671,7 +638,6 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
-    static Entitas.IMatcher<GameEntity> _matcherFadeDuration;
 
     /// <summary>
     /// Selects entities with FadeDuration.
@@ -690,7 +656,6 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
-    static Entitas.IMatcher<GameEntity> _matcherFinalPoint;
 
     /// <summary>
     /// Selects entities with FinalPoint.
@@ -709,7 +674,6 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
-    static Entitas.IMatcher<GameEntity> _matcherFiringPoint;
 
     /// <summary>
     /// Selects entities with FiringPoint.
@@ -728,7 +692,6 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
-    static Entitas.IMatcher<GameEntity> _matcherFleeing;
 
     /// <summary>
     /// Selects entities with Fleeing.
@@ -747,7 +710,6 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
-    static Entitas.IMatcher<GameEntity> _matcherFleeingDistanceFromTarget;
 
     /// <summary>
     /// Selects entities with FleeingDistanceFromTarget, whether or not Fleeing is also present.
@@ -766,7 +728,6 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
-    static Entitas.IMatcher<GameEntity> _matcherFloatBlocked;
 
     /// <summary>
     /// Selects entities with FloatBlocked.
@@ -785,7 +746,6 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
-    static Entitas.IMatcher<GameEntity> _matcherFloatTransitionEvent;
 
     /// <summary>
     /// Selects entities with FloatTransitionEvent.
@@ -804,7 +764,6 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
-    static Entitas.IMatcher<GameEntity> _matcherFlyingTrait;
 
     /// <summary>
     /// Selects entities with FlyingTrait.
@@ -823,7 +782,6 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
-    static Entitas.IMatcher<GameEntity> _matcherFoam;
 
     /// <summary>
     /// Selects entities with Foam.
@@ -842,7 +800,6 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
-    static Entitas.IMatcher<GameEntity> _matcherFollowing;
 
     /// <summary>
     /// Selects entities with Following.
@@ -861,7 +818,6 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
-    static Entitas.IMatcher<GameEntity> _matcherFreezeFacing;
 
     /// <summary>
     /// Selects entities with FreezeFacing. Facing is matched separately.
@@ -880,7 +836,6 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
-    static Entitas.IMatcher<GameEntity> _matcherFSMInteractable;
 
     /// <summary>
     /// Selects entities with FSMInteractable.
@@ -899,7 +854,6 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
-    static Entitas.IMatcher<GameEntity> _matcherGameDestroyedListener;
 
     /// <summary>
     /// Selects entities with GameDestroyedListener. It matches on the listener component, not on
@@ -919,7 +873,6 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
-    static Entitas.IMatcher<GameEntity> _matcherGameDifficulty;
 
     /// <summary>
     /// Selects entities with GameDifficulty. The damage and heath modifier components have their
@@ -939,7 +892,6 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
-    static Entitas.IMatcher<GameEntity> _matcherGameDifficultyDamageModifier;
 
     /// <summary>
     /// Selects entities with GameDifficultyDamageModifier.
@@ -958,7 +910,6 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
-    static Entitas.IMatcher<GameEntity> _matcherGameDifficultyHeathModifier;
 
     /// <summary>
     /// Selects entities with GameDifficultyHeathModifier. The spelling follows the component index
@@ -978,7 +929,6 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
-    static Entitas.IMatcher<GameEntity> _matcherGameEntityId;
 
     /// <summary>
     /// Selects entities with GameEntityId.
@@ -997,7 +947,6 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
-    static Entitas.IMatcher<GameEntity> _matcherGameOverEvent;
 
     /// <summary>
     /// Selects entities with GameOverEvent.
@@ -1016,7 +965,6 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
-    static Entitas.IMatcher<GameEntity> _matcherGameOverNoSaveOverride;
 
     /// <summary>
     /// Selects entities with GameOverNoSaveOverride.
@@ -1035,7 +983,6 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
-    static Entitas.IMatcher<GameEntity> _matcherGlobalInteractBlocked;
 
     /// <summary>
     /// Selects entities with GlobalInteractBlocked.
@@ -1054,7 +1001,6 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
-    static Entitas.IMatcher<GameEntity> _matcherGraphicObjContainer;
 
     /// <summary>
     /// Selects entities with GraphicObjContainer.
@@ -1073,7 +1019,6 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
-    static Entitas.IMatcher<GameEntity> _matcherGunAmmo;
 
     /// <summary>
     /// Selects entities with GunAmmo.
@@ -1092,7 +1037,6 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
-    static Entitas.IMatcher<GameEntity> _matcherGunReload;
 
     /// <summary>
     /// Selects entities with GunReload. The progress, listener and timer components below are
@@ -1112,7 +1056,6 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
-    static Entitas.IMatcher<GameEntity> _matcherGunReloadProgress;
 
     /// <summary>
     /// Selects entities with GunReloadProgress.
@@ -1131,7 +1074,6 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
-    static Entitas.IMatcher<GameEntity> _matcherGunReloadProgressListener;
 
     /// <summary>
     /// Selects entities with GunReloadProgressListener. It matches on the listener component, not
@@ -1151,7 +1093,6 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
-    static Entitas.IMatcher<GameEntity> _matcherGunReloadTimer;
 
     /// <summary>
     /// Selects entities with GunReloadTimer.
@@ -1170,7 +1111,6 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
-    static Entitas.IMatcher<GameEntity> _matcherHealCompletedEvent;
 
     /// <summary>
     /// Selects entities with HealCompletedEvent.
@@ -1189,7 +1129,6 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
-    static Entitas.IMatcher<GameEntity> _matcherHealer;
 
     /// <summary>
     /// Selects entities with Healer.
@@ -1208,7 +1147,6 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
-    static Entitas.IMatcher<GameEntity> _matcherHealStartedEvent;
 
     /// <summary>
     /// Selects entities with HealStartedEvent.
@@ -1227,7 +1165,6 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
-    static Entitas.IMatcher<GameEntity> _matcherHealth;
 
     /// <summary>
     /// Selects entities with Health. HealthStat and HealthRegenTickCounter are distinct components
@@ -1247,7 +1184,6 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
-    static Entitas.IMatcher<GameEntity> _matcherHealthRegenTickCounter;
 
     /// <summary>
     /// Selects entities with HealthRegenTickCounter.
@@ -1266,7 +1202,6 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
-    static Entitas.IMatcher<GameEntity> _matcherHealthStat;
 
     /// <summary>
     /// Selects entities with HealthStat.
@@ -1285,7 +1220,6 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
-    static Entitas.IMatcher<GameEntity> _matcherHitStop;
 
     /// <summary>
     /// Selects entities with HitStop. HitStopEvent is matched separately.
@@ -1304,7 +1238,6 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
-    static Entitas.IMatcher<GameEntity> _matcherHitStopEvent;
 
     /// <summary>
     /// Selects entities with HitStopEvent.
@@ -1323,7 +1256,6 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
-    static Entitas.IMatcher<GameEntity> _matcherHitTarget;
 
     /// <summary>
     /// Selects entities with HitTarget. As with every matcher here, the instance is built on first

@@ -1,3 +1,4 @@
+using ProjectStar;
 /// <summary>
 /// Maps each game-state component to a fixed index; componentNames and componentTypes are parallel
 /// arrays read by that index, so entry i of each must describe the same component.

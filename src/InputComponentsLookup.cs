@@ -1,3 +1,4 @@
+using ProjectStar;
 /// <summary>
 /// Component indices for the Input context. Each constant is the slot for its component in the
 /// entity's array, and is also the position in both arrays below.

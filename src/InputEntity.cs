@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Entitas;
+using ProjectStar;
 
 /// <summary>
 /// These are generated per-entity accessors over a fixed component layout with indices 0 to 30.

@@ -1,0 +1,5 @@
+public sealed class ColliderAttribute : Entitas.CodeGeneration.Attributes.ContextAttribute {
+
+    public ColliderAttribute() : base("Collider") {
+    }
+}
