@@ -1,4 +1,5 @@
 using ProjectStar;
+using RewiredConsts;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -63,325 +64,325 @@ public partial class Contexts {
     public const string GameEntity = "GameEntity";
     public const string Id = "Id";
     public const string AudioSourceId = "AudioSourceId";
-    public const string AudioStackStackID = "AudioStackStackID";
+    public const string AudioStack = "AudioStack";
     public const string CombatAgent = "CombatAgent";
-    public const string DialogueSpeakerOwner = "DialogueSpeakerOwner";
-    public const string DockRepairBeaconOwner = "DockRepairBeaconOwner";
-    public const string EquippedSpellsOwner = "EquippedSpellsOwner";
+    public const string DialogueSpeaker = "DialogueSpeaker";
+    public const string DockRepairBeacon = "DockRepairBeacon";
+    public const string EquippedSpells = "EquippedSpells";
     public const string GameEntityId = "GameEntityId";
     public const string HitStopEvent = "HitStopEvent";
     public const string InHealRegion = "InHealRegion";
     public const string InPotentialHealRegion = "InPotentialHealRegion";
-    public const string InteractCommandUpdatePlayerID = "InteractCommandUpdatePlayerID";
-    public const string LifetimeTargetValue = "LifetimeTargetValue";
-    public const string LocationDataLocationData = "LocationDataLocationData";
-    public const string MapIconDisplayLinkOwner = "MapIconDisplayLinkOwner";
+    public const string InteractCommandUpdate = "InteractCommandUpdate";
+    public const string LifetimeTarget = "LifetimeTarget";
+    public const string LocationData = "LocationData";
+    public const string MapIconDisplayLink = "MapIconDisplayLink";
     public const string MapMarkerWorldIndex = "MapMarkerWorldIndex";
     public const string MonsterDetector = "MonsterDetector";
-    public const string OverrideCharacterGenderPlayerId = "OverrideCharacterGenderPlayerId";
+    public const string OverrideCharacterGender = "OverrideCharacterGender";
     public const string PlayerId = "PlayerId";
     public const string PlayerSleepingSaveStone = "PlayerSleepingSaveStone";
-    public const string PlayerVicinityValue = "PlayerVicinityValue";
-    public const string PuzzleAnswerPuzzleAnswerData = "PuzzleAnswerPuzzleAnswerData";
-    public const string PuzzleLootLocationAnswerData = "PuzzleLootLocationAnswerData";
+    public const string PlayerVicinity = "PlayerVicinity";
+    public const string PuzzleAnswer = "PuzzleAnswer";
+    public const string PuzzleLootLocation = "PuzzleLootLocation";
     public const string PuzzlePieceID = "PuzzlePieceID";
-    public const string ReviveBeaconRevivableEntity = "ReviveBeaconRevivableEntity";
+    public const string ReviveBeacon = "ReviveBeacon";
     public const string ReviveBeaconReference = "ReviveBeaconReference";
-    public const string GunAmmoUIGunOwner = "GunAmmoUIGunOwner";
+    public const string GunAmmoUI = "GunAmmoUI";
     public const string InventoryItemPreviewStateTabType = "InventoryItemPreviewStateTabType";
     public const string InventoryItemPreviewStateSubCategoryTabType = "InventoryItemPreviewStateSubCategoryTabType";
     public const string InventoryItemPreviewStateGUID = "InventoryItemPreviewStateGUID";
     public const string MapIconMapIconType = "MapIconMapIconType";
     public const string MapIconWorldCollider = "MapIconWorldCollider";
-    public const string PlayerUIButtonSelectConfirmPlayerID = "PlayerUIButtonSelectConfirmPlayerID";
-    public const string PlayerUIButtonSelectConfirmHeldPlayerID = "PlayerUIButtonSelectConfirmHeldPlayerID";
-    public const string PlayerUIButtonSelectionPlayerID = "PlayerUIButtonSelectionPlayerID";
+    public const string PlayerUIButtonSelectConfirm = "PlayerUIButtonSelectConfirm";
+    public const string PlayerUIButtonSelectConfirmHeld = "PlayerUIButtonSelectConfirmHeld";
+    public const string PlayerUIButtonSelection = "PlayerUIButtonSelection";
     public const string UIIsAnimatingPanel = "UIIsAnimatingPanel";
     public const string UIPanelDisplayStatus = "UIPanelDisplayStatus";
-    public const string UIPanelFixedPanelType = "UIPanelFixedPanelType";
-    public const string UIPanelShowInputStatePanel = "UIPanelShowInputStatePanel";
-    public const string UITooltipPlayerID = "UITooltipPlayerID";
-    public const string UpgradePanelUpgradePanelType = "UpgradePanelUpgradePanelType";
-    public const string WorldDialogueMessageQueueSpeakerEntity = "WorldDialogueMessageQueueSpeakerEntity";
-    public const string WorldPuzzlePieceUIOwnerPuzzleAnswerEntity = "WorldPuzzlePieceUIOwnerPuzzleAnswerEntity";
-    public const string CameraPanInputAxisPlayerId = "CameraPanInputAxisPlayerId";
-    public const string InputAxisPlayerId = "InputAxisPlayerId";
-    public const string MapUIInputAxisPlayerId = "MapUIInputAxisPlayerId";
-    public const string MapUIInputZoomAxisPlayerId = "MapUIInputZoomAxisPlayerId";
+    public const string UIPanelFixed = "UIPanelFixed";
+    public const string UIPanelShowInputState = "UIPanelShowInputState";
+    public const string UITooltip = "UITooltip";
+    public const string UpgradePanel = "UpgradePanel";
+    public const string WorldDialogueMessageQueue = "WorldDialogueMessageQueue";
+    public const string WorldPuzzlePieceUIOwner = "WorldPuzzlePieceUIOwner";
+    public const string CameraPanInputAxis = "CameraPanInputAxis";
+    public const string InputAxis = "InputAxis";
+    public const string MapUIInputAxis = "MapUIInputAxis";
+    public const string MapUIInputZoomAxis = "MapUIInputZoomAxis";
 
     public void InitializeEntityIndices() {
-        aI.AddEntityIndex(new Entitas.EntityIndex<AIEntity, AIEntity>(
+        aI.AddEntityIndex(new Entitas.EntityIndex<global::AIEntity, AIEntity>(
             AIEntity,
             aI.GetGroup(AIMatcher.AIEntity),
             (e, c) => ((AIEntityComponent)c).value));
 
-        aI.AddEntityIndex(new Entitas.PrimaryEntityIndex<AIEntity, GameEntity>(
+        aI.AddEntityIndex(new Entitas.PrimaryEntityIndex<global::AIEntity, GameEntity>(
             GameEntity,
             aI.GetGroup(AIMatcher.GameEntity),
             (e, c) => ((GameEntityComponent)c).value));
 
-        aI.AddEntityIndex(new Entitas.PrimaryEntityIndex<AIEntity, int>(
+        aI.AddEntityIndex(new Entitas.PrimaryEntityIndex<global::AIEntity, int>(
             Id,
             aI.GetGroup(AIMatcher.Id),
             (e, c) => ((ProjectStar.IdComponent)c).value));
 
-        audio.AddEntityIndex(new Entitas.PrimaryEntityIndex<AudioEntity, uint>(
+        audio.AddEntityIndex(new Entitas.PrimaryEntityIndex<global::AudioEntity, uint>(
             AudioSourceId,
             audio.GetGroup(AudioMatcher.AudioSourceId),
             (e, c) => ((AudioSourceIdComponent)c).value));
 
-        audio.AddEntityIndex(new Entitas.PrimaryEntityIndex<AudioEntity, uint>(
-            AudioStackStackID,
+        audio.AddEntityIndex(new Entitas.PrimaryEntityIndex<global::AudioEntity, uint>(
+            AudioStack,
             audio.GetGroup(AudioMatcher.AudioStack),
             (e, c) => ((AudioStackComponent)c).stackID));
 
-        audio.AddEntityIndex(new Entitas.PrimaryEntityIndex<AudioEntity, int>(
+        audio.AddEntityIndex(new Entitas.PrimaryEntityIndex<global::AudioEntity, int>(
             Id,
             audio.GetGroup(AudioMatcher.Id),
             (e, c) => ((ProjectStar.IdComponent)c).value));
 
-        combat.AddEntityIndex(new Entitas.PrimaryEntityIndex<CombatEntity, CombatAgent>(
+        combat.AddEntityIndex(new Entitas.PrimaryEntityIndex<global::CombatEntity, CombatAgent>(
             CombatAgent,
             combat.GetGroup(CombatMatcher.CombatAgent),
             (e, c) => ((CombatAgentComponent)c).value));
 
-        game.AddEntityIndex(new Entitas.PrimaryEntityIndex<GameEntity, CombatAgent>(
+        game.AddEntityIndex(new Entitas.PrimaryEntityIndex<global::GameEntity, CombatAgent>(
             CombatAgent,
             game.GetGroup(GameMatcher.CombatAgent),
             (e, c) => ((CombatAgentComponent)c).value));
 
-        game.AddEntityIndex(new Entitas.PrimaryEntityIndex<GameEntity, IDialogueSpeaker>(
-            DialogueSpeakerOwner,
+        game.AddEntityIndex(new Entitas.PrimaryEntityIndex<global::GameEntity, IDialogueSpeaker>(
+            DialogueSpeaker,
             game.GetGroup(GameMatcher.DialogueSpeaker),
             (e, c) => ((DialogueSpeakerComponent)c).owner));
 
-        game.AddEntityIndex(new Entitas.PrimaryEntityIndex<GameEntity, GameEntity>(
-            DockRepairBeaconOwner,
+        game.AddEntityIndex(new Entitas.PrimaryEntityIndex<global::GameEntity, GameEntity>(
+            DockRepairBeacon,
             game.GetGroup(GameMatcher.DockRepairBeacon),
             (e, c) => ((DockRepairBeaconComponent)c).owner));
 
-        game.AddEntityIndex(new Entitas.PrimaryEntityIndex<GameEntity, GameEntity>(
-            EquippedSpellsOwner,
+        game.AddEntityIndex(new Entitas.PrimaryEntityIndex<global::GameEntity, GameEntity>(
+            EquippedSpells,
             game.GetGroup(GameMatcher.EquippedSpells),
             (e, c) => ((EquippedSpellsComponent)c).owner));
 
-        game.AddEntityIndex(new Entitas.EntityIndex<GameEntity, int>(
+        game.AddEntityIndex(new Entitas.EntityIndex<global::GameEntity, int>(
             GameEntityId,
             game.GetGroup(GameMatcher.GameEntityId),
             (e, c) => ((ProjectStar.GameEntityIdComponent)c).value));
 
-        game.AddEntityIndex(new Entitas.PrimaryEntityIndex<GameEntity, UnityEngine.GameObject>(
+        game.AddEntityIndex(new Entitas.PrimaryEntityIndex<global::GameEntity, UnityEngine.GameObject>(
             HitStopEvent,
             game.GetGroup(GameMatcher.HitStopEvent),
             (e, c) => ((HitStopEventComponent)c).target));
 
-        game.AddEntityIndex(new Entitas.PrimaryEntityIndex<GameEntity, int>(
+        game.AddEntityIndex(new Entitas.PrimaryEntityIndex<global::GameEntity, int>(
             Id,
             game.GetGroup(GameMatcher.Id),
             (e, c) => ((ProjectStar.IdComponent)c).value));
 
-        game.AddEntityIndex(new Entitas.EntityIndex<GameEntity, GameEntity>(
+        game.AddEntityIndex(new Entitas.EntityIndex<global::GameEntity, GameEntity>(
             InHealRegion,
             game.GetGroup(GameMatcher.InHealRegion),
             (e, c) => ((InHealRegionComponent)c).healer));
 
-        game.AddEntityIndex(new Entitas.EntityIndex<GameEntity, GameEntity>(
+        game.AddEntityIndex(new Entitas.EntityIndex<global::GameEntity, GameEntity>(
             InPotentialHealRegion,
             game.GetGroup(GameMatcher.InPotentialHealRegion),
             (e, c) => ((InPotentialHealRegionComponent)c).healer));
 
-        game.AddEntityIndex(new Entitas.PrimaryEntityIndex<GameEntity, int>(
-            InteractCommandUpdatePlayerID,
+        game.AddEntityIndex(new Entitas.PrimaryEntityIndex<global::GameEntity, int>(
+            InteractCommandUpdate,
             game.GetGroup(GameMatcher.InteractCommandUpdate),
             (e, c) => ((InteractCommandUpdateComponent)c).playerID));
 
-        game.AddEntityIndex(new Entitas.PrimaryEntityIndex<GameEntity, GameObject>(
-            LifetimeTargetValue,
+        game.AddEntityIndex(new Entitas.PrimaryEntityIndex<global::GameEntity, GameObject>(
+            LifetimeTarget,
             game.GetGroup(GameMatcher.LifetimeTarget),
             (e, c) => ((LifetimeTargetComponent)c).value));
 
-        game.AddEntityIndex(new Entitas.PrimaryEntityIndex<GameEntity, LocationData>(
-            LocationDataLocationData,
+        game.AddEntityIndex(new Entitas.PrimaryEntityIndex<global::GameEntity, LocationData>(
+            LocationData,
             game.GetGroup(GameMatcher.LocationData),
             (e, c) => ((LocationDataComponent)c).locationData));
 
-        game.AddEntityIndex(new Entitas.PrimaryEntityIndex<GameEntity, GameEntity>(
-            MapIconDisplayLinkOwner,
+        game.AddEntityIndex(new Entitas.PrimaryEntityIndex<global::GameEntity, GameEntity>(
+            MapIconDisplayLink,
             game.GetGroup(GameMatcher.MapIconDisplayLink),
             (e, c) => ((MapIconDisplayLinkComponent)c).owner));
 
-        game.AddEntityIndex(new Entitas.PrimaryEntityIndex<GameEntity, int>(
+        game.AddEntityIndex(new Entitas.PrimaryEntityIndex<global::GameEntity, int>(
             MapMarkerWorldIndex,
             game.GetGroup(GameMatcher.MapMarkerWorldIndex),
             (e, c) => ((MapMarkerWorldIndexComponent)c).index));
 
-        game.AddEntityIndex(new Entitas.PrimaryEntityIndex<GameEntity, MonsterDetectorBehaviour>(
+        game.AddEntityIndex(new Entitas.PrimaryEntityIndex<global::GameEntity, MonsterDetectorBehaviour>(
             MonsterDetector,
             game.GetGroup(GameMatcher.MonsterDetector),
             (e, c) => ((MonsterDetectorComponent)c).value));
 
-        game.AddEntityIndex(new Entitas.PrimaryEntityIndex<GameEntity, int>(
-            OverrideCharacterGenderPlayerId,
+        game.AddEntityIndex(new Entitas.PrimaryEntityIndex<global::GameEntity, int>(
+            OverrideCharacterGender,
             game.GetGroup(GameMatcher.OverrideCharacterGender),
             (e, c) => ((OverrideCharacterGenderComponent)c).playerId));
 
-        game.AddEntityIndex(new Entitas.PrimaryEntityIndex<GameEntity, int>(
+        game.AddEntityIndex(new Entitas.PrimaryEntityIndex<global::GameEntity, int>(
             PlayerId,
             game.GetGroup(GameMatcher.PlayerId),
             (e, c) => ((PlayerIdComponent)c).value));
 
-        game.AddEntityIndex(new Entitas.PrimaryEntityIndex<GameEntity, GameEntity>(
+        game.AddEntityIndex(new Entitas.PrimaryEntityIndex<global::GameEntity, GameEntity>(
             PlayerSleepingSaveStone,
             game.GetGroup(GameMatcher.PlayerSleepingSaveStone),
             (e, c) => ((PlayerSleepingSaveStoneComponent)c).player));
 
-        game.AddEntityIndex(new Entitas.EntityIndex<GameEntity, GameEntity>(
-            PlayerVicinityValue,
+        game.AddEntityIndex(new Entitas.EntityIndex<global::GameEntity, GameEntity>(
+            PlayerVicinity,
             game.GetGroup(GameMatcher.PlayerVicinity),
             (e, c) => ((PlayerVicinityComponent)c).value));
 
-        game.AddEntityIndex(new Entitas.PrimaryEntityIndex<GameEntity, PuzzleAnswerData>(
-            PuzzleAnswerPuzzleAnswerData,
+        game.AddEntityIndex(new Entitas.PrimaryEntityIndex<global::GameEntity, PuzzleAnswerData>(
+            PuzzleAnswer,
             game.GetGroup(GameMatcher.PuzzleAnswer),
             (e, c) => ((PuzzleAnswerComponent)c).puzzleAnswerData));
 
-        game.AddEntityIndex(new Entitas.PrimaryEntityIndex<GameEntity, PuzzleAnswerData>(
-            PuzzleLootLocationAnswerData,
+        game.AddEntityIndex(new Entitas.PrimaryEntityIndex<global::GameEntity, PuzzleAnswerData>(
+            PuzzleLootLocation,
             game.GetGroup(GameMatcher.PuzzleLootLocation),
             (e, c) => ((PuzzleLootLocationComponent)c).answerData));
 
-        game.AddEntityIndex(new Entitas.PrimaryEntityIndex<GameEntity, PuzzlePieceID>(
+        game.AddEntityIndex(new Entitas.PrimaryEntityIndex<global::GameEntity, PuzzlePieceID>(
             PuzzlePieceID,
             game.GetGroup(GameMatcher.PuzzlePieceID),
             (e, c) => ((PuzzlePieceIDComponent)c).value));
 
-        game.AddEntityIndex(new Entitas.PrimaryEntityIndex<GameEntity, GameEntity>(
-            ReviveBeaconRevivableEntity,
+        game.AddEntityIndex(new Entitas.PrimaryEntityIndex<global::GameEntity, GameEntity>(
+            ReviveBeacon,
             game.GetGroup(GameMatcher.ReviveBeacon),
             (e, c) => ((ReviveBeaconComponent)c).revivableEntity));
 
-        game.AddEntityIndex(new Entitas.PrimaryEntityIndex<GameEntity, GameEntity>(
+        game.AddEntityIndex(new Entitas.PrimaryEntityIndex<global::GameEntity, GameEntity>(
             ReviveBeaconReference,
             game.GetGroup(GameMatcher.ReviveBeaconReference),
             (e, c) => ((ReviveBeaconReferenceComponent)c).value));
 
-        gUI.AddEntityIndex(new Entitas.EntityIndex<GUIEntity, int>(
+        gUI.AddEntityIndex(new Entitas.EntityIndex<global::GUIEntity, int>(
             GameEntityId,
             gUI.GetGroup(GUIMatcher.GameEntityId),
             (e, c) => ((ProjectStar.GameEntityIdComponent)c).value));
 
-        gUI.AddEntityIndex(new Entitas.PrimaryEntityIndex<GUIEntity, GameEntity>(
-            GunAmmoUIGunOwner,
+        gUI.AddEntityIndex(new Entitas.PrimaryEntityIndex<global::GUIEntity, GameEntity>(
+            GunAmmoUI,
             gUI.GetGroup(GUIMatcher.GunAmmoUI),
             (e, c) => ((ProjectStar.GunAmmoUIComponent)c).gunOwner));
 
-        gUI.AddEntityIndex(new Entitas.EntityIndex<GUIEntity, GenericTabType>(
+        gUI.AddEntityIndex(new Entitas.EntityIndex<global::GUIEntity, GenericTabType>(
             InventoryItemPreviewStateTabType,
             gUI.GetGroup(GUIMatcher.InventoryItemPreviewState),
             (e, c) => ((ProjectStar.InventoryItemPreviewStateComponent)c).tabType));
 
-        gUI.AddEntityIndex(new Entitas.EntityIndex<GUIEntity, GenericTabType>(
+        gUI.AddEntityIndex(new Entitas.EntityIndex<global::GUIEntity, GenericTabType>(
             InventoryItemPreviewStateSubCategoryTabType,
             gUI.GetGroup(GUIMatcher.InventoryItemPreviewState),
             (e, c) => ((ProjectStar.InventoryItemPreviewStateComponent)c).subCategoryTabType));
 
-        gUI.AddEntityIndex(new Entitas.PrimaryEntityIndex<GUIEntity, string>(
+        gUI.AddEntityIndex(new Entitas.PrimaryEntityIndex<global::GUIEntity, string>(
             InventoryItemPreviewStateGUID,
             gUI.GetGroup(GUIMatcher.InventoryItemPreviewState),
             (e, c) => ((ProjectStar.InventoryItemPreviewStateComponent)c).GUID));
 
-        gUI.AddEntityIndex(new Entitas.EntityIndex<GUIEntity, MapIconType>(
+        gUI.AddEntityIndex(new Entitas.EntityIndex<global::GUIEntity, MapIconType>(
             MapIconMapIconType,
             gUI.GetGroup(GUIMatcher.MapIcon),
             (e, c) => ((ProjectStar.MapIconComponent)c).mapIconType));
 
-        gUI.AddEntityIndex(new Entitas.PrimaryEntityIndex<GUIEntity, Collider>(
+        gUI.AddEntityIndex(new Entitas.PrimaryEntityIndex<global::GUIEntity, Collider>(
             MapIconWorldCollider,
             gUI.GetGroup(GUIMatcher.MapIcon),
             (e, c) => ((ProjectStar.MapIconComponent)c).worldCollider));
 
-        gUI.AddEntityIndex(new Entitas.PrimaryEntityIndex<GUIEntity, int>(
-            PlayerUIButtonSelectConfirmPlayerID,
+        gUI.AddEntityIndex(new Entitas.PrimaryEntityIndex<global::GUIEntity, int>(
+            PlayerUIButtonSelectConfirm,
             gUI.GetGroup(GUIMatcher.PlayerUIButtonSelectConfirm),
             (e, c) => ((PlayerUIButtonSelectConfirmComponent)c).playerID));
 
-        gUI.AddEntityIndex(new Entitas.PrimaryEntityIndex<GUIEntity, int>(
-            PlayerUIButtonSelectConfirmHeldPlayerID,
+        gUI.AddEntityIndex(new Entitas.PrimaryEntityIndex<global::GUIEntity, int>(
+            PlayerUIButtonSelectConfirmHeld,
             gUI.GetGroup(GUIMatcher.PlayerUIButtonSelectConfirmHeld),
             (e, c) => ((PlayerUIButtonSelectConfirmHeldComponent)c).playerID));
 
-        gUI.AddEntityIndex(new Entitas.PrimaryEntityIndex<GUIEntity, int>(
-            PlayerUIButtonSelectionPlayerID,
+        gUI.AddEntityIndex(new Entitas.PrimaryEntityIndex<global::GUIEntity, int>(
+            PlayerUIButtonSelection,
             gUI.GetGroup(GUIMatcher.PlayerUIButtonSelection),
             (e, c) => ((PlayerUIButtonSelectionComponent)c).playerID));
 
-        gUI.AddEntityIndex(new Entitas.PrimaryEntityIndex<GUIEntity, UIInventorySubPanel>(
+        gUI.AddEntityIndex(new Entitas.PrimaryEntityIndex<global::GUIEntity, UIInventorySubPanel>(
             UIIsAnimatingPanel,
             gUI.GetGroup(GUIMatcher.UIIsAnimatingPanel),
             (e, c) => ((UIIsAnimatingPanelComponent)c).value));
 
-        gUI.AddEntityIndex(new Entitas.EntityIndex<GUIEntity, bool>(
+        gUI.AddEntityIndex(new Entitas.EntityIndex<global::GUIEntity, bool>(
             UIPanelDisplayStatus,
             gUI.GetGroup(GUIMatcher.UIPanelDisplayStatus),
             (e, c) => ((UIPanelDisplayStatusComponent)c).isShowing));
 
-        gUI.AddEntityIndex(new Entitas.PrimaryEntityIndex<GUIEntity, UIPanelFixedType>(
-            UIPanelFixedPanelType,
+        gUI.AddEntityIndex(new Entitas.PrimaryEntityIndex<global::GUIEntity, UIPanelFixedType>(
+            UIPanelFixed,
             gUI.GetGroup(GUIMatcher.UIPanelFixed),
             (e, c) => ((UIPanelFixedComponent)c).panelType));
 
-        gUI.AddEntityIndex(new Entitas.PrimaryEntityIndex<GUIEntity, UIPanelBase>(
-            UIPanelShowInputStatePanel,
+        gUI.AddEntityIndex(new Entitas.PrimaryEntityIndex<global::GUIEntity, UIPanelBase>(
+            UIPanelShowInputState,
             gUI.GetGroup(GUIMatcher.UIPanelShowInputState),
             (e, c) => ((UIPanelShowInputStateComponent)c).panel));
 
-        gUI.AddEntityIndex(new Entitas.EntityIndex<GUIEntity, int>(
-            UITooltipPlayerID,
+        gUI.AddEntityIndex(new Entitas.EntityIndex<global::GUIEntity, int>(
+            UITooltip,
             gUI.GetGroup(GUIMatcher.UITooltip),
             (e, c) => ((UITooltipComponent)c).playerID));
 
-        gUI.AddEntityIndex(new Entitas.PrimaryEntityIndex<GUIEntity, UpgradePanel.UpgradePanelType>(
-            UpgradePanelUpgradePanelType,
+        gUI.AddEntityIndex(new Entitas.PrimaryEntityIndex<global::GUIEntity, UpgradePanel.UpgradePanelType>(
+            UpgradePanel,
             gUI.GetGroup(GUIMatcher.UpgradePanel),
             (e, c) => ((UpgradePanelComponent)c).upgradePanelType));
 
-        gUI.AddEntityIndex(new Entitas.PrimaryEntityIndex<GUIEntity, GameEntity>(
-            WorldDialogueMessageQueueSpeakerEntity,
+        gUI.AddEntityIndex(new Entitas.PrimaryEntityIndex<global::GUIEntity, GameEntity>(
+            WorldDialogueMessageQueue,
             gUI.GetGroup(GUIMatcher.WorldDialogueMessageQueue),
             (e, c) => ((WorldDialogueMessageQueueComponent)c).speakerEntity));
 
-        gUI.AddEntityIndex(new Entitas.EntityIndex<GUIEntity, GameEntity>(
-            WorldPuzzlePieceUIOwnerPuzzleAnswerEntity,
+        gUI.AddEntityIndex(new Entitas.EntityIndex<global::GUIEntity, GameEntity>(
+            WorldPuzzlePieceUIOwner,
             gUI.GetGroup(GUIMatcher.WorldPuzzlePieceUIOwner),
             (e, c) => ((WorldPuzzlePieceUIOwner)c).puzzleAnswerEntity));
 
-        input.AddEntityIndex(new Entitas.PrimaryEntityIndex<InputEntity, uint>(
+        input.AddEntityIndex(new Entitas.PrimaryEntityIndex<global::InputEntity, uint>(
             AudioSourceId,
             input.GetGroup(InputMatcher.AudioSourceId),
             (e, c) => ((AudioSourceIdComponent)c).value));
 
-        input.AddEntityIndex(new Entitas.PrimaryEntityIndex<InputEntity, int>(
-            CameraPanInputAxisPlayerId,
+        input.AddEntityIndex(new Entitas.PrimaryEntityIndex<global::InputEntity, int>(
+            CameraPanInputAxis,
             input.GetGroup(InputMatcher.CameraPanInputAxis),
             (e, c) => ((CameraPanInputAxisComponent)c).playerId));
 
-        input.AddEntityIndex(new Entitas.PrimaryEntityIndex<InputEntity, int>(
-            InputAxisPlayerId,
+        input.AddEntityIndex(new Entitas.PrimaryEntityIndex<global::InputEntity, int>(
+            InputAxis,
             input.GetGroup(InputMatcher.InputAxis),
             (e, c) => ((InputAxisComponent)c).playerId));
 
-        input.AddEntityIndex(new Entitas.PrimaryEntityIndex<InputEntity, int>(
-            InteractCommandUpdatePlayerID,
+        input.AddEntityIndex(new Entitas.PrimaryEntityIndex<global::InputEntity, int>(
+            InteractCommandUpdate,
             input.GetGroup(InputMatcher.InteractCommandUpdate),
             (e, c) => ((InteractCommandUpdateComponent)c).playerID));
 
-        input.AddEntityIndex(new Entitas.PrimaryEntityIndex<InputEntity, int>(
-            MapUIInputAxisPlayerId,
+        input.AddEntityIndex(new Entitas.PrimaryEntityIndex<global::InputEntity, int>(
+            MapUIInputAxis,
             input.GetGroup(InputMatcher.MapUIInputAxis),
             (e, c) => ((MapUIInputAxisComponent)c).playerId));
 
-        input.AddEntityIndex(new Entitas.PrimaryEntityIndex<InputEntity, int>(
-            MapUIInputZoomAxisPlayerId,
+        input.AddEntityIndex(new Entitas.PrimaryEntityIndex<global::InputEntity, int>(
+            MapUIInputZoomAxis,
             input.GetGroup(InputMatcher.MapUIInputZoomAxis),
             (e, c) => ((MapUIInputZoomAxisComponent)c).playerId));
     }
@@ -405,8 +406,8 @@ public static class ContextsExtensions {
         return ((Entitas.PrimaryEntityIndex<AudioEntity, uint>)context.GetEntityIndex(Contexts.AudioSourceId)).GetEntity(value);
     }
 
-    public static AudioEntity GetEntityWithAudioStackStackID(this AudioContext context, uint stackID) {
-        return ((Entitas.PrimaryEntityIndex<AudioEntity, uint>)context.GetEntityIndex(Contexts.AudioStackStackID)).GetEntity(stackID);
+    public static AudioEntity GetEntityWithAudioStack(this AudioContext context, uint stackID) {
+        return ((Entitas.PrimaryEntityIndex<AudioEntity, uint>)context.GetEntityIndex(Contexts.AudioStack)).GetEntity(stackID);
     }
 
     public static AudioEntity GetEntityWithId(this AudioContext context, int value) {
@@ -421,16 +422,16 @@ public static class ContextsExtensions {
         return ((Entitas.PrimaryEntityIndex<GameEntity, CombatAgent>)context.GetEntityIndex(Contexts.CombatAgent)).GetEntity(value);
     }
 
-    public static GameEntity GetEntityWithDialogueSpeakerOwner(this GameContext context, IDialogueSpeaker owner) {
-        return ((Entitas.PrimaryEntityIndex<GameEntity, IDialogueSpeaker>)context.GetEntityIndex(Contexts.DialogueSpeakerOwner)).GetEntity(owner);
+    public static GameEntity GetEntityWithDialogueSpeaker(this GameContext context, IDialogueSpeaker owner) {
+        return ((Entitas.PrimaryEntityIndex<GameEntity, IDialogueSpeaker>)context.GetEntityIndex(Contexts.DialogueSpeaker)).GetEntity(owner);
     }
 
-    public static GameEntity GetEntityWithDockRepairBeaconOwner(this GameContext context, GameEntity owner) {
-        return ((Entitas.PrimaryEntityIndex<GameEntity, GameEntity>)context.GetEntityIndex(Contexts.DockRepairBeaconOwner)).GetEntity(owner);
+    public static GameEntity GetEntityWithDockRepairBeacon(this GameContext context, GameEntity owner) {
+        return ((Entitas.PrimaryEntityIndex<GameEntity, GameEntity>)context.GetEntityIndex(Contexts.DockRepairBeacon)).GetEntity(owner);
     }
 
-    public static GameEntity GetEntityWithEquippedSpellsOwner(this GameContext context, GameEntity owner) {
-        return ((Entitas.PrimaryEntityIndex<GameEntity, GameEntity>)context.GetEntityIndex(Contexts.EquippedSpellsOwner)).GetEntity(owner);
+    public static GameEntity GetEntityWithEquippedSpells(this GameContext context, GameEntity owner) {
+        return ((Entitas.PrimaryEntityIndex<GameEntity, GameEntity>)context.GetEntityIndex(Contexts.EquippedSpells)).GetEntity(owner);
     }
 
     public static System.Collections.Generic.HashSet<GameEntity> GetEntitiesWithGameEntityId(this GameContext context, int value) {
@@ -453,20 +454,20 @@ public static class ContextsExtensions {
         return ((Entitas.EntityIndex<GameEntity, GameEntity>)context.GetEntityIndex(Contexts.InPotentialHealRegion)).GetEntities(healer);
     }
 
-    public static GameEntity GetEntityWithInteractCommandUpdatePlayerID(this GameContext context, int playerID) {
-        return ((Entitas.PrimaryEntityIndex<GameEntity, int>)context.GetEntityIndex(Contexts.InteractCommandUpdatePlayerID)).GetEntity(playerID);
+    public static GameEntity GetEntityWithInteractCommandUpdate(this GameContext context, int playerID) {
+        return ((Entitas.PrimaryEntityIndex<GameEntity, int>)context.GetEntityIndex(Contexts.InteractCommandUpdate)).GetEntity(playerID);
     }
 
-    public static GameEntity GetEntityWithLifetimeTargetValue(this GameContext context, GameObject value) {
-        return ((Entitas.PrimaryEntityIndex<GameEntity, GameObject>)context.GetEntityIndex(Contexts.LifetimeTargetValue)).GetEntity(value);
+    public static GameEntity GetEntityWithLifetimeTarget(this GameContext context, GameObject value) {
+        return ((Entitas.PrimaryEntityIndex<GameEntity, GameObject>)context.GetEntityIndex(Contexts.LifetimeTarget)).GetEntity(value);
     }
 
-    public static GameEntity GetEntityWithLocationDataLocationData(this GameContext context, LocationData locationData) {
-        return ((Entitas.PrimaryEntityIndex<GameEntity, LocationData>)context.GetEntityIndex(Contexts.LocationDataLocationData)).GetEntity(locationData);
+    public static GameEntity GetEntityWithLocationData(this GameContext context, LocationData locationData) {
+        return ((Entitas.PrimaryEntityIndex<GameEntity, LocationData>)context.GetEntityIndex(Contexts.LocationData)).GetEntity(locationData);
     }
 
-    public static GameEntity GetEntityWithMapIconDisplayLinkOwner(this GameContext context, GameEntity owner) {
-        return ((Entitas.PrimaryEntityIndex<GameEntity, GameEntity>)context.GetEntityIndex(Contexts.MapIconDisplayLinkOwner)).GetEntity(owner);
+    public static GameEntity GetEntityWithMapIconDisplayLink(this GameContext context, GameEntity owner) {
+        return ((Entitas.PrimaryEntityIndex<GameEntity, GameEntity>)context.GetEntityIndex(Contexts.MapIconDisplayLink)).GetEntity(owner);
     }
 
     public static GameEntity GetEntityWithMapMarkerWorldIndex(this GameContext context, int index) {
@@ -477,8 +478,8 @@ public static class ContextsExtensions {
         return ((Entitas.PrimaryEntityIndex<GameEntity, MonsterDetectorBehaviour>)context.GetEntityIndex(Contexts.MonsterDetector)).GetEntity(value);
     }
 
-    public static GameEntity GetEntityWithOverrideCharacterGenderPlayerId(this GameContext context, int playerId) {
-        return ((Entitas.PrimaryEntityIndex<GameEntity, int>)context.GetEntityIndex(Contexts.OverrideCharacterGenderPlayerId)).GetEntity(playerId);
+    public static GameEntity GetEntityWithOverrideCharacterGender(this GameContext context, int playerId) {
+        return ((Entitas.PrimaryEntityIndex<GameEntity, int>)context.GetEntityIndex(Contexts.OverrideCharacterGender)).GetEntity(playerId);
     }
 
     public static GameEntity GetEntityWithPlayerId(this GameContext context, int value) {
@@ -489,24 +490,24 @@ public static class ContextsExtensions {
         return ((Entitas.PrimaryEntityIndex<GameEntity, GameEntity>)context.GetEntityIndex(Contexts.PlayerSleepingSaveStone)).GetEntity(player);
     }
 
-    public static System.Collections.Generic.HashSet<GameEntity> GetEntitiesWithPlayerVicinityValue(this GameContext context, GameEntity value) {
-        return ((Entitas.EntityIndex<GameEntity, GameEntity>)context.GetEntityIndex(Contexts.PlayerVicinityValue)).GetEntities(value);
+    public static System.Collections.Generic.HashSet<GameEntity> GetEntitiesWithPlayerVicinity(this GameContext context, GameEntity value) {
+        return ((Entitas.EntityIndex<GameEntity, GameEntity>)context.GetEntityIndex(Contexts.PlayerVicinity)).GetEntities(value);
     }
 
-    public static GameEntity GetEntityWithPuzzleAnswerPuzzleAnswerData(this GameContext context, PuzzleAnswerData puzzleAnswerData) {
-        return ((Entitas.PrimaryEntityIndex<GameEntity, PuzzleAnswerData>)context.GetEntityIndex(Contexts.PuzzleAnswerPuzzleAnswerData)).GetEntity(puzzleAnswerData);
+    public static GameEntity GetEntityWithPuzzleAnswer(this GameContext context, PuzzleAnswerData puzzleAnswerData) {
+        return ((Entitas.PrimaryEntityIndex<GameEntity, PuzzleAnswerData>)context.GetEntityIndex(Contexts.PuzzleAnswer)).GetEntity(puzzleAnswerData);
     }
 
-    public static GameEntity GetEntityWithPuzzleLootLocationAnswerData(this GameContext context, PuzzleAnswerData answerData) {
-        return ((Entitas.PrimaryEntityIndex<GameEntity, PuzzleAnswerData>)context.GetEntityIndex(Contexts.PuzzleLootLocationAnswerData)).GetEntity(answerData);
+    public static GameEntity GetEntityWithPuzzleLootLocation(this GameContext context, PuzzleAnswerData answerData) {
+        return ((Entitas.PrimaryEntityIndex<GameEntity, PuzzleAnswerData>)context.GetEntityIndex(Contexts.PuzzleLootLocation)).GetEntity(answerData);
     }
 
     public static GameEntity GetEntityWithPuzzlePieceID(this GameContext context, PuzzlePieceID value) {
         return ((Entitas.PrimaryEntityIndex<GameEntity, PuzzlePieceID>)context.GetEntityIndex(Contexts.PuzzlePieceID)).GetEntity(value);
     }
 
-    public static GameEntity GetEntityWithReviveBeaconRevivableEntity(this GameContext context, GameEntity revivableEntity) {
-        return ((Entitas.PrimaryEntityIndex<GameEntity, GameEntity>)context.GetEntityIndex(Contexts.ReviveBeaconRevivableEntity)).GetEntity(revivableEntity);
+    public static GameEntity GetEntityWithReviveBeacon(this GameContext context, GameEntity revivableEntity) {
+        return ((Entitas.PrimaryEntityIndex<GameEntity, GameEntity>)context.GetEntityIndex(Contexts.ReviveBeacon)).GetEntity(revivableEntity);
     }
 
     public static GameEntity GetEntityWithReviveBeaconReference(this GameContext context, GameEntity value) {
@@ -517,8 +518,8 @@ public static class ContextsExtensions {
         return ((Entitas.EntityIndex<GUIEntity, int>)context.GetEntityIndex(Contexts.GameEntityId)).GetEntities(value);
     }
 
-    public static GUIEntity GetEntityWithGunAmmoUIGunOwner(this GUIContext context, GameEntity gunOwner) {
-        return ((Entitas.PrimaryEntityIndex<GUIEntity, GameEntity>)context.GetEntityIndex(Contexts.GunAmmoUIGunOwner)).GetEntity(gunOwner);
+    public static GUIEntity GetEntityWithGunAmmoUI(this GUIContext context, GameEntity gunOwner) {
+        return ((Entitas.PrimaryEntityIndex<GUIEntity, GameEntity>)context.GetEntityIndex(Contexts.GunAmmoUI)).GetEntity(gunOwner);
     }
 
     public static System.Collections.Generic.HashSet<GUIEntity> GetEntitiesWithInventoryItemPreviewStateTabType(this GUIContext context, GenericTabType tabType) {
@@ -541,16 +542,16 @@ public static class ContextsExtensions {
         return ((Entitas.PrimaryEntityIndex<GUIEntity, Collider>)context.GetEntityIndex(Contexts.MapIconWorldCollider)).GetEntity(worldCollider);
     }
 
-    public static GUIEntity GetEntityWithPlayerUIButtonSelectConfirmPlayerID(this GUIContext context, int playerID) {
-        return ((Entitas.PrimaryEntityIndex<GUIEntity, int>)context.GetEntityIndex(Contexts.PlayerUIButtonSelectConfirmPlayerID)).GetEntity(playerID);
+    public static GUIEntity GetEntityWithPlayerUIButtonSelectConfirm(this GUIContext context, int playerID) {
+        return ((Entitas.PrimaryEntityIndex<GUIEntity, int>)context.GetEntityIndex(Contexts.PlayerUIButtonSelectConfirm)).GetEntity(playerID);
     }
 
-    public static GUIEntity GetEntityWithPlayerUIButtonSelectConfirmHeldPlayerID(this GUIContext context, int playerID) {
-        return ((Entitas.PrimaryEntityIndex<GUIEntity, int>)context.GetEntityIndex(Contexts.PlayerUIButtonSelectConfirmHeldPlayerID)).GetEntity(playerID);
+    public static GUIEntity GetEntityWithPlayerUIButtonSelectConfirmHeld(this GUIContext context, int playerID) {
+        return ((Entitas.PrimaryEntityIndex<GUIEntity, int>)context.GetEntityIndex(Contexts.PlayerUIButtonSelectConfirmHeld)).GetEntity(playerID);
     }
 
-    public static GUIEntity GetEntityWithPlayerUIButtonSelectionPlayerID(this GUIContext context, int playerID) {
-        return ((Entitas.PrimaryEntityIndex<GUIEntity, int>)context.GetEntityIndex(Contexts.PlayerUIButtonSelectionPlayerID)).GetEntity(playerID);
+    public static GUIEntity GetEntityWithPlayerUIButtonSelection(this GUIContext context, int playerID) {
+        return ((Entitas.PrimaryEntityIndex<GUIEntity, int>)context.GetEntityIndex(Contexts.PlayerUIButtonSelection)).GetEntity(playerID);
     }
 
     public static GUIEntity GetEntityWithUIIsAnimatingPanel(this GUIContext context, UIInventorySubPanel value) {
@@ -561,51 +562,51 @@ public static class ContextsExtensions {
         return ((Entitas.EntityIndex<GUIEntity, bool>)context.GetEntityIndex(Contexts.UIPanelDisplayStatus)).GetEntities(isShowing);
     }
 
-    public static GUIEntity GetEntityWithUIPanelFixedPanelType(this GUIContext context, UIPanelFixedType panelType) {
-        return ((Entitas.PrimaryEntityIndex<GUIEntity, UIPanelFixedType>)context.GetEntityIndex(Contexts.UIPanelFixedPanelType)).GetEntity(panelType);
+    public static GUIEntity GetEntityWithUIPanelFixed(this GUIContext context, UIPanelFixedType panelType) {
+        return ((Entitas.PrimaryEntityIndex<GUIEntity, UIPanelFixedType>)context.GetEntityIndex(Contexts.UIPanelFixed)).GetEntity(panelType);
     }
 
-    public static GUIEntity GetEntityWithUIPanelShowInputStatePanel(this GUIContext context, UIPanelBase panel) {
-        return ((Entitas.PrimaryEntityIndex<GUIEntity, UIPanelBase>)context.GetEntityIndex(Contexts.UIPanelShowInputStatePanel)).GetEntity(panel);
+    public static GUIEntity GetEntityWithUIPanelShowInputState(this GUIContext context, UIPanelBase panel) {
+        return ((Entitas.PrimaryEntityIndex<GUIEntity, UIPanelBase>)context.GetEntityIndex(Contexts.UIPanelShowInputState)).GetEntity(panel);
     }
 
-    public static System.Collections.Generic.HashSet<GUIEntity> GetEntitiesWithUITooltipPlayerID(this GUIContext context, int playerID) {
-        return ((Entitas.EntityIndex<GUIEntity, int>)context.GetEntityIndex(Contexts.UITooltipPlayerID)).GetEntities(playerID);
+    public static System.Collections.Generic.HashSet<GUIEntity> GetEntitiesWithUITooltip(this GUIContext context, int playerID) {
+        return ((Entitas.EntityIndex<GUIEntity, int>)context.GetEntityIndex(Contexts.UITooltip)).GetEntities(playerID);
     }
 
-    public static GUIEntity GetEntityWithUpgradePanelUpgradePanelType(this GUIContext context, UpgradePanel.UpgradePanelType upgradePanelType) {
-        return ((Entitas.PrimaryEntityIndex<GUIEntity, UpgradePanel.UpgradePanelType>)context.GetEntityIndex(Contexts.UpgradePanelUpgradePanelType)).GetEntity(upgradePanelType);
+    public static GUIEntity GetEntityWithUpgradePanel(this GUIContext context, UpgradePanel.UpgradePanelType upgradePanelType) {
+        return ((Entitas.PrimaryEntityIndex<GUIEntity, UpgradePanel.UpgradePanelType>)context.GetEntityIndex(Contexts.UpgradePanel)).GetEntity(upgradePanelType);
     }
 
-    public static GUIEntity GetEntityWithWorldDialogueMessageQueueSpeakerEntity(this GUIContext context, GameEntity speakerEntity) {
-        return ((Entitas.PrimaryEntityIndex<GUIEntity, GameEntity>)context.GetEntityIndex(Contexts.WorldDialogueMessageQueueSpeakerEntity)).GetEntity(speakerEntity);
+    public static GUIEntity GetEntityWithWorldDialogueMessageQueue(this GUIContext context, GameEntity speakerEntity) {
+        return ((Entitas.PrimaryEntityIndex<GUIEntity, GameEntity>)context.GetEntityIndex(Contexts.WorldDialogueMessageQueue)).GetEntity(speakerEntity);
     }
 
-    public static System.Collections.Generic.HashSet<GUIEntity> GetEntitiesWithWorldPuzzlePieceUIOwnerPuzzleAnswerEntity(this GUIContext context, GameEntity puzzleAnswerEntity) {
-        return ((Entitas.EntityIndex<GUIEntity, GameEntity>)context.GetEntityIndex(Contexts.WorldPuzzlePieceUIOwnerPuzzleAnswerEntity)).GetEntities(puzzleAnswerEntity);
+    public static System.Collections.Generic.HashSet<GUIEntity> GetEntitiesWithWorldPuzzlePieceUIOwner(this GUIContext context, GameEntity puzzleAnswerEntity) {
+        return ((Entitas.EntityIndex<GUIEntity, GameEntity>)context.GetEntityIndex(Contexts.WorldPuzzlePieceUIOwner)).GetEntities(puzzleAnswerEntity);
     }
 
     public static InputEntity GetEntityWithAudioSourceId(this InputContext context, uint value) {
         return ((Entitas.PrimaryEntityIndex<InputEntity, uint>)context.GetEntityIndex(Contexts.AudioSourceId)).GetEntity(value);
     }
 
-    public static InputEntity GetEntityWithCameraPanInputAxisPlayerId(this InputContext context, int playerId) {
-        return ((Entitas.PrimaryEntityIndex<InputEntity, int>)context.GetEntityIndex(Contexts.CameraPanInputAxisPlayerId)).GetEntity(playerId);
+    public static InputEntity GetEntityWithCameraPanInputAxis(this InputContext context, int playerId) {
+        return ((Entitas.PrimaryEntityIndex<InputEntity, int>)context.GetEntityIndex(Contexts.CameraPanInputAxis)).GetEntity(playerId);
     }
 
-    public static InputEntity GetEntityWithInputAxisPlayerId(this InputContext context, int playerId) {
-        return ((Entitas.PrimaryEntityIndex<InputEntity, int>)context.GetEntityIndex(Contexts.InputAxisPlayerId)).GetEntity(playerId);
+    public static InputEntity GetEntityWithInputAxis(this InputContext context, int playerId) {
+        return ((Entitas.PrimaryEntityIndex<InputEntity, int>)context.GetEntityIndex(Contexts.InputAxis)).GetEntity(playerId);
     }
 
-    public static InputEntity GetEntityWithInteractCommandUpdatePlayerID(this InputContext context, int playerID) {
-        return ((Entitas.PrimaryEntityIndex<InputEntity, int>)context.GetEntityIndex(Contexts.InteractCommandUpdatePlayerID)).GetEntity(playerID);
+    public static InputEntity GetEntityWithInteractCommandUpdate(this InputContext context, int playerID) {
+        return ((Entitas.PrimaryEntityIndex<InputEntity, int>)context.GetEntityIndex(Contexts.InteractCommandUpdate)).GetEntity(playerID);
     }
 
-    public static InputEntity GetEntityWithMapUIInputAxisPlayerId(this InputContext context, int playerId) {
-        return ((Entitas.PrimaryEntityIndex<InputEntity, int>)context.GetEntityIndex(Contexts.MapUIInputAxisPlayerId)).GetEntity(playerId);
+    public static InputEntity GetEntityWithMapUIInputAxis(this InputContext context, int playerId) {
+        return ((Entitas.PrimaryEntityIndex<InputEntity, int>)context.GetEntityIndex(Contexts.MapUIInputAxis)).GetEntity(playerId);
     }
 
-    public static InputEntity GetEntityWithMapUIInputZoomAxisPlayerId(this InputContext context, int playerId) {
-        return ((Entitas.PrimaryEntityIndex<InputEntity, int>)context.GetEntityIndex(Contexts.MapUIInputZoomAxisPlayerId)).GetEntity(playerId);
+    public static InputEntity GetEntityWithMapUIInputZoomAxis(this InputContext context, int playerId) {
+        return ((Entitas.PrimaryEntityIndex<InputEntity, int>)context.GetEntityIndex(Contexts.MapUIInputZoomAxis)).GetEntity(playerId);
     }
 }

@@ -1,4 +1,5 @@
 using ProjectStar;
+using RewiredConsts;
 using Sigtrap.Relays;
 using System;
 using UnityEngine;
