@@ -1,5 +1,4 @@
 using ProjectStar;
-using RewiredConsts;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

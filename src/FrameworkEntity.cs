@@ -1,7 +1,8 @@
 using Gardaro.Framework.FileSystem;
 using ProjectStar;
-using RewiredConsts;
 using Sigtrap.Relays;
+using System;
+using UnityEngine;
 
 public sealed partial class FrameworkEntity : Entitas.Entity, IDestroyedEntity {
 

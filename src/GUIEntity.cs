@@ -1,5 +1,4 @@
 using ProjectStar;
-using RewiredConsts;
 using Sigtrap.Relays;
 using System;
 using UnityEngine;
