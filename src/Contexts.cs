@@ -110,278 +110,278 @@ public partial class Contexts {
     public const string MapUIInputZoomAxis = "MapUIInputZoomAxis";
 
     public void InitializeEntityIndices() {
-        aI.AddEntityIndex(new Entitas.EntityIndex<global::AIEntity, AIEntity>(
-            AIEntity,
+        aI.AddEntityIndex(new Entitas.EntityIndex<global::AIEntity, global::AIEntity>(
+            Contexts.AIEntity,
             aI.GetGroup(AIMatcher.AIEntity),
             (e, c) => ((AIEntityComponent)c).value));
 
-        aI.AddEntityIndex(new Entitas.PrimaryEntityIndex<global::AIEntity, GameEntity>(
-            GameEntity,
+        aI.AddEntityIndex(new Entitas.PrimaryEntityIndex<global::AIEntity, global::GameEntity>(
+            Contexts.GameEntity,
             aI.GetGroup(AIMatcher.GameEntity),
             (e, c) => ((GameEntityComponent)c).value));
 
         aI.AddEntityIndex(new Entitas.PrimaryEntityIndex<global::AIEntity, int>(
-            Id,
+            Contexts.Id,
             aI.GetGroup(AIMatcher.Id),
             (e, c) => ((ProjectStar.IdComponent)c).value));
 
         audio.AddEntityIndex(new Entitas.PrimaryEntityIndex<global::AudioEntity, uint>(
-            AudioSourceId,
+            Contexts.AudioSourceId,
             audio.GetGroup(AudioMatcher.AudioSourceId),
             (e, c) => ((AudioSourceIdComponent)c).value));
 
         audio.AddEntityIndex(new Entitas.PrimaryEntityIndex<global::AudioEntity, uint>(
-            AudioStack,
+            Contexts.AudioStack,
             audio.GetGroup(AudioMatcher.AudioStack),
             (e, c) => ((AudioStackComponent)c).stackID));
 
         audio.AddEntityIndex(new Entitas.PrimaryEntityIndex<global::AudioEntity, int>(
-            Id,
+            Contexts.Id,
             audio.GetGroup(AudioMatcher.Id),
             (e, c) => ((ProjectStar.IdComponent)c).value));
 
-        combat.AddEntityIndex(new Entitas.PrimaryEntityIndex<global::CombatEntity, CombatAgent>(
-            CombatAgent,
+        combat.AddEntityIndex(new Entitas.PrimaryEntityIndex<global::CombatEntity, global::CombatAgent>(
+            Contexts.CombatAgent,
             combat.GetGroup(CombatMatcher.CombatAgent),
             (e, c) => ((CombatAgentComponent)c).value));
 
-        game.AddEntityIndex(new Entitas.PrimaryEntityIndex<global::GameEntity, CombatAgent>(
-            CombatAgent,
+        game.AddEntityIndex(new Entitas.PrimaryEntityIndex<global::GameEntity, global::CombatAgent>(
+            Contexts.CombatAgent,
             game.GetGroup(GameMatcher.CombatAgent),
             (e, c) => ((CombatAgentComponent)c).value));
 
         game.AddEntityIndex(new Entitas.PrimaryEntityIndex<global::GameEntity, IDialogueSpeaker>(
-            DialogueSpeaker,
+            Contexts.DialogueSpeaker,
             game.GetGroup(GameMatcher.DialogueSpeaker),
             (e, c) => ((DialogueSpeakerComponent)c).owner));
 
-        game.AddEntityIndex(new Entitas.PrimaryEntityIndex<global::GameEntity, GameEntity>(
-            DockRepairBeacon,
+        game.AddEntityIndex(new Entitas.PrimaryEntityIndex<global::GameEntity, global::GameEntity>(
+            Contexts.DockRepairBeacon,
             game.GetGroup(GameMatcher.DockRepairBeacon),
             (e, c) => ((DockRepairBeaconComponent)c).owner));
 
-        game.AddEntityIndex(new Entitas.PrimaryEntityIndex<global::GameEntity, GameEntity>(
-            EquippedSpells,
+        game.AddEntityIndex(new Entitas.PrimaryEntityIndex<global::GameEntity, global::GameEntity>(
+            Contexts.EquippedSpells,
             game.GetGroup(GameMatcher.EquippedSpells),
             (e, c) => ((EquippedSpellsComponent)c).owner));
 
         game.AddEntityIndex(new Entitas.EntityIndex<global::GameEntity, int>(
-            GameEntityId,
+            Contexts.GameEntityId,
             game.GetGroup(GameMatcher.GameEntityId),
             (e, c) => ((ProjectStar.GameEntityIdComponent)c).value));
 
         game.AddEntityIndex(new Entitas.PrimaryEntityIndex<global::GameEntity, UnityEngine.GameObject>(
-            HitStopEvent,
+            Contexts.HitStopEvent,
             game.GetGroup(GameMatcher.HitStopEvent),
             (e, c) => ((HitStopEventComponent)c).target));
 
         game.AddEntityIndex(new Entitas.PrimaryEntityIndex<global::GameEntity, int>(
-            Id,
+            Contexts.Id,
             game.GetGroup(GameMatcher.Id),
             (e, c) => ((ProjectStar.IdComponent)c).value));
 
-        game.AddEntityIndex(new Entitas.EntityIndex<global::GameEntity, GameEntity>(
-            InHealRegion,
+        game.AddEntityIndex(new Entitas.EntityIndex<global::GameEntity, global::GameEntity>(
+            Contexts.InHealRegion,
             game.GetGroup(GameMatcher.InHealRegion),
             (e, c) => ((InHealRegionComponent)c).healer));
 
-        game.AddEntityIndex(new Entitas.EntityIndex<global::GameEntity, GameEntity>(
-            InPotentialHealRegion,
+        game.AddEntityIndex(new Entitas.EntityIndex<global::GameEntity, global::GameEntity>(
+            Contexts.InPotentialHealRegion,
             game.GetGroup(GameMatcher.InPotentialHealRegion),
             (e, c) => ((InPotentialHealRegionComponent)c).healer));
 
         game.AddEntityIndex(new Entitas.PrimaryEntityIndex<global::GameEntity, int>(
-            InteractCommandUpdate,
+            Contexts.InteractCommandUpdate,
             game.GetGroup(GameMatcher.InteractCommandUpdate),
             (e, c) => ((InteractCommandUpdateComponent)c).playerID));
 
         game.AddEntityIndex(new Entitas.PrimaryEntityIndex<global::GameEntity, GameObject>(
-            LifetimeTarget,
+            Contexts.LifetimeTarget,
             game.GetGroup(GameMatcher.LifetimeTarget),
             (e, c) => ((LifetimeTargetComponent)c).value));
 
-        game.AddEntityIndex(new Entitas.PrimaryEntityIndex<global::GameEntity, LocationData>(
-            LocationData,
+        game.AddEntityIndex(new Entitas.PrimaryEntityIndex<global::GameEntity, global::LocationData>(
+            Contexts.LocationData,
             game.GetGroup(GameMatcher.LocationData),
             (e, c) => ((LocationDataComponent)c).locationData));
 
-        game.AddEntityIndex(new Entitas.PrimaryEntityIndex<global::GameEntity, GameEntity>(
-            MapIconDisplayLink,
+        game.AddEntityIndex(new Entitas.PrimaryEntityIndex<global::GameEntity, global::GameEntity>(
+            Contexts.MapIconDisplayLink,
             game.GetGroup(GameMatcher.MapIconDisplayLink),
             (e, c) => ((MapIconDisplayLinkComponent)c).owner));
 
         game.AddEntityIndex(new Entitas.PrimaryEntityIndex<global::GameEntity, int>(
-            MapMarkerWorldIndex,
+            Contexts.MapMarkerWorldIndex,
             game.GetGroup(GameMatcher.MapMarkerWorldIndex),
             (e, c) => ((MapMarkerWorldIndexComponent)c).index));
 
         game.AddEntityIndex(new Entitas.PrimaryEntityIndex<global::GameEntity, MonsterDetectorBehaviour>(
-            MonsterDetector,
+            Contexts.MonsterDetector,
             game.GetGroup(GameMatcher.MonsterDetector),
             (e, c) => ((MonsterDetectorComponent)c).value));
 
         game.AddEntityIndex(new Entitas.PrimaryEntityIndex<global::GameEntity, int>(
-            OverrideCharacterGender,
+            Contexts.OverrideCharacterGender,
             game.GetGroup(GameMatcher.OverrideCharacterGender),
             (e, c) => ((OverrideCharacterGenderComponent)c).playerId));
 
         game.AddEntityIndex(new Entitas.PrimaryEntityIndex<global::GameEntity, int>(
-            PlayerId,
+            Contexts.PlayerId,
             game.GetGroup(GameMatcher.PlayerId),
             (e, c) => ((PlayerIdComponent)c).value));
 
-        game.AddEntityIndex(new Entitas.PrimaryEntityIndex<global::GameEntity, GameEntity>(
-            PlayerSleepingSaveStone,
+        game.AddEntityIndex(new Entitas.PrimaryEntityIndex<global::GameEntity, global::GameEntity>(
+            Contexts.PlayerSleepingSaveStone,
             game.GetGroup(GameMatcher.PlayerSleepingSaveStone),
             (e, c) => ((PlayerSleepingSaveStoneComponent)c).player));
 
-        game.AddEntityIndex(new Entitas.EntityIndex<global::GameEntity, GameEntity>(
-            PlayerVicinity,
+        game.AddEntityIndex(new Entitas.EntityIndex<global::GameEntity, global::GameEntity>(
+            Contexts.PlayerVicinity,
             game.GetGroup(GameMatcher.PlayerVicinity),
             (e, c) => ((PlayerVicinityComponent)c).value));
 
         game.AddEntityIndex(new Entitas.PrimaryEntityIndex<global::GameEntity, PuzzleAnswerData>(
-            PuzzleAnswer,
+            Contexts.PuzzleAnswer,
             game.GetGroup(GameMatcher.PuzzleAnswer),
             (e, c) => ((PuzzleAnswerComponent)c).puzzleAnswerData));
 
         game.AddEntityIndex(new Entitas.PrimaryEntityIndex<global::GameEntity, PuzzleAnswerData>(
-            PuzzleLootLocation,
+            Contexts.PuzzleLootLocation,
             game.GetGroup(GameMatcher.PuzzleLootLocation),
             (e, c) => ((PuzzleLootLocationComponent)c).answerData));
 
-        game.AddEntityIndex(new Entitas.PrimaryEntityIndex<global::GameEntity, PuzzlePieceID>(
-            PuzzlePieceID,
+        game.AddEntityIndex(new Entitas.PrimaryEntityIndex<global::GameEntity, global::PuzzlePieceID>(
+            Contexts.PuzzlePieceID,
             game.GetGroup(GameMatcher.PuzzlePieceID),
             (e, c) => ((PuzzlePieceIDComponent)c).value));
 
-        game.AddEntityIndex(new Entitas.PrimaryEntityIndex<global::GameEntity, GameEntity>(
-            ReviveBeacon,
+        game.AddEntityIndex(new Entitas.PrimaryEntityIndex<global::GameEntity, global::GameEntity>(
+            Contexts.ReviveBeacon,
             game.GetGroup(GameMatcher.ReviveBeacon),
             (e, c) => ((ReviveBeaconComponent)c).revivableEntity));
 
-        game.AddEntityIndex(new Entitas.PrimaryEntityIndex<global::GameEntity, GameEntity>(
-            ReviveBeaconReference,
+        game.AddEntityIndex(new Entitas.PrimaryEntityIndex<global::GameEntity, global::GameEntity>(
+            Contexts.ReviveBeaconReference,
             game.GetGroup(GameMatcher.ReviveBeaconReference),
             (e, c) => ((ReviveBeaconReferenceComponent)c).value));
 
         gUI.AddEntityIndex(new Entitas.EntityIndex<global::GUIEntity, int>(
-            GameEntityId,
+            Contexts.GameEntityId,
             gUI.GetGroup(GUIMatcher.GameEntityId),
             (e, c) => ((ProjectStar.GameEntityIdComponent)c).value));
 
-        gUI.AddEntityIndex(new Entitas.PrimaryEntityIndex<global::GUIEntity, GameEntity>(
-            GunAmmoUI,
+        gUI.AddEntityIndex(new Entitas.PrimaryEntityIndex<global::GUIEntity, global::GameEntity>(
+            Contexts.GunAmmoUI,
             gUI.GetGroup(GUIMatcher.GunAmmoUI),
             (e, c) => ((ProjectStar.GunAmmoUIComponent)c).gunOwner));
 
         gUI.AddEntityIndex(new Entitas.EntityIndex<global::GUIEntity, GenericTabType>(
-            InventoryItemPreviewStateTabType,
+            Contexts.InventoryItemPreviewStateTabType,
             gUI.GetGroup(GUIMatcher.InventoryItemPreviewState),
             (e, c) => ((ProjectStar.InventoryItemPreviewStateComponent)c).tabType));
 
         gUI.AddEntityIndex(new Entitas.EntityIndex<global::GUIEntity, GenericTabType>(
-            InventoryItemPreviewStateSubCategoryTabType,
+            Contexts.InventoryItemPreviewStateSubCategoryTabType,
             gUI.GetGroup(GUIMatcher.InventoryItemPreviewState),
             (e, c) => ((ProjectStar.InventoryItemPreviewStateComponent)c).subCategoryTabType));
 
         gUI.AddEntityIndex(new Entitas.PrimaryEntityIndex<global::GUIEntity, string>(
-            InventoryItemPreviewStateGUID,
+            Contexts.InventoryItemPreviewStateGUID,
             gUI.GetGroup(GUIMatcher.InventoryItemPreviewState),
             (e, c) => ((ProjectStar.InventoryItemPreviewStateComponent)c).GUID));
 
         gUI.AddEntityIndex(new Entitas.EntityIndex<global::GUIEntity, MapIconType>(
-            MapIconMapIconType,
+            Contexts.MapIconMapIconType,
             gUI.GetGroup(GUIMatcher.MapIcon),
             (e, c) => ((ProjectStar.MapIconComponent)c).mapIconType));
 
         gUI.AddEntityIndex(new Entitas.PrimaryEntityIndex<global::GUIEntity, Collider>(
-            MapIconWorldCollider,
+            Contexts.MapIconWorldCollider,
             gUI.GetGroup(GUIMatcher.MapIcon),
             (e, c) => ((ProjectStar.MapIconComponent)c).worldCollider));
 
         gUI.AddEntityIndex(new Entitas.PrimaryEntityIndex<global::GUIEntity, int>(
-            PlayerUIButtonSelectConfirm,
+            Contexts.PlayerUIButtonSelectConfirm,
             gUI.GetGroup(GUIMatcher.PlayerUIButtonSelectConfirm),
             (e, c) => ((PlayerUIButtonSelectConfirmComponent)c).playerID));
 
         gUI.AddEntityIndex(new Entitas.PrimaryEntityIndex<global::GUIEntity, int>(
-            PlayerUIButtonSelectConfirmHeld,
+            Contexts.PlayerUIButtonSelectConfirmHeld,
             gUI.GetGroup(GUIMatcher.PlayerUIButtonSelectConfirmHeld),
             (e, c) => ((PlayerUIButtonSelectConfirmHeldComponent)c).playerID));
 
         gUI.AddEntityIndex(new Entitas.PrimaryEntityIndex<global::GUIEntity, int>(
-            PlayerUIButtonSelection,
+            Contexts.PlayerUIButtonSelection,
             gUI.GetGroup(GUIMatcher.PlayerUIButtonSelection),
             (e, c) => ((PlayerUIButtonSelectionComponent)c).playerID));
 
         gUI.AddEntityIndex(new Entitas.PrimaryEntityIndex<global::GUIEntity, UIInventorySubPanel>(
-            UIIsAnimatingPanel,
+            Contexts.UIIsAnimatingPanel,
             gUI.GetGroup(GUIMatcher.UIIsAnimatingPanel),
             (e, c) => ((UIIsAnimatingPanelComponent)c).value));
 
         gUI.AddEntityIndex(new Entitas.EntityIndex<global::GUIEntity, bool>(
-            UIPanelDisplayStatus,
+            Contexts.UIPanelDisplayStatus,
             gUI.GetGroup(GUIMatcher.UIPanelDisplayStatus),
             (e, c) => ((UIPanelDisplayStatusComponent)c).isShowing));
 
         gUI.AddEntityIndex(new Entitas.PrimaryEntityIndex<global::GUIEntity, UIPanelFixedType>(
-            UIPanelFixed,
+            Contexts.UIPanelFixed,
             gUI.GetGroup(GUIMatcher.UIPanelFixed),
             (e, c) => ((UIPanelFixedComponent)c).panelType));
 
         gUI.AddEntityIndex(new Entitas.PrimaryEntityIndex<global::GUIEntity, UIPanelBase>(
-            UIPanelShowInputState,
+            Contexts.UIPanelShowInputState,
             gUI.GetGroup(GUIMatcher.UIPanelShowInputState),
             (e, c) => ((UIPanelShowInputStateComponent)c).panel));
 
         gUI.AddEntityIndex(new Entitas.EntityIndex<global::GUIEntity, int>(
-            UITooltip,
+            Contexts.UITooltip,
             gUI.GetGroup(GUIMatcher.UITooltip),
             (e, c) => ((UITooltipComponent)c).playerID));
 
         gUI.AddEntityIndex(new Entitas.PrimaryEntityIndex<global::GUIEntity, UpgradePanel.UpgradePanelType>(
-            UpgradePanel,
+            Contexts.UpgradePanel,
             gUI.GetGroup(GUIMatcher.UpgradePanel),
             (e, c) => ((UpgradePanelComponent)c).upgradePanelType));
 
-        gUI.AddEntityIndex(new Entitas.PrimaryEntityIndex<global::GUIEntity, GameEntity>(
-            WorldDialogueMessageQueue,
+        gUI.AddEntityIndex(new Entitas.PrimaryEntityIndex<global::GUIEntity, global::GameEntity>(
+            Contexts.WorldDialogueMessageQueue,
             gUI.GetGroup(GUIMatcher.WorldDialogueMessageQueue),
             (e, c) => ((WorldDialogueMessageQueueComponent)c).speakerEntity));
 
-        gUI.AddEntityIndex(new Entitas.EntityIndex<global::GUIEntity, GameEntity>(
-            WorldPuzzlePieceUIOwner,
+        gUI.AddEntityIndex(new Entitas.EntityIndex<global::GUIEntity, global::GameEntity>(
+            Contexts.WorldPuzzlePieceUIOwner,
             gUI.GetGroup(GUIMatcher.WorldPuzzlePieceUIOwner),
             (e, c) => ((WorldPuzzlePieceUIOwner)c).puzzleAnswerEntity));
 
         input.AddEntityIndex(new Entitas.PrimaryEntityIndex<global::InputEntity, uint>(
-            AudioSourceId,
+            Contexts.AudioSourceId,
             input.GetGroup(InputMatcher.AudioSourceId),
             (e, c) => ((AudioSourceIdComponent)c).value));
 
         input.AddEntityIndex(new Entitas.PrimaryEntityIndex<global::InputEntity, int>(
-            CameraPanInputAxis,
+            Contexts.CameraPanInputAxis,
             input.GetGroup(InputMatcher.CameraPanInputAxis),
             (e, c) => ((CameraPanInputAxisComponent)c).playerId));
 
         input.AddEntityIndex(new Entitas.PrimaryEntityIndex<global::InputEntity, int>(
-            InputAxis,
+            Contexts.InputAxis,
             input.GetGroup(InputMatcher.InputAxis),
             (e, c) => ((InputAxisComponent)c).playerId));
 
         input.AddEntityIndex(new Entitas.PrimaryEntityIndex<global::InputEntity, int>(
-            InteractCommandUpdate,
+            Contexts.InteractCommandUpdate,
             input.GetGroup(InputMatcher.InteractCommandUpdate),
             (e, c) => ((InteractCommandUpdateComponent)c).playerID));
 
         input.AddEntityIndex(new Entitas.PrimaryEntityIndex<global::InputEntity, int>(
-            MapUIInputAxis,
+            Contexts.MapUIInputAxis,
             input.GetGroup(InputMatcher.MapUIInputAxis),
             (e, c) => ((MapUIInputAxisComponent)c).playerId));
 
         input.AddEntityIndex(new Entitas.PrimaryEntityIndex<global::InputEntity, int>(
-            MapUIInputZoomAxis,
+            Contexts.MapUIInputZoomAxis,
             input.GetGroup(InputMatcher.MapUIInputZoomAxis),
             (e, c) => ((MapUIInputZoomAxisComponent)c).playerId));
     }
