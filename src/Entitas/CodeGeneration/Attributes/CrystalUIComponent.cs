@@ -9,6 +9,7 @@ namespace Entitas.CodeGeneration.Attributes {
 
 namespace ProjectStar {
 
+  using Entitas;
   using Entitas.CodeGeneration.Attributes;
 
   [GUI]

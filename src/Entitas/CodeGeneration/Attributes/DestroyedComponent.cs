@@ -8,6 +8,7 @@ namespace Entitas.CodeGeneration.Attributes {
 }
 
 namespace ProjectStar {
+  using Entitas;
   using Entitas.CodeGeneration.Attributes;
 
   /// <summary>
