@@ -1,5 +1,4 @@
 using Entitas;
-using Gardaro.Entitas;
 using UnityEngine;
 
 /// <summary>

@@ -3,7 +3,6 @@ using DG.Tweening.Core;
 using DG.Tweening.Plugins.Options;
 using System.Collections.Generic;
 using System.Linq;
-using Assets.Scripts.Game.Controller;
 using Cinemachine;
 using ProjectStar;
 using UnityEngine;

@@ -1,7 +1,6 @@
 using Entitas;
 using Entitas.CodeGeneration.Attributes;
 using Gardaro;
-using Gardaro.Entitas;
 using RewiredConsts;
 using UnityEngine;
 

@@ -1,6 +1,5 @@
 using Entitas;
 using Entitas.CodeGeneration.Attributes;
-using Gardaro.Entitas;
 
 /// <summary>
 /// One scene-wide shake intensity value.

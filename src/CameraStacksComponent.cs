@@ -1,7 +1,5 @@
 using Entitas;
 using Entitas.CodeGeneration.Attributes;
-using Gardaro.DataStructures;
-using Gardaro.Entitas;
 using UnityEngine;
 
 //what is this class: camera stacks are collections of spells that affect the camera, whether they be offsets,

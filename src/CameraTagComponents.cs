@@ -1,6 +1,5 @@
 using Entitas;
 using Entitas.CodeGeneration.Attributes;
-using Gardaro.Entitas;
 
 /// <summary>
 /// Unique flag with no data marking the main camera entity.

@@ -4,7 +4,6 @@ using DG.Tweening;
 using ProjectStar.Data;
 using UnityEngine;
 using UnityEngine.U2D.Animation;
-using SOManager;
 using UnityEngine.Rendering.Universal;
 
 /// <summary>

@@ -1,6 +1,5 @@
 using HutongGames.PlayMaker;
 using ProjectStar;
-using ProjectStar.SaveFile;
 
 /// <summary>
 /// Routes to one of three events by how many listed keys the current save holds, and can also store

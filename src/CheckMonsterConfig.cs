@@ -1,5 +1,4 @@
 using Entitas;
-using Components;
 using UnityEngine;
 using UnityEngine.AI;
 using System.Collections.Generic;

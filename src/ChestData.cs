@@ -5,7 +5,6 @@ using ProjectStar.Data;
 using UnityEngine;
 using UnityEngine.AI;
 using UnityEngine.Serialization;
-using Gardaro.AIEngine.Navmesh;
 using ProjectStar;
 
 /// <summary>

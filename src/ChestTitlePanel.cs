@@ -2,10 +2,6 @@ using Entitas;
 using ProjectStar;
 using ProjectStar.Audio;
 using ProjectStar.Data;
-using ProjectStar.Dialogue;
-using ProjectStar.Enemy;
-using ProjectStar.Player;
-using ProjectStar.Util;
 using TMPro;
 using UnityEngine;
 

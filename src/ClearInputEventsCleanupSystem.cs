@@ -1,6 +1,5 @@
 using Entitas;
 using Entitas.CodeGeneration.Attributes;
-using Gardaro.Extensions;
 using Rewired;
 using UnityEngine;
 

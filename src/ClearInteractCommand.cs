@@ -1,7 +1,6 @@
 using Entitas;
 using UnityEngine;
 using ProjectStar;
-using ProjectStar.Gameplay;
 
 /// <summary>
 /// Remove interact command once executed or has passed lifetime

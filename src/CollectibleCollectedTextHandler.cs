@@ -1,5 +1,4 @@
 using Entitas;
-using ProjectStar.Gameplay;
 
 /// <summary>
 /// Handles showing collectibles gains in the UI displaying each collectible and count gained

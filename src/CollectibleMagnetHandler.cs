@@ -1,5 +1,4 @@
 using Entitas;
-using ProjectStar.Gameplay;
 using UnityEngine;
 using ProjectStar;
 

@@ -1,7 +1,6 @@
 using Entitas;
 using Entitas.CodeGeneration.Attributes;
 using UnityEngine;
-using ProjectStar.InventoryItem.Legacy;
 using UnityEngine.Playables;
 using DG.Tweening;
 using ProjectStar.Data;

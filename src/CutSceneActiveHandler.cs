@@ -1,6 +1,5 @@
 using Entitas;
 using ProjectStar;
-using ProjectStar.Gameplay;
 using System.Collections.Generic;
 using System.Linq;
 

@@ -3,16 +3,9 @@ using System.Collections.Generic;
 using BehaviorDesigner.Runtime.Tasks.Unity.MyUnity;
 using Entitas;
 using Gardaro;
-using Gardaro.DataStructures;
-using Gardaro.Entitas;
 using ProjectStar;
-using ProjectStar.AI;
 using ProjectStar.Data;
-using ProjectStar.Dialogue;
-using ProjectStar.FMOD;
-using ProjectStar.TavernTales;
 using ProjectStar.UI;
-using ProjectStar.UI.Canvas_Manager;
 using UnityEngine;
 using Random = UnityEngine.Random;
 

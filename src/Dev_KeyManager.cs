@@ -1,7 +1,6 @@
 #if DEBUG_MENU
 
 using UnityEngine;
-using Gardaro.UI;
 
 using ProjectStar.UI;
 

@@ -2,7 +2,6 @@ using DG.Tweening;
 using Entitas;
 using Entitas.CodeGeneration.Attributes;
 using Gardaro;
-using Gardaro.Audio;
 using ProjectStar.Localization;
 using Sigtrap.Relays;
 using System.Collections;

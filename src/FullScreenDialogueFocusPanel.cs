@@ -1,6 +1,5 @@
 using DG.Tweening;
 using Gardaro;
-using Gardaro.Audio;
 using ProjectStar.Localization;
 using System;
 using TMPro;

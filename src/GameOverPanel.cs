@@ -1,6 +1,5 @@
 using Gardaro;
 using Gardaro.Core;
-using Gardaro.Utility;
 using ProjectStar.Localization;
 using System;
 using System.Collections.Generic;

@@ -1,5 +1,4 @@
 using HutongGames.PlayMaker;
-using ProjectStar.SaveFile;
 
 [ActionCategory("Custom - Quests")]
 public class GetIntKeyValue : FsmStateAction

@@ -1,6 +1,5 @@
 using Entitas;
 using HutongGames.PlayMaker;
-using ProjectStar.SaveFile;
 using Gardaro;
 
 [ActionCategory("Custom - Quests")]

@@ -1,6 +1,5 @@
 using Entitas;
 using Entitas.CodeGeneration.Attributes;
-using Gardaro.Extensions;
 using ProjectStar.Haptics;
  using UnityEngine;
 using Rewired;
@@ -11,7 +10,6 @@ using ProjectStar.Haptics;
 using Rewired;
 
 
-using Gardaro.Extensions;
  using ProjectStar;
 using Rewired.Utils;
 

@@ -1,5 +1,4 @@
 using DG.Tweening;
-using ProjectStar.Input;
 using Sigtrap.Relays;
 using UnityEngine;
 using UnityEngine.Events;

@@ -1,7 +1,6 @@
 using UnityEngine;
 using Entitas;
 using Entitas.CodeGeneration.Attributes;
-using Gardaro.Entitas;
 
 /// <summary>
 /// Raises a self-targeted event whenever the zoom value or tier index is replaced.

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Entitas;
 using Entitas.CodeGeneration.Attributes;
-using Gardaro.Entitas;
 using UnityEngine;
 
 /// <summary>

@@ -1,5 +1,4 @@
 using DG.Tweening;
-using ProjectV.Animation;
 using System.Collections.Generic;
 using UnityEngine;
 using Entitas.Unity;

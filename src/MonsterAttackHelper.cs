@@ -3,7 +3,6 @@ using System.Linq;
 using ProjectStar;
 using ProjectStar.Triggers;
 using UnityEngine;
-using Constants;
 using Gardaro;
 
 /// <summary>

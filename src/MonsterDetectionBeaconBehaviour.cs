@@ -1,5 +1,4 @@
 using DG.Tweening;
-using Gardaro.Extensions;
 using ProjectStar;
 using UnityEngine;
 

@@ -1,4 +1,3 @@
-using Constants;
 using DG.Tweening;
 using UnityEngine;
 using System;

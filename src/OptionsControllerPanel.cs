@@ -1,6 +1,5 @@
 using System;
 using DG.Tweening;
-using ProjectStar.Input;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;

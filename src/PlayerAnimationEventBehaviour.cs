@@ -3,7 +3,6 @@ using DG.Tweening;
 using Entitas.Unity;
 using ProjectStar.Haptics;
 using UnityEngine;
-using UserControl;
 
 public class PlayerAnimationEventBehaviour : MonoBehaviour
 {

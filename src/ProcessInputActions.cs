@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using Entitas;
 using Rewired;
 using ProjectStar.Data;
-using ProjectStar.GlobalSpellManagement;
 using UnityEngine;
 
 /// <summary>

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Entitas;
-using Gardaro.Assets.CreatureControl;
 using Gardaro;
 
 /// <summary>

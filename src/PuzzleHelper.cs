@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Gardaro;
 using ProjectStar;
-using ProjectStar.RuntimeData;
 using UnityEngine;
 
 public static class PuzzleHelper

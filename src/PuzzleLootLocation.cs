@@ -1,6 +1,5 @@
 using UnityEngine;
 using ProjectStar;
-using ProjectStar.RuntimeData;
 
 /// <summary>
 /// Registers this spot and its answer data on the linked entity so puzzle systems can find where

@@ -1,5 +1,4 @@
 using ProjectStar;
-using ProjectStar.RuntimeData;
 using UnityEngine;
 
 /// <summary>

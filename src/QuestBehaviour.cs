@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Gardaro;
 using HutongGames.PlayMaker;
-using ProjectStar.RuntimeData;
 using UnityEngine;
 using UnityEngine.Events;
 

@@ -1,7 +1,6 @@
 using System;
 using HutongGames.PlayMaker;
 using ProjectStar;
-using ProjectStar.SaveFile;
 using Gardaro;
 
 [ActionCategory("Custom - Quests")]

@@ -1,9 +1,7 @@
-using com.obsatia.entitas;
 using DG.Tweening;
 using UnityEngine;
 using System.Collections.Generic;
 using System;
-using com.obsatia;
 using Entitas;
 using UnityEngine.Rendering.Universal;
 

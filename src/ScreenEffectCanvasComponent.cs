@@ -1,6 +1,5 @@
 using Entitas;
 using Entitas.CodeGeneration.Attributes;
-using Gardaro.Entitas;
 
 /// <summary>
 /// Unique GUI flag with no data for the screen effect canvas.

@@ -1,4 +1,3 @@
-using ECS.Ext.GameData;
 using System.Collections.Generic;
 using UnityEngine;
 

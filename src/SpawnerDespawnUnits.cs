@@ -1,7 +1,6 @@
 using HutongGames.PlayMaker;
 using Gardaro;
 using ProjectStar;
-using Scripting;
 
 [ActionCategory("Custom - Spawner")]
 public class SpawnerDespawnUnits : FsmStateAction, IActionPreprocessFastForwardable {

@@ -1,5 +1,4 @@
 using HutongGames.PlayMaker;
-using Gardaro.Extensions;
 using Entitas.Unity;
 using UnityEngine;
 using UnityEngine.AI;

@@ -1,7 +1,6 @@
 using UnityEngine;
 
 #if UNITY_SWITCH
-using PlatformUtilities;
 using nn.hid;
 #endif
 

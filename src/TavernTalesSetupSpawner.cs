@@ -1,6 +1,5 @@
 using HutongGames.PlayMaker;
 using UnityEngine;
-using Scripting;
 
 [ActionCategory("Custom - Tavern Tales")]
 public class TavernTalesSetupSpawner : TavernTalesFSMActionBase {

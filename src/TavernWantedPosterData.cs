@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Collections;
 using ProjectStar.Localization;
 using ProjectStar;
-using ProjectStar.Scripting;
 using UnityEngine;
 
 

@@ -1,5 +1,4 @@
 using Gardaro;
-using Gardaro.Culling;
 using TMPro;
 using UnityEngine;
 using Lanlezo.LodHelper;

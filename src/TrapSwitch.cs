@@ -1,5 +1,4 @@
 using BehaviorDesigner.Runtime.Tasks.Unity.UnityAnimator;
-using EventsHandler;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;

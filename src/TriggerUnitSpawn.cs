@@ -3,7 +3,6 @@ using Entitas.Unity;
 using UnityEngine;
 using HutongGames.PlayMaker;
 using Gardaro;
-using Scripting;
 
 [ActionCategory("Custom - Spawner")]
 [Note("Note that this action takes at least 1 frame, since it depends on the Entitas side to actually complete the spawning. \nRefrain from using TriggerUnitSpawn on a Quest Spawner that has already been cleared, since it might mess with saving/loading.")]

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Sigtrap.Relays;
-using Gardaro.AudioManagement;
 using ProjectStar;
 using System;
 using Entitas.Unity;

@@ -2,7 +2,6 @@ using System;
 using Entitas;
 using Entitas.Unity;
 using Gardaro;
-using Gardaro.AudioManagement;
 using ProjectStar;
 using Rewired;
 using Sigtrap.Relays;

@@ -1,9 +1,7 @@
 using DG.Tweening;
 using DG.Tweening.Core;
 using DG.Tweening.Plugins.Options;
-using EventSystemFix;
 using Gardaro;
-using Gardaro.InputSystem;
 using ProjectStar;
 using Rewired;
 using Sigtrap.Relays;

@@ -1,4 +1,3 @@
-using Gardaro.ScriptableObjects;
 using ProjectStar.Localization;
 using UnityEngine;
 using UnityEngine.UI;

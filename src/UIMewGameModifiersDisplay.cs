@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Gardaro;
-using Gardaro.ScriptableObjects;
 using UnityEngine;
 
 /// <summary>

@@ -4,11 +4,9 @@ using System.Text;
 using DG.Tweening;
 using ProjectStar;
 using ProjectStar.Localization;
-using ProjectStar.Video;
 using Rewired;
 using TMPro;
 using UnityEngine;
-using Services;
 using Debug = UnityEngine.Debug;
 using Gardaro;
 

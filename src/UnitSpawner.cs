@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Entitas;
-using MewCommon;
 using ProjectStar;
 using Sigtrap.Relays;
 using UnityEngine;

@@ -3,7 +3,6 @@ using BehaviorDesigner.Runtime.Tasks.Unity.MyUnity;
 using Entitas;
 using Entitas.Unity;
 using Gardaro;
-using ProjectStar.AI;
 using ProjectStar.UI;
 using UnityEngine;
 using Random = UnityEngine.Random;

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Core.Utilities;
 using Entitas;
 using UnityEngine;
 

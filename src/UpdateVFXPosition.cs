@@ -2,7 +2,6 @@ using UnityEngine;
 using Entitas;
 using ProjectStar;
 using DG.Tweening;
-using ProjectStar.InventoryItem;
 
 /// <summary>
 /// Each frame, snaps VFX objects to an anchor on their source entity plus configured offsets.

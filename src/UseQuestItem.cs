@@ -1,7 +1,6 @@
 using HutongGames.PlayMaker;
 using Entitas.Unity;
 using ProjectStar;
-using ProjectStar.SaveFile;
 using Gardaro;
 using UnityEngine;
 

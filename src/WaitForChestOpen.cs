@@ -2,7 +2,6 @@ using System;
 using HutongGames.PlayMaker;
 using Entitas.Unity;
 using ProjectStar;
-using ProjectStar.SaveFile;
 using Sigtrap.Relays;
 
 [ActionCategory("Custom - Quests")]

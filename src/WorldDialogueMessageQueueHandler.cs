@@ -6,8 +6,6 @@ using UnityEngine;
 using UnityEngine.Localization;
 using UnityEngine.Localization.Settings;
 using TMPro;
-using UIExtensions;
-using GardaroUnity.Extension.UnityEngineObject;
 using UnityEngine.Serialization;
 using DG.Tweening;
 using ProjectStar;

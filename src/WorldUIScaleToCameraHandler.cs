@@ -1,8 +1,6 @@
 using UnityEngine;
 using Entitas;
 using PrimeTween;
-using UIExtensions;
-using GardaroUnity.Extension.UnityEngineObject;
 using System.Runtime.CompilerServices;
 using DG.Tweening;
 

@@ -1,7 +1,6 @@
 using UnityEngine;
 using Entitas;
 using System.Collections.Generic;
-using Core.Gameplay;
 
 namespace Core
 {

@@ -1,5 +1,4 @@
 using DG.Tweening;
-using ProjectStar.Systems;
 using Sigtrap.Relays;
 using UnityEngine;
 using UnityEngine.U2D.Animation;

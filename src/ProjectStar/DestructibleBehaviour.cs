@@ -2,8 +2,6 @@ using UnityEngine;
 using Entitas;
 using Cinemachine;
 using DG.Tweening;
-using Gardaro.AIEngine.Navmesh;
-using ProjectStar.Replicator;
 
 namespace ProjectStar
 {

@@ -1,5 +1,4 @@
 using Entitas;
-using ProjectStar.Core;
 
 namespace ProjectStar
 {

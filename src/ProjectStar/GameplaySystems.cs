@@ -1,14 +1,5 @@
 using Entitas;
 using ProjectStar.Animations;
-using ProjectStar.AoE;
-using ProjectStar.Core;
-using ProjectStar.Equipment;
-using ProjectStar.Monsters;
-using ProjectStar.MovingCharacter;
-using ProjectStar.MovingShip;
-using ProjectStar.Spells;
-using ProjectStar.Tweens;
-using ProjectStar.VFX;
 
 namespace ProjectStar
 {

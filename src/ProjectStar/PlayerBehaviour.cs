@@ -8,11 +8,6 @@ using System.Collections;
 using System.Collections.Generic;
 using Cinemachine;
 using DG.Tweening;
-using ProjectStar.MovingCharacter;
-using ProjectStar.Core;
-using ProjectStar.Monsters;
-using ProjectStar.Utility;
-using ProjectStar.Equipment;
 using Sigtrap.Relays;
 using UnityEngine.Serialization;
 

@@ -2,11 +2,9 @@ using DG.Tweening;
 using Entitas;
 using Gardaro;
 using Gardaro.Core;
-using Gardaro.Extension;
 using UnityEngine;
 using UnityEngine.UI;
 using System.Collections.Generic;
-using MeshCombiner;
 
 namespace ProjectStar
 {

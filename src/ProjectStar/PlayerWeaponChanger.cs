@@ -4,7 +4,6 @@ using Entitas.Unity;
 using UnityEngine;
 
 using DG.Tweening;
-using ProjectStar.Equipment;
 using UnityEngine.Serialization;
 //[ Deprecated class. To use Instead: CharacterSkin ]//
 

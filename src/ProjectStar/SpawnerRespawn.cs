@@ -4,7 +4,6 @@
     using UnityEngine;
     using Gardaro;
     using BehaviorDesigner.Runtime;
-    using ProjectStar.Asset;
     using Sigtrap.Relays;
 
     namespace ProjectStar

@@ -5,7 +5,6 @@ using UnityEngine.UI;
 using DG.Tweening;
 using Sigtrap.Relays;
 using Gardaro;
-using ProjectStar.Puzzle;
 using TMPro;
 
 namespace ProjectStar {

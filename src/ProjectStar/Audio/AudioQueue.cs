@@ -6,8 +6,6 @@ using System.Security.Cryptography;
 
 using Cinemachine;
 
-using ProjectStar.Extensions;
-using ProjectStar.Utility;
 
 using UnityEngine;
 using UnityEngine.Assertions;

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using Entitas;
 using System.Linq;
-using ProjectStar.Extensions;
 using DG.Tweening;
 using Cinemachine;
 

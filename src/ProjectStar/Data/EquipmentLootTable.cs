@@ -1,6 +1,4 @@
 using Entitas.Utils;
-using ProjectStar.Api;
-using ProjectStar.Utility;
 using System;
 using UnityEngine;
 
