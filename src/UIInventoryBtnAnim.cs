@@ -3,12 +3,13 @@ using DG.Tweening;
 using UnityEngine;
 
 /// <summary>
-/// Inventory slot animation: the slot grows to selectedScale while selected and pulses back to
-/// it on confirm.
+/// Inventory slot animation: selecting scales the target's RectTransform up to selectedScale,
+/// deselecting scales it back to 1, and confirming punches its scale.
 /// </summary>
 public class UIInventoryBtnAnim : UISelectableBtnAnim
 {
     public float selectedScale = 1.1f;
+    public float confirmPunch = 0.1f;
 
     public override void PlaySelect(GameObject target, Action animCompleteCalback = null)
     {
@@ -20,27 +21,38 @@ public class UIInventoryBtnAnim : UISelectableBtnAnim
         ScaleTo(target, 1f, outroAnimEaseType, animCompleteCalback);
     }
 
-    /// <summary>
-    /// Starts from the normal size, so repeated confirms pulse the same way.
-    /// </summary>
     public override void PlaySelectConfirm(GameObject target, Action animCompleteCalback = null)
     {
-        target.transform.localScale = Vector3.one;
-        ScaleTo(target, selectedScale, introAnimEaseType, animCompleteCalback);
+        var rectTransform = target.GetComponent<RectTransform>();
+        if (rectTransform)
+        {
+            rectTransform.DOKill(true);
+            rectTransform.DOPunchScale(Vector3.one * confirmPunch, animDuration)
+                .SetUpdate(ignoreTimeScale)
+                .OnComplete(() => animCompleteCalback?.Invoke());
+        }
     }
 
     public override void Reset(GameObject target)
     {
-        target.transform.DOKill();
-        target.transform.localScale = Vector3.one;
+        var rectTransform = target.GetComponent<RectTransform>();
+        if (rectTransform)
+        {
+            rectTransform.DOKill();
+            rectTransform.localScale = Vector3.one;
+        }
     }
 
-    void ScaleTo(GameObject target, float scale, Ease ease, Action animCompleteCalback)
+    private void ScaleTo(GameObject target, float scale, Ease ease, Action animCompleteCalback)
     {
-        target.transform.DOKill();
-        target.transform.DOScale(scale, animDuration)
-            .SetEase(ease)
-            .SetUpdate(ignoreTimeScale)
-            .OnComplete(() => animCompleteCalback?.Invoke());
+        var rectTransform = target.GetComponent<RectTransform>();
+        if (rectTransform)
+        {
+            rectTransform.DOKill();
+            rectTransform.DOScale(scale, animDuration)
+                .SetEase(ease)
+                .SetUpdate(ignoreTimeScale)
+                .OnComplete(() => animCompleteCalback?.Invoke());
+        }
     }
 }

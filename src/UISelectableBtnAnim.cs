@@ -3,8 +3,8 @@ using ProjectStar.UI;
 using UnityEngine;
 
 /// <summary>
-/// Animations for the states of a selectable button. A state a subclass does not override
-/// plays nothing and does not invoke the callback.
+/// Base asset for button animations that follow selection, confirmation and held input. The
+/// default play methods do nothing and never invoke the callback.
 /// </summary>
 public abstract class UISelectableBtnAnim : UIAnimBase
 {
