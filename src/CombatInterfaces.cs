@@ -60,7 +60,6 @@ public interface ICombatEffect
 	void ProcessCombatEffect( CombatContext context, GameEntity source, GameEntity target, CombatLog combatLog );
 }
 
-#if false // repeat: IDamageMultiplier is built from DamageMultiplier.cs
 public interface IDamageMultiplier
 {
 	/// <summary>
@@ -70,7 +69,6 @@ public interface IDamageMultiplier
 	float GetMagicMultiplier();
 	float GetDefMultiplier();
 }
-#endif
 
 public interface IOnCastEffect
 {

@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+#if false // repeat: IDamageMultiplier is built from CombatInterfaces.cs, the getters the damage formulas call and AttackStat implements
 public interface IDamageMultiplier
 {
     public float GetStrMultiplier();
@@ -12,6 +13,7 @@ public interface IDamageMultiplier
     public void SetFlatMultiplier(float val);
     public void MultiplyMultiplier(IDamageMultiplier other);
 }
+#endif
 
 /// <summary>
 /// Holds either one flat multiplier or separate strength/magic/defence multipliers, and

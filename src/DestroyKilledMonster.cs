@@ -9,7 +9,6 @@ using Gardaro;
 
 using System.Collections.Generic;
 
-using static ProjectStarUtils.CustomCollectionsExtensions;
 
 /// <summary>
 /// Handles units both Killed and AnimationDone: drops key loot, counts enemy defeats, then removes

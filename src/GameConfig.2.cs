@@ -3,7 +3,6 @@ using System;
 using TouchKit;
 using UnityEngine;
 using UnityEngine.Localization;
-using static ProjectStar.Constants;
 
 using LocalizeText = UnityEngine.Localization.LocalizedString;
 

@@ -3,7 +3,6 @@ using Gardaro;
 using ProjectStar;
 using TMPro;
 using UnityEngine;
-using static ProjectStar.GameConstant;
 
 /// <summary>
 /// Spawns pooled floating numbers for combat log entries that have a target. The text and animation

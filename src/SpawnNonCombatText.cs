@@ -3,7 +3,6 @@ using Gardaro;
 using ProjectStar;
 using TMPro;
 using UnityEngine;
-using static ProjectStar.GameConstant;
 
 /// <summary>
 /// Shows arbitrary text from spawn text events using the combat text pool. Each event is marked

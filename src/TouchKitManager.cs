@@ -1,6 +1,5 @@
 using Rewired;
 using UnityEngine;
-using RewiredConsts;
 
 public class TouchKitManager : MonoBehaviour
 {

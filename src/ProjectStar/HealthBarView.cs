@@ -8,7 +8,6 @@ using Sigtrap.Relays;
 using TouchKit.Core;
 using UnityEngine;
 using UnityEngine.UI;
-using IPoolable = Entitas.IPoolable;
 using TMPro;
 
 namespace ProjectStar
