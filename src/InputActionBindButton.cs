@@ -88,8 +88,8 @@ public class InputActionBindButton : UIButton
             axisContribution = isNegativeAxis ? Pole.Negative : Pole.Positive
         };
         buttonPrompt.text = RichTextSpriteHelper.ReplaceRichTextSpriteTags(
-            richText: initialDictPair.Key, playerId: kbmId, controller: kbmController,
-            parseForAxisContribution: true, parseForColorTag: false,
+            str: initialDictPair.Key, playerId: kbmId, specificController: kbmController,
+            showAllPossibleGlpyh: true, allowSpriteTint: false,
             axisContributionData: axisContribution);
     }
 
