@@ -1,5 +1,6 @@
 using UnityEngine;
 using Gardaro;
+using Gardaro.ProjectStar;
 
 public class AutoSaveZoneBehaviour : SaveSpawnPointBehaviour
 {

@@ -4,6 +4,7 @@ using Entitas.Unity;
 using ProjectStar;
 using Gardaro;
 using UnityEngine;
+using Gardaro.ProjectStar;
 
 [ActionCategory("Custom - Quests")]
 public class QuestComplete : FsmStateAction

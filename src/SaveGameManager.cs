@@ -3,6 +3,7 @@ using Gardaro.Framework.FileSystem;
 using Sigtrap.Relays;
 using System.Collections.Generic;
 using UnityEngine;
+using Gardaro.ProjectStar;
 
 /// <summary>
 /// Holds the manual save slots, the auto-saves keyed by slot index, settings and key binds, and

@@ -8,6 +8,7 @@ using Sigtrap.Relays;
 using TMPro;
 using UnityEngine;
 using ProjectStar.UI;
+using Gardaro.ProjectStar;
 
 public class SaveLoadPanel : UIScreen, IUICommandListener
 {  

@@ -453,7 +453,7 @@ namespace Gardaro.ProjectStar
             save.SaveToFile(savePath);
         }
 
-        public static bool SavePathExists(IFileSystem fs, string savePath)
+        public static bool SavePathExists(this IFileSystem fs, string savePath)
         {
             bool isOption2 = false;
             return SavePathExists(fs, savePath, out isOption2);
@@ -463,7 +463,7 @@ namespace Gardaro.ProjectStar
         /// The backup is savePath + ".bak". onlyBackupExists is true only when the main file is
         /// missing and the backup is present.
         /// </summary>
-        public static bool SavePathExists(IFileSystem fs, string savePath, out bool onlyBackupExists)
+        public static bool SavePathExists(this IFileSystem fs, string savePath, out bool onlyBackupExists)
         {
             onlyBackupExists = false;
             if (string.IsNullOrEmpty(savePath))
