@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using DG.Tweening;
+using Entitas;
 using ProjectStar.Localization;
 using Rewired;
 using UnityEngine;
