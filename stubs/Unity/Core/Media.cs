@@ -28,6 +28,7 @@ namespace UnityEngine
     {
         float startedAt = -1f;
         public AudioClip clip { get; set; }
+        public Audio.AudioMixerGroup outputAudioMixerGroup { get; set; }
         public float volume { get; set; } = 1f;
         public float pitch { get; set; } = 1f;
         public bool loop { get; set; }

@@ -86,6 +86,7 @@ namespace UnityEngine
         public string tag { get; set; } = "Untagged";
         public int layer { get; set; }
         public bool isStatic { get; set; }
+        public SceneManagement.Scene scene => SceneManagement.SceneManager.SceneOf(this);
         public bool CompareTag(string t) => tag == t;
         public bool activeSelf => m_Active;
         public bool activeInHierarchy => m_Active && !m_Destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);

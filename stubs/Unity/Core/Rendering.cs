@@ -55,11 +55,10 @@ namespace UnityEngine
 
     public sealed class Shader : Object
     {
-        public enum PropertyType { Color, Vector, Float, Range, Texture, Int }
         // A stand-in shader declares no properties.
         public int GetPropertyCount() => 0;
         public string GetPropertyName(int index) => throw new IndexOutOfRangeException();
-        public PropertyType GetPropertyType(int index) => throw new IndexOutOfRangeException();
+        public Rendering.ShaderPropertyType GetPropertyType(int index) => throw new IndexOutOfRangeException();
         static readonly Dictionary<string, int> ids = new Dictionary<string, int>();
         static readonly Dictionary<int, object> globals = new Dictionary<int, object>();
         public static int PropertyToID(string name) { lock (ids) { if (!ids.TryGetValue(name, out var id)) ids[name] = id = ids.Count + 1; return id; } }
@@ -154,6 +153,7 @@ namespace UnityEngine
         public Bounds bounds => new Bounds(transform.position, Vector3.zero);
         public Bounds localBounds { get; set; }
         public bool receiveShadows { get; set; } = true;
+        public Rendering.ShadowCastingMode shadowCastingMode { get; set; } = Rendering.ShadowCastingMode.On;
         public bool allowOcclusionWhenDynamic { get; set; } = true;
         public MotionVectorGenerationMode motionVectorGenerationMode { get; set; }
         public Material sharedMaterial { get => shared.Length > 0 ? shared[0] : null; set => sharedMaterials = new[] { value }; }

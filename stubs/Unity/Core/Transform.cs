@@ -145,6 +145,24 @@ namespace UnityEngine
         public void ForceUpdateRectTransforms() { }
     }
 
+    public static class RectTransformUtility
+    {
+        // Without a camera the screen is the rect's world plane (an overlay canvas); with one, the ray meets the rect's plane.
+        public static bool ScreenPointToLocalPointInRectangle(RectTransform rect, Vector2 screenPoint, Camera cam, out Vector2 localPoint)
+        {
+            localPoint = default;
+            Vector3 world = screenPoint;
+            if (cam != null)
+            {
+                var ray = cam.ScreenPointToRay(screenPoint);
+                if (!new Plane(rect.rotation * Vector3.back, rect.position).Raycast(ray, out var d)) return false;
+                world = ray.GetPoint(d);
+            }
+            localPoint = rect.InverseTransformPoint(world);
+            return true;
+        }
+    }
+
     [Serializable]
     public struct Rect : IEquatable<Rect>
     {
