@@ -113,7 +113,7 @@ namespace UnityEngine
                 (type == LogType.Log ? Console.Out : Console.Error).WriteLine(text);
                 try
                 {
-                    if (filePath != Engine.ConsoleLogPath) { file?.Dispose(); filePath = Engine.ConsoleLogPath; Directory.CreateDirectory(Path.GetDirectoryName(filePath)); file = new StreamWriter(filePath, true) { AutoFlush = true }; }
+                    if (filePath != Engine.ConsoleLogPath) { file?.Dispose(); filePath = Engine.ConsoleLogPath; Directory.CreateDirectory(Path.GetDirectoryName(filePath)); file = new StreamWriter(new FileStream(filePath, FileMode.Create, FileAccess.Write, FileShare.ReadWrite | FileShare.Delete)) { AutoFlush = true }; }
                     file.WriteLine(text);
                 }
                 catch (IOException) { }

@@ -24,7 +24,7 @@ namespace UnityEngine.StandIn
         public static string PersistentDataPath { get => persistent ?? Path.Combine(Directory.GetCurrentDirectory(), "run", "persistent"); set => persistent = value; }
         /// <summary>Folder that Resources.Load reads (default ./assets under the working directory).</summary>
         public static string AssetsPath { get => assets ?? Path.Combine(Directory.GetCurrentDirectory(), "assets"); set => assets = value; }
-        /// <summary>File that Debug.Log writes to (Application.consoleLogPath; default ./run/Player.log).</summary>
+        /// <summary>File that Debug.Log writes to, fresh each run (Application.consoleLogPath; default ./run/Player.log).</summary>
         public static string ConsoleLogPath { get => consoleLog ?? Path.Combine(Directory.GetCurrentDirectory(), "run", "Player.log"); set => consoleLog = value; }
         /// <summary>True once Application.Quit was called or Quit ran.</summary>
         public static bool QuitRequested { get; internal set; }
@@ -54,13 +54,13 @@ namespace UnityEngine.StandIn
             if (QuitRequested && !HasQuit) Quit();
         }
 
-        /// <summary>OnApplicationQuit on all live behaviours, then OnDisable/OnDestroy on every object; PlayerPrefs saved.</summary>
+        /// <summary>Application.quitting, OnApplicationQuit on all live behaviours, then OnDisable/OnDestroy on every object; PlayerPrefs saved.</summary>
         public static void Quit()
         {
             if (HasQuit) return;
             QuitRequested = HasQuit = true;
-            foreach (var mb in behaviours.ToArray()) if (!mb.m_Destroyed && mb.m_Awoken) Call(mb, "OnApplicationQuit");
             Application.OnQuitting();
+            foreach (var mb in behaviours.ToArray()) if (!mb.m_Destroyed && mb.m_Awoken) Call(mb, "OnApplicationQuit");
             foreach (var g in Live.Where(g => g.transform.parent == null).ToArray()) DestroyNow(g);
             PlayerPrefs.Save();
         }
