@@ -108,10 +108,8 @@ namespace UnityEngine.StandIn
             bool active = mb.gameObject.activeInHierarchy;
             if (active && !mb.m_Awoken) { mb.m_Awoken = true; Call(mb, "Awake"); if (mb.m_Destroyed) return; active = mb.gameObject.activeInHierarchy; }
             bool live = active && mb.enabled;
-            if (live == mb.m_Live) return;
-            mb.m_Live = live;
-            Call(mb, live ? "OnEnable" : "OnDisable");
-            if (!active) Stop(mb, c => true);
+            if (live != mb.m_Live) { mb.m_Live = live; Call(mb, live ? "OnEnable" : "OnDisable"); }
+            if (!mb.gameObject.activeInHierarchy) Stop(mb, c => true);
         }
 
         static MethodInfo Method(Type type, string name, int args)
