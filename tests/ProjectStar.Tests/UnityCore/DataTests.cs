@@ -6,7 +6,7 @@ using Xunit;
 
 namespace ProjectStar.Tests.UnityCore
 {
-    [Collection("Unity engine")]
+    [Collection("Engine")]
     public class DataTests
     {
         class Config : ScriptableObject

@@ -7,7 +7,7 @@ using Xunit;
 namespace ProjectStar.Tests.UnityCore
 {
     // The stand-in's player loop is static: tests that run frames share this collection.
-    [Collection("Unity engine")]
+    [Collection("Engine")]
     public class EngineTests
     {
         class Probe : MonoBehaviour
