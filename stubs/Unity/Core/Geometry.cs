@@ -6,7 +6,7 @@ namespace UnityEngine
     [Serializable]
     public struct Bounds : IEquatable<Bounds>
     {
-        Vector3 m_Center, m_Extents;
+        [SerializeField] Vector3 m_Center, m_Extents;
         public Bounds(Vector3 center, Vector3 size) { m_Center = center; m_Extents = size * 0.5f; }
         public Vector3 center { get => m_Center; set => m_Center = value; }
         public Vector3 extents { get => m_Extents; set => m_Extents = value; }
