@@ -1,6 +1,5 @@
 using ProjectStar;
 using System;
-using TouchKit;
 using UnityEngine;
 using UnityEngine.Localization;
 

@@ -5,7 +5,6 @@ using BehaviorDesigner.Runtime.Tasks.Unity.UnityMaterial;
 using DG.Tweening;
 using ProjectStar;
 using Sigtrap.Relays;
-using TouchKit;
 using UnityEngine;
 
 /// <summary>

@@ -25,7 +25,7 @@ public class ShipBlueprintItemData : EquipmentItemData
         return false;
     }
 
-    public override (string description, string achievementTerm) GetDescription(int itemLevel, out int parameterValue)
+    public override (string nameTerm, string desc) GetDescription(int itemLevel, out int parameterValue)
     {
         string achievementDescription = string.Empty;
         string achievementTerm = string.Empty;

@@ -2,7 +2,6 @@ using System;
 using Cinemachine;
 using Gardaro;
 using ProjectStar;
-using TouchKit;
 using UnityEngine;
 
 /// <summary>

@@ -4,7 +4,6 @@ using DG.Tweening.Plugins.Options;
 using Entitas;
 using UnityEngine;
 using UnityEngine.Video;
-using TouchKit;
 using Rewired;
 using Application = UnityEngine.Application;
 

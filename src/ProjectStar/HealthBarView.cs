@@ -5,7 +5,6 @@ using Gardaro;
 using System;
 using System.Collections;
 using Sigtrap.Relays;
-using TouchKit.Core;
 using UnityEngine;
 using UnityEngine.UI;
 using TMPro;

@@ -1,6 +1,7 @@
 using DG.Tweening;
 using HutongGames.PlayMaker;
 using UnityEngine;
+using TooltipAttribute = HutongGames.PlayMaker.TooltipAttribute;
 
 namespace ProjectStar
 {
