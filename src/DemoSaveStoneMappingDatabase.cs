@@ -4,7 +4,7 @@ using UnityEngine;
 
 public class DemoSaveStoneMappingDatabase : AddressableSingletonScriptableObject<DemoSaveStoneMappingDatabase>
 {
-    [UnityEngine.Serializable]
+    [System.Serializable]
     public class DemoSaveStoneMappingDict : UnitySerializedDictionary<string, string> { }
     public DemoSaveStoneMappingDict table = new();
 

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class HitSfxElementDatabase : AddressableSingletonScriptableObject<HitSfxElementDatabase>
 {
-    [UnityEngine.Serializable]
+    [System.Serializable]
     public class ElementSfxDict : UnitySerializedDictionary<ElementalType, SoundData> { }
     [SerializeField]
     private ElementSfxDict dictionary;

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class HitTintElementDatabase : AddressableSingletonScriptableObject<HitTintElementDatabase>
 {
-    [UnityEngine.Serializable]
+    [System.Serializable]
     public class ElementTintDict : UnitySerializedDictionary<ElementalType, Color> { }
     [SerializeField]
     private ElementTintDict dictionary;

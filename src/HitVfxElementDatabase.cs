@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class HitVfxElementDatabase : AddressableSingletonScriptableObject<HitVfxElementDatabase>
 {
-    [UnityEngine.Serializable]
+    [System.Serializable]
     public class ElementVfxDict : UnitySerializedDictionary<ElementalType, GameObject> { }
     [SerializeField]
     private ElementVfxDict dictionary;
