@@ -65,6 +65,7 @@ namespace TMPro
         public TMP_FontAsset font;
         public float fontSize = 36;
         public TextAlignmentOptions alignment = TextAlignmentOptions.TopLeft;
+        public float characterSpacing;
         public bool isRightToLeftText;
         public TMP_ColorGradient colorGradientPreset;
         public int maxVisibleCharacters = 99999;
