@@ -1,9 +1,7 @@
 using ProjectStar;
 using System;
-using TouchKit;
 using UnityEngine;
 using UnityEngine.Localization;
-using static ProjectStar.Constants;
 
 
 /// <summary>

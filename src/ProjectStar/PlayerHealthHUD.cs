@@ -2,7 +2,6 @@ using DG.Tweening;
 using Entitas;
 using Gardaro;
 using Gardaro.Core;
-using Gardaro.Extension;
 using UnityEngine;
 using UnityEngine.UI;
 using System.Collections.Generic;

@@ -35,19 +35,20 @@ namespace UnityEngine.StandIn
         /// <summary>One frame: fixed steps as due, Start for new behaviours, Update, invokes and coroutines, LateUpdate, end-of-frame coroutines, the destroy queue.</summary>
         public static void RunFrame()
         {
+            if (!initialized) RunInitializers();
             Time.Advance(FrameSeconds);
             StartNew();
             while (Time.fixedTime + Time.fixedDeltaTime <= Time.time)
             {
                 Time.fixedTime += Time.fixedDeltaTime;
                 InFixedStep = true;
-                try { foreach (var mb in Running()) Call(mb, "FixedUpdate"); Resume(Coroutine.Wait.Fixed); }
+                try { Message("FixedUpdate"); Resume(Coroutine.Wait.Fixed); }
                 finally { InFixedStep = false; }
             }
-            foreach (var mb in Running()) Call(mb, "Update");
+            Message("Update");
             RunInvokes();
             Resume(Coroutine.Wait.Frame);
-            foreach (var mb in Running()) Call(mb, "LateUpdate");
+            Message("LateUpdate");
             Resume(Coroutine.Wait.EndOfFrame);
             foreach (var d in doomed.ToArray()) if (d.at <= Time.time) { doomed.Remove(d); DestroyNow(d.obj); }
             if (QuitRequested && !HasQuit) Quit();
@@ -64,15 +65,37 @@ namespace UnityEngine.StandIn
             PlayerPrefs.Save();
         }
 
-        static MonoBehaviour[] Running() => behaviours.Where(mb => mb.m_Live && mb.m_Started && !mb.m_Destroyed).ToArray();
+        // A behaviour that an earlier one disables or destroys in the same pass gets no call.
+        static void Message(string name)
+        {
+            foreach (var mb in behaviours.Where(mb => mb.m_Live && mb.m_Started && !mb.m_Destroyed).ToArray())
+                if (mb.m_Live && !mb.m_Destroyed) Call(mb, name);
+        }
+        static bool initialized;
+        // [RuntimeInitializeOnLoadMethod] methods of the game's assemblies, once, in Unity's load order, before the first frame.
+        static void RunInitializers()
+        {
+            initialized = true;
+            var order = new[] { RuntimeInitializeLoadType.SubsystemRegistration, RuntimeInitializeLoadType.AfterAssembliesLoaded, RuntimeInitializeLoadType.BeforeSplashScreen, RuntimeInitializeLoadType.BeforeSceneLoad, RuntimeInitializeLoadType.AfterSceneLoad };
+            var calls = AppDomain.CurrentDomain.GetAssemblies().Where(a => !a.IsDynamic && a.GetReferencedAssemblies().Any(n => n.Name == "UnityEngine"))
+                .SelectMany(a => { try { return a.GetTypes(); } catch (ReflectionTypeLoadException e) { return e.Types.Where(t => t != null).ToArray(); } })
+                .SelectMany(t => t.GetMethods(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                .Select(m => (m, a: m.GetCustomAttribute<RuntimeInitializeOnLoadMethodAttribute>())).Where(x => x.a != null && x.m.GetParameters().Length == 0)
+                .OrderBy(x => Array.IndexOf(order, x.a.loadType)).ToArray();
+            foreach (var (m, _) in calls)
+                try { m.Invoke(null, null); } catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
+        }
+        static MonoBehaviour[] Unstarted() => behaviours.Where(mb => mb.m_Live && !mb.m_Started && !mb.m_Destroyed).ToArray();
         static void StartNew()
         {
-            foreach (var mb in behaviours.ToArray())
-                if (mb.m_Live && !mb.m_Started && !mb.m_Destroyed) { mb.m_Started = true; if (Call(mb, "Start") is IEnumerator e) Start(mb, e); }
+            // Behaviours that a Start creates start in the same frame.
+            for (var due = Unstarted(); due.Length > 0; due = Unstarted())
+                foreach (var mb in due)
+                    if (mb.m_Live && !mb.m_Started && !mb.m_Destroyed) { mb.m_Started = true; if (Call(mb, "Start") is IEnumerator e) Start(mb, e); }
         }
 
         internal static void Register(GameObject go) => objects.Add(go);
-        internal static void Attach(MonoBehaviour mb) { behaviours.Add(mb); Refresh(mb); }
+        internal static void Attach(MonoBehaviour mb) { behaviours.Add(mb); mb.m_Registered = true; Refresh(mb); }
         internal static void Refresh(GameObject go)
         {
             foreach (var g in go.Subtree(true).ToArray())
@@ -81,9 +104,9 @@ namespace UnityEngine.StandIn
         // Brings a behaviour's messages in line with its state: Awake once active, OnEnable/OnDisable as it goes live or not.
         internal static void Refresh(MonoBehaviour mb)
         {
-            if (mb.m_Destroyed || !behaviours.Contains(mb)) return;
+            if (mb.m_Destroyed || !mb.m_Registered) return;
             bool active = mb.gameObject.activeInHierarchy;
-            if (active && !mb.m_Awoken) { mb.m_Awoken = true; Call(mb, "Awake"); if (mb.m_Destroyed) return; }
+            if (active && !mb.m_Awoken) { mb.m_Awoken = true; Call(mb, "Awake"); if (mb.m_Destroyed) return; active = mb.gameObject.activeInHierarchy; }
             bool live = active && mb.enabled;
             if (live == mb.m_Live) return;
             mb.m_Live = live;
@@ -132,7 +155,7 @@ namespace UnityEngine.StandIn
         {
             if (routine == null) throw new NullReferenceException("routine is null");
             var c = new Coroutine(mb, routine, method);
-            if (!mb.gameObject.activeInHierarchy) { Debug.LogError($"Coroutine couldn't be started because the the game object '{mb.name}' is inactive!"); return c; }
+            if (!mb.gameObject.activeInHierarchy) { Debug.LogError($"Coroutine couldn't be started because the the game object '{mb.name}' is inactive!"); c.Done = true; return c; }
             routines.Add(c);
             c.Step();
             if (c.Done) routines.Remove(c);
@@ -208,7 +231,7 @@ namespace UnityEngine.StandIn
             Stop(mb, c => true);
             CancelInvoke(mb, null);
             if (mb.m_Awoken) Call(mb, "OnDestroy");
-            behaviours.Remove(mb);
+            behaviours.Remove(mb); mb.m_Registered = false;
         }
 
         internal static void SwapTransform(GameObject go)
@@ -223,7 +246,8 @@ namespace UnityEngine.StandIn
             old.m_Destroyed = true;
         }
 
-        // Instantiate: copies the GameObject tree with its components' serialized fields; references into the copied tree point at the copies.
+        // Instantiate: copies the GameObject tree with its components' serialized fields (all of an engine component's state);
+        // references into the copied tree point at the copies.
         internal static Object Clone(Object original, Transform parent, bool worldPositionStays, (Vector3 p, Quaternion r)? at)
         {
             if (original == null) throw new ArgumentException("The Object you want to instantiate is null.");
@@ -241,7 +265,7 @@ namespace UnityEngine.StandIn
             var t = root.transform;
             if (at.HasValue) { t.SetParentQuiet(parent); t.position = at.Value.p; t.rotation = at.Value.r; }
             else if (parent != null) { t.SetParentQuiet(parent); if (worldPositionStays) { t.position = srcGo.transform.position; t.rotation = srcGo.transform.rotation; } }
-            foreach (var mb in root.Subtree(true).SelectMany(g => g.m_Components.OfType<MonoBehaviour>()).ToArray()) { behaviours.Add(mb); Refresh(mb); }
+            foreach (var mb in root.Subtree(true).SelectMany(g => g.m_Components.OfType<MonoBehaviour>()).ToArray()) Attach(mb);
             return original is GameObject ? root : map[original];
         }
         static GameObject CopyTree(GameObject src, Dictionary<Object, Object> map)
@@ -268,7 +292,7 @@ namespace UnityEngine.StandIn
         {
             for (var type = src.GetType(); type != null && type != typeof(MonoBehaviour) && type != typeof(Behaviour) && type != typeof(Component) && type != typeof(object); type = type.BaseType)
                 foreach (var f in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    if (Serialized(f)) f.SetValue(dst, CopyValue(f.GetValue(src), map, depth));
+                    if (Serialized(f) || !f.IsInitOnly && type.Assembly == typeof(Object).Assembly) f.SetValue(dst, CopyValue(f.GetValue(src), map, depth));
         }
         internal static bool Serialized(FieldInfo f) => !f.IsInitOnly && !f.IsNotSerialized && (f.IsPublic || f.IsDefined(typeof(SerializeField), true) || f.IsDefined(typeof(SerializeReference), true)) && !f.IsDefined(typeof(System.Runtime.CompilerServices.CompilerGeneratedAttribute), false);
         static object CopyValue(object v, Dictionary<Object, Object> map, int depth)
