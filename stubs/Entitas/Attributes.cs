@@ -63,9 +63,4 @@ namespace Entitas.CodeGeneration.Attributes {
             this.cleanupMode = cleanupMode;
         }
     }
-
-    /// Marks a method the generated Contexts constructor calls once the contexts exist.
-    [AttributeUsage(AttributeTargets.Method)]
-    public class PostConstructorAttribute : Attribute {
-    }
 }
