@@ -2,7 +2,6 @@ using DG.Tweening;
 using DG.Tweening.Core;
 using DG.Tweening.Plugins.Options;
 using Gardaro;
-using Gardaro.InputSystem;
 using ProjectStar;
 using Rewired;
 using Sigtrap.Relays;
