@@ -1,12 +1,26 @@
-// Stand-in for DOTween's module shortcuts on UI rects, sprites, audio and materials (DOTweenModuleUI, DOTweenModuleSprite, DOTweenModuleAudio, material shortcuts).
+// Stand-in for DOTween's module shortcuts (DOTweenModuleUI, DOTweenModuleSprite, DOTweenModuleAudio, the material and TextMeshPro shortcuts).
 using DG.Tweening.Core;
 using DG.Tweening.Plugins.Options;
+using TMPro;
 using UnityEngine;
+using UnityEngine.UI;
 
 namespace DG.Tweening
 {
     public static class DOTweenModuleUI
     {
+        public static TweenerCore<float, float, FloatOptions> DOFade(this CanvasGroup target, float endValue, float duration)
+            => DOTween.To(() => target.alpha, x => target.alpha = x, endValue, duration).SetTarget(target);
+
+        public static TweenerCore<Color, Color, ColorOptions> DOColor(this Graphic target, Color endValue, float duration)
+            => DOTween.To(() => target.color, x => target.color = x, endValue, duration).SetTarget(target);
+
+        public static TweenerCore<Color, Color, ColorOptions> DOFade(this Graphic target, float endValue, float duration)
+            => DOTween.ToAlpha(() => target.color, x => target.color = x, endValue, duration).SetTarget(target);
+
+        public static TweenerCore<float, float, FloatOptions> DOFillAmount(this Image target, float endValue, float duration)
+            => DOTween.To(() => target.fillAmount, x => target.fillAmount = x, Mathf.Clamp01(endValue), duration).SetTarget(target);
+
         public static TweenerCore<Vector2, Vector2, VectorOptions> DOAnchorPos(this RectTransform target, Vector2 endValue, float duration, bool snapping = false)
             => DOTween.To(() => target.anchoredPosition, x => target.anchoredPosition = x, endValue, duration).SetTarget(target);
 
@@ -67,5 +81,14 @@ namespace DG.Tweening
 
         public static TweenerCore<Vector4, Vector4, VectorOptions> DOVector(this Material target, Vector4 endValue, int propertyID, float duration)
             => DOTween.To(() => target.GetVector(propertyID), x => target.SetVector(propertyID, x), endValue, duration).SetTarget(target);
+    }
+
+    public static class ShortcutExtensionsTMPText
+    {
+        public static TweenerCore<float, float, FloatOptions> DOFontSize(this TMP_Text target, float endValue, float duration)
+            => DOTween.To(() => target.fontSize, x => target.fontSize = x, endValue, duration).SetTarget(target);
+
+        public static TweenerCore<int, int, NoOptions> DOMaxVisibleCharacters(this TMP_Text target, int endValue, float duration)
+            => DOTween.To(() => target.maxVisibleCharacters, x => target.maxVisibleCharacters = x, endValue, duration).SetTarget(target);
     }
 }
