@@ -5,27 +5,12 @@ namespace HutongGames.PlayMaker
 {
     public enum VariableType
     {
-        Unknown = -1,
-        Float,
-        Int,
-        Bool,
         GameObject,
-        String,
-        Vector2,
-        Vector3,
-        Color,
-        Rect,
-        Material,
-        Texture,
-        Quaternion,
         Object,
-        Array,
-        Enum,
     }
 
     public enum UIHint
     {
-        None,
         TextArea,
         Description,
         Variable,

@@ -108,7 +108,6 @@ namespace HutongGames.PlayMaker
 
     public class Fsm
     {
-        public string Name = "FSM";
         public PlayMakerFSM Owner;
         public GameObject GameObject;
         public FsmState[] States = new FsmState[0];

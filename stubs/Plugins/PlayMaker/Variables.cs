@@ -56,11 +56,10 @@ namespace HutongGames.PlayMaker
         public void Clear() => Value = null;
     }
 
-    /// <summary>A resizable array variable whose elements are of <see cref="ElementType"/>.</summary>
+    /// <summary>A resizable array variable.</summary>
     [Serializable]
     public class FsmArray : NamedVariable
     {
-        public VariableType ElementType = VariableType.Unknown;
         public object[] Values = new object[0];
 
         public int Length => Values.Length;

@@ -26,7 +26,6 @@ namespace Rewired
         public ControllerType type { get; internal set; }
         public Guid hardwareTypeGuid { get; internal set; }
         public bool enabled { get; set; } = true;
-        public bool isConnected { get; internal set; } = true;
 
         public ControllerIdentifier identifier => new ControllerIdentifier
         {

@@ -43,24 +43,16 @@ namespace Rewired
     public enum ModifierKeyFlags
     {
         None = 0,
-        Control = 1,
-        Alt = 2,
-        Shift = 4,
-        Command = 8,
     }
 
     public enum UpdateLoopType
     {
         Update,
-        FixedUpdate,
-        OnGUI,
     }
 
     /// <summary>When an input event delegate is called for an action (see Player.AddInputEventDelegate).</summary>
     public enum InputActionEventType
     {
-        /// <summary>Every frame.</summary>
-        Update,
         /// <summary>Every frame while the button is down.</summary>
         ButtonPressed,
         /// <summary>The frame the button goes down.</summary>
@@ -91,7 +83,6 @@ namespace Rewired.Platforms
         Unknown,
         WindowsPlayer,
         MacOSXPlayer,
-        LinuxPlayer,
         PS4,
         Switch,
         iPhonePlayer,

@@ -77,8 +77,7 @@ namespace Rewired
         }
 
         public Options options { get; set; } = new Options();
-        public Context context { get; private set; }
-        public bool isRunning => context != null;
+        Context context;
 
         public event Action<ConflictFoundEventData> ConflictFoundEvent;
         public event Action<InputMappedEventData> InputMappedEvent;

@@ -23,7 +23,6 @@ namespace Rewired
     {
         public int id { get; internal set; }
         public string name { get; internal set; }
-        public string descriptiveName => name;
     }
 
     public class InputMapCategory : InputCategory { }

@@ -59,7 +59,6 @@ namespace Rewired
 
         public int id { get; }
         public string name { get; }
-        public string descriptiveName => name;
         public bool isPlaying { get; set; } = true;
         public ControllerHelper controllers { get; }
 
@@ -188,7 +187,6 @@ namespace Rewired
             bool down = value > 0f, wasDown = previous > 0f;
             switch (r.eventType)
             {
-                case InputActionEventType.Update: return true;
                 case InputActionEventType.ButtonPressed: return down;
                 case InputActionEventType.ButtonUnpressed: return !down;
                 case InputActionEventType.ButtonJustPressed: return down && !wasDown;

@@ -105,7 +105,6 @@ namespace Rewired
             internal void Remove(Joystick joystick)
             {
                 joysticks.Remove(joystick);
-                joystick.isConnected = false;
                 foreach (var player in players.AllPlayers) player.controllers.Remove(joystick);
             }
 
