@@ -42,6 +42,7 @@ namespace HutongGames.PlayMaker
         public int ActiveActionIndex;
         /// <summary>The enabled actions of the state while it is active.</summary>
         public List<FsmStateAction> ActiveActions = new List<FsmStateAction>();
+        int entries;
 
         public FsmState(Fsm fsm) { Fsm = fsm; }
 
@@ -68,6 +69,7 @@ namespace HutongGames.PlayMaker
                 action.Entered = false;
                 if (action.Enabled) ActiveActions.Add(action);
             }
+            entries++;
             RunActions(true);
         }
 
@@ -76,6 +78,7 @@ namespace HutongGames.PlayMaker
         /// <summary>Enters or updates each unfinished action in order; stops when an action leaves the state.</summary>
         void RunActions(bool entering)
         {
+            int entry = entries;
             for (int i = 0; i < Actions.Length; i++)
             {
                 var action = Actions[i];
@@ -91,7 +94,7 @@ namespace HutongGames.PlayMaker
                 {
                     action.OnUpdate();
                 }
-                if (Fsm.ActiveState != this) return;
+                if (Fsm.ActiveState != this || entries != entry) return;
             }
             if (Finished) Fsm.Event(FsmEvent.Finished);
         }
