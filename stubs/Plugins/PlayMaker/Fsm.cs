@@ -133,12 +133,24 @@ namespace HutongGames.PlayMaker
 
         public FsmState GetState(string stateName)
         {
+            Bind();
+            return FindState(stateName);
+        }
+
+        /// <summary>Points the states at this machine and each transition at its target state.</summary>
+        void Bind()
+        {
             foreach (var state in States)
             {
-                if (state.Name == stateName) return state;
+                state.Fsm = this;
+                foreach (var transition in state.Transitions)
+                {
+                    if (transition.ToFsmState == null) transition.ToFsmState = FindState(transition.ToState);
+                }
             }
-            return null;
         }
+
+        FsmState FindState(string stateName) => Array.Find(States, s => s.Name == stateName);
 
         /// <summary>Enters the start state (leaving the active one first).</summary>
         public void Start()
@@ -169,7 +181,7 @@ namespace HutongGames.PlayMaker
             {
                 if (transition.FsmEvent != null && transition.FsmEvent.Name == fsmEvent.Name)
                 {
-                    SwitchState(transition.ToFsmState ?? GetState(transition.ToState));
+                    SwitchState(transition.ToFsmState ?? FindState(transition.ToState));
                     return;
                 }
             }
@@ -192,7 +204,6 @@ namespace HutongGames.PlayMaker
             }
             ActiveState = next;
             if (next == null) return;
-            next.Fsm = this;
             StateChanged?.Invoke(next);
             if (ActiveState == next) next.Enter();
         }
