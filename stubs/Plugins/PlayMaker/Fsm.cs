@@ -187,8 +187,6 @@ namespace HutongGames.PlayMaker
             }
         }
 
-        public void Event(string eventName) => Event(FsmEvent.GetFsmEvent(eventName));
-
         public void SetState(string stateName)
         {
             Started = true;

@@ -63,7 +63,7 @@ namespace ProjectStar.Tests.Plugins
             fsm.States = new[] { State(fsm, "A", held, ("GO", "B")), State(fsm, "B", new StepAction { finishAfter = -1 }) };
             fsm.Start();
 
-            fsm.Event("OTHER");
+            fsm.Event(FsmEvent.GetFsmEvent("OTHER"));
             fsm.Event((FsmEvent)null);
             Assert.Equal("A", fsm.ActiveStateName);
 
