@@ -10,7 +10,7 @@ public static class ParticleFactory
     {
         // The identifier must name a pooled object with a ParticleSystem on its root, or
         // GetComponent below returns null.
-        GameObject particleGameobject = Gardaro.SingletonMonoBehaviour<ProjectStar.GameObjectManager>.Instance.Spawn(identifier, activate: true, disableOnRecycle: false);
+        GameObject particleGameobject = Gardaro.SingletonMonoBehaviour<ProjectStar.GameObjectManager>.Instance.Spawn(identifier, true, false);
         particleGameobject.transform.position = position;
 
         var mainModule = particleGameobject.GetComponent<ParticleSystem>().main;

@@ -39,7 +39,7 @@ public class PointOfInterestHandler : AddressableSingletonScriptableObject<Point
             return collection [targetObj].pointOfInterestObj;
         }
 
-        GameObject spawnObj = GameObjectManager.Instance.Spawn ("QuestPointOfInterest", targetObj.transform.position);
+        GameObject spawnObj = GameObjectManager.Instance.Spawn ("QuestPointOfInterest", targetObj.transform.position, Quaternion.identity, true);
         
         PointOfInterestMappingInfo mappingInfo = new PointOfInterestMappingInfo (spawnObj, targetObj, questData);
         collection.Add (mappingInfo);
