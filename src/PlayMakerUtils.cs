@@ -1,4 +1,3 @@
-namespace PlayMaker.Actions {
   using System.Collections.Generic;
   using HutongGames.PlayMaker;
   using HutongGames.PlayMaker.Actions;
@@ -27,7 +26,7 @@ namespace PlayMaker.Actions {
       return actionName;
     }
 
-    public static void UpdateFsmUpdateStatus(Fsm fsm, bool updateEveryFrame) {
+    public static void UpdateFsmUpdateStatus(this Fsm fsm, bool updateEveryFrame) {
       if (fsm.GameObject.GetSpecificEntity(out GameEntity entity)) {
         entity.isQuestFsmUpdateEveryFrame = updateEveryFrame;
       }
@@ -70,4 +69,3 @@ namespace PlayMaker.Actions {
       return visitedStates;
     }
   }
-}
