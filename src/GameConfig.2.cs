@@ -1,10 +1,8 @@
 using ProjectStar;
 using System;
-using TouchKit;
 using UnityEngine;
 using UnityEngine.Localization;
 
-using LocalizeText = UnityEngine.Localization.LocalizedString;
 
 /// <summary>
 /// Per-stat growth settings shared by all monsters unless an enemy sets overrideConfig.

@@ -77,6 +77,7 @@ namespace UnityEngine
         public float angularDrag { get; set; } = 0.05f;
         public bool useGravity { get; set; } = true;
         public bool isKinematic { get; set; }
+        public bool freezeRotation { get => (constraints & RigidbodyConstraints.FreezeRotation) == RigidbodyConstraints.FreezeRotation; set => constraints = value ? constraints | RigidbodyConstraints.FreezeRotation : constraints & ~RigidbodyConstraints.FreezeRotation; }
         public bool detectCollisions { get; set; } = true;
         public RigidbodyConstraints constraints { get; set; }
         public RigidbodyInterpolation interpolation { get; set; }

@@ -1,0 +1,63 @@
+// Stand-in for Behavior Designer's tasks (BehaviorDesigner.Runtime.Tasks: Task, Action, Conditional, TaskStatus, TaskCategory).
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using UnityEngine;
+
+namespace BehaviorDesigner.Runtime.Tasks
+{
+    public enum TaskStatus
+    {
+        Inactive,
+        Failure,
+        Success,
+        Running,
+    }
+
+    /// <summary>
+    /// A node of a tree. The tree calls OnAwake once, then for each run OnStart, OnUpdate until it
+    /// stops returning Running, and OnEnd; OnBehaviorComplete when the whole tree ends.
+    /// </summary>
+    public abstract class Task
+    {
+        public Behavior Owner { get; internal set; }
+        public GameObject gameObject => Owner != null ? Owner.gameObject : null;
+        public Transform transform => Owner != null ? Owner.transform : null;
+
+        public virtual void OnAwake() { }
+        public virtual void OnStart() { }
+        public virtual TaskStatus OnUpdate() => TaskStatus.Success;
+        public virtual void OnLateUpdate() { }
+        public virtual void OnEnd() { }
+        public virtual void OnBehaviorComplete() { }
+
+        /// <summary>A copy whose shared variables are the given copies (or copies of its own).</summary>
+        internal Task Copy(Dictionary<SharedVariable, SharedVariable> variables)
+        {
+            var copy = (Task)MemberwiseClone();
+            copy.Owner = null;
+            for (var type = GetType(); type != typeof(Task); type = type.BaseType)
+            {
+                foreach (var field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    if (field.GetValue(copy) is SharedVariable variable)
+                        field.SetValue(copy, variables.TryGetValue(variable, out var shared) ? shared : variable.Copy());
+                }
+            }
+            return copy;
+        }
+    }
+
+    /// <summary>A task that does something.</summary>
+    public abstract class Action : Task { }
+
+    /// <summary>A task that checks something: Success when it holds, Failure when not.</summary>
+    public abstract class Conditional : Task { }
+
+    [AttributeUsage(AttributeTargets.Class)]
+    public sealed class TaskCategoryAttribute : Attribute
+    {
+        public string Category { get; }
+        public TaskCategoryAttribute(string category) { Category = category; }
+    }
+}
