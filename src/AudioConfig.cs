@@ -6,7 +6,8 @@ using UnityEngine.Audio;
 /// The game's sound settings: the mixer, listener ranges, dialogue beeps and the sounds that code
 /// plays by name.
 /// </summary>
-public class AudioConfig : ScriptableObject
+[System.Serializable]
+public class AudioConfig
 {
     [Header("Mixer")]
     public AudioMixer mainAudioMixer;
