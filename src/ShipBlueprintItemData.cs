@@ -25,7 +25,7 @@ public class ShipBlueprintItemData : EquipmentItemData
         return false;
     }
 
-    public override (string description, string achievementTerm) GetDescription(int itemLevel, out int parameterValue)
+    public override (string nameTerm, string desc) GetDescription(int itemLevel, out int parameterValue)
     {
         string achievementDescription = string.Empty;
         string achievementTerm = string.Empty;
@@ -70,8 +70,6 @@ public class ShipBlueprintItemData : EquipmentItemData
             achievementTerm = itemDescriptionTerm;
         }
 
-        // The tuple is built as term first and description second, while the declared order names
-        // description first, so callers reading by name get the two swapped.
         return (achievementTerm, achievementDescription);
     }
 }

@@ -6,7 +6,6 @@ using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
 
-using StatProgression = ProjectStar.Data.EquipmentItemData.StatProgression;
 
 /// <summary>
 /// Shows one equipment reward: icon, level, name, passive text and stat rows drawn from a pooled
