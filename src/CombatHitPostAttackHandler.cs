@@ -1,4 +1,3 @@
-using DesperateDevs.Extensions;
 using Entitas;
 using UnityEngine;
 

@@ -1,5 +1,4 @@
 using Entitas;
-using Rewired.UI;
 using UnityEngine;
 using UnityEngine.Serialization;
 

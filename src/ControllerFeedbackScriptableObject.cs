@@ -1,10 +1,7 @@
 using UnityEngine;
-using Rewired.ComponentControls.Effects;
-using Rewired.Utils.Attributes;
 using UnityEngine.Serialization;
 using ProjectStar.Haptics;
 using System;
-using Rewired.Utils;
 
 [Serializable]
 public class VibrationSettings

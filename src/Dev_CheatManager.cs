@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using BehaviorDesigner.Runtime.Tasks.Unity.MyUnity;
 using Entitas;
 using Gardaro;
 using ProjectStar;

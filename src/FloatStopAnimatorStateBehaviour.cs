@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.StateMachineParameter;
 using Entitas.Unity;
 
 public class FloatStopAnimatorStateBehaviour : StateMachineBehaviour

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using ProjectStar.Data;
 using Entitas;
 using UnityEngine;
-using StarterAssets;
 
 /// <summary>
 /// Reacts to weapon swaps, ammo changes, water entry or exit, leaving a ship, ship passenger

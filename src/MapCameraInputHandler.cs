@@ -1,4 +1,3 @@
-using BehaviorDesigner.Runtime.Tasks.Unity.UnityInput;
 using DG.Tweening;
 using Entitas;
 using UnityEngine;

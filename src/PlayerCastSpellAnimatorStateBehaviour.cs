@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using Rewired;
 using Entitas.Unity;
-using DesperateDevs.Extensions;
 using UnityEngine.AI;
 using UnityEngine.Rendering;
 using ProjectStar;

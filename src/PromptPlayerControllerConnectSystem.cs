@@ -4,7 +4,6 @@ using UnityEngine;
 using Entitas;
 using Gardaro;
 using Rewired;
-using Rewired.UI.ControlMapper;
 using System;
 
 /// <summary>

@@ -1,4 +1,3 @@
-using DesperateDevs.Extensions;
 using ProjectStar.Haptics;
 using HutongGames.PlayMaker;
 using UnityEngine;

@@ -1,4 +1,3 @@
-using BehaviorDesigner.Runtime.Tasks.Unity.UnityAnimator;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;

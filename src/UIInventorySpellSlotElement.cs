@@ -1,5 +1,4 @@
 using DG.Tweening;
-using Rewired.Integration.UnityUI;
 using Sigtrap.Relays;
 using TMPro;
 using UnityEngine;

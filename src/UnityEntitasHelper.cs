@@ -1,5 +1,4 @@
 using System;
-using BehaviorDesigner.Runtime.Tasks.Unity.MyUnity;
 using Entitas;
 using Entitas.Unity;
 using Gardaro;

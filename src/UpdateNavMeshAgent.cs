@@ -1,4 +1,3 @@
-using DragonBones;
 using Entitas;
 using UnityEngine;
 using UnityEngine.AI;

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using AdvancedInputFieldPlugin;
 using Entitas;
 using ProjectStar.Haptics;
 using TMPro;

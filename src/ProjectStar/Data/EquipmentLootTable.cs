@@ -1,4 +1,3 @@
-using Entitas.Utils;
 using System;
 using UnityEngine;
 
