@@ -1,11 +1,8 @@
 using System;
 using System.Collections.Generic;
-using BehaviorDesigner.Runtime.Tasks.Unity.UnityInput;
-using BehaviorDesigner.Runtime.Tasks.Unity.UnityMaterial;
 using DG.Tweening;
 using ProjectStar;
 using Sigtrap.Relays;
-using TouchKit;
 using UnityEngine;
 
 /// <summary>
