@@ -70,6 +70,23 @@ namespace ProjectStar.Tests.UnityCore
             Object.Destroy(w.gameObject);
         }
 
+        class Ticker : MonoBehaviour { public int ticks; void Tick() => ticks++; }
+
+        [Fact]
+        public void InvokeRepeatingCallsAtItsRateUntilCancelled()
+        {
+            var t = new GameObject("ticker").AddComponent<Ticker>();
+            t.InvokeRepeating("Tick", 0.1f, 0.25f);
+            float start = Time.time;
+            while (Time.time - start < 0.6f) Engine.RunFrame();
+            Assert.Equal(3, t.ticks);
+            t.CancelInvoke("Tick");
+            Assert.False(t.IsInvoking());
+            for (int i = 0; i < 30; i++) Engine.RunFrame();
+            Assert.Equal(3, t.ticks);
+            Object.Destroy(t.gameObject);
+        }
+
         [Fact]
         public void DestroyedObjectsCompareEqualToNullAfterTheFrame()
         {
