@@ -13,9 +13,9 @@ namespace ProjectStar.Tests.Entitas
         class NameComponent : IComponent { public string value; }
         class FlagComponent : IComponent { }
 
-        class TestEntity : Entity { }
+        internal class TestEntity : Entity { }
 
-        static Context<TestEntity> NewContext()
+        internal static Context<TestEntity> NewContext()
         {
             return new Context<TestEntity>(3, 0, new ContextInfo("Test", new[] { "A", "B", "C" }, null),
                 e => new SafeAERC(e), () => new TestEntity());
@@ -85,23 +85,6 @@ namespace ProjectStar.Tests.Entitas
             var reused = context.CreateEntity();
             Assert.Same(entity, reused);
             Assert.False(reused.HasComponent(A));
-        }
-
-        [Fact]
-        public void LinkedGameObjectKeepsItsDestroyedEntityFromReuseUntilUnlinked()
-        {
-            var context = NewContext();
-            var entity = context.CreateEntity();
-            var go = new UnityEngine.GameObject("linked");
-            go.Link(entity);
-            Assert.Same(entity, go.GetEntityLink().entity);
-            Assert.Throws<EntitasException>(() => go.Link(context.CreateEntity()));
-
-            entity.Destroy();
-            Assert.NotSame(entity, context.CreateEntity());
-            go.Unlink();
-            Assert.Null(go.GetEntityLink().entity);
-            Assert.Same(entity, context.CreateEntity());
         }
 
         class NameSystem : ReactiveSystem<TestEntity>
@@ -210,6 +193,32 @@ namespace ProjectStar.Tests.Entitas
             context.CreateEntity().AddComponent(A, Name("on"));
             systems.Execute();
             Assert.Equal(new[] { "on" }, reactive.seen);
+        }
+    }
+
+    /// Touches the Unity stand-in's scene, so it runs alone.
+    [CollectionDefinition("Entitas EntityLink", DisableParallelization = true)]
+    public class EntityLinkCollection { }
+
+    [Collection("Entitas EntityLink")]
+    public class EntityLinkTests
+    {
+        [Fact]
+        public void LinkedGameObjectKeepsItsDestroyedEntityFromReuseUntilUnlinked()
+        {
+            var context = EntitasTests.NewContext();
+            var entity = context.CreateEntity();
+            var go = new UnityEngine.GameObject("linked");
+            go.Link(entity);
+            Assert.Same(entity, go.GetEntityLink().entity);
+            Assert.Throws<EntitasException>(() => go.Link(context.CreateEntity()));
+
+            entity.Destroy();
+            Assert.NotSame(entity, context.CreateEntity());
+            go.Unlink();
+            Assert.Null(go.GetEntityLink().entity);
+            Assert.Same(entity, context.CreateEntity());
+            UnityEngine.Object.DestroyImmediate(go);
         }
     }
 }
