@@ -2,6 +2,7 @@ using Gardaro;
 using ProjectStar;
 using Sigtrap.Relays;
 using UnityEngine;
+using Entitas.Unity;
 
 /// <summary>
 /// Pooled area-of-effect object; the linked entity is used by the hit, despawn and pool-return

@@ -1,5 +1,6 @@
 using Entitas;
 using UnityEngine;
+using Entitas.Unity;
 
 using DG.Tweening;
 using Cinemachine;

@@ -1,5 +1,6 @@
 using Entitas;
 using UnityEngine;
+using Entitas.Unity;
 using UnityEngine.UI;
 using BehaviorDesigner.Runtime;
 using Gardaro;

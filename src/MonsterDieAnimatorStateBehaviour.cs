@@ -1,5 +1,6 @@
 using DG.Tweening;
 using UnityEngine;
+using Entitas.Unity;
 using System;
 
 /// <summary>

@@ -1,4 +1,5 @@
 using UnityEngine;
+using Entitas.Unity;
 
 /// <summary>
 /// Freezes movement and attacks while the hit state plays.

@@ -1,5 +1,6 @@
 using Entitas;
 using UnityEngine;
+using Entitas.Unity;
 using UnityEngine.Rendering;
 using System.Collections.Generic;
 
