@@ -68,7 +68,6 @@ namespace UnityEngine.Localization.Tables
         /// <summary>The entries read from the table's file, or null when the table has none (each entry is then its own key).</summary>
         internal Dictionary<string, string> values;
         public string TableCollectionName { get; internal set; }
-        public LocaleIdentifier LocaleIdentifier { get; internal set; }
 
         internal bool TryGetValue(TableEntryReference entry, out string value)
         {
@@ -81,7 +80,6 @@ namespace UnityEngine.Localization.Tables
             var table = CreateInstance<T>();
             table.name = collection + "_" + locale.Code;
             table.TableCollectionName = collection;
-            table.LocaleIdentifier = locale;
             if (file != null && File.Exists(file)) table.values = JsonSerializer.Deserialize<Dictionary<string, string>>(File.ReadAllText(file));
             return table;
         }
@@ -98,16 +96,15 @@ namespace UnityEngine.Localization.Tables
     {
         public StringTableEntry GetEntryFromReference(TableEntryReference entry)
             => TryGetValue(entry, out var value) ? new StringTableEntry { Key = entry.Key, Value = value } : null;
-
     }
 
     public class AssetTable : LocalizationTable
     {
         public bool ContainsKey(TableEntryReference entry) => TryGetValue(entry, out _);
 
-        /// <summary>Loads the asset the entry names through Addressables.</summary>
+        /// <summary>The asset the entry names, loaded through Addressables; done at once, as a preloaded table is.</summary>
         public AsyncOperationHandle<TObject> GetAssetAsync<TObject>(TableEntryReference entry) where TObject : Object
-            => AddressableAssets.Addressables.LoadAssetAsync<TObject>(TryGetValue(entry, out var key) ? key : null);
+            => AsyncOperationHandle<TObject>.Done(TryGetValue(entry, out var key) ? (TObject)AddressableAssets.Addressables.LoadAsset(key, typeof(TObject)) : null);
     }
 }
 
