@@ -70,8 +70,6 @@ public class ShipBlueprintItemData : EquipmentItemData
             achievementTerm = itemDescriptionTerm;
         }
 
-        // The tuple is built as term first and description second, while the declared order names
-        // description first, so callers reading by name get the two swapped.
         return (achievementTerm, achievementDescription);
     }
 }
