@@ -11,7 +11,6 @@ using UnityEngine.AI;
 using Random = UnityEngine.Random;
 using Sigtrap.Relays;
 using UnityEngine.Localization;
-using UnityEngine.Pool;
 using UnityEngine.ResourceManagement.AsyncOperations;
 using Object = UnityEngine.Object;
 public class BaseEnemyBehaviour : EntitasMono<GameEntity, GameContext>, IPoolable, IPoolableOnDead, IPoolableOnAlive, IDialogueSpeaker, IDisableInPool

@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.Profiling;
 
 public class TeleportAnimatorStateBehaviour : StateMachineBehaviour {
     /// <summary>

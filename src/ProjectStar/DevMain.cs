@@ -13,8 +13,6 @@ using ProjectStar.Data;
 using Pathfinding.ECS;
 using Cinemachine;
 using UnityEngine.Timeline;
-using Unity.Collections;
-using UnityEngine.Profiling;
 using ProjectStar.Haptics;
 
 namespace ProjectStar {

@@ -1,6 +1,5 @@
 namespace ProjectStar {
   using UnityEngine;
-  using UnityEngine.Pool;
   using Entitas;
   using Entitas.VisualDebugging.Unity;
 

@@ -8,7 +8,6 @@ using Cinemachine;
 
 
 using UnityEngine;
-using UnityEngine.Assertions;
 
 namespace ProjectStar.Audio
 {
