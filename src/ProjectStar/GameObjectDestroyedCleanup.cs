@@ -1,7 +1,6 @@
 namespace ProjectStar {
   using UnityEngine;
   using Entitas;
-  using Entitas.VisualDebugging.Unity;
 
   // Cleanup systems are executed at the end of execution in the feature
   public class GameObjectDestroyedCleanup : ICleanupSystem {
