@@ -9,8 +9,6 @@ using System;
 using Rewired;
 using ProjectStar.Data;
 using Cinemachine;
-using Unity.Collections;
-using UnityEngine.Profiling;
 using ProjectStar.Haptics;
 
 namespace ProjectStar {

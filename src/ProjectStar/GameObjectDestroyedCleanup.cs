@@ -1,6 +1,5 @@
 namespace ProjectStar {
   using UnityEngine;
-  using UnityEngine.Pool;
   using Entitas;
 
   // Cleanup systems are executed at the end of execution in the feature
