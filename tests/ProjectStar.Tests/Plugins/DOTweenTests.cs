@@ -6,7 +6,7 @@ using Xunit;
 
 namespace ProjectStar.Tests.Plugins
 {
-    [Collection("Engine")]
+    [Collection("Unity engine")]
     public class DOTweenTests
     {
         static void RunFrames(int n) { for (int i = 0; i < n; i++) Engine.RunFrame(); }
