@@ -147,7 +147,10 @@ namespace DG.Tweening
                 }
                 lastLoop = loop;
             }
-            Run(backward ? duration - pos : pos, forward && !backward);
+            if (backward) pos = duration - pos;
+            // A sequence's own ease (linear when unset) bends its timeline.
+            if (ease != Ease.Unset) pos = Math.Clamp(duration * EaseManager.Evaluate(ease, pos, duration), 0, duration);
+            Run(pos, forward && !backward);
         }
 
         bool IsBackward(int loop) => loopType == LoopType.Yoyo && loop % 2 == 1;
