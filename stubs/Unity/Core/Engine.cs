@@ -24,7 +24,7 @@ namespace UnityEngine.StandIn
         public static string PersistentDataPath { get => persistent ?? Path.Combine(Directory.GetCurrentDirectory(), "run", "persistent"); set => persistent = value; }
         /// <summary>Folder that Resources.Load reads (default ./assets under the working directory).</summary>
         public static string AssetsPath { get => assets ?? Path.Combine(Directory.GetCurrentDirectory(), "assets"); set => assets = value; }
-        /// <summary>File that Debug.Log writes to (Application.consoleLogPath; default ./run/Player.log).</summary>
+        /// <summary>File that Debug.Log writes to, fresh each run (Application.consoleLogPath; default ./run/Player.log).</summary>
         public static string ConsoleLogPath { get => consoleLog ?? Path.Combine(Directory.GetCurrentDirectory(), "run", "Player.log"); set => consoleLog = value; }
         /// <summary>True once Application.Quit was called or Quit ran.</summary>
         public static bool QuitRequested { get; internal set; }
@@ -54,13 +54,13 @@ namespace UnityEngine.StandIn
             if (QuitRequested && !HasQuit) Quit();
         }
 
-        /// <summary>OnApplicationQuit on all live behaviours, then OnDisable/OnDestroy on every object; PlayerPrefs saved.</summary>
+        /// <summary>Application.quitting, OnApplicationQuit on all live behaviours, then OnDisable/OnDestroy on every object; PlayerPrefs saved.</summary>
         public static void Quit()
         {
             if (HasQuit) return;
             QuitRequested = HasQuit = true;
-            foreach (var mb in behaviours.ToArray()) if (!mb.m_Destroyed && mb.m_Awoken) Call(mb, "OnApplicationQuit");
             Application.OnQuitting();
+            foreach (var mb in behaviours.ToArray()) if (!mb.m_Destroyed && mb.m_Awoken) Call(mb, "OnApplicationQuit");
             foreach (var g in Live.Where(g => g.transform.parent == null).ToArray()) DestroyNow(g);
             PlayerPrefs.Save();
         }
@@ -108,10 +108,8 @@ namespace UnityEngine.StandIn
             bool active = mb.gameObject.activeInHierarchy;
             if (active && !mb.m_Awoken) { mb.m_Awoken = true; Call(mb, "Awake"); if (mb.m_Destroyed) return; active = mb.gameObject.activeInHierarchy; }
             bool live = active && mb.enabled;
-            if (live == mb.m_Live) return;
-            mb.m_Live = live;
-            Call(mb, live ? "OnEnable" : "OnDisable");
-            if (!active) Stop(mb, c => true);
+            if (live != mb.m_Live) { mb.m_Live = live; Call(mb, live ? "OnEnable" : "OnDisable"); }
+            if (!mb.gameObject.activeInHierarchy) Stop(mb, c => true);
         }
 
         static MethodInfo Method(Type type, string name, int args)
@@ -254,7 +252,10 @@ namespace UnityEngine.StandIn
             var srcGo = original as GameObject ?? (original as Component)?.gameObject;
             if (srcGo == null)
             {
-                var copy = original.CloneShallow(); copy.name = original.name + "(Clone)";
+                // A ScriptableObject gets its serialized fields copied, a material its properties, any other asset a shallow copy.
+                Object copy = original is Material m ? new Material(m) : original is ScriptableObject ? (Object)Activator.CreateInstance(original.GetType(), true) : original.CloneShallow();
+                if (copy is ScriptableObject) CopyFields(original, copy, new Dictionary<Object, Object>(), 0);
+                copy.name = original.name + "(Clone)";
                 if (copy is ScriptableObject) { Call(copy, "Awake"); Call(copy, "OnEnable"); }
                 return copy;
             }
@@ -290,7 +291,7 @@ namespace UnityEngine.StandIn
         }
         static void CopyFields(object src, object dst, Dictionary<Object, Object> map, int depth)
         {
-            for (var type = src.GetType(); type != null && type != typeof(MonoBehaviour) && type != typeof(Behaviour) && type != typeof(Component) && type != typeof(object); type = type.BaseType)
+            for (var type = src.GetType(); type != null && type != typeof(MonoBehaviour) && type != typeof(Behaviour) && type != typeof(Component) && type != typeof(ScriptableObject) && type != typeof(Object); type = type.BaseType)
                 foreach (var f in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                     if (Serialized(f) || !f.IsInitOnly && type.Assembly == typeof(Object).Assembly) f.SetValue(dst, CopyValue(f.GetValue(src), map, depth));
         }
