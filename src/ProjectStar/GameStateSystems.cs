@@ -19,6 +19,7 @@ namespace ProjectStar
             
             // Events run last so they see the state changes made above.
             Add(new GameStateEventSystems(contexts));
+            Add(new GameStateCleanupSystems(contexts));
         }
     }
 }
