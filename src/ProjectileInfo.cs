@@ -1,5 +1,4 @@
 using Gardaro;
-using Entitas.VisualDebugging.Unity;
 using UnityEngine;
 using DG.Tweening;
 using ProjectStar;

@@ -2,7 +2,6 @@ namespace ProjectStar {
   using UnityEngine;
   using UnityEngine.Pool;
   using Entitas;
-  using Entitas.VisualDebugging.Unity;
 
   // Cleanup systems are executed at the end of execution in the feature
   public class GameObjectDestroyedCleanup : ICleanupSystem {

@@ -4,7 +4,6 @@ using UnityEngine.SceneManagement;
 using Gardaro;
 using Cinemachine;
 using DG.Tweening;
-using Entitas.Unity.VisualDebugging;
 
 namespace ProjectStar.Audio
 {
