@@ -77,7 +77,7 @@ public static class UnityEntitasHelper
     /// If you need to have at this point through the code, use Entitas' link and unlink extensions explicitly.
     /// </summary>
     /// <param name="includeAllChildren">This will clean any child entities further and safely unlink them as well.</param>
-    public static void SafeUnlink(GameObject targetGO, bool includeAllChildren = true)
+    public static void SafeUnlink(this GameObject targetGO, bool includeAllChildren = true)
     {
         targetGO.SafeUnlinkHelper();
 
@@ -110,7 +110,7 @@ public static class UnityEntitasHelper
     /// either a <see cref="GameEntity"/> or a <see cref="WorldEntity"/>. All children shall be marked for destroy safely as well.
     /// </summary>
     /// <param name="targetGO"></param>
-    public static void MarkEntityDestroy(GameObject targetGO)
+    public static void MarkEntityDestroy(this GameObject targetGO)
     {
         if (targetGO.GetEntityLink() == null)
         {
