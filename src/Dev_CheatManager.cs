@@ -7,6 +7,7 @@ using ProjectStar;
 using ProjectStar.Data;
 using ProjectStar.UI;
 using UnityEngine;
+using Gardaro.ProjectStar;
 using Random = UnityEngine.Random;
 
 /// <summary>

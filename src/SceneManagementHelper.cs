@@ -15,7 +15,7 @@ using Main = ProjectStar.Main;
 
 public static class SceneManagementHelper
 {
-    public static bool IsSceneLoaded(SceneData sceneData)
+    public static bool IsSceneLoaded(this SceneData sceneData)
     {
         // A scene counts only if it is both valid and fully loaded. A scene still loading gives
         // false.
