@@ -42,6 +42,7 @@ namespace HutongGames.PlayMaker
         public int ActiveActionIndex;
         /// <summary>The enabled actions of the state while it is active.</summary>
         public List<FsmStateAction> ActiveActions = new List<FsmStateAction>();
+        int entries;
 
         public FsmState(Fsm fsm) { Fsm = fsm; }
 
@@ -68,6 +69,7 @@ namespace HutongGames.PlayMaker
                 action.Entered = false;
                 if (action.Enabled) ActiveActions.Add(action);
             }
+            entries++;
             RunActions(true);
         }
 
@@ -76,6 +78,7 @@ namespace HutongGames.PlayMaker
         /// <summary>Enters or updates each unfinished action in order; stops when an action leaves the state.</summary>
         void RunActions(bool entering)
         {
+            int entry = entries;
             for (int i = 0; i < Actions.Length; i++)
             {
                 var action = Actions[i];
@@ -91,7 +94,7 @@ namespace HutongGames.PlayMaker
                 {
                     action.OnUpdate();
                 }
-                if (Fsm.ActiveState != this) return;
+                if (Fsm.ActiveState != this || entries != entry) return;
             }
             if (Finished) Fsm.Event(FsmEvent.Finished);
         }
@@ -108,7 +111,6 @@ namespace HutongGames.PlayMaker
 
     public class Fsm
     {
-        public string Name = "FSM";
         public PlayMakerFSM Owner;
         public GameObject GameObject;
         public FsmState[] States = new FsmState[0];
@@ -131,12 +133,24 @@ namespace HutongGames.PlayMaker
 
         public FsmState GetState(string stateName)
         {
+            Bind();
+            return FindState(stateName);
+        }
+
+        /// <summary>Points the states at this machine and each transition at its target state.</summary>
+        void Bind()
+        {
             foreach (var state in States)
             {
-                if (state.Name == stateName) return state;
+                state.Fsm = this;
+                foreach (var transition in state.Transitions)
+                {
+                    if (transition.ToFsmState == null) transition.ToFsmState = FindState(transition.ToState);
+                }
             }
-            return null;
         }
+
+        FsmState FindState(string stateName) => Array.Find(States, s => s.Name == stateName);
 
         /// <summary>Enters the start state (leaving the active one first).</summary>
         public void Start()
@@ -167,13 +181,11 @@ namespace HutongGames.PlayMaker
             {
                 if (transition.FsmEvent != null && transition.FsmEvent.Name == fsmEvent.Name)
                 {
-                    SwitchState(transition.ToFsmState ?? GetState(transition.ToState));
+                    SwitchState(transition.ToFsmState ?? FindState(transition.ToState));
                     return;
                 }
             }
         }
-
-        public void Event(string eventName) => Event(FsmEvent.GetFsmEvent(eventName));
 
         public void SetState(string stateName)
         {
@@ -190,7 +202,6 @@ namespace HutongGames.PlayMaker
             }
             ActiveState = next;
             if (next == null) return;
-            next.Fsm = this;
             StateChanged?.Invoke(next);
             if (ActiveState == next) next.Enter();
         }
