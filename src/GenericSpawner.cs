@@ -47,7 +47,7 @@ public abstract class GenericSpawner : EntitasMono<WorldEntity, WorldContext>
         }
 
         UnityEntitasHelper.MarkEntityDestroy(gameObject);
-        UnityEntitasHelper.SafeUnlink(gameObject, justRemoveListener: true);
+        UnityEntitasHelper.SafeUnlink(gameObject, true);
     }
 
     protected override void Link(WorldEntity entity)
