@@ -1,0 +1,32 @@
+using UnityEngine;
+
+/// <summary>
+/// Virtual touch pad over part of the screen (a TouchKit recognizer). Its offset follows the drag
+/// of a finger inside boundaryFrame and eases back to rest over smoothTime once no finger is down;
+/// drags shorter than deltaMovementRequiredForConsiderationCm do not count.
+/// </summary>
+public abstract class TouchPadRecognizer : TKAbstractGestureRecognizer
+{
+    public float smoothTime;
+    public float deltaMovementRequiredForConsiderationCm;
+
+    public Vector2 offset { get; private set; }
+
+    float velocityX, velocityY;
+
+    /// <summary>
+    /// Called once a frame by its owner.
+    /// </summary>
+    public void ManualUpdate()
+    {
+        if (Input.touchCount == 0)
+        {
+            offset = new Vector2(Mathf.SmoothDamp(offset.x, 0f, ref velocityX, smoothTime),
+                Mathf.SmoothDamp(offset.y, 0f, ref velocityY, smoothTime));
+        }
+    }
+}
+
+public class LeftTouchPadRecognizer : TouchPadRecognizer { }
+
+public class RightTouchPadRecognizer : TouchPadRecognizer { }
