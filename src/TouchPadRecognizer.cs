@@ -1,9 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Virtual touch pad over part of the screen (a TouchKit recognizer). Its offset follows the drag
-/// of a finger inside boundaryFrame and eases back to rest over smoothTime once no finger is down;
-/// drags shorter than deltaMovementRequiredForConsiderationCm do not count.
+/// Virtual touch pad over part of the screen (a TouchKit recognizer, limited to boundaryFrame). Its
+/// offset eases back to rest over smoothTime while no finger is down.
 /// </summary>
 public abstract class TouchPadRecognizer : TKAbstractGestureRecognizer
 {
