@@ -6,6 +6,7 @@
 //     the code is regenerated.
 // </auto-generated>
 //------------------------------------------------------------------------------
+using ProjectStar;
 public sealed class GameContext : Entitas.Context<GameEntity> {
 
     public GameContext()
