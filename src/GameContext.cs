@@ -7,6 +7,7 @@
 // </auto-generated>
 //------------------------------------------------------------------------------
 using ProjectStar;
+
 public sealed class GameContext : Entitas.Context<GameEntity> {
 
     public GameContext()
