@@ -2,6 +2,7 @@ using System.IO;
 using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using Gardaro.Framework.FileSystem;
+using Gardaro.ProjectStar;
 
 public class CQ3Serializer : ISerializer
 {

@@ -1,4 +1,5 @@
 using Entitas;
+using Core;
 
 //Set up explicit ordering
 public sealed class CombatSystems : Feature

@@ -1,5 +1,6 @@
 using Entitas;
 using UnityEngine;
+using ProjectStar;
 
 /// <summary>
 /// Applies hits to destructible objects: one point of health per hit, no matter how much damage the

@@ -2,6 +2,7 @@ using Entitas;
 using Entitas.CodeGeneration.Attributes;
 using System.Collections.Generic;
 using UnityEngine;
+using ProjectStar;
 
 /// <summary>
 /// Remove the gun ammo UI when the gun owner no longer has a gun.

@@ -3,6 +3,7 @@ using Gardaro;
 using ProjectStar.Data;
 using UnityEngine;
 using System.Linq;
+using Gardaro.ProjectStar;
 using Random = UnityEngine.Random;
 
 public static class EquipmentHelper

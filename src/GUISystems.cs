@@ -1,4 +1,5 @@
 using Entitas;
+using ProjectStar;
 
 /// <summary>
 /// The order of these systems is the order in which they run each frame.

@@ -5,6 +5,8 @@ using DG.Tweening;
 using Gardaro;
 using Rewired;
 using UnityEngine;
+using Gardaro.ProjectStar;
+using ProjectStar;
 using Tween = PrimeTween.Tween;
 
 public static class GameplayHelper

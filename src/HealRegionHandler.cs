@@ -1,6 +1,7 @@
 using Entitas;
 using System.Collections.Generic;
 using UnityEngine;
+using ProjectStar;
 
 /// <summary>
 /// Applies healer ticks to agents in a heal region and resets the timers of healers that are not

@@ -1,5 +1,6 @@
 using DG.Tweening;
 using UnityEngine;
+using ProjectStar;
 
 public static class LootDropHelper
 {

@@ -4,6 +4,7 @@ using UnityEngine;
 using DG.Tweening;
 using System.Collections.Generic;
 using System.Linq;
+using ProjectStar;
 
 /// <summary>
 /// Places or removes the single map marker (world index 0) in response to the marker add/remove

@@ -10,6 +10,7 @@ using UnityEngine;
 using UnityEngine.Localization;
 using UnityEngine.Localization.Settings;
 using UnityEngine.UI;
+using ProjectStar;
 
 /// <summary>
 /// Options screen: sliders mirror SaveSettingsData, most push live values into Entitas contexts as

@@ -1,4 +1,5 @@
 using Entitas;
+using Core;
 
 /// <summary>
 /// Every handler that reads combat logs must be added before CombatLogDestroyer, which runs last

@@ -5,6 +5,7 @@ using Entitas;
 using Rewired;
 using ProjectStar.Data;
 using UnityEngine;
+using ProjectStar;
 
 /// <summary>
 /// Turns each input event entity into player or UI commands, then marks it destroyed so every event

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using Entitas;
 using UnityEngine;
 using ProjectStar;
+using Gardaro.ProjectStar;
 
 /// <summary>
 /// Awards loot, records first-time completion and counts the achievement for each completion event,

@@ -15,6 +15,7 @@ using UnityEngine.ResourceManagement.ResourceProviders;
 using UnityEngine.Rendering.Universal;
 using UnityEngine.SceneManagement;
 using Gardaro.ProjectStar;
+using ProjectStar;
 
 /// <summary>
 /// Drives one scene change as a chain of callbacks: intro effect, buffer scene, despawn, unload

@@ -4,6 +4,7 @@ using System.Runtime.Serialization;
 using System.Collections.Generic;
 using System;
 using ProjectStar;
+using Gardaro.ProjectStar;
 
 /// <summary>
 /// Stores the dictionary as two parallel lists, with the enum keys as ints and the values in the

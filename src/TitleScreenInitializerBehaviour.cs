@@ -2,6 +2,7 @@ using System.Collections;
 using Entitas;
 using Gardaro;
 using UnityEngine;
+using ProjectStar;
 
 /// <summary>
 /// Resets shared game state, input, player equipment and camera stacks when the title screen loads.

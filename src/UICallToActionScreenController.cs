@@ -2,6 +2,7 @@ using DG.Tweening;
 using Entitas;
 using Gardaro;
 using UnityEngine;
+using ProjectStar;
 
 public class UICallToActionScreenController : UIControllerPanel
 {

@@ -10,6 +10,7 @@ using UnityEngine.Animations;
 using UnityEngine.EventSystems;
 using UnityEngine.Localization;
 using UnityEngine.UI;
+using ProjectStar.UI;
 using Application = UnityEngine.Application;
 
 /// <summary>

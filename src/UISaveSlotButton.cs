@@ -6,6 +6,7 @@ using Sigtrap.Relays;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
+using Gardaro;
 
 public class UISaveSlotButton : UIButton
 {

@@ -1,5 +1,6 @@
 using Entitas;
 using UnityEngine;
+using ProjectStar;
 
 public class UpdateInteractableStatus : IExecuteSystem {
 	private IGroup<GameEntity> interactableEntities;

@@ -1,3 +1,4 @@
+using ProjectStar;
 public class WorldSystems : Feature
 {
 	/// <summary>

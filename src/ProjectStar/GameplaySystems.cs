@@ -1,5 +1,6 @@
 using Entitas;
 using ProjectStar.Animations;
+using Core;
 
 namespace ProjectStar
 {

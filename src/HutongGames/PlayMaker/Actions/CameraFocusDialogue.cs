@@ -1,6 +1,7 @@
 using Cinemachine;
 using UnityEngine;
 using System;
+using ProjectStar;
 
 namespace HutongGames.PlayMaker.Actions
 {
