@@ -82,7 +82,7 @@ namespace Gardaro.Framework.FileSystem
                         {
                             Debug.Log("Save file migration seems to have been successful. Continuing with initialization.");
                             migrationSuccessful = true;
-                            ProjectStar.Main.SaveMigrated = true;
+                            global::ProjectStar.Main.SaveMigrated = true;
                         }
                     }
                 }
@@ -99,7 +99,7 @@ namespace Gardaro.Framework.FileSystem
                         {
                             Debug.Log("Save file migration seems to have been successful. Continuing with initialization.");
                             migrationSuccessful = true;
-                            ProjectStar.Main.SaveMigrated = true;
+                            global::ProjectStar.Main.SaveMigrated = true;
                         }
                     }
                     else
