@@ -3,6 +3,7 @@ using Gardaro;
 using ProjectStar.Data;
 using UnityEngine;
 using System.Linq;
+using Gardaro.ProjectStar;
 using Random = UnityEngine.Random;
 
 public static class EquipmentHelper
@@ -42,7 +43,7 @@ public static class EquipmentHelper
         return hasHealthClampAbility;
     }
     
-    public static void ValidateAwardedEquipmentItemLevel(EquipmentItemData targetItem, int awardedItemLevel, out int prevLevel, out int newLevel)
+    public static void ValidateAwardedEquipmentItemLevel(this EquipmentItemData targetItem, int awardedItemLevel, out int prevLevel, out int newLevel)
     {
         prevLevel = 0;
         newLevel = awardedItemLevel;
@@ -399,7 +400,7 @@ public static class EquipmentHelper
     /// Equip the player with starting equipment when new to game.
     /// </summary>
     /// <param name="player"></param>
-    public static void EquipPlayerStartEquipment(GameEntity player, bool includeSpells = true)
+    public static void EquipPlayerStartEquipment(this GameEntity player, bool includeSpells = true)
     {
         if (!Contexts.sharedInstance.game.hasUnlockedEquipmentList) return;
         //Unquip all items except unarmed

@@ -5,6 +5,8 @@ using DG.Tweening;
 using Gardaro;
 using Rewired;
 using UnityEngine;
+using Gardaro.ProjectStar;
+using ProjectStar;
 using Tween = PrimeTween.Tween;
 
 public static class GameplayHelper
@@ -774,7 +776,7 @@ public static class GameplayHelper
         );
     }
 
-    public static ElementalType ConvertFromUnitConfig(Elemental configType)
+    public static ElementalType ConvertFromUnitConfig(this Elemental configType)
     {
         ElementalType type = ElementalType.None;
         switch (configType)
