@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using DG.Tweening;
 using Gardaro;
+using Gardaro.ProjectStar;
 using ProjectStar;
 using ProjectStar.Data;
 using UnityEngine;
@@ -15,6 +16,11 @@ public class ChestBehaviour : InteractableBehaviour
 {
     public KeyData requiredKey;
     public bool dontScaleLootBasedOnLevel;
+    /// <summary>
+    /// Dispatched once the awarded equipment's panel is done, or on opening when no equipment is
+    /// awarded.
+    /// </summary>
+    public Sigtrap.Relays.Relay onItemPanelComplete = new Sigtrap.Relays.Relay();
 
     private LootTable lootTable;
     private ChestID chestID;
@@ -119,7 +125,7 @@ public class ChestBehaviour : InteractableBehaviour
             .AppendInterval(ClipLength("ChestOpen"))
             .AppendCallback(() => PlayAnimation("ChestDisappear"))
             .AppendInterval(ClipLength("ChestDisappear"))
-            .AppendCallback(() => gameObject.MarkEntityDestroy());
+            .AppendCallback(() => UnityEntitasHelper.MarkEntityDestroy(gameObject));
     }
 
     private float ClipLength(string animationName)
@@ -161,6 +167,7 @@ public class ChestBehaviour : InteractableBehaviour
     {
         if (itemLoot == null || itemLoot.Length == 0)
         {
+            onItemPanelComplete.Dispatch();
             return;
         }
         int totalWeight = 0;
@@ -178,7 +185,7 @@ public class ChestBehaviour : InteractableBehaviour
                     : dontScaleLootBasedOnLevel ? chestLevel
                     : Mathf.CeilToInt(chestLevel * AddressableSingletonScriptableObject<GameConfig>.Instance.lootDropConfig.ItemDropFromChestMultiplier);
                 Contexts.sharedInstance.game.CreateAddEquipmentCommand(entry.item, level, out int prevLevel, out int newLevel);
-                Contexts.sharedInstance.gUI.ShowEquipmentAwardedUIPanel(entry.item, prevLevel, newLevel, null);
+                Contexts.sharedInstance.gUI.ShowEquipmentAwardedUIPanel(entry.item, prevLevel, newLevel, () => onItemPanelComplete.Dispatch());
                 return;
             }
         }
