@@ -27,7 +27,7 @@ public class AoeCaster : SpawningEffectConfigBase
 
         foreach (var aoe in aoes)
         {
-            var aoeGameObject = GameObjectManager.Instance.Spawn(aoe.aoePrefab.name, pos, Quaternion.identity, isPlayerOwned: false, snap: false, register: true);
+            var aoeGameObject = GameObjectManager.Instance.Spawn(aoe.aoePrefab.name, pos, Quaternion.identity, false, false, true);
             var aoeEntity = aoeGameObject.GetSpecificEntity<GameEntity>();
 
             var aoeInfo = AddressableSingletonScriptableObject<GenericPoolHandler>.Instance.GetObjFromPool<AoeInfo>();

@@ -118,7 +118,7 @@ public class ProjectileFirer : SpawningEffectConfigBase, IPreAttackEffect, IPlay
         foreach (var p in projectiles)
         {
             //spawn the projectile
-            var projectileGameObject = GameObjectManager.Instance.Spawn(p.projectileInfo.projectilePrefab.name, pos, Quaternion.identity, isPlayerOwned: false, snap: false, register: true);
+            var projectileGameObject = GameObjectManager.Instance.Spawn(p.projectileInfo.projectilePrefab.name, pos, Quaternion.identity, false, false, true);
             var projectileEntity = projectileGameObject.GetSpecificEntity<GameEntity>();
 
             if (attack.source.hasAdvancedStatModifiers)
