@@ -2,9 +2,9 @@ using System;
 using HutongGames.PlayMaker;
 using Entitas.Unity;
 using ProjectStar;
-using ProjectStar.SaveFile;
 using Gardaro;
 using UnityEngine;
+using Gardaro.ProjectStar;
 
 [ActionCategory("Custom - Quests")]
 public class QuestComplete : FsmStateAction

@@ -5,10 +5,8 @@ using Gardaro;
 using System;
 using System.Collections;
 using Sigtrap.Relays;
-using TouchKit.Core;
 using UnityEngine;
 using UnityEngine.UI;
-using IPoolable = Entitas.IPoolable;
 using TMPro;
 
 namespace ProjectStar
