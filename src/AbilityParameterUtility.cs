@@ -501,7 +501,7 @@ public static class AbilityParameterUtility
             // Reached when Random.Range(0, 101), an int from 0 to 100 inclusive, is below val. So
             // val 50 crits on 50 of 101 rolls, val 0 never crits, and val 101 or more always
             // crits.
-            var critDMGPercentage = Constants.BASE_CRIT_DAMAGE_PERCENTAGE;
+            float critDMGPercentage = Constants.BASE_CRIT_DAMAGE_PERCENTAGE;
 
             // check if theres any crit damage modifiers in the source
             if(combatEvent.combatEventInfo.eventSource?.modifiers?.GetModifierValue(AbilityParameterType.PERCENTAGE_CRIT_DAMAGE) is not null)

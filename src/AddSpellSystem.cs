@@ -80,7 +80,7 @@ public class AddSpellSystem : ReactiveSystem<GameEntity>
             int spellAdded = AddSpellIfNotAddedYet(defaultSpell);
             numberOfSpellsObtained += spellAdded;
         }
-        List<ShipSpellConfig> defaultStartingShipSpells = GameConfig.Instance.player.shipConfig.startingShipSpells;
+        ShipSpellConfig[] defaultStartingShipSpells = GameConfig.Instance.player.shipConfig.startingShipSpells;
         foreach(var defaultShipSpell in defaultStartingShipSpells)
         {
             AddSpellIfNotAddedYet(defaultShipSpell);

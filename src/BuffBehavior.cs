@@ -31,7 +31,7 @@ public class BuffBehavior : ScriptableObject
         if (buff.buffVfx != null && target.hasAttachedVfxTracker && !target.attachedVfxTracker.value.ContainsKey(buff.buffVfx.name))
         {
             var obj = VFXFactory.CreateSelfContainedVFX(
-                name: buff.buffVfx.name,
+                identifier: buff.buffVfx.name,
                 position: target.transform.value.position,
                 parent: target.transform.value);
 

@@ -108,12 +108,12 @@ public static class CameraHelper
 
         float defaultCamFov = AddressableSingletonScriptableObject<GameConfig>.Instance.globalVisualConfig.defaultCameraSettings.FOV;
         
-        CameraOffsetStackInfo currentOffsetInfo = new CameraOffsetStackInfo(settings.followOffSet, CameraStackInfoType.REGULAR, useUIPresetMultiplier: true);
+        CameraOffsetStackInfo currentOffsetInfo = new CameraOffsetStackInfo(settings.followOffSet, CameraStackInfoType.REGULAR, persistent: true);
         // The FOV is stored as a multiplier of the default FOV, not as degrees. A zone FOV of 50
         // with a default of 40 pushes 1.25.
-        CameraFovStackInfo currentFovInfo = new CameraFovStackInfo(settings.FOV * (1/defaultCamFov), CameraStackInfoType.REGULAR, useUIPresetMultiplier: true);
+        CameraFovStackInfo currentFovInfo = new CameraFovStackInfo(settings.FOV * (1/defaultCamFov), CameraStackInfoType.REGULAR, persistent: true);
         // Rotation is pushed as OVERRIDE, while offset and FOV are REGULAR.
-        CameraRotationStackInfo currentRotationInfo = new CameraRotationStackInfo(new Vector3(settings.rotX, 0, 0), CameraStackInfoType.OVERRIDE, useUIPresetMultiplier: true);
+        CameraRotationStackInfo currentRotationInfo = new CameraRotationStackInfo(new Vector3(settings.rotX, 0, 0), CameraStackInfoType.OVERRIDE, persistent: true);
         
         
         //Perform push or swap

@@ -19,7 +19,7 @@ public class CameraOffsetStackInfo : CameraStackInfo
     /// </summary>
     public float offsetDistance = 1f;
 
-    public CameraOffsetStackInfo(Vector3 offset, CameraStackInfoType infoType, bool persistent) : base(infoType, persistent)
+    public CameraOffsetStackInfo(Vector3 offset, CameraStackInfoType infoType, bool persistent = false) : base(infoType, persistent)
     {
         offsetType = OffsetType.OFFSET_VECTOR;
         this.offset = offset;

@@ -7,7 +7,7 @@ public class CameraRotationStackInfo : CameraStackInfo
 {
     public readonly Vector3 rotation = Vector3.zero;
 
-    public CameraRotationStackInfo(Vector3 rotation, CameraStackInfoType infoType, bool persistent) : base(infoType, persistent)
+    public CameraRotationStackInfo(Vector3 rotation, CameraStackInfoType infoType, bool persistent = false) : base(infoType, persistent)
     {
         this.rotation = rotation;
     }

@@ -69,7 +69,7 @@ public abstract class CameraStack<DataType> : CustomStack<DataType> where DataTy
         newData._ease = ease;
         eventRelay.Dispatch(new StackChangeInfo(StackEventType.CHANGE, newData));
     }
-    public void Clear(float duration, Ease ease = Ease.InOutQuad, bool clearPersistent = false, Action callback = null)
+    public void Clear(float duration = 0f, Ease ease = Ease.InOutQuad, bool clearPersistent = false, Action callback = null)
     {
         // Walks from bottom to top, so topObj ends up as the topmost removed entry; only that
         // entry's POP is dispatched.

@@ -730,7 +730,7 @@ public class CustomUINavigationTracker : MonoBehaviour, IUICommandReleasedListen
         }
     }
 
-    public void RefreshSelection(UIButton button, int playerIndex, bool isMouseInput)
+    public void RefreshSelection(UIButton button, int playerIndex, bool isMouseInput = false)
     {
         // Out-of-range indices are dropped, so selections for untracked players never move an
         // icon.

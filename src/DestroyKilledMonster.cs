@@ -107,7 +107,7 @@ public class DestroyKilledMonster : ReactiveSystem<GameEntity>
                                 CameraZoneVisualConfig nextZoneConfig = Contexts.sharedInstance.world.currentSceneZoneVisual.data;
 
                                 Vector3 liftedVec = vcam.GetCinemachineComponent<CinemachineTransposer>().m_FollowOffset;
-                                Contexts.sharedInstance.view.cameraStacks.fovStack.Clear(fadeDuration: AddressableSingletonScriptableObject<GameConfig>.Instance.globalMonsterConfig.fadeDuration);
+                                Contexts.sharedInstance.view.cameraStacks.fovStack.Clear(duration: AddressableSingletonScriptableObject<GameConfig>.Instance.globalMonsterConfig.fadeDuration);
 
                                 // Start Cinemachine cutscene
                                 Contexts.sharedInstance.game.isInCutscene = true;

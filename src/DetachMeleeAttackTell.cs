@@ -42,7 +42,7 @@ public class DetachMeleeAttackTell : ReactiveSystem<GameEntity> {
         e.attackTellView.value.gameObject.SetActive(false);
         // The object is deactivated before it is unlinked, so it is no longer shown while it is
         // being destroyed.
-        e.attackTellView.value.gameObject.SafeUnlink(destroyGo: true);
+        e.attackTellView.value.gameObject.SafeUnlink(includeAllChildren: true);
         e.isDestroyed = true;
     }
 

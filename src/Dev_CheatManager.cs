@@ -84,7 +84,7 @@ public class Dev_CheatManager
 
             // Only entries with no existing equipment entity are added, so repeated calls do not
             // stack copies.
-            GameEntity alreadyEquippedItem = Contexts.sharedInstance.game.GetEquipment(equipmentItemData.Guid);
+            Equipment alreadyEquippedItem = Contexts.sharedInstance.game.GetEquipment(equipmentItemData.Guid);
 
             // if absent, create.
             if (alreadyEquippedItem == null)

@@ -77,7 +77,7 @@ public static class EquipmentExtensions
         return currGold >= goldCost;
     }
 
-    public static bool CanAffordUpgrade(this Equipment equipment, int levelsToUpgrade)
+    public static bool CanAffordUpgrade(this Equipment equipment, int levelsToUpgrade = 1)
     {
         int currGold = Contexts.sharedInstance.gameState.gold.value.currValue;
         equipment.GetUpgradeCost(out int goldCost, out int secondaryCost, levelsToUpgrade);
@@ -185,7 +185,7 @@ public static class EquipmentExtensions
         }
     }
 
-    public static void LevelUp(this Equipment equipment, int levelsToAdd)
+    public static void LevelUp(this Equipment equipment, int levelsToAdd = 1)
     {
         int newLevel = 0;
         int _;

@@ -204,7 +204,7 @@ public static class EquipmentHelper
         //Get saved equipped data
         List<string> targetEquipmentGuids = SaveGameEquipmentData.currSaveFileInstance.equippedEquipmentData[player.playerId.value];
         //Unquip all items except unarmed
-        player.equippedItems.value.UnequipAllItems(player, dispatchUnequipMessage: true);
+        player.equippedItems.value.UnequipAllItems(player, includeTrinkets: true);
 
         //Equip equippable items
         foreach (var guid in targetEquipmentGuids)
@@ -221,7 +221,7 @@ public static class EquipmentHelper
 
             if (!IsEquipmentEquipped(equipment))
             {
-                player.equippedItems.value.EquipItem(player, equipment, dispatchEquipMessage: true);
+                player.equippedItems.value.EquipItem(player, equipment, swapWeapons: true);
             }
             else
             {
@@ -238,13 +238,13 @@ public static class EquipmentHelper
             Equipment targetWeapon = Contexts.sharedInstance.game.GetEquipment(playerActiveWeaponGuid);
             if (targetWeapon != null)
             {
-                player.equippedItems.value.SetActiveWeapon(player, targetWeapon.itemData.partType, toggleGroup: false);                
+                player.equippedItems.value.SetActiveWeapon(player, targetWeapon.itemData.partType, playChangeEquipAnim: false);                
             }
         }
         else
         {
             //Active default weapon
-            player.equippedItems.value.SetActiveWeapon(player, WeaponCategory.MELEE, toggleGroup: false);
+            player.equippedItems.value.SetActiveWeapon(player, WeaponCategory.MELEE, playChangeEquipAnim: false);
         }
 
         foreach (var mmPair in SaveGameMagicMirrorEquipmentData.currSaveFileInstance.magicMirrorEquippedSaveData)
@@ -255,7 +255,7 @@ public static class EquipmentHelper
                 Equipment targetMMEquipment = Contexts.sharedInstance.game.GetEquipment(guid);
                 // The target can be null if the guid is not in the master list; no check is made
                 // here.
-                player.magicMirrorEquippedItems.value.EquipMagicMirrorEquipment(targetMMEquipment, mmPair.playerID, dispatchEquipMessage: true);
+                player.magicMirrorEquippedItems.value.EquipMagicMirrorEquipment(targetMMEquipment, mmPair.playerID, updateSkin: true);
             }
         }
 
@@ -403,7 +403,7 @@ public static class EquipmentHelper
     {
         if (!Contexts.sharedInstance.game.hasUnlockedEquipmentList) return;
         //Unquip all items except unarmed
-        player.equippedItems.value.UnequipAllItems(player, dispatchUnequipMessage: true);
+        player.equippedItems.value.UnequipAllItems(player, includeTrinkets: true);
         if (includeSpells)
         {
             player.equippedSpells.value.UnequipAllSpells();
@@ -469,7 +469,7 @@ public static class EquipmentHelper
                 
                 if (!IsEquipmentEquipped(equipment) && !HasPlayerEquippedSpecificEquipmentPart(player, itemData))
                 {
-                    player.equippedItems.value.EquipItem(player, equipment, dispatchEquipMessage: true);
+                    player.equippedItems.value.EquipItem(player, equipment, swapWeapons: true);
                 }
                 else
                 {

@@ -242,7 +242,7 @@ public sealed partial class FrameworkEntity : Entitas.Entity, IDestroyedEntity {
 
     public bool hasSceneCommand { get { return HasComponent(FrameworkComponentsLookup.SceneCommand); } }
 
-    public void AddSceneCommand(SceneCommand newCommandType, SceneData newSceneData, Action newOnOperationCompletedCallback) {
+    public void AddSceneCommand(SceneCommand newCommandType, SceneData newSceneData, Action newOnOperationCompletedCallback = null) {
         var index = FrameworkComponentsLookup.SceneCommand;
         var component = (SceneCommandComponent)CreateComponent(index, typeof(SceneCommandComponent));
         component.commandType = newCommandType;

@@ -622,7 +622,7 @@ public sealed partial class GUIEntity : Entitas.Entity, ICombatLogEntity, IDestr
 
     public bool hasGunAmmoUI { get { return HasComponent(GUIComponentsLookup.GunAmmoUI); } }
 
-    public void AddGunAmmoUI(GameEntity newGunOwner, GunAmmoUI newValue) {
+    public void AddGunAmmoUI(GunAmmoUI newValue, GameEntity newGunOwner) {
         var index = GUIComponentsLookup.GunAmmoUI;
         var component = (ProjectStar.GunAmmoUIComponent)CreateComponent(index, typeof(ProjectStar.GunAmmoUIComponent));
         component.gunOwner = newGunOwner;
@@ -630,7 +630,7 @@ public sealed partial class GUIEntity : Entitas.Entity, ICombatLogEntity, IDestr
         AddComponent(index, component);
     }
 
-    public void ReplaceGunAmmoUI(GameEntity newGunOwner, GunAmmoUI newValue) {
+    public void ReplaceGunAmmoUI(GunAmmoUI newValue, GameEntity newGunOwner) {
         var index = GUIComponentsLookup.GunAmmoUI;
         var component = (ProjectStar.GunAmmoUIComponent)CreateComponent(index, typeof(ProjectStar.GunAmmoUIComponent));
         component.gunOwner = newGunOwner;
@@ -1001,7 +1001,7 @@ public sealed partial class GUIEntity : Entitas.Entity, ICombatLogEntity, IDestr
 
     public bool hasMapIcon { get { return HasComponent(GUIComponentsLookup.MapIcon); } }
 
-    public void AddMapIcon(MapIconType newMapIconType, Collider newWorldCollider, MapIcon newValue, GameEntity newWorldEntityLink) {
+    public void AddMapIcon(MapIcon newValue, MapIconType newMapIconType, GameEntity newWorldEntityLink, Collider newWorldCollider) {
         var index = GUIComponentsLookup.MapIcon;
         var component = (ProjectStar.MapIconComponent)CreateComponent(index, typeof(ProjectStar.MapIconComponent));
         component.mapIconType = newMapIconType;
@@ -1011,7 +1011,7 @@ public sealed partial class GUIEntity : Entitas.Entity, ICombatLogEntity, IDestr
         AddComponent(index, component);
     }
 
-    public void ReplaceMapIcon(MapIconType newMapIconType, Collider newWorldCollider, MapIcon newValue, GameEntity newWorldEntityLink) {
+    public void ReplaceMapIcon(MapIcon newValue, MapIconType newMapIconType, GameEntity newWorldEntityLink, Collider newWorldCollider) {
         var index = GUIComponentsLookup.MapIcon;
         var component = (ProjectStar.MapIconComponent)CreateComponent(index, typeof(ProjectStar.MapIconComponent));
         component.mapIconType = newMapIconType;

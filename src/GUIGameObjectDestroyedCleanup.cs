@@ -16,7 +16,7 @@ public class GUIGameObjectDestroyedCleanup : ICleanupSystem {
     public void Cleanup() {
         foreach ( var guiEntity in GUIEntities ) {
             var gameobj = guiEntity.rectTransform.value.gameObject;
-            gameobj.SafeUnlink(destroyGo: true);
+            gameobj.SafeUnlink(includeAllChildren: true);
             // The manager is given the object after the unlink.
             GameObjectManager.Instance.ProcessDestructionCollection(gameobj);
         }

@@ -521,7 +521,7 @@ public static class GameContextExtensions
         entity.AddCollectibleCollectedEvent(target, value, textData);
         return entity;
     }
-    public static GameEntity CreateVFXFollowParent(this GameContext context, GameObject go, ProjectStar.VFXBehaviour behaviour, VFXSpawnPosition refPoint, GameEntity source, bool offsetByLocalForward, float localDirectionOffsetDistance)
+    public static GameEntity CreateVFXFollowParent(this GameContext context, GameObject go, ProjectStar.VFXBehaviour behaviour, VFXSpawnPosition refPoint, GameEntity source, bool offsetByLocalForward = false, float localDirectionOffsetDistance = 0f)
     {
         var entity = context.CreateEntity();
         entity.AddVFXFollowParent(behaviour, go, refPoint, source, offsetByLocalForward, localDirectionOffsetDistance);

@@ -9,7 +9,7 @@ using Tween = PrimeTween.Tween;
 
 public static class GameplayHelper
 {
-    public static void SetTimeScale(float timeScale)
+    public static void SetTimeScale(float timeScale = 1f)
     {
         Time.timeScale = timeScale;
     }

@@ -47,7 +47,7 @@ public abstract class GenericSpawner : EntitasMono<WorldEntity, WorldContext>
         }
 
         UnityEntitasHelper.MarkEntityDestroy(gameObject);
-        UnityEntitasHelper.SafeUnlink(gameObject, justRemoveListener: true);
+        UnityEntitasHelper.SafeUnlink(gameObject, includeAllChildren: true);
     }
 
     protected override void Link(WorldEntity entity)
@@ -184,7 +184,7 @@ public abstract class GenericSpawner : EntitasMono<WorldEntity, WorldContext>
     /// Culling skips MarkForImmediateDespawn so the target can come back when culling ends. A
     /// normal despawn marks it first.
     /// </summary>
-    public virtual void DespawnSceneObject(bool cullDespawn)
+    public virtual void DespawnSceneObject(bool cullDespawn = false)
     {
         if (spawnedObject)
         {

@@ -8,7 +8,7 @@ public interface IEnemyBehaviourConfig
     void SetConfigsBehaviour( UnitConfig config, GameObject prefabRef, ArtPrefabReference artRef );
     void LinkUp( Entitas.IEntity ent, Animator animator, float fadeDuration );
     void RefreshMaterial( string scene );
-    void FadeIn( float duration );
+    void FadeIn( float duration = 0.5f );
     /// <summary>
     /// Here destroy decides whether the object is removed once the fade finishes.
     /// </summary>

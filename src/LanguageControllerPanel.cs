@@ -49,7 +49,7 @@ public class LanguageControllerPanel : UIControllerPanel
 
 #region HUD Management via UIControlPanel
 
-  public override void Show(UIButton activateBtn)
+  public override void Show(UIButton activateBtn = null)
   {
     // Kill the running fade so showing mid-hide restores the stored alpha instead of finishing at
     // 0.

@@ -19,6 +19,6 @@ public class LevelValueGauge : ValueGauge
     public LevelValueGauge(int value) : base(value) {
     }
 
-    public LevelValueGauge(int curr, int max) : base(curr, max) {
+    public LevelValueGauge(int curr, int maxValue) : base(curr, maxValue) {
     }
 }

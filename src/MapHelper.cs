@@ -173,7 +173,7 @@ public static class MapHelper
 
             // A null selection with bypassCheck false lets the tracker handle the cleared
             // selection for this player.
-            tracker.RefreshSelection(null, playerId, bypassCheck: false);
+            tracker.RefreshSelection(null, playerId, isMouseInput: false);
         }
 
 
@@ -216,7 +216,7 @@ public static class MapHelper
         }
 
         CustomUINavigationTracker tracker = Contexts.sharedInstance.gUI.inventoryPanel.value.navigationTracker;
-        tracker.RefreshSelection(null, playerID, bypassCheck: false);
+        tracker.RefreshSelection(null, playerID, isMouseInput: false);
         tracker.MoveHandIconToScreenCenterAndHide(playerID);
 
         Contexts.sharedInstance.gUI.mapPanel.value.SetFocus(playerID);

@@ -280,7 +280,7 @@ public class MapIcon : UIButton, ProjectStar.IPoolable, IMapCameraZoomListener
 		}
 	}
 
-	public override void Select(int playerIndex, bool isMouseInput)
+	public override void Select(int playerIndex, bool isMouseInput = false)
 	{
 		base.Select(playerIndex, isMouseInput);
 

@@ -212,7 +212,7 @@ public class MonsterAttackAnimatorStateBehaviour : StateMachineBehaviour
 
         if (gameEntity.hasAttackTint)
         {
-            gameEntity.ReplaceTint(TintType.REMOVE, gameEntity.attackTint.color);
+            gameEntity.ReplaceTint(TintType.REMOVE, gameEntity.attackTint.color, 0.15f);
             gameEntity.RemoveAttackTint();
         }
 

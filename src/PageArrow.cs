@@ -45,7 +45,7 @@ public class PageArrow : MonoBehaviour {
             .SetUpdate(true);
     }
 
-    public void Hide(bool playAnim) {
+    public void Hide(bool playAnim = true) {
         int id = GetInstanceID();
         // Completes running tweens before hiding so no bob offset or scale is left behind.
         DOTween.Kill(id, true);

@@ -375,7 +375,7 @@ public class PlayerAttackAnimatorStateBehaviour : StateMachineBehaviour
         var duration = chargeConfig.duration;
         if (e.hasAdvancedStatModifiers)
             duration /= e.advancedStatModifiers.value.GetStatAsMultiplier(AdvancedStatType.ATTACKSPEED_PERCENTAGE_ADJUSTMENT);
-        e.ReplacePositionTween(position, position + direction * chargeDistance, duration, chargeConfig.ease);
+        e.ReplacePositionTween(position, position + direction * chargeDistance, duration, chargeConfig.ease, 0, 0, false, null);
     }
 
     protected virtual void StartAttackRecoveryPhase(GameEntity e)

@@ -208,7 +208,7 @@ public class PlayerCastSpellAnimatorStateBehaviour : PlayerAttackAnimatorStateBe
             distance *= AddressableSingletonScriptableObject<GameConfig>.Instance.player.spellChargeRunningDistanceMultiplier;
         else
             distance *= AddressableSingletonScriptableObject<GameConfig>.Instance.player.spellChargeStandingDistanceMultiplier;
-        e.ReplacePositionTween(position, position + direction * distance, chargeConfig.duration, chargeConfig.ease);
+        e.ReplacePositionTween(position, position + direction * distance, chargeConfig.duration, chargeConfig.ease, 0, 0, false, null);
     }
 
     public override void OnStateExit(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)

@@ -31,7 +31,7 @@ public class QuestItemGridCell : UIGridCell
         // All player occupancy is cleared, because quest cells are shared and not owned by one
         // player.
         foreach (var playerEntity in Contexts.sharedInstance.game.GetGroup(GameMatcher.PlayerId))
-            ToggleContentOccupiedByPlayer(value: false, playerEntity.playerId.value);
+            ToggleContentOccupiedByPlayer(occupyFlag: false, playerEntity.playerId.value);
 
         Color color = content.color;
         // This uses the used flag set by SetContentLink, so the link must be set before Populate.
@@ -57,7 +57,7 @@ public class QuestItemGridCell : UIGridCell
     public override void RefreshContent(int playerID)
     {
         // 기존 보유자의 점유는 제거
-        ToggleContentOccupiedByPlayer(value: false, playerID);
+        ToggleContentOccupiedByPlayer(occupyFlag: false, playerID);
     }
 
     // 이 grid cell을 기준으로 했을때의 왼쪽으로 갈수 있는 selectable 선택지

@@ -60,7 +60,7 @@ public class QuestLogDisplayController : MonoBehaviour, IUIInventoryTabLinkListe
         SaveGameKeyData savedKeyData = SingletonMonoBehaviour<SaveGameManager>.Instance.currSaveSlot.savedKeyData;
 
 
-        List<QuestLogData> setQuestLogDatas = QuestLogDataPriorityTable.GetPrioritizedEntries();
+        IEnumerable<QuestLogData> setQuestLogDatas = QuestLogDataPriorityTable.GetPrioritizedEntries();
         
         foreach(QuestLogData questLogData in setQuestLogDatas)
         {

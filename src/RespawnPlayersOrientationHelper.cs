@@ -311,7 +311,7 @@ public static class RespawnPlayersOrientationHelper
     /// Clears the death, water, ship, beacon and float state on a player; public, so callers
     /// outside the respawn flow must pass a non-null entity that has a combat agent.
     /// </summary>
-    public static void ResetPlayerStateHelper(GameEntity playerEntity, bool forceDisableShip)
+    public static void ResetPlayerStateHelper(GameEntity playerEntity, bool forceDisableShip = false)
     {
         // common cleanup
         PlayerSleepExitAnimatorStateBehaviour.CleanUpSleepExitAnimator(playerEntity);

@@ -65,7 +65,7 @@ public class SceneZoneAudioSettings : ProjectStar.AudioSettings, ISwappableAudio
 
             currPlayingSource = toSource;
 
-            AudioHelper.CrossFadeAudio(fromSource: fromSource, toSource: toSource, duration: swapDuration);
+            AudioHelper.CrossFadeAudio(fadeOut: fromSource, fadeIn: toSource, fadeDuration: swapDuration);
         }
     }
 
@@ -85,26 +85,26 @@ public class SceneZoneAudioSettings : ProjectStar.AudioSettings, ISwappableAudio
 
         AudioHelper.FadeAudio(
             source: fromSource, 
-            endVol: 0, 
-            duration: fadeOutDuration, 
-            onComplete: null, 
-            doSwap: false);
+            volume: 0, 
+            fadeDuration: fadeOutDuration, 
+            onCompleteCallback: null, 
+            waitTillCompleted: false);
 
         AudioHelper.FadeAudio(
             source: toSource, 
-            endVol: 0, 
-            duration: fadeOutDuration, 
-            onComplete: delegate 
+            volume: 0, 
+            fadeDuration: fadeOutDuration, 
+            onCompleteCallback: delegate 
             {
             currPlayingSource.time = 0;
             AudioHelper.PlayMusic(
                 source: currPlayingSource,
-                sound: currAudioToBePlayed,
-                isAlreadyPlaying: true,
-                fadeInDur: fadeInDuration,
-                immediateSwap: false);
+                music: currAudioToBePlayed,
+                playFromStart: true,
+                fadeDuration: fadeInDuration,
+                randomizeStartTime: false);
         }, 
-            doSwap: false);
+            waitTillCompleted: false);
     }
 
     /// <summary>

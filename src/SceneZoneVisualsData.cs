@@ -328,7 +328,7 @@ public class SceneZoneVisualsData : ScriptableObject
     /// show up here, but the materials, particle keys and renderer-feature entries themselves are
     /// shared by reference.
     /// </summary>
-    public void OverrideCopy(SceneZoneVisualsData copy, bool ignoreAdjustCameraSettingsFlag)
+    public void OverrideCopy(SceneZoneVisualsData copy, bool ignoreAdjustCameraSettingsFlag = false)
     {
         backgroundColor = copy.backgroundColor;
         foregroundColor = copy.foregroundColor;

@@ -18,7 +18,7 @@ public abstract class ScreenEffectBase : ScriptableObject
     
     protected int ID;
 
-    public abstract void Play(Action completionCallback);
+    public abstract void Play(Action completionCallback = null);
 
     public virtual void PlayComplete()
     {

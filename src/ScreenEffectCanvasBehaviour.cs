@@ -32,7 +32,7 @@ public class ScreenEffectCanvasBehaviour : MonoBehaviour
         screenEffectVideo.gameObject.SetActive(value);
     }
 
-    public void RestoreFadeOverlay(float duration, Action completeCallback = null)
+    public void RestoreFadeOverlay(float duration = 0.5f, Action completeCallback = null)
     {
         // Without an Image on fadeBlack all three fade methods do nothing and the callback never
         // runs.
@@ -54,7 +54,7 @@ public class ScreenEffectCanvasBehaviour : MonoBehaviour
         }
     }
 
-    public void FadeOverlay(Color targetColor, float duration, float initialAlpha, float finalAlpha, Action completeCallback = null, float preStartDelay = 0f)
+    public void FadeOverlay(Color targetColor, float duration, float initialAlpha, float finalAlpha = 1f, Action completeCallback = null, float preStartDelay = 0f)
     {
         fadeBlack.TryGetComponent<Image>(out Image overlayImage);
         if (overlayImage)

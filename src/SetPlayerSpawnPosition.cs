@@ -79,6 +79,6 @@ public class SetPlayerSpawnPosition : ReactiveSystem<GameEntity> {
 	}
 
 	protected override ICollector<GameEntity> GetTrigger(IContext<GameEntity> context) {
-		return GameMatcher.PlayerControlled.CreateCollector(context);
+		return context.CreateCollector(GameMatcher.PlayerControlled);
 	}
 }

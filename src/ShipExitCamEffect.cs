@@ -15,7 +15,7 @@ public class ShipExitCamEffect : GenericCamRestore
     /// Acts only when the player ship is empty and the camera stack pop succeeds; otherwise the
     /// completion callback is never called.
     /// </summary>
-    public override void Play(Action completionCallback)
+    public override void Play(Action completionCallback = null)
     {
         SceneZoneCameraSettings newCameraSettings = SceneZoneHelper.QueryLocationCameraSettings(exitPos);
         bool isPlayerShipEmpty = GameplayHelper.IsPlayerShipEmpty();

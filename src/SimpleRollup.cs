@@ -121,7 +121,7 @@ public class SimpleRollup : MonoBehaviour
         }
     }
 
-    public void Play(int newValue, int currValue, bool playSFX, Action completeCallback, SoundData overrideRollupSound = null)
+    public void Play(int newValue, int currValue, bool playSFX = false, Action completeCallback = null, SoundData overrideRollupSound = null)
     {
         isPlaying = true;
         Reset(newValue, currValue);

@@ -42,7 +42,7 @@ public class SpawnVFXAnimationEvent : MonoBehaviour
         else
         {
             var newVfx = VFXFactory.CreateVFX(config.vfx.name,
-                GameplayHelper.GetSpawnPosition(config: config, goEntity: goEntity, spawnPos: out Transform spawnPos));
+                GameplayHelper.GetSpawnPosition(config: config, e: goEntity, parent: out Transform spawnPos));
             // Only config-driven spawns are scaled; a multiplier of 1 keeps the prefab scale.
             newVfx.transform.localScale *= config.scaleMultiplier;
         }
@@ -56,8 +56,8 @@ public class SpawnVFXAnimationEvent : MonoBehaviour
         // Looked up on every call so the entity is current when the event fires.
         goEntity = gameObject.GetSpecificEntity<GameEntity>();
 
-        var spawnPosition = GameplayHelper.GetSpawnPosition(config: vfxEffect, goEntity: goEntity,
-            spawnPos: out Transform spawnPos);
+        var spawnPosition = GameplayHelper.GetSpawnPosition(config: vfxEffect, e: goEntity,
+            parent: out Transform spawnPos);
 
         if (vfxEffect.SpawnAtVFXDefaultYPosition)
         {

@@ -50,7 +50,7 @@ public abstract class SpellBase : InventoryItemBase
         return SpellFormula.GetSpellAttackStatMultiplier(spellConfig, attackStatFlag, level.currValue);
     }
     //----------------------------------------------------------------------
-    public override void GetItemUpgradeCost(out int goldCost, out int secondaryCost, int levelDiff)
+    public override void GetItemUpgradeCost(out int goldCost, out int secondaryCost, int levelDiff = 1)
     {
         // The spell cost is paid only in the secondary currency, which CanAffordUpgradeAtLevel
         // checks against crystals.

@@ -36,7 +36,7 @@ public class StatsUIDisplay : MonoBehaviour
     /// <summary>
     /// Returns null when nothing is shown, so callers must check the result.
     /// </summary>
-    public StatsUIDisplay Populate(int bonusValue, ElementalType elementalTypeInput, StatsDisplayType statsDisplayType, bool treatNoneAsPhysical, bool isDamagePlayerSpell = false)
+    public StatsUIDisplay Populate(int bonusValue, ElementalType elementalTypeInput, StatsDisplayType statsDisplayType = StatsDisplayType.Damage, bool treatNoneAsPhysical = true, bool isDamagePlayerSpell = false)
     {
         // won't display if there is no element and None is not treated as Physical
         if (elementalTypeInput == ElementalType.None && !treatNoneAsPhysical)

@@ -306,7 +306,7 @@ public class UIButton : Selectable
     /// Makes this the player's current selection. Re-selecting an already selected button still
     /// dispatches OnSelection and plays the hover sound every call.
     /// </summary>
-    public virtual void Select(int playerIndex, bool isMouseInput)
+    public virtual void Select(int playerIndex, bool isMouseInput = false)
     {
         bool isDuplicateSelection = false;
         var entityPlayerUIButtonSelected = Contexts.sharedInstance.gUI.GetEntityWithPlayerUIButtonSelection(playerIndex);
@@ -413,7 +413,7 @@ public class UIButton : Selectable
         }
     }
 
-    public virtual void SelectConfirm(int playerIndex, bool isMouseInput)
+    public virtual void SelectConfirm(int playerIndex = -1, bool isMouseInput = false)
     {
        // A disabled button still updates the player's confirm entity, with the last argument true,
        // so systems can react to the denied press.
@@ -504,7 +504,7 @@ public class UIButton : Selectable
         displayAnim?.PlaySelectConfirmHeldReleased(display);
     }
 
-    public virtual void ShowReject(int playerID, bool isMouseInput)
+    public virtual void ShowReject(int playerID = -1, bool isMouseInput = false)
     {
         
     }

@@ -31,7 +31,7 @@ public static class UIContextExtensions
     /// Keeps at most one select-confirm entity per player by replacing the existing one rather than
     /// adding another; a negative player ID is ignored.
     /// </summary>
-    public static void UpdatePlayerUIButtonSelectionConfirm(this GUIContext gUIContext, int playerID, UIButton targetBtn, bool isMouseInput, bool denied)
+    public static void UpdatePlayerUIButtonSelectionConfirm(this GUIContext gUIContext, int playerID, UIButton targetBtn = null, bool isMouseInput = false, bool denied = false)
     {
         if(playerID < 0)
         {
@@ -74,7 +74,7 @@ public static class UIContextExtensions
     /// Same one-entity-per-player rule as the confirm variant, but for the hover or selection
     /// state.
     /// </summary>
-    public static void UpdatePlayerUIButtonSelections(this GUIContext gUIContext, int playerID, UIButton targetBtn, bool isMouseInput)
+    public static void UpdatePlayerUIButtonSelections(this GUIContext gUIContext, int playerID, UIButton targetBtn = null, bool isMouseInput = false)
     {
         if (playerID < 0)
             return;
@@ -114,7 +114,7 @@ public static class UIContextExtensions
     /// Does nothing, plays no sound and never invokes the callback when the chest has no unique
     /// name.
     /// </summary>
-    public static void ShowChestTitleUIPanel(this GUIContext gUIContext, ChestID chestID, Action callback)
+    public static void ShowChestTitleUIPanel(this GUIContext gUIContext, ChestID chestID, Action callback = null)
     {
         if (string.IsNullOrEmpty(chestID.uniqueChestName))
         {
@@ -129,7 +129,7 @@ public static class UIContextExtensions
         Contexts.sharedInstance.audio.PlaySound(GameConfig.Instance.audioConfig.uniqueChestPlundered);
     }
 
-    public  static void ShowQuestItemAwardUIPanel(this GUIContext gUIContext, QuestItem questItem, Action completionCallback)
+    public  static void ShowQuestItemAwardUIPanel(this GUIContext gUIContext, QuestItem questItem, Action completionCallback = null)
     {
         QuestItemUIInfo uiInfo = new QuestItemUIInfo()
         {
@@ -152,7 +152,7 @@ public static class UIContextExtensions
     /// callers always get their completion.
     /// </summary>
     public static void ShowSpellAwardedUIPanel(this GUIContext gUIContext, SpellConfigBase item,
-        int itemPrevLevel, int itemNewLevel, Action completionCallback)
+        int itemPrevLevel, int itemNewLevel, Action completionCallback = null)
     {
         SoundData overrideLevelRollupSFX = GameConfig.Instance.audioConfig.spellUpgradeConfirmation;
         // The info is built before the guard, so PopulateEquipmentAwardUIInfo must tolerate a null
@@ -178,7 +178,7 @@ public static class UIContextExtensions
     }
 
     public static void ShowEquipmentAwardedUIPanel(this GUIContext gUIContext, EquipmentItemData item,
-        int itemPrevLevel, int itemNewLevel, Action completionCallback)
+        int itemPrevLevel, int itemNewLevel, Action completionCallback = null)
     {
         SoundData overrideLevelRollupSFX = GameConfig.Instance.audioConfig.equipmentUpgradeConfirmation;
         EquipmentAwardUIInfo uiInfo = PopulateEquipmentAwardUIInfo(item, null, itemPrevLevel, itemNewLevel, completionCallback, overrideLevelRollupSFX);        
@@ -339,7 +339,7 @@ public static class UIContextExtensions
     /// prefab or component is missing.
     /// </summary>
     public static GUIEntity ShowUITextSplashPanel(this GUIContext gUIContext, GameObject speakerGO, string message, string messageTerm, 
-        bool showForever, float duration = 1.0f, float attachedHeight = 0.35f, Action completionCallback = null)
+        bool showForever = false, float duration = 1.0f, float attachedHeight = 0.35f, Action completionCallback = null)
     {
         if(string.IsNullOrEmpty(message))
             return null;
@@ -586,7 +586,7 @@ public static class UIContextExtensions
     /// Unlike ShowWorldDialogue, a busy speaker always drops the focus message and there is no
     /// interrupt path.
     /// </summary>
-    public static void ShowWorldDialogueFocus(this GUIContext gUIContext, DialogueInfo dialogueInfo, Action completionCallback)
+    public static void ShowWorldDialogueFocus(this GUIContext gUIContext, DialogueInfo dialogueInfo, Action completionCallback = null)
     {
         bool speakerExists;
         GameEntity existingSpeakerEntity;

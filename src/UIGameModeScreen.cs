@@ -60,7 +60,7 @@ public class UIGameModeScreen : UIScreen
         {
             if (nextScreen == null)
             {
-                SceneManagementHelper.TransitToStartGame(playMusic: true);
+                SceneManagementHelper.TransitToStartGame(playFeedback: true);
             }
             else
             {

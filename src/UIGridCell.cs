@@ -247,7 +247,7 @@ public class UIGridCell : UIButton, IPoolable, IDisableInPool, IRetainPositionIn
         return true;
     }
 
-    public override void SelectConfirm(int playerIndex, bool isMouseInput)
+    public override void SelectConfirm(int playerIndex = -1, bool isMouseInput = false)
     {       
         if(!CanSelectConfirm(playerIndex, isMouseInput))
         {

@@ -167,7 +167,7 @@ public class UIInventoryPanel : UIControllerPanel, IUIInventoryTabLinkListener
     /// Plays the intro animations itself instead of the base delay routine; content only appears
     /// once the longest intro finishes, and input stays blocked until hide completes.
     /// </summary>
-    public override void Show(UIButton activateBtn)
+    public override void Show(UIButton activateBtn = null)
     {
         contentCanvas.enabled = false;
 

@@ -50,7 +50,7 @@ public class UIInventorySpellSlotsController : MonoBehaviour
         }
     }
 
-    public IEnumerable<UIInventorySpellSlotElement> PopulateSpellSlots(GameEntity playerEntity)
+    public List<UIInventorySpellSlotElement> PopulateSpellSlots(GameEntity playerEntity)
     {
         // Drops the previous player's listeners before binding a new one.
         Cleanup();

@@ -99,7 +99,7 @@ public class UIInventoryTrinketSlotsController : MonoBehaviour
 
     protected virtual void RefreshContentSlots(GameEntity playerEntity, bool playAnim)
     {
-        List<Equipment> trinketList = playerEntity.equippedItems.value.GetTrinketList();
+        IEnumerable<Equipment> trinketList = playerEntity.equippedItems.value.GetTrinketList();
         
         foreach (Equipment equipment in trinketList)
         {
@@ -135,7 +135,7 @@ public class UIInventoryTrinketSlotsController : MonoBehaviour
         }
     }
 
-    public void UnequipHandler(GameEntity entity, InventoryItemBase entry, bool playSlotRefreshAnim)
+    public void UnequipHandler(GameEntity entity, InventoryItemBase entry, bool playSlotRefreshAnim = true)
     {
         // Matched by reference to the equipped item; if no slot holds it nothing happens.
         UIInventoryTrinketSlotElement clonedTrinketSlotElement = clonedTrinketSlots.Find(item => item.occupiedOwner == entry);

@@ -137,14 +137,14 @@ public class UIMewGameModifierPanel : UIScreen
     private void DisplayModifierConfirmationPanel(UIButton btn, int playerIndex)
     {
         // Block dpad navigation inside the mew game panel while confirmation panel shows up
-        UpdateNavigationInputs(blockNavigation : true);
+        UpdateNavigationInputs(haltNavigation : true);
 
         SaveLoadPanel saveloadPanel = guiContext.saveLoadPanel.value;
         MewGameFlags flags = Contexts.sharedInstance.gUI.uIMewGameFlagsInfo.value.GetFlag();
         string question = LocalizationTools.TranslateOrDefault(ScriptLocalizedTerms.MEW_GAME_CONFIRMATION, "");
 
         UIContextExtensions.ShowConfirmationMessagePanel(playerIndex, question, null, flags, 
-        confirmationAction: () =>
+        onConfirmationCallback: () =>
         {
             // Show the next panel with a delay so the player doesn't skip the next panel by mistake
             onPanelHideCompleted.AddOnce(() => 
@@ -154,18 +154,18 @@ public class UIMewGameModifierPanel : UIScreen
                 {
                     // Navigation in the save/load panel stays blocked after it opens; the decline
                     // path unblocks it.
-                    saveloadPanel.UpdateNavigationInputs(blockNavigation : true);
+                    saveloadPanel.UpdateNavigationInputs(haltNavigation : true);
                 });
             });
             confirmationButton.DeselectConfirm();
         },
-        declineAction:(isConfirmSelected) => 
+        onCompletionCallback:(isConfirmSelected) => 
         {
             // When the confirm choice was selected, the save/load panel is unblocked; otherwise
             // navigation goes back to this panel.
             if(isConfirmSelected)
             {
-                saveloadPanel.UpdateNavigationInputs(blockNavigation : false);
+                saveloadPanel.UpdateNavigationInputs(haltNavigation : false);
             }    
             else
             {              

@@ -32,7 +32,7 @@ public class UIMewGameModifiersReward : MonoBehaviour
         equipmentName.text = equipmentItemData.itemNameTerm.TranslateOrDefault(equipmentItemData.itemName);
 
         int _;
-        Tuple<string, string> _equipmentDescriptions = equipmentItemData.GetDescription(rewardLevel, out _);
+        (string, string) _equipmentDescriptions = equipmentItemData.GetDescription(rewardLevel, out _);
         equipmentPassiveDescription.text = equipmentItemData.itemDescriptionTerm.TranslateOrDefault(_equipmentDescriptions.Item2);
 
         UpdateEquipmentStatsBonus(equipmentItemData, rewardLevel);

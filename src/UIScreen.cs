@@ -167,7 +167,7 @@ public class UIScreen : UIInventorySubPanel
                 return;
             }
 
-            backButton?.SelectConfirm(playerIndex, internalCall: false);
+            backButton?.SelectConfirm(playerIndex, isMouseInput: false);
             backButton?.DeselectConfirm();
 
             if (keepTrackCurrentScreen)

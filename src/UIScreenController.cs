@@ -51,7 +51,7 @@ public class UIScreenController : UIControllerPanel, ISceneChangeStatusListener
         var aContext = gContext.audio;
         aContext.ResetAudioStack(AudioType.Music);
         aContext.ResetAudioStack(AudioType.Ambience);
-        aContext.StopAudio(AudioType.Ambience, fadeOutDuration: .5f);
+        aContext.StopAudio(AudioType.Ambience, fadeDuration: .5f);
 
         allUIScreens = GetComponentsInChildren<UIScreen>();
         foreach (var screen in allUIScreens)
@@ -137,7 +137,7 @@ public class UIScreenController : UIControllerPanel, ISceneChangeStatusListener
                 // deregistered automatically, this is the reason why we remove it manually.
                 if (framework.sceneCommandOwnerEntity != null && framework.sceneCommandOwnerEntity.hasSceneChangeStatusListener)
                 {
-                    framework.sceneCommandOwnerEntity.RemoveSceneChangeStatusListener(this, keepListenerEntity: true);
+                    framework.sceneCommandOwnerEntity.RemoveSceneChangeStatusListener(this, removeComponentWhenEmpty: true);
                 }
 
                 SceneData buildSceneData = AddressableSingletonScriptableObject<GameConfig>.Instance.scenePortalConfig.splashScreenSceneData;

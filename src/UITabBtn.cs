@@ -27,7 +27,7 @@ public class UITabBtn : UIButton
         }
     }
 
-    public override void SelectConfirm(int playerIndex, bool isMouseInput)
+    public override void SelectConfirm(int playerIndex = -1, bool isMouseInput = false)
     {
         base.SelectConfirm(playerIndex, isMouseInput);
 

@@ -32,7 +32,7 @@ public class UITooltip : EntitasMono<GUIEntity, GUIContext>
         playerIcon.sprite = occupierID == 0 ? uiInfoConfig.P1TooltipEquippedIcon : uiInfoConfig.P2TooltipEquippedIcon;
     }
 
-    public void Show(UITabBtn tabBtn, string message, string messageTerm, bool showPlayerIcon)
+    public void Show(UITabBtn tabBtn, string message, string messageTerm, bool showPlayerIcon = false)
     {
         gameObject.SetActive(true);
         transform.position = tabBtn.tooltipRoot.transform.position;

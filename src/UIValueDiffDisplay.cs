@@ -41,7 +41,7 @@ public class UIValueDiffDisplay : MonoBehaviour {
 		ResetValueDiffVisuals();
 	}
 
-	public void RefreshValueChanges(int value, System.Action tabulateCompletedCallback) {
+	public void RefreshValueChanges(int value, System.Action tabulateCompletedCallback = null) {
 		if(value == 0) {
 			// A zero change only fires the callback when no sum is showing; during a running sum,
 			// the callback waits for the sequence to end.

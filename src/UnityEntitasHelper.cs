@@ -76,7 +76,7 @@ public static class UnityEntitasHelper
     /// If you need to have at this point through the code, use Entitas' link and unlink extensions explicitly.
     /// </summary>
     /// <param name="includeAllChildren">This will clean any child entities further and safely unlink them as well.</param>
-    public static void SafeUnlink(GameObject targetGO, bool includeAllChildren = true)
+    public static void SafeUnlink(this GameObject targetGO, bool includeAllChildren = true)
     {
         targetGO.SafeUnlinkHelper();
 

@@ -49,8 +49,8 @@ public class UpdateShipCannonRotation : IExecuteSystem
                 if (entity.playerReference.players.Count > 0)
                 {
                     var hitCount = PhysicsUtility.PerformSectorQuery(shipPos, entity.transform.value.forward,
-                        config.shipCannonAutoAimMaxDistance, angle: config.shipCannonAngleLimit,
-                        results: results, layer: Constants.LayerMask.EnemiesIncludingInvincible,
+                        config.shipCannonAutoAimMaxDistance, angle: config.shipCannonAngleLimit, height: 10f,
+                        results: results, layerMask: Constants.LayerMask.EnemiesIncludingInvincible,
                         queryTriggerInteraction: QueryTriggerInteraction.UseGlobal);
                     // NPCs and save stones are dropped before the hit count is capped, so that
                     // they never take up slots meant for enemies.
@@ -61,8 +61,8 @@ public class UpdateShipCannonRotation : IExecuteSystem
                     
                     // Consider destructibles for aim assist separately, until we have separate light and heavy attacks
                     var hitCount2 = PhysicsUtility.PerformSectorQuery(shipPos, entity.transform.value.forward,
-                        config.shipCannonAutoAimMaxDistance, angle: Mathf.Min(config.shipCannonAngleLimit, playerConfig.destructibleAutoAimAngleLimit),
-                        results: results2, layer: Constants.LayerMask.Destructible,
+                        config.shipCannonAutoAimMaxDistance, angle: Mathf.Min(config.shipCannonAngleLimit, playerConfig.destructibleAutoAimAngleLimit), height: 10f,
+                        results: results2, layerMask: Constants.LayerMask.Destructible,
                         queryTriggerInteraction: QueryTriggerInteraction.UseGlobal);
                     var hitCount3 = hitCount2;
                     FilterRegularDestructibleTargets(ref hitCount3, results2);

@@ -39,7 +39,7 @@ public class UpgradePanel : UIControllerPanel, IUICommandListener
 		// through GetEntityWithUpgradePanel.
 		GUIEntity gUIEntity = Contexts.sharedInstance.gUI.CreateEntity();
 		gUIEntity.AddUpgradePanel(this, panelType);
-		gUIEntity.AddUIPanelDisplayStatus(isDisplayed: false);
+		gUIEntity.AddUIPanelDisplayStatus(newIsShowing: false);
 		closePanelBtn.OnSelectionConfirmed.AddListener(delegate
 		{
 			Exit();
@@ -76,7 +76,7 @@ public class UpgradePanel : UIControllerPanel, IUICommandListener
 		};
 	}
 
-	public override void Show(UIButton activateBtn)
+	public override void Show(UIButton activateBtn = null)
 	{
 		Contexts.sharedInstance.gUI.isSinglePlayerUIInteractionMode = isSinglePlayerUIInteractionMode;
 		// Player health HUDs are hidden while the panel is open.
@@ -85,7 +85,7 @@ public class UpgradePanel : UIControllerPanel, IUICommandListener
 			PlayerHealthHUD playerHealthHUD = Contexts.sharedInstance.gUI.playerHUD.value.GetPlayerHealthHUD(item.playerId.value);
 			if ((bool)playerHealthHUD)
 			{
-				playerHealthHUD.Toggle(visible: false);
+				playerHealthHUD.Toggle(showFlag: false);
 			}
 		}
 		// UI input state is only pushed when not already active, so the pop in HideComplete stays
@@ -157,7 +157,7 @@ public class UpgradePanel : UIControllerPanel, IUICommandListener
 		Cursor.lockState = CursorLockMode.Locked;
 		Contexts.sharedInstance.input.HideCursor();
 		GUIEntity entityWithUpgradePanel = Contexts.sharedInstance.gUI.GetEntityWithUpgradePanel(panelType);
-		entityWithUpgradePanel?.ReplaceUIPanelDisplayStatus(isDisplayed: true);
+		entityWithUpgradePanel?.ReplaceUIPanelDisplayStatus(newIsShowing: true);
 		Contexts.sharedInstance.gUI.uICommandOwnerEntity.AddUICommandListener(this);
 	}
 
@@ -166,7 +166,7 @@ public class UpgradePanel : UIControllerPanel, IUICommandListener
 		Contexts.sharedInstance.gUI.isSinglePlayerUIInteractionMode = false;
 		base.Hide(playAnim, hideAnimCompleted);
 		GUIEntity entityWithUpgradePanel = Contexts.sharedInstance.gUI.GetEntityWithUpgradePanel(panelType);
-		entityWithUpgradePanel?.ReplaceUIPanelDisplayStatus(isDisplayed: false);
+		entityWithUpgradePanel?.ReplaceUIPanelDisplayStatus(newIsShowing: false);
 	}
 
 	protected override void HideComplete(Action hideAnimCompleted)

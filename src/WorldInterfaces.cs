@@ -41,7 +41,7 @@ public interface IGenericSpawnerTarget
 	/// takes no callback.
 	/// </summary>
 	void MarkForCullDespawn( Action readyCallback );
-	void MarkForCullSpawn( Action readyCallback );
+	void MarkForCullSpawn( Action readyCallback = null );
 	void MarkForImmediateDespawn();
 }
 
@@ -79,8 +79,8 @@ public interface ILifetimeTracker
 public interface IPuzzlePiece
 {
 	void ShowReset( bool playAnim, Action callback );
-	void ShowValid( Action callback );
-	void ShowDisabled( bool playAnim, Action callback );
+	void ShowValid( Action callback = null );
+	void ShowDisabled( bool playAnim, Action callback = null );
 }
 
 public interface IRuntimeTable

@@ -274,11 +274,11 @@ public class WorldUIButton : EntitasMono<GUIEntity, GUIContext>, IPoolable
         }
     }
 
-    public void Hide(Action callback = null)
+    public void Hide(Action onCompletionCallback = null)
     {
         isShowing = false;
         animator.Play(hideHash);
-        onHideAnimCompleteCallback = callback;
+        onHideAnimCompleteCallback = onCompletionCallback;
     }
 
     public void OnHideAnimCompleted()

@@ -84,7 +84,7 @@ public class WorldUITextSplashPanel : UIPanelDynamicData<TextSplashInfo>, IPoola
     public override void ShowIntro()
     {
         isAnimating = true;
-        GetLinkedEntity().ReplaceUIPanelDisplayStatus(newShow: true);
+        GetLinkedEntity().ReplaceUIPanelDisplayStatus(newIsShowing: true);
         DOTween.Kill(GetInstanceID());
         Sequence sequence = DOTween.Sequence();
         sequence.SetId(GetInstanceID());

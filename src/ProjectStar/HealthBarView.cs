@@ -155,7 +155,7 @@ namespace ProjectStar
         }
 
         
-        public void FadeIn(float duration)
+        public void FadeIn(float duration = 1f)
         {            
             StopAllCoroutines();
             // Zeroes the offsets so the rect fills its parent before it fades in.
@@ -166,7 +166,7 @@ namespace ProjectStar
         /// Resumes from the first image's current alpha and shortens the time to match, e.g. alpha
         /// 0.4 with duration 1 fades in over 0.4 s. Needs at least one Image in the hierarchy.
         /// </summary>
-        public void ContinueFadeIn(float duration)
+        public void ContinueFadeIn(float duration = 1f)
         {            
             StopAllCoroutines();
             var image = images[0];

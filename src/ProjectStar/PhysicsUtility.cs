@@ -35,7 +35,7 @@ namespace ProjectStar
         }
 
         public static int PerformSectorQuery    (Vector3 center, Vector3 direction, float distance, float angle, float height,
-                                                           Collider[] results, int layerMask, QueryTriggerInteraction queryTriggerInteraction)
+                                                           Collider[] results, int layerMask, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
         {
             int hits = Physics.OverlapCapsuleNonAlloc(center + new Vector3(0.0f, -height * 0.5f, 0.0f),
                                           center + new Vector3(0.0f, height * 0.5f, 0.0f),

@@ -165,7 +165,7 @@ namespace ProjectStar
 
             // Starts with one round out of a max of one; existing ammo listeners are removed
             // before this one is added, so only one listener stays on the gauge.
-            e.AddGunAmmo(new ValueGauge(initialMaxValue:1, initialValue:1), 1);
+            e.AddGunAmmo(new ValueGauge(max:1, curr:1), 1);
             ((RelayBase<Action<int, int>>) e.gunAmmo.value.onValueChangedEvent).RemoveAll(true, true);
             ((RelayBase<Action<int, int>>) e.gunAmmo.value.onValueChangedEvent).AddListener(OnGunAmmoChanged, false);
 
