@@ -17,7 +17,7 @@ public static class AbilityParameterUtility
                     =   new Dictionary<AbilityParameterCalculationType, HashSet<AbilityParameterType>>
                         {
                             {
-                                AbilityParameterCalculationType.FLAT,
+                                AbilityParameterCalculationType.FLAT_DAMAGE_CALCULATION,
                                 new HashSet<AbilityParameterType>
                                 {
                                     AbilityParameterType.FLAT_DAMAGE,
@@ -30,7 +30,7 @@ public static class AbilityParameterUtility
                             },
                             // start of percentage additive set
                             {
-                                AbilityParameterCalculationType.PERCENTAGE_ADDITIVE,
+                                AbilityParameterCalculationType.PERCENTAGE_DAMAGE_ADDITIVE_CALCULATION,
                                 new HashSet<AbilityParameterType>
                                 {
                                     AbilityParameterType.PERCENTAGE_DAMAGE_ADDITIVE,
@@ -51,7 +51,7 @@ public static class AbilityParameterUtility
                             },
                             // start of percentage multiplicative set
                             {
-                                AbilityParameterCalculationType.PERCENTAGE_MULTIPLICATIVE,
+                                AbilityParameterCalculationType.PERCENTAGE_DAMAGE_MULTIPLICATIVE_CALCULATION,
                                 new HashSet<AbilityParameterType>
                                 {
                                     AbilityParameterType.PERCENTAGE_DAMAGE_MULTIPLICATIVE
@@ -59,7 +59,7 @@ public static class AbilityParameterUtility
                             },
                             // start of crit calc set
                             {
-                                AbilityParameterCalculationType.PERCENTAGE_CRITICAL,
+                                AbilityParameterCalculationType.FINAL_PERCENTAGE_DAMAGE_CALCULATION,
                                 new HashSet<AbilityParameterType>
                                 {
                                     AbilityParameterType.PERCENTAGE_CRIT_CHANCE
@@ -67,7 +67,7 @@ public static class AbilityParameterUtility
                             },
                             // start of other
                             {
-                                AbilityParameterCalculationType.OTHER,
+                                AbilityParameterCalculationType.FLAT_POST_PERCENTAGE_DAMAGE_CALCULATION,
                                 new HashSet<AbilityParameterType>
                                 {
                                     AbilityParameterType.FLAT_BONUS_DAMAGE
@@ -348,7 +348,7 @@ public static class AbilityParameterUtility
     /// </summary>
     static void PercentageMeleeDamageCalc(ref float damage, CombatEvent combatEvent, int val)
     {
-        if(combatEvent.attackEventInfo.attackInfo.eventRangeType != RangeType.CLOSE_RANGE)
+        if(combatEvent.attackEventInfo.attackInfo.eventRangeType != RangeType.MELEE)
         {
             return;
         }

@@ -178,7 +178,7 @@ public class AddShipBlueprintSystem : ReactiveSystem<GameEntity>, IInitializeSys
             {
                 foreach (ShipBlueprintAbility ability in shipBlueprint.itemData.shipBlueprintAbilities)
                 {
-                    if (ability.abilityType == ShipBlueprintAbility.ShipAbilityType.ESSENCE_GATHERING)
+                    if (ability.abilityType == ShipBlueprintAbility.ShipAbilityType.EFFECT_BASED)
                     {
                         playerShipEntity.shipBlueprintEffects.value.abilities.Add(ability);
                     }
@@ -271,7 +271,7 @@ public class AddShipBlueprintSystem : ReactiveSystem<GameEntity>, IInitializeSys
         {
             foreach (ShipBlueprintAbility ability in shipBlueprint.itemData.shipBlueprintAbilities)
             {
-                if (ability.abilityType == ShipBlueprintAbility.ShipAbilityType.ESSENCE_GATHERING)
+                if (ability.abilityType == ShipBlueprintAbility.ShipAbilityType.EFFECT_BASED)
                 {
                     quickCheckShipEntity.shipBlueprintEffects.value.abilities.Add(ability);
                 }

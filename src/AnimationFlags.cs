@@ -20,4 +20,28 @@ public enum AnimationFlags
     CannotTakeDamage = 1 << 9,
     CannotCastSpell = 1 << 10,
     CannotFlinch = 1 << 11,
+    // States that movement code clears when it ends them; bits of their own above the blocks.
+    InWater = 1 << 12,
+    HitStop = 1 << 13,
+    Blocking = 1 << 14,
+    Rolling = 1 << 15,
+    DodgeStun = 1 << 16,
+    Dodge = 1 << 17,
+    Strike = 1 << 18,
+    StrikeStun = 1 << 19,
+    ClassThrow = 1 << 20,
+    EnrageFlash = 1 << 21,
+    Pickup = 1 << 22,
+    Bash = 1 << 23,
+    Block = 1 << 24,
+    Down = 1 << 25,
+
+    // The bits to clear for the entity to be able to act again.
+    CAN_MOVE_MASK = CannotMove,
+    CAN_ATTACK_MASK = CannotAttack,
+    CAN_ROLL_MASK = CannotRoll,
+    CAN_GET_HIT_MASK = CannotGetHit,
+    CAN_GET_KNOCKBACK_MASK = CannotGetKnockback,
+    CAN_TAKE_DAMAGE_MASK = CannotTakeDamage,
+    CAN_CAST_SPELL_MASK = CannotCastSpell,
 }

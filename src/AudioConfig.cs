@@ -87,6 +87,7 @@ public class AudioConfig
     public SoundData puzzleReset;
     public SoundData puzzleTimer;
     public SoundData revive;
+    public SoundData shipCollision;
     public SoundData shipCreaking;
     public SoundData shipDestroyed;
     public SoundData shipDisembark;

@@ -134,6 +134,14 @@ public static class AudioHelper
     }
 
     /// <summary>
+    /// Fades the source to silence over fadeDuration and then stops it.
+    /// </summary>
+    public static void StopAudio(AudioSource source, float fadeDuration = 0.5f)
+    {
+        FadeAudio(source, 0f, fadeDuration, () => source.Stop());
+    }
+
+    /// <summary>
     /// Both tweens share the callback, so it runs twice, once per source.
     /// </summary>
     public static void CrossFadeAudio(AudioSource fadeOut, AudioSource fadeIn, float fadeDuration = 0.5f, DG.Tweening.TweenCallback onCompleteCallback = null, bool waitTillCompleted = false)

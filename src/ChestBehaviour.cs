@@ -4,6 +4,7 @@ using Gardaro;
 using ProjectStar;
 using ProjectStar.Data;
 using UnityEngine;
+using Gardaro.ProjectStar;
 
 /// <summary>
 /// An openable chest; ChestData hands it its settings on enable. Interacting opens it once: the
@@ -27,6 +28,10 @@ public class ChestBehaviour : InteractableBehaviour
     private EquipmentLootTableItem[] itemLoot;
     private bool autoSave;
     private bool isOpened;
+    /// <summary>
+    /// Dispatched once the awarded-item panel closes, or at once when the chest awards no item.
+    /// </summary>
+    public Sigtrap.Relays.Relay onItemPanelComplete = new Sigtrap.Relays.Relay();
     private readonly Dictionary<string, AnimationClip> animationClips = new Dictionary<string, AnimationClip>();
 
     protected override void Link(GameEntity entity)
@@ -161,6 +166,7 @@ public class ChestBehaviour : InteractableBehaviour
     {
         if (itemLoot == null || itemLoot.Length == 0)
         {
+            onItemPanelComplete.Dispatch();
             return;
         }
         int totalWeight = 0;
@@ -178,7 +184,7 @@ public class ChestBehaviour : InteractableBehaviour
                     : dontScaleLootBasedOnLevel ? chestLevel
                     : Mathf.CeilToInt(chestLevel * AddressableSingletonScriptableObject<GameConfig>.Instance.lootDropConfig.ItemDropFromChestMultiplier);
                 Contexts.sharedInstance.game.CreateAddEquipmentCommand(entry.item, level, out int prevLevel, out int newLevel);
-                Contexts.sharedInstance.gUI.ShowEquipmentAwardedUIPanel(entry.item, prevLevel, newLevel, null);
+                Contexts.sharedInstance.gUI.ShowEquipmentAwardedUIPanel(entry.item, prevLevel, newLevel, onItemPanelComplete.Dispatch);
                 return;
             }
         }

@@ -61,7 +61,9 @@ public class ChestID : GenericDatabaseEntry, ILocalizableData
 
     public enum ChestUsage
     {
-        Overworld, Dungeon
+        Overworld, Dungeon,
+        // Last, so the values already stored for Overworld and Dungeon stay as they are.
+        None
     }
 }
 

@@ -73,7 +73,7 @@ public class ChestIDCollectedHandler : IInitializeSystem
     /// </summary>
     bool IsOverworldRegionCompleted(ChestID targetChestID)
     {
-        if (targetChestID.chestUsage != ChestID.ChestUsage.OVERWORLD)
+        if (targetChestID.chestUsage != ChestID.ChestUsage.Overworld)
         {
             return false;
         }
@@ -83,7 +83,7 @@ public class ChestIDCollectedHandler : IInitializeSystem
         foreach(var chestdata in chestDatabase.contentTable)
         {
             ChestID chest = chestdata.Value;
-            if (chest.chestUsage == ChestID.ChestUsage.OVERWORLD && chest.mapRegion == targetChestID.mapRegion
+            if (chest.chestUsage == ChestID.ChestUsage.Overworld && chest.mapRegion == targetChestID.mapRegion
                 && !SaveGameChestID.currSaveFileInstance.ContainsKey(chest))
             {
                 return false;

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
+using Gardaro.ProjectStar;
 
 public class DemoSaveStoneMappingDatabase : AddressableSingletonScriptableObject<DemoSaveStoneMappingDatabase>
 {

@@ -37,7 +37,7 @@ public class DetachReviveBeacon : ReactiveSystem<FrameworkEntity>
     protected override bool Filter(FrameworkEntity entity)
     {
         // Only these three statuses clear beacons, so other transition steps leave them in place.
-        return (entity.sceneChangeStatus.status == SceneChangeStatus.Empty ||
+        return (entity.sceneChangeStatus.status == SceneChangeStatus.None ||
             entity.sceneChangeStatus.status == SceneChangeStatus.TransitIntroEnd ||
             entity.sceneChangeStatus.status == SceneChangeStatus.Loading);
     }

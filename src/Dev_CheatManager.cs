@@ -7,6 +7,7 @@ using ProjectStar.Data;
 using ProjectStar.UI;
 using UnityEngine;
 using Random = UnityEngine.Random;
+using Gardaro.ProjectStar;
 
 /// <summary>
 /// Static developer shortcuts that act directly on the shared Entitas contexts and singletons; each

@@ -93,6 +93,6 @@ public class EndGameSplashPanel : UIPanelDynamicData<EndGameSplashUIInfo>
         catP2.gameObject.SetActive(Contexts.sharedInstance.gameState.isCoOpMode);
         var currGender = SaveGameManager.Instance.currSaveSlot.savedGender;
         // Any gender other than male falls back to the female sprite.
-        catMain.sprite = currGender == CharacterGender.GENDER_MALE ? catMainMale : catMainFemale;
+        catMain.sprite = currGender == CharacterGender.MALE ? catMainMale : catMainFemale;
     }
 }

@@ -144,7 +144,7 @@ public class GameOverPanel : UIPanelFixedData
             if (Contexts.sharedInstance.world.hasSceneController)
             {
                 var currSceneData = Contexts.sharedInstance.world.sceneController.value.sceneData;
-                if (specificGameOverExtraInfo.adviceType == GameOverSpecificAdviceType.DeathBySceneLocation
+                if (specificGameOverExtraInfo.adviceType == GameOverSpecificAdviceType.DeathLocation
                     && specificGameOverExtraInfo.sceneData == currSceneData)
                 {
                     UpdateRandomAdviceFinalEntries(finalEntries, ref totalProbabilityRange, specificGameOverExtraInfo.content, specificGameOverExtraInfo.adviceProbabilty);

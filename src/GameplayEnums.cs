@@ -223,7 +223,11 @@ public enum SceneChangeStatus
     Loading,
     TransitOutroStart,
     TransitOutroEnd,
-    OverworldForceReloadCompleted
+    OverworldForceReloadCompleted,
+    /// <summary>
+    /// No transition under way.
+    /// </summary>
+    None
 }
 
 public enum SceneCommand

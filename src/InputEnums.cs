@@ -20,7 +20,11 @@ public enum InputStateCommand
 public enum InputSystemType
 {
     Touch,
-    Console
+    Console,
+    /// <summary>
+    /// Cabinet builds: the cursor stays shown.
+    /// </summary>
+    Arcade
 }
 
 /// <summary>

@@ -50,7 +50,7 @@ public class InventoryButtonPromptHandler : IExecuteSystem, ICleanupSystem
             }
 
             // Only shown when no other prompt is active; commands still get consumed either way.
-            if (promptHUD.currDisplayedPromptType == PlayerPromptHUD.PlayerPromptType.None)
+            if (promptHUD.currDisplayedPromptType == PlayerPromptHUD.PlayerPromptType.Null)
             {
                 promptHUD.ShowPlayerPrompt(PlayerPromptHUD.PlayerPromptType.Inventory);
             }

@@ -31,7 +31,7 @@ public static class LootDropHelper
             
             SpawnChests(item, pos, level);
         }
-        else if (item.dropType == LootTableItem.DropType.ItemsTable)
+        else if (item.dropType == LootTableItem.DropType.Collectible)
         {
             if (item.useDataFile)
             {

@@ -63,9 +63,9 @@ public class LootTableItem
     public Vector2 scale = Vector2.zero;
 
     [SerializeField] public ChestID chestID;
-    [SerializeField] public ChestData.ChestType chestType = ChestData.ChestType.Chest;
-    [SerializeField] public ChestData.ChestSize chestSize = ChestData.ChestSize.TREASURE_CHEST;
-    [SerializeField] public ChestData.Orientation chestOrientation = ChestData.Orientation.RIGHT;
+    [SerializeField] public ChestData.ChestType chestType = ChestData.ChestType.Normal;
+    [SerializeField] public ChestData.ChestSize chestSize = ChestData.ChestSize.Normal;
+    [SerializeField] public ChestData.Orientation chestOrientation = ChestData.Orientation.Normal;
     [SerializeField] public SoundData chestDropSound;
     [SerializeField] public SoundData chestDropChime;
 

@@ -81,7 +81,7 @@ public class MapInputHandler : ReactiveSystem<GUIEntity>, IInitializeSystem
             {
                 if (guiEntity.hasUIInventoryTabLink)
                 {
-                    if (guiEntity.uIInventoryTabLink.tabBtn.tabLink == Constants.GenericTabTypes.Map)
+                    if (guiEntity.uIInventoryTabLink.tabBtn.tabLink == GenericTabType.Map)
                     {
                         if (isInOverworld)
                         {

@@ -64,7 +64,7 @@ public class MapMarkerWorldScreenEdgeIndicatorHandler : IExecuteSystem {
             mapScreenEdgeView.UpdateArrowAnchorPosition(screenPos);
             mapScreenEdgeView.UpdateArrowRotation(angleDeg);
             
-            ScreenEdgeIndicator.ArrowIndicationState arrowState = isOutOfScreen ? ScreenEdgeIndicator.ArrowIndicationState.ShowEdgeArrow : ScreenEdgeIndicator.ArrowIndicationState.Hidden;
+            ScreenEdgeIndicator.ArrowIndicationState arrowState = isOutOfScreen ? ScreenEdgeIndicator.ArrowIndicationState.OutOfScreen : ScreenEdgeIndicator.ArrowIndicationState.Hidden;
             // A position outside the overworld or on an inactive marker always hides the arrow,
             // even when it is off screen.
             if (!isPositionValid) {

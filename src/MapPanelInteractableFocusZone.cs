@@ -8,7 +8,7 @@ public class MapPanelInteractableFocusZone : MonoBehaviour, IPointerDownHandler,
     {
         // Presses are ignored while another inventory tab than Map is linked.
         if (Contexts.sharedInstance.gUI.hasUIInventoryTabLink &&
-            Contexts.sharedInstance.gUI.uIInventoryTabLink.tabBtn.tabLink != InventoryPanelComponent.TabLink.Map)
+            Contexts.sharedInstance.gUI.uIInventoryTabLink.tabBtn.tabLink != GenericTabType.Map)
         { return; }
 
         if (Contexts.sharedInstance.gUI.hasMapPanel && !Contexts.sharedInstance.gUI.mapPanel.value.inFocus)

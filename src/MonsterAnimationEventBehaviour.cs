@@ -299,7 +299,7 @@ public class MonsterAnimationEventBehaviour : MonoBehaviour
                 newComponent.attackInfo.eventElementalType = GameplayHelper.ConvertFromUnitConfig(component.config.attackElement);
                 // A non-elemental attack puts attackMultiplier in the first Init slot and an
                 // elemental attack puts it in the second. The third slot is always 0.
-                if (component.config.attackElement == AttackElementTypes.NONE)
+                if (component.config.attackElement == Elemental.PHYSICAL)
                 {
                     multiplier.Init(component.config.attackMultiplier, 0, 0);
                 }
@@ -325,7 +325,7 @@ public class MonsterAnimationEventBehaviour : MonoBehaviour
             var stats = gameEntity.combatAgent.value.stats;
             var multiplier = AddressableSingletonScriptableObject<GenericPoolHandler>.Instance.GetObjFromPool<DamageMultiplier>();
             newComponent.attackInfo.eventElementalType = GameplayHelper.ConvertFromUnitConfig(component.config.attackElement);
-            if (component.config.attackElement == AttackElementTypes.NONE)
+            if (component.config.attackElement == Elemental.PHYSICAL)
             {
                 multiplier.Init(component.config.attackMultiplier, 0, 0);
             }

@@ -637,7 +637,7 @@ public class MonsterBehaviour : ExperimentalMonoBehaviour, IEnemyBehaviourConfig
 
     public void SetFacingDirection(Facing direction)
     {
-        if (direction == Facing.DEFAULT)
+        if (direction == Facing.RANDOM)
         {
             // Random.Range with int arguments excludes the upper bound, so Count - 1 leaves out
             // the last of the four entries.

@@ -2,6 +2,7 @@ using DG.Tweening;
 using UnityEngine;
 using Entitas.Unity;
 using System;
+using ProjectStar;
 
 /// <summary>
 /// Runs a death clip as a chain of phases read from its animation events, then fires timed

@@ -51,6 +51,7 @@ public enum GenericTabType
 [Flags]
 public enum MapIconType
 {
+    None = 0,
     Player1 = 1 << 0,
     Player2 = 1 << 1,
     Dungeon = 1 << 2,

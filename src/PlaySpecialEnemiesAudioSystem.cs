@@ -41,8 +41,8 @@ public class PlaySpecialEnemiesAudioSystem : ReactiveSystem<GameEntity>
             Debug.Log($"Enemy with special audio: {e.unitConfig.value} is being agrro-ed, entering combat mode!");
             
             var audioPriority = audioContext.audioPriority;
-            // Above High, the current music is not replaced and nothing is queued.
-            var exceedThreshold = audioPriority.value > AudioPriority.High;
+            // Above Exclusive (quest music), the current music is not replaced and nothing is queued.
+            var exceedThreshold = audioPriority.value > AudioPriority.Exclusive;
             if(exceedThreshold) continue;
             
             var successEnqueued = queue.Add(unitConfig.priority, new EntitySoundData

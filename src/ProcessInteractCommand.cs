@@ -46,7 +46,7 @@ public class ProcessInteractCommand : IExecuteSystem
 					playerEntity.hasInteractCommand &&
 					interactableBehaviour.interactionInputActionID == playerEntity.interactCommand.inputActionID)
 				{
-					if (playerEntity.interactCommand.pressMode == PressMode.Pressed)
+					if (playerEntity.interactCommand.pressMode == PressMode.Regular)
 					{
 						interactable.OnInteractPressed(playerEntity);
 					}

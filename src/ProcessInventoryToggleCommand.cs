@@ -11,6 +11,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.Localization;
 using UnityEngine.ResourceManagement.AsyncOperations;
 using UnityEngine.ResourceManagement.ResourceProviders;
+using Gardaro.ProjectStar;
 
 /// <summary>
 /// Opens and closes the inventory/map panel. Opening pauses play, moves input into the UI state,
@@ -245,7 +246,7 @@ public class ProcessInventoryToggleCommand : IInitializeSystem, IExecuteSystem {
         inventoryPanel.ForceStartPanel(tabType, playerID);
         inventoryPanel.Show();
 
-        if (tabType == GenericTabType.MapOverview) {
+        if (tabType == GenericTabType.Map) {
             Contexts.sharedInstance.gUI.mapIconCanvas.canvas.enabled = false;
             
             inventoryPanel.onPanelShow.AddOnce(() => {
@@ -267,7 +268,7 @@ public class ProcessInventoryToggleCommand : IInitializeSystem, IExecuteSystem {
         inventoryPanel.onPanelShowCompleted.AddOnce(() => {
             SceneManagementHelper.ToggleSceneRootGO(mapUIScene, true);
             
-            if (tabType == GenericTabType.MapOverview) {
+            if (tabType == GenericTabType.Map) {
                 // The map refocuses on players only in the overworld, or when there is no scene
                 // controller.
                 if (!Contexts.sharedInstance.world.hasSceneController || Contexts.sharedInstance.world.sceneController.value == null || Contexts.sharedInstance.world.sceneController.value.sceneData.isOverworld) {

@@ -2,6 +2,7 @@ using UnityEngine;
 using Entitas;
 using System.Collections.Generic;
 using DG.Tweening;
+using Gardaro.ProjectStar;
 
 /// <summary>
 /// Applies pause and unpause commands to time scale and audio, and clears all pausing on teardown.

@@ -27,7 +27,7 @@ public class ProcessShipInteractCommand : IExecuteSystem
             if (e.interactCommand.processed)
                 continue;
 
-            if (e.interactCommand.pressMode == PressMode.Pressed &&
+            if (e.interactCommand.pressMode == PressMode.Regular &&
                 e.interactCommand.inputActionID == 16)
                 context.CreateShipExitEvent(e, e.shipReference.entity);
         }

@@ -5,6 +5,7 @@ using Entitas;
 using Gardaro;
 using Rewired;
 using System;
+using Gardaro.ProjectStar;
 
 /// <summary>
 /// Pauses with a reconnect prompt when a player's controller drops and closes it when all players

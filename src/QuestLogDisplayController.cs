@@ -35,7 +35,7 @@ public class QuestLogDisplayController : MonoBehaviour, IUIInventoryTabLinkListe
 
     public void OnUIInventoryTabLink(GUIEntity entity, UITabBtn value)
     {
-        if (value.tabLink == InventoryPanelComponent.TabLink.Quest)
+        if (value.tabLink == GenericTabType.QuestItem)
         {
             // Reselecting the already confirmed Quest tab does not add another entry.
             if (!value.buttonState.HasFlag(UIButton.ButtonState.ReselectedConfirmed))

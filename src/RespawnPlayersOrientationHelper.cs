@@ -287,7 +287,7 @@ public static class RespawnPlayersOrientationHelper
             bool wasFacingRight = false, wasFacingBack = false;
 
             // if facing dir is specified, spawn at that facing
-            if ((playerID == 0 && nextPortal.P1FacingDir != Facing.NONE) || (playerID == 1 && nextPortal.P2FacingDir != Facing.NONE))
+            if ((playerID == 0 && nextPortal.P1FacingDir != Facing.RANDOM) || (playerID == 1 && nextPortal.P2FacingDir != Facing.RANDOM))
             {
                 SetPlayerSpawnOrientationSpecifiedFacing(playerID, nextPortal, out dir, out wasFacingRight, out wasFacingBack);
             }

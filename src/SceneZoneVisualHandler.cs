@@ -171,7 +171,7 @@ public class SceneZoneVisualHandler : IInitializeSystem, ISystem, IExecuteSystem
 
             // Zone music only changes while nothing above gameplay level priority holds the audio.
             // Listening radius is still updated either way.
-            if (audioContext.audioPriority.value <= (int) AudioPriority.GameplayLevel)
+            if (audioContext.audioPriority.value <= AudioPriority.Normal)
             {
                 BlendAudio(newVisualData, blendDuration);
             }

@@ -35,7 +35,7 @@ public class ShopInteractableBehaviour : InteractableBehaviour, IDialogueSpeaker
 
     protected override WorldUIButton.ButtonIcon GetTriggerableInteractableType()
     {
-        if (upgradePanelType == UpgradePanel.UpgradePanelType.EquipmentUpgrade)
+        if (upgradePanelType == UpgradePanel.UpgradePanelType.Equipment)
         {
             return WorldUIButton.ButtonIcon.EquipmentUpgrade;
         }

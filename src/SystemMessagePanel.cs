@@ -1,5 +1,6 @@
 using Rewired;
 using UnityEngine.Localization;
+using Gardaro.ProjectStar;
 
 /// <summary>
 /// A system message box that pauses the whole game while shown and answers cancel and confirm from

@@ -36,7 +36,8 @@ public class UIButton : Selectable
         Selected = 1 << 1,
         SelectedConfirmed = 1 << 2,
         ReselectedConfirmed = 1 << 3,
-        InteractedByMouse = 1 << 4
+        InteractedByMouse = 1 << 4,
+        SelectedNotConfirmed = 1 << 5
     }
 
     [Header(" [Display Details] ")]

@@ -18,7 +18,7 @@ public class UIGenderSelectionScreen : UIScreen
 	void SelectGender(UIButton btn, int playerIndex)
 	{
 		// Any button other than the male one counts as female.
-		CharacterGender gender = maleGenderBtn == btn ? CharacterGender.Male : CharacterGender.Female;
+		CharacterGender gender = maleGenderBtn == btn ? CharacterGender.MALE : CharacterGender.FEMALE;
 		UpdatePlayerGender(gender);
 
         SaveLoadPanel saveLoadPanel = guiContext.saveLoadPanel.value;

@@ -190,7 +190,7 @@ public class UIMewGameModifierPanel : UIScreen
         // then relinked directly to each other or through it.
         Selectable filteredEntry = confirmationButton.FindSelectableOnUp();
         Selectable filteredExit = confirmationButton.FindSelectableOnDown();
-        bool hasNoSelection = flags == MewGameFlags.NONE;
+        bool hasNoSelection = flags == MewGameFlags.None;
 
         // Exit and Start button down and up buttons are swapped accordingly if no Mew Buttons are selected
         UnityEngine.UI.Navigation navigation = filteredEntry.navigation;

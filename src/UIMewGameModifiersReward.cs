@@ -54,7 +54,7 @@ public class UIMewGameModifiersReward : MonoBehaviour
         }
 
         bool _hasHealthClamp = EquipmentHelper.EquipmentHasHealthClampAbility(itemData, out _);
-        StatsUIDisplay.StatsDisplayType _healthStatsDisplayType = _hasHealthClamp ? StatsUIDisplay.StatsDisplayType.Clamped : StatsUIDisplay.StatsDisplayType.BonusValueDiff;
+        StatsUIDisplay.StatsDisplayType _healthStatsDisplayType = _hasHealthClamp ? StatsUIDisplay.StatsDisplayType.ClampEqual : StatsUIDisplay.StatsDisplayType.BonusValueDiff;
         // With a clamp ability the row shows the clamp value from the out parameter instead of the
         // item's health progression.
         int _healthValue = _hasHealthClamp ? _ : itemData.health.GetStatValue(itemLevel);

@@ -85,7 +85,7 @@ public class UISaveSlotButton : UIButton
                 // A slot that shows saves always stays selectable whatever value is assigned.
                 this.canvasGroup.blocksRaycasts = true;
                 this.canvasGroup.interactable = true;
-                buttonState &= ~ButtonState.disabled;
+                buttonState &= ~ButtonState.Disabled;
             }
         }
     }

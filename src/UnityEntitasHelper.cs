@@ -105,6 +105,49 @@ public static class UnityEntitasHelper
     }
 
     /// <summary>
+    /// Swaps the colliders on targetGO for a copy of source, with its shape, size and trigger
+    /// flag, and returns the copy.
+    /// </summary>
+    public static Collider ReplaceCollider(this GameObject targetGO, Collider source)
+    {
+        foreach (var oldCollider in targetGO.GetComponents<Collider>())
+        {
+            UnityEngine.Object.Destroy(oldCollider);
+        }
+
+        Collider copy;
+        switch (source)
+        {
+            case BoxCollider box:
+                var newBox = targetGO.AddComponent<BoxCollider>();
+                newBox.center = box.center;
+                newBox.size = box.size;
+                copy = newBox;
+                break;
+            case SphereCollider sphere:
+                var newSphere = targetGO.AddComponent<SphereCollider>();
+                newSphere.center = sphere.center;
+                newSphere.radius = sphere.radius;
+                copy = newSphere;
+                break;
+            case CapsuleCollider capsule:
+                var newCapsule = targetGO.AddComponent<CapsuleCollider>();
+                newCapsule.center = capsule.center;
+                newCapsule.radius = capsule.radius;
+                newCapsule.height = capsule.height;
+                newCapsule.direction = capsule.direction;
+                copy = newCapsule;
+                break;
+            default:
+                copy = (Collider)targetGO.AddComponent(source.GetType());
+                break;
+        }
+
+        copy.isTrigger = source.isTrigger;
+        return copy;
+    }
+
+    /// <summary>
     /// Marks an entity `d` if that entity `d` is linked to this GameObject and this GameObject's entity link is
     /// either a <see cref="GameEntity"/> or a <see cref="WorldEntity"/>. All children shall be marked for destroy safely as well.
     /// </summary>

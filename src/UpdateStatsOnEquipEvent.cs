@@ -46,7 +46,7 @@ public class UpdateStatsOnEquipEvent : ReactiveSystem<GameEntity>
                 {
                     foreach (var ability in equipment.GetAbilities())
                     {
-                        if (ability.ability.abilityType == EquipmentAbility.AbilityType.PASSIVE)
+                        if (ability.ability.abilityType == EquipmentAbility.AbilityType.EFFECT_BASED)
                         {
                             (ownerEntity).equipmentEffects.value.abilities.Add(ability.ability);
                         }
@@ -57,7 +57,7 @@ public class UpdateStatsOnEquipEvent : ReactiveSystem<GameEntity>
                 {
                     foreach (var ability in trinket.GetAbilities())
                     {
-                        if (ability.ability.abilityType == EquipmentAbility.AbilityType.PASSIVE)
+                        if (ability.ability.abilityType == EquipmentAbility.AbilityType.EFFECT_BASED)
                         {
                             (ownerEntity).equipmentEffects.value.abilities.Add(ability.ability);
                         }

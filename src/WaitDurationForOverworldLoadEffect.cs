@@ -1,4 +1,5 @@
 using System;
+using Gardaro.ProjectStar;
 
 /// <summary>
 /// Pauses the game for a fixed number of frames while entering an overworld scene, then unpauses

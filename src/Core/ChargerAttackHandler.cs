@@ -94,7 +94,7 @@ namespace Core
             // the second argument.
             var damageMultiplier = GenericPoolHandler.Instance.GetObjFromPool<DamageMultiplier>();
             attackEventInfo.attackInfo.eventElementalType = attackCommand.config.attackElement.ConvertFromUnitConfig();
-            if (attackCommand.config.attackElement == Constants.UnitConfiguration.AttackElement.NEUTRAL)
+            if (attackCommand.config.attackElement == Elemental.PHYSICAL)
             {
                 damageMultiplier.Init(attackCommand.config.attackMultiplier);
             }

@@ -58,7 +58,7 @@ namespace ProjectStar
             img.DOFade(1f, 0.3f).SetUpdate(true);
 
             // Ids other than 0 all get the Player2 icon.
-            iconButton.SetIcon(playerID == 0 ? WorldUIButton.ButtonIcon.Player1 : WorldUIButton.ButtonIcon.Player2);
+            iconButton.SetIcon(playerID == 0 ? WorldUIButton.ButtonIcon.Player1Indicator : WorldUIButton.ButtonIcon.Player2Indicator);
 
             var hpUI = gUIContext.CreateGenericWorldUIElement(canvas, playerEntity, iconButton);
             hpUI.isPlayerIndicator = true;

@@ -45,11 +45,10 @@ namespace ProjectStar
 				// below reject them.
 				switch (attack.type)
 				{
-					case AttackConditions.Distance:
+					case AttackConditions.DistanceToTarget:
 						conditionsMet = CalcDistance(attack.op, attack.distance, aiEntity);
 						break;
-					case AttackConditions.SightDistance:
-					case AttackConditions.SightAngle:
+					case AttackConditions.WithinSight:
 						conditionsMet = CalcSight(attack.op, attack.angle, aiEntity);
 						break;
 				}

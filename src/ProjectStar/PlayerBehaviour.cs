@@ -199,7 +199,7 @@ namespace ProjectStar
             e.AddTeleportCallback(new Relay());
             
             // Any playerID other than 0 gets the player-2 map icon.
-            MapIconType mapIconType = playerID == 0 ? MapIconType.PLAYER_1 : MapIconType.PLAYER_2;
+            MapIconType mapIconType = playerID == 0 ? MapIconType.Player1 : MapIconType.Player2;
             e.AddMapIconDisplayLink(mapIconType, e);
 
             var playerAdded = Contexts.sharedInstance.game.CreateEntity();

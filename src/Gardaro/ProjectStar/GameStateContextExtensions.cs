@@ -2,7 +2,7 @@ namespace Gardaro.ProjectStar
 {
     public static class GameStateContextExtensions
     {
-        public static void CreatePauseCommand(this GameStateContext context, PauseFlags flags)
+        public static void CreatePauseCommand(this GameStateContext context, PauseFlags flags = PauseFlags.Full)
         {
             context.CreateEntity().AddPauseCommand(PauseCommand.Pause, flags);
         }

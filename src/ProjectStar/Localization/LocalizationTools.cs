@@ -152,7 +152,15 @@ namespace ProjectStar.Localization {
       return assetTable.GetAssetAsync<TAsset>(entry).Result;
     }
 
-    public static string TranslateOrDefault(string term, string content) {
+    /// <summary>
+    /// The text with its first letter in upper case, for names that the culture writes in lower
+    /// case (e.g. "español" gives "Español").
+    /// </summary>
+    public static string ToUpperFirst(this string text) {
+      return string.IsNullOrEmpty(text) ? text : char.ToUpper(text[0]) + text.Substring(1);
+    }
+
+    public static string TranslateOrDefault(this string term, string content) {
       //English is project language so if term is not representative, override with already existing content
       if(String.IsNullOrEmpty(term)) {
         return content;
