@@ -5,6 +5,7 @@ using Gardaro.ProjectStar;
 using ProjectStar;
 using ProjectStar.Data;
 using UnityEngine;
+using Gardaro.ProjectStar;
 
 /// <summary>
 /// An openable chest; ChestData hands it its settings on enable. Interacting opens it once: the
@@ -33,6 +34,10 @@ public class ChestBehaviour : InteractableBehaviour
     private EquipmentLootTableItem[] itemLoot;
     private bool autoSave;
     private bool isOpened;
+    /// <summary>
+    /// Dispatched once the awarded-item panel closes, or at once when the chest awards no item.
+    /// </summary>
+    public Sigtrap.Relays.Relay onItemPanelComplete = new Sigtrap.Relays.Relay();
     private readonly Dictionary<string, AnimationClip> animationClips = new Dictionary<string, AnimationClip>();
 
     protected override void Link(GameEntity entity)

@@ -8,6 +8,7 @@ using ProjectStar.UI;
 using UnityEngine;
 using Gardaro.ProjectStar;
 using Random = UnityEngine.Random;
+using Gardaro.ProjectStar;
 
 /// <summary>
 /// Static developer shortcuts that act directly on the shared Entitas contexts and singletons; each
