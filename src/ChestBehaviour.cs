@@ -34,10 +34,6 @@ public class ChestBehaviour : InteractableBehaviour
     private EquipmentLootTableItem[] itemLoot;
     private bool autoSave;
     private bool isOpened;
-    /// <summary>
-    /// Dispatched once the awarded-item panel closes, or at once when the chest awards no item.
-    /// </summary>
-    public Sigtrap.Relays.Relay onItemPanelComplete = new Sigtrap.Relays.Relay();
     private readonly Dictionary<string, AnimationClip> animationClips = new Dictionary<string, AnimationClip>();
 
     protected override void Link(GameEntity entity)
