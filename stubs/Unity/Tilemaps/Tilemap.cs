@@ -20,6 +20,13 @@ namespace UnityEngine
         public Vector3 cellSize = Vector3.one;
         public Vector3 GetCellCenterWorld(Vector3Int position)
             => transform.TransformPoint(Vector3.Scale(new Vector3(position.x + 0.5f, position.y + 0.5f, position.z), cellSize));
+
+        /// <summary>The cell that holds the world position.</summary>
+        public Vector3Int WorldToCell(Vector3 worldPosition)
+        {
+            var local = transform.InverseTransformPoint(worldPosition);
+            return new Vector3Int(Mathf.FloorToInt(local.x / cellSize.x), Mathf.FloorToInt(local.y / cellSize.y), Mathf.FloorToInt(local.z / cellSize.z));
+        }
     }
 
     public class Grid : GridLayout { }

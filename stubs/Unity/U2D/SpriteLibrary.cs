@@ -36,14 +36,29 @@ namespace UnityEngine.U2D.Animation
     {
         public SpriteLibraryAsset spriteLibraryAsset;
         public Sprite GetSprite(string category, string label) => spriteLibraryAsset == null ? null : spriteLibraryAsset.GetSprite(category, label);
+
+        /// <summary>Has every resolver under it take its sprite from this library again.</summary>
+        public void RefreshSpriteResolvers()
+        {
+            foreach (var resolver in GetComponentsInChildren<SpriteResolver>(true)) resolver.Resolve();
+        }
     }
 
     /// <summary>Puts the sprite its library holds under the category and label on the SpriteRenderer beside it.</summary>
     public class SpriteResolver : Behaviour
     {
+        string category, label;
+
         public bool SetCategoryAndLabel(string category, string label)
         {
-            var library = GetComponentInParent<SpriteLibrary>();
+            this.category = category;
+            this.label = label;
+            return Resolve();
+        }
+
+        internal bool Resolve()
+        {
+            var library = GetComponentInParent<SpriteLibrary>(true);
             var sprite = library == null ? null : library.GetSprite(category, label);
             var renderer = GetComponent<SpriteRenderer>();
             if (sprite == null || renderer == null) return false;
