@@ -1,4 +1,4 @@
-// Stand-in for DOTween's easing (DG.Tweening.Ease, Core.Easing.EaseManager): the standard easing equations.
+// Stand-in for DOTween's easing (DG.Tweening.Ease, EaseFunction, Core.Easing.EaseManager): the standard easing equations.
 using System;
 
 namespace DG.Tweening
@@ -17,6 +17,9 @@ namespace DG.Tweening
         InBack, OutBack, InOutBack,
         InBounce, OutBounce, InOutBounce,
     }
+
+    // A custom ease: eased progress at time of duration (overshootOrAmplitude and period as the Back and Elastic eases use them).
+    public delegate float EaseFunction(float time, float duration, float overshootOrAmplitude, float period);
 }
 
 namespace DG.Tweening.Core.Easing
@@ -28,8 +31,9 @@ namespace DG.Tweening.Core.Easing
         const float Overshoot = 1.70158f, Amplitude = 1, Period = 0.3f;
 
         // Eased progress (0 at the start, 1 at the end; Back and Elastic overshoot) for time in [0, duration].
-        public static float Evaluate(Ease ease, float time, float duration)
+        public static float Evaluate(Ease ease, EaseFunction customEase, float time, float duration)
         {
+            if (customEase != null) return customEase(time, duration, Overshoot, Period);
             if (duration <= 0) return 1;
             float t = time / duration, s = Overshoot;
             switch (ease)

@@ -23,6 +23,7 @@ namespace DG.Tweening
         internal int loops = 1;
         internal LoopType loopType;
         internal Ease ease = Ease.Unset;
+        internal EaseFunction customEase;
         internal UpdateType updateType;
         internal bool isIndependentUpdate, autoKill = true, isPlaying = true, active = true;
         internal bool isSpeedBased, isRelative;
@@ -44,7 +45,7 @@ namespace DG.Tweening
         internal float EasedProgress(float pos, int loop)
         {
             if (loopType == LoopType.Yoyo && loop % 2 == 1) pos = duration - pos;
-            return EaseManager.Evaluate(ease, pos, duration);
+            return EaseManager.Evaluate(ease, customEase, pos, duration);
         }
 
         // Advances by dt seconds, delay first.
@@ -149,7 +150,7 @@ namespace DG.Tweening
             }
             if (backward) pos = duration - pos;
             // A sequence's own ease (linear when unset) bends its timeline.
-            if (ease != Ease.Unset) pos = Math.Clamp(duration * EaseManager.Evaluate(ease, pos, duration), 0, duration);
+            if (ease != Ease.Unset || customEase != null) pos = Math.Clamp(duration * EaseManager.Evaluate(ease, customEase, pos, duration), 0, duration);
             Run(pos, forward && !backward);
         }
 

@@ -26,6 +26,13 @@ namespace DG.Tweening
         {
             if (t == null) return t;
             t.ease = ease;
+            t.customEase = null;
+            return t;
+        }
+
+        public static T SetEase<T>(this T t, EaseFunction customEase) where T : Tween
+        {
+            if (t != null) t.customEase = customEase;
             return t;
         }
 
@@ -43,6 +50,21 @@ namespace DG.Tweening
         public static T OnUpdate<T>(this T t, TweenCallback action) where T : Tween { if (t != null) t.onUpdate = action; return t; }
         public static T OnComplete<T>(this T t, TweenCallback action) where T : Tween { if (t != null) t.onComplete = action; return t; }
         public static T OnKill<T>(this T t, TweenCallback action) where T : Tween { if (t != null) t.onKill = action; return t; }
+
+        // Each step adds its change to the target's current colour instead of setting it, so tweens on one target add together.
+        public static TweenerCore<Color, Color, ColorOptions> Blendable(this TweenerCore<Color, Color, ColorOptions> t)
+        {
+            if (t == null) return t;
+            var getter = t.getter;
+            var setter = t.setter;
+            Color? last = null;
+            t.setter = x =>
+            {
+                setter(getter() + (x - (last ?? t.startValue)));
+                last = x;
+            };
+            return t;
+        }
 
         public static TweenerCore<Color, Color, ColorOptions> SetOptions(this TweenerCore<Color, Color, ColorOptions> t, bool alphaOnly)
         {

@@ -52,5 +52,18 @@ namespace ProjectStar.Tests.Plugins
             Assert.Equal(stoppedAt, w);
             Assert.False(DOTween.IsTweening("stopped"));
         }
+
+        [Fact]
+        public void BlendableColorTweenKeepsChangesMadeByOthersMidway()
+        {
+            var c = Color.black;
+            DOTween.To(() => c, x => c = x, new Color(0.5f, 0, 0, 1), 0.1f).Blendable();
+
+            RunFrames(2);
+            c.g += 0.25f;
+            RunFrames(10);
+            Assert.Equal(0.5f, c.r, 4);
+            Assert.Equal(0.25f, c.g, 4);
+        }
     }
 }
