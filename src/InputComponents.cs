@@ -11,7 +11,6 @@ using Rewired;
 
 
  using ProjectStar;
-using Rewired.Utils;
 
 
 [Input]

@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using BehaviorDesigner.Runtime.Tasks.Unity.UnityInput;
-using BehaviorDesigner.Runtime.Tasks.Unity.UnityMaterial;
 using DG.Tweening;
 using ProjectStar;
 using Sigtrap.Relays;

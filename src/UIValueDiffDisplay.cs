@@ -1,5 +1,4 @@
 using DG.Tweening;
-using DG.Tweening.Plugins.Core.PathCore;
 using Sigtrap.Relays;
 using TMPro;
 using UnityEngine;
