@@ -1,13 +1,14 @@
 using System;
 using System.Collections.Generic;
-using BehaviorDesigner.Runtime.Tasks.Unity.MyUnity;
 using Entitas;
 using Gardaro;
 using ProjectStar;
 using ProjectStar.Data;
 using ProjectStar.UI;
 using UnityEngine;
+using Gardaro.ProjectStar;
 using Random = UnityEngine.Random;
+using Gardaro.ProjectStar;
 
 /// <summary>
 /// Static developer shortcuts that act directly on the shared Entitas contexts and singletons; each
@@ -85,7 +86,7 @@ public class Dev_CheatManager
 
             // Only entries with no existing equipment entity are added, so repeated calls do not
             // stack copies.
-            GameEntity alreadyEquippedItem = Contexts.sharedInstance.game.GetEquipment(equipmentItemData.Guid);
+            Equipment alreadyEquippedItem = Contexts.sharedInstance.game.GetEquipment(equipmentItemData.Guid);
 
             // if absent, create.
             if (alreadyEquippedItem == null)

@@ -7,6 +7,8 @@ using ProjectStar;
 //     the code is regenerated.
 // </auto-generated>
 //------------------------------------------------------------------------------
+using ProjectStar;
+
 public sealed class GameContext : Entitas.Context<GameEntity> {
 
     public GameContext()

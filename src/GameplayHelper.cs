@@ -5,11 +5,13 @@ using DG.Tweening;
 using Gardaro;
 using Rewired;
 using UnityEngine;
+using Gardaro.ProjectStar;
+using ProjectStar;
 using Tween = PrimeTween.Tween;
 
 public static class GameplayHelper
 {
-    public static void SetTimeScale(float timeScale)
+    public static void SetTimeScale(float timeScale = 1f)
     {
         Time.timeScale = timeScale;
     }
@@ -774,7 +776,7 @@ public static class GameplayHelper
         );
     }
 
-    public static ElementalType ConvertFromUnitConfig(Elemental configType)
+    public static ElementalType ConvertFromUnitConfig(this Elemental configType)
     {
         ElementalType type = ElementalType.None;
         switch (configType)

@@ -1,5 +1,6 @@
 using DG.Tweening;
 using UnityEngine;
+using ProjectStar;
 
 public static class LootDropHelper
 {
@@ -31,7 +32,7 @@ public static class LootDropHelper
             
             SpawnChests(item, pos, level);
         }
-        else if (item.dropType == LootTableItem.DropType.ItemsTable)
+        else if (item.dropType == LootTableItem.DropType.Collectible)
         {
             if (item.useDataFile)
             {

@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using Rewired;
 using Entitas.Unity;
-using DesperateDevs.Extensions;
 using UnityEngine.AI;
 using UnityEngine.Rendering;
 using ProjectStar;
@@ -209,7 +208,7 @@ public class PlayerCastSpellAnimatorStateBehaviour : PlayerAttackAnimatorStateBe
             distance *= AddressableSingletonScriptableObject<GameConfig>.Instance.player.spellChargeRunningDistanceMultiplier;
         else
             distance *= AddressableSingletonScriptableObject<GameConfig>.Instance.player.spellChargeStandingDistanceMultiplier;
-        e.ReplacePositionTween(position, position + direction * distance, chargeConfig.duration, chargeConfig.ease);
+        e.ReplacePositionTween(position, position + direction * distance, chargeConfig.duration, chargeConfig.ease, 0, 0, false, null);
     }
 
     public override void OnStateExit(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)

@@ -4,8 +4,8 @@ using UnityEngine;
 using Entitas;
 using Gardaro;
 using Rewired;
-using Rewired.UI.ControlMapper;
 using System;
+using Gardaro.ProjectStar;
 
 /// <summary>
 /// Pauses with a reconnect prompt when a player's controller drops and closes it when all players

@@ -35,7 +35,7 @@ public class QuestLogDisplayController : MonoBehaviour, IUIInventoryTabLinkListe
 
     public void OnUIInventoryTabLink(GUIEntity entity, UITabBtn value)
     {
-        if (value.tabLink == InventoryPanelComponent.TabLink.Quest)
+        if (value.tabLink == GenericTabType.QuestItem)
         {
             // Reselecting the already confirmed Quest tab does not add another entry.
             if (!value.buttonState.HasFlag(UIButton.ButtonState.ReselectedConfirmed))
@@ -60,7 +60,7 @@ public class QuestLogDisplayController : MonoBehaviour, IUIInventoryTabLinkListe
         SaveGameKeyData savedKeyData = SingletonMonoBehaviour<SaveGameManager>.Instance.currSaveSlot.savedKeyData;
 
 
-        List<QuestLogData> setQuestLogDatas = QuestLogDataPriorityTable.GetPrioritizedEntries();
+        IEnumerable<QuestLogData> setQuestLogDatas = QuestLogDataPriorityTable.GetPrioritizedEntries();
         
         foreach(QuestLogData questLogData in setQuestLogDatas)
         {

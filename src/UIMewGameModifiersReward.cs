@@ -32,7 +32,7 @@ public class UIMewGameModifiersReward : MonoBehaviour
         equipmentName.text = equipmentItemData.itemNameTerm.TranslateOrDefault(equipmentItemData.itemName);
 
         int _;
-        Tuple<string, string> _equipmentDescriptions = equipmentItemData.GetDescription(rewardLevel, out _);
+        var _equipmentDescriptions = equipmentItemData.GetDescription(rewardLevel, out _);
         equipmentPassiveDescription.text = equipmentItemData.itemDescriptionTerm.TranslateOrDefault(_equipmentDescriptions.Item2);
 
         UpdateEquipmentStatsBonus(equipmentItemData, rewardLevel);
@@ -54,7 +54,7 @@ public class UIMewGameModifiersReward : MonoBehaviour
         }
 
         bool _hasHealthClamp = EquipmentHelper.EquipmentHasHealthClampAbility(itemData, out _);
-        StatsUIDisplay.StatsDisplayType _healthStatsDisplayType = _hasHealthClamp ? StatsUIDisplay.StatsDisplayType.Clamped : StatsUIDisplay.StatsDisplayType.BonusValueDiff;
+        StatsUIDisplay.StatsDisplayType _healthStatsDisplayType = _hasHealthClamp ? StatsUIDisplay.StatsDisplayType.ClampEqual : StatsUIDisplay.StatsDisplayType.BonusValueDiff;
         // With a clamp ability the row shows the clamp value from the out parameter instead of the
         // item's health progression.
         int _healthValue = _hasHealthClamp ? _ : itemData.health.GetStatValue(itemLevel);

@@ -6,15 +6,9 @@ using Entitas;
 using UnityEngine.U2D.Animation;
 using Entitas.Unity;
 using System;
-using Rewired.UI.ControlMapper;
 using Rewired;
-using UnityEngine.UIElements;
 using ProjectStar.Data;
-using Pathfinding.ECS;
 using Cinemachine;
-using UnityEngine.Timeline;
-using Unity.Collections;
-using UnityEngine.Profiling;
 using ProjectStar.Haptics;
 
 namespace ProjectStar {

@@ -165,7 +165,7 @@ namespace ProjectStar
 
             // Starts with one round out of a max of one; existing ammo listeners are removed
             // before this one is added, so only one listener stays on the gauge.
-            e.AddGunAmmo(new ValueGauge(initialMaxValue:1, initialValue:1), 1);
+            e.AddGunAmmo(new ValueGauge(max:1, curr:1), 1);
             ((RelayBase<Action<int, int>>) e.gunAmmo.value.onValueChangedEvent).RemoveAll(true, true);
             ((RelayBase<Action<int, int>>) e.gunAmmo.value.onValueChangedEvent).AddListener(OnGunAmmoChanged, false);
 
@@ -199,7 +199,7 @@ namespace ProjectStar
             e.AddTeleportCallback(new Relay());
             
             // Any playerID other than 0 gets the player-2 map icon.
-            MapIconType mapIconType = playerID == 0 ? MapIconType.PLAYER_1 : MapIconType.PLAYER_2;
+            MapIconType mapIconType = playerID == 0 ? MapIconType.Player1 : MapIconType.Player2;
             e.AddMapIconDisplayLink(mapIconType, e);
 
             var playerAdded = Contexts.sharedInstance.game.CreateEntity();
