@@ -111,8 +111,8 @@ public static class AbilityParameterUtility
 
         #region OTHER
 
-        // Reuses FlatDamageCalc, so the value is added whatever the event type. The category is
-        // OTHER rather than FLAT.
+        // Reuses FlatDamageCalc, so the value is added whatever the event type. It is added after
+        // the percentages, not with the flat damage.
         damageDictionary.Add(AbilityParameterType.FLAT_BONUS_DAMAGE, FlatDamageCalc);
 
         #endregion
