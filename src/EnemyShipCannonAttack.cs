@@ -62,8 +62,8 @@ public class EnemyShipCannonAttack
             AIEntity aiEntity = Contexts.sharedInstance.aI.GetEntityWithGameEntity(entity);
             if (aiEntity != null)
             {
-                AttackConfigBase attack = aiEntity.selectedMainAttack.value;
-                AttackStateBase state = Contexts.sharedInstance.aI.GetAttackState(entity, attack);
+                EnemyMainAttack attack = aiEntity.selectedMainAttack.value;
+                AIEntity state = Contexts.sharedInstance.aI.GetAttackState(entity, attack);
                 // The cooldown starts only after the shot, so the tell's length is not part of the
                 // cooldown.
                 state.ReplaceCooldown(attack.cooldown);
