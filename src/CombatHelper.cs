@@ -447,7 +447,7 @@ public static class CombatHelper
     /// Fixed-value heal: the flags bypass multipliers, and the amount is attached to the created
     /// combat entity.
     /// </summary>
-    public static CombatEntity CombatSelfHeal(GameEntity entity, int healAmount)
+    public static CombatEntity CombatSelfHeal(this GameEntity entity, int healAmount)
     {
         if (!entity.hasCombatAgent)
         {

@@ -1,6 +1,6 @@
 public static class ConfigHelper {
     // Should either be the nakedMeleeWeapon or a weapon that has its WeaponConfig set explicitly.
-    public static WeaponConfig GetWeaponConfig(GameEntity weaponOwnerEntity) {
+    public static WeaponConfig GetWeaponConfig(this GameEntity weaponOwnerEntity) {
         // Leaves weapon null when no weapon is active, which falls through to the naked melee
         // config.
         weaponOwnerEntity.equippedItems.value.GetActiveWeapon(out var weapon);
@@ -12,7 +12,7 @@ public static class ConfigHelper {
         }
     }
 
-    public static WeaponAttacks.SwingConfig GetGunSpecialAmmoAttack(GameEntity weaponOwnerEntity) {
+    public static WeaponAttacks.SwingConfig GetGunSpecialAmmoAttack(this GameEntity weaponOwnerEntity) {
         var weaponConfig = ConfigHelper.GetWeaponConfig(weaponOwnerEntity);
         if (weaponConfig == null) {
             // Weapon config not present, no special ammo attack.
@@ -21,7 +21,7 @@ public static class ConfigHelper {
         return weaponConfig.attacks.specialGunAmmoAttack;
     }
 
-    public static WeaponAttacks.SwingConfig GetWeaponSwingConfig(GameEntity weaponOwnerEntity, SwingCode weaponSwingCode) {
+    public static WeaponAttacks.SwingConfig GetWeaponSwingConfig(this GameEntity weaponOwnerEntity, SwingCode weaponSwingCode) {
         var weaponConfig = ConfigHelper.GetWeaponConfig(weaponOwnerEntity);
         if (weaponConfig == null) {
             // Weapon config not present, can't attack.

@@ -42,7 +42,7 @@ public static class EquipmentHelper
         return hasHealthClampAbility;
     }
     
-    public static void ValidateAwardedEquipmentItemLevel(EquipmentItemData targetItem, int awardedItemLevel, out int prevLevel, out int newLevel)
+    public static void ValidateAwardedEquipmentItemLevel(this EquipmentItemData targetItem, int awardedItemLevel, out int prevLevel, out int newLevel)
     {
         prevLevel = 0;
         newLevel = awardedItemLevel;
@@ -399,7 +399,7 @@ public static class EquipmentHelper
     /// Equip the player with starting equipment when new to game.
     /// </summary>
     /// <param name="player"></param>
-    public static void EquipPlayerStartEquipment(GameEntity player, bool includeSpells = true)
+    public static void EquipPlayerStartEquipment(this GameEntity player, bool includeSpells = true)
     {
         if (!Contexts.sharedInstance.game.hasUnlockedEquipmentList) return;
         //Unquip all items except unarmed

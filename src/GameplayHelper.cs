@@ -774,7 +774,7 @@ public static class GameplayHelper
         );
     }
 
-    public static ElementalType ConvertFromUnitConfig(Elemental configType)
+    public static ElementalType ConvertFromUnitConfig(this Elemental configType)
     {
         ElementalType type = ElementalType.None;
         switch (configType)

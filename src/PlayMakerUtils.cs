@@ -36,7 +36,7 @@
     /// Only manually updated FSMs get the flag; the others already update through their normal
     /// loop.
     /// </summary>
-    public static void UpdateFsmThisFrame(Fsm fsm) {
+    public static void UpdateFsmThisFrame(this Fsm fsm) {
       if (fsm.GameObject.GetSpecificEntity(out GameEntity entity)) {
         if (fsm.ManualUpdate) {
           entity.isQuestFsmUpdateThisFrame = true;

@@ -15,7 +15,7 @@ using Main = ProjectStar.Main;
 
 public static class SceneManagementHelper
 {
-    public static bool IsSceneLoaded(SceneData sceneData)
+    public static bool IsSceneLoaded(this SceneData sceneData)
     {
         // A scene counts only if it is both valid and fully loaded. A scene still loading gives
         // false.
@@ -88,7 +88,7 @@ public static class SceneManagementHelper
         }
     }
 
-    public static void LoadSceneAdditive(SceneData sceneData,
+    public static void LoadSceneAdditive(this SceneData sceneData,
                                          List<LoadOpInfo> operations,
                                          Action completionCallback)
     {
@@ -120,7 +120,7 @@ public static class SceneManagementHelper
         }
     }
 
-    public static void UnloadScene(SceneData           sceneData,
+    public static void UnloadScene(this SceneData           sceneData,
                                    List<LoadOpInfo>    operations,
                                    Action              completionCallback)
     {
@@ -153,7 +153,7 @@ public static class SceneManagementHelper
         }
     }
 
-    public static void ResetScene(SceneData sceneData,
+    public static void ResetScene(this SceneData sceneData,
                                   List<LoadOpInfo> operations)
     {
         var targetSceneName = sceneData.GetSceneName();

@@ -742,7 +742,7 @@ public static class UIContextExtensions
     /// Adds a colour attribute after the first quoted value of each sprite tag found in the text;
     /// only the first occurrence of each tag is coloured.
     /// </summary>
-    public static string InsertSpriteSheetStatsIconColor(string inputText)
+    public static string InsertSpriteSheetStatsIconColor(this string inputText)
     {
         
         var statsIcons = GameConfig.Instance.UIInfoConfig.statsIconSpriteInfoTable;

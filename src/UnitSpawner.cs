@@ -319,7 +319,7 @@ public struct SpawnData {
 }
 
 public static class UnitSpawnerExtension {
-    public static GameObject SpawnUnit(SpawnData spawnData,
+    public static GameObject SpawnUnit(this SpawnData spawnData,
         float _fadeDuration = 0.5f,
         bool isTriggerSpawn = false
     ) {

@@ -109,7 +109,7 @@ public static class UnityEntitasHelper
     /// either a <see cref="GameEntity"/> or a <see cref="WorldEntity"/>. All children shall be marked for destroy safely as well.
     /// </summary>
     /// <param name="targetGO"></param>
-    public static void MarkEntityDestroy(GameObject targetGO)
+    public static void MarkEntityDestroy(this GameObject targetGO)
     {
         if (targetGO.GetEntityLink() == null)
         {

@@ -65,7 +65,7 @@ namespace Core
                     if (sourceEntity.hasAdvancedStatModifiers)
                         modelMultiplier *= sourceEntity.advancedStatModifiers.value.GetStatAsMultiplier(AdvancedStatType.MODEL_SIZE_PERCENTAGE_ADJUSTMENT);
 
-                    hits = hitboxConfig.PerformHitboxQuery(entity.transform.value.position, srcDir, results, (int) attackEventInfo.attackLayerMask, QueryTriggerInteraction.Collide, modelMultiplier);
+                    hits = ProjectStar.HitboxConfig.PerformHitboxQuery(hitboxConfig, entity.transform.value.position, srcDir, results, (int) attackEventInfo.attackLayerMask, QueryTriggerInteraction.Collide, modelMultiplier);
                     
                     // Written back so the later effect processing sees the hit count.
                     attackEventInfo.targetsHit = hits;

@@ -145,7 +145,7 @@ namespace Gardaro.ProjectStar
         /// Ids take the form "stone-scene" and are split at the first '-'. For example, "abc-12"
         /// gives "abc", and an id with no '-' gives an empty string.
         /// </summary>
-        public static string GetStoneIdWithoutScene(string fullId)
+        public static string GetStoneIdWithoutScene(this string fullId)
         {
             int indexOf = fullId.IndexOf('-');
             if (indexOf >= 0)
@@ -159,7 +159,7 @@ namespace Gardaro.ProjectStar
         /// Everything after the first '-' is returned, so "a-b-c" gives "b-c"; an id with no '-'
         /// gives an empty string.
         /// </summary>
-        public static string GetStoneSceneId(string fullId)
+        public static string GetStoneSceneId(this string fullId)
         {
             int indexOf = fullId.IndexOf('-');
             if (indexOf >= 0)
@@ -409,7 +409,7 @@ namespace Gardaro.ProjectStar
             save.SaveToFile(savePath, true);
         }
 
-        public static void AllowNewGamePlusConversion(string savePath)
+        public static void AllowNewGamePlusConversion(this string savePath)
         {
             SaveGameData save = SaveGameManager.LoadFromFile(savePath);
             Debug.Log($"Converting save path {savePath} to allow for NG+ conversion, saveData is {save}");

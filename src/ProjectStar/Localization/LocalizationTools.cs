@@ -152,7 +152,7 @@ namespace ProjectStar.Localization {
       return assetTable.GetAssetAsync<TAsset>(entry).Result;
     }
 
-    public static string TranslateOrDefault(string term, string content = "") {
+    public static string TranslateOrDefault(this string term, string content = "") {
       //English is project language so if term is not representative, override with already existing content
       if(String.IsNullOrEmpty(term)) {
         return content;
