@@ -6,7 +6,9 @@ using ProjectStar;
 using ProjectStar.Data;
 using ProjectStar.UI;
 using UnityEngine;
+using Gardaro.ProjectStar;
 using Random = UnityEngine.Random;
+using Gardaro.ProjectStar;
 
 /// <summary>
 /// Static developer shortcuts that act directly on the shared Entitas contexts and singletons; each

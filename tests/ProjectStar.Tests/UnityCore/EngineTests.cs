@@ -7,7 +7,7 @@ using Xunit;
 namespace ProjectStar.Tests.UnityCore
 {
     // The stand-in's player loop is static: tests that run frames share this collection.
-    [Collection("Unity engine")]
+    [Collection("Engine")]
     public class EngineTests
     {
         class Probe : MonoBehaviour
@@ -68,6 +68,23 @@ namespace ProjectStar.Tests.UnityCore
             Assert.InRange(Time.time - start, 0.4999f, 0.5f + Engine.FrameSeconds);
             Assert.Equal(new[] { "frame", "waited", "done" }, w.steps);
             Object.Destroy(w.gameObject);
+        }
+
+        class Ticker : MonoBehaviour { public int ticks; void Tick() => ticks++; }
+
+        [Fact]
+        public void InvokeRepeatingCallsAtItsRateUntilCancelled()
+        {
+            var t = new GameObject("ticker").AddComponent<Ticker>();
+            t.InvokeRepeating("Tick", 0.1f, 0.25f);
+            float start = Time.time;
+            while (Time.time - start < 0.6f) Engine.RunFrame();
+            Assert.Equal(3, t.ticks);
+            t.CancelInvoke("Tick");
+            Assert.False(t.IsInvoking());
+            for (int i = 0; i < 30; i++) Engine.RunFrame();
+            Assert.Equal(3, t.ticks);
+            Object.Destroy(t.gameObject);
         }
 
         [Fact]
