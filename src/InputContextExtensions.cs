@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using ProjectStar.Haptics;
 using UnityEngine;
 
@@ -140,8 +141,8 @@ public static class InputContextExtensions
     }
 
     /// <summary>
-    /// Kills every tracked rumble of every player and fades the strongest level felt on each
-    /// motor down to 0 over fadeDuration.
+    /// Fades the strongest level felt on each motor of every player down to 0 over fadeDuration;
+    /// the stop given under each tracked id also kills the rumble running under it.
     /// </summary>
     public static void StopAllVibrationToAll(this InputContext context, float fadeDuration, Motor motor = Motor.BothMotor)
     {
@@ -157,7 +158,10 @@ public static class InputContextExtensions
                 var fade = new VibrationData();
                 fade.rotationalData.intensity = item.highestIntensity;
                 fade.rotationalData.fadeOutDuration = fadeDuration;
-                item.Reset();
+                foreach (var id in new List<int>(item.controlledSequences.Keys))
+                {
+                    context.StopVibration(playerId, fade, currMotor, id);
+                }
                 context.StopVibration(playerId, fade, currMotor);
             }
         }

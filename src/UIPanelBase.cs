@@ -453,7 +453,9 @@ public abstract class UIPanelBase : EntitasMono<GUIEntity, GUIContext>,
         if (!advanceByInput || !allowInput)
             return;
 
-        if (inputTypeID == (int)InputActionType.UI_SUBMIT || inputTypeID == (int)InputActionType.UI_CANCEL || AdditionalAdvanceByInputCommandValidate(inputTypeID))
+        // 14 is UI select and 15 UI backtrack in the game's input action table (see
+        // CustomUINavigationTracker).
+        if (inputTypeID == 14 || inputTypeID == 15 || AdditionalAdvanceByInputCommandValidate(inputTypeID))
         {
             //  notify whoever else that we advanced through the dialogue
             if (!IsCompleted() && !repeating)
