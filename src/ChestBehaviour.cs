@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using DG.Tweening;
 using Gardaro;
+using Gardaro.ProjectStar;
 using ProjectStar;
 using ProjectStar.Data;
 using UnityEngine;
@@ -16,6 +17,11 @@ public class ChestBehaviour : InteractableBehaviour
 {
     public KeyData requiredKey;
     public bool dontScaleLootBasedOnLevel;
+    /// <summary>
+    /// Dispatched once the awarded equipment's panel is done, or on opening when no equipment is
+    /// awarded.
+    /// </summary>
+    public Sigtrap.Relays.Relay onItemPanelComplete = new Sigtrap.Relays.Relay();
 
     private LootTable lootTable;
     private ChestID chestID;
@@ -28,10 +34,6 @@ public class ChestBehaviour : InteractableBehaviour
     private EquipmentLootTableItem[] itemLoot;
     private bool autoSave;
     private bool isOpened;
-    /// <summary>
-    /// Dispatched once the awarded-item panel closes, or at once when the chest awards no item.
-    /// </summary>
-    public Sigtrap.Relays.Relay onItemPanelComplete = new Sigtrap.Relays.Relay();
     private readonly Dictionary<string, AnimationClip> animationClips = new Dictionary<string, AnimationClip>();
 
     protected override void Link(GameEntity entity)
@@ -124,7 +126,7 @@ public class ChestBehaviour : InteractableBehaviour
             .AppendInterval(ClipLength("ChestOpen"))
             .AppendCallback(() => PlayAnimation("ChestDisappear"))
             .AppendInterval(ClipLength("ChestDisappear"))
-            .AppendCallback(() => gameObject.MarkEntityDestroy());
+            .AppendCallback(() => UnityEntitasHelper.MarkEntityDestroy(gameObject));
     }
 
     private float ClipLength(string animationName)
@@ -184,7 +186,7 @@ public class ChestBehaviour : InteractableBehaviour
                     : dontScaleLootBasedOnLevel ? chestLevel
                     : Mathf.CeilToInt(chestLevel * AddressableSingletonScriptableObject<GameConfig>.Instance.lootDropConfig.ItemDropFromChestMultiplier);
                 Contexts.sharedInstance.game.CreateAddEquipmentCommand(entry.item, level, out int prevLevel, out int newLevel);
-                Contexts.sharedInstance.gUI.ShowEquipmentAwardedUIPanel(entry.item, prevLevel, newLevel, onItemPanelComplete.Dispatch);
+                Contexts.sharedInstance.gUI.ShowEquipmentAwardedUIPanel(entry.item, prevLevel, newLevel, () => onItemPanelComplete.Dispatch());
                 return;
             }
         }

@@ -6,6 +6,7 @@ using ProjectStar;
 using ProjectStar.Data;
 using ProjectStar.UI;
 using UnityEngine;
+using Gardaro.ProjectStar;
 using Random = UnityEngine.Random;
 using Gardaro.ProjectStar;
 
@@ -85,7 +86,7 @@ public class Dev_CheatManager
 
             // Only entries with no existing equipment entity are added, so repeated calls do not
             // stack copies.
-            GameEntity alreadyEquippedItem = Contexts.sharedInstance.game.GetEquipment(equipmentItemData.Guid);
+            Equipment alreadyEquippedItem = Contexts.sharedInstance.game.GetEquipment(equipmentItemData.Guid);
 
             // if absent, create.
             if (alreadyEquippedItem == null)

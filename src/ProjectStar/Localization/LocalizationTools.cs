@@ -160,7 +160,7 @@ namespace ProjectStar.Localization {
       return string.IsNullOrEmpty(text) ? text : char.ToUpper(text[0]) + text.Substring(1);
     }
 
-    public static string TranslateOrDefault(this string term, string content) {
+    public static string TranslateOrDefault(this string term, string content = "") {
       //English is project language so if term is not representative, override with already existing content
       if(String.IsNullOrEmpty(term)) {
         return content;
