@@ -98,7 +98,7 @@ public class AttachGunAmmoUI : ReactiveSystem<GameEntity>
 			if (gunOwner.isPlayerShip)
 			{
 				// Player ship take higher priority
-				uiOffset = AddressableGameConfig.Instance.player.shipConfig.shipAttachAmmoUIOffset;
+				uiOffset = GameConfig.Instance.player.shipConfig.shipAttachAmmoUIOffset;
 				priority = 100;
 			}
 			gunAmmoUI.LinkGunOwner(gunOwner, priority, uiOffset);

@@ -39,7 +39,7 @@ public class AttachHealthBarView : ReactiveSystem<GameEntity>
             int playerLevel = Contexts.sharedInstance.gameState.level.value;
             // Example: a player level of 10 and a gap of 3 means units of level 13 or higher get
             // the high-level display.
-            if (entity.hasUnitLevel && entity.unitLevel.value >= playerLevel + AddressableGameConfig.Instance.globalMonsterConfig.enemyLevelGapToDisplaySkullHealth)
+            if (entity.hasUnitLevel && entity.unitLevel.value >= playerLevel + GameConfig.Instance.globalMonsterConfig.enemyLevelGapToDisplaySkullHealth)
             {
                 // Special monster color by level. Only display river monster level onwards
                 view.DisplayAsHighLevelEnemy(entity.unitLevel.value);

@@ -24,7 +24,7 @@ public class AttachPlayerShipHealthUI : ReactiveSystem<GameEntity>
                 var guiEntity = UnityEntitasHelper.GetSpecificEntity<GUIEntity>(ship_hp_ui);
                 if (guiEntity != null)
                 {
-                    float shipBarHeightOffset = AddressableGameConfig.Instance.player.shipConfig.shipHeight;
+                    float shipBarHeightOffset = GameConfig.Instance.player.shipConfig.shipHeight;
                     PlayerShipHealthUIBehaviour playerShipHealthUIBehaviour = ship_hp_ui.GetComponent<PlayerShipHealthUIBehaviour>();
                     // This lifts the bar by the configured ship height above the ship's transform.
                     guiEntity.AddPositionAttach(entity.transform.value, new Vector3(0, shipBarHeightOffset, 0));

@@ -47,7 +47,7 @@ public class AttachReviveBar : ReactiveSystem<GameEntity>
             gUIEntity.AddReviveBar(view);
             gUIEntity.AddGameEntityId(entity.id.value);
             // Ships sit at ship height, while characters use the revive config offset.
-            float heightOffset = entity.isShip ? AddressableGameConfig.Instance.player.shipConfig.shipHeight : AddressableGameConfig.Instance.reviveConfig.playerReviveBarUIAttachOffset;
+            float heightOffset = entity.isShip ? GameConfig.Instance.player.shipConfig.shipHeight : GameConfig.Instance.reviveConfig.playerReviveBarUIAttachOffset;
             gUIEntity.AddPositionAttach(entity.transform.value, new Vector3(0, heightOffset, 0));
         }
     }

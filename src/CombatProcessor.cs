@@ -39,7 +39,7 @@ public class CombatProcessor: IExecuteSystem, ICleanupSystem
             if (!combatEvent.combatEventInfo.attackInfo.IgnoresIFrames() && target.IsInvincible()) {e.isDestroyed = true; continue; }
 
             // Handle Block
-            if (combatEvent.combatEventInfo.attackInfo.eventType == CombatEventTypes.DAMAGE && 
+            if (combatEvent.combatEventInfo.attackInfo.eventType == CombatEventType.ATTACK && 
             target.isShieldBlocking && 
             !combatEvent.combatEventInfo.attackInfo.eventFlags.HasFlag (CombatEventFlags.ATTACK_IS_UNBLOCKABLE))
             {

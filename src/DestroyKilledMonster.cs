@@ -11,7 +11,7 @@ using System.Collections.Generic;
 
 
 /// <summary>
-/// Handles units both Killed and AnimationDone: drops key loot, counts enemy defeats, then removes
+/// Handles units both Killed and AnimationDone: drops after-death-animation loot, counts enemy defeats, then removes
 /// monsters or enemy ships with effects.
 /// </summary>
 public class DestroyKilledMonster : ReactiveSystem<GameEntity>
@@ -25,8 +25,8 @@ public class DestroyKilledMonster : ReactiveSystem<GameEntity>
             entity.animator.value.enabled = false;
 
             UnitConfig unitConfig = entity.unitConfig.value;
-            // Only Key type loot tables drop here.
-            if(unitConfig.lootTable != null && unitConfig.lootTable.lootDropType == LootDropType.Key)
+            // Only tables that drop after the death animation drop here.
+            if(unitConfig.lootTable != null && unitConfig.lootTable.lootDropType == LootTable.LootDropType.AFTER_DEATH_ANIM)
             {
                 Contexts.sharedInstance.game.CreateLootDropEvent(entity.transform.value.position, unitConfig.lootTable, entity.unitLevel.value);
             }

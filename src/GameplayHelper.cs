@@ -236,7 +236,7 @@ public static class GameplayHelper
         foreach (KeyValuePair<string, ChestID> keyValuePair in AddressableSingletonScriptableObject<ChestDatabase>.Instance.contentTable)
         {
             ChestID chestID = keyValuePair.Value;
-            if (chestID.chestUsage == ChestUsage.Game)
+            if (chestID.chestUsage == ChestID.ChestUsage.Overworld)
             {
                 if (chestID.mapRegion == mapRegion)
                 {

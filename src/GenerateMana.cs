@@ -19,7 +19,7 @@ public class GenerateMana : IExecuteSystem {
     {
         foreach (var e in entities)
         {
-            if (e.target.value.hasAdvancedStatModifiers && e.target.value.hasMana && e.combatLog.value.combatEventInfo.attackInfo.eventType == CombatEventTypes.DAMAGE)
+            if (e.target.value.hasAdvancedStatModifiers && e.target.value.hasMana && e.combatLog.value.combatEventInfo.attackInfo.eventType == CombatEventType.ATTACK)
             {
                 var manaOnAttackedFlatAdjustment = e.target.value.advancedStatModifiers.value.GetModifier(AdvancedStatType.MANAGAIN_ON_ATTACKED_FLAT_ADJUSTMENT);
                 // Zero or negative modifiers grant nothing; they never drain mana.

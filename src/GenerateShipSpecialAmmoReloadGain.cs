@@ -19,7 +19,7 @@ public class GenerateShipSpecialAmmoReloadGain : IExecuteSystem {
     {
         foreach (var e in entities)
         {
-            if (e.target.value.hasAdvancedStatModifiers && e.target.value.isPlayerShip && e.combatLog.value.combatEventInfo.attackInfo.eventType == CombatEventTypes.DAMAGE)
+            if (e.target.value.hasAdvancedStatModifiers && e.target.value.isPlayerShip && e.combatLog.value.combatEventInfo.attackInfo.eventType == CombatEventType.ATTACK)
             {
                 // Reads the same mana-gain modifier as GenerateMana, so one stat drives both mana
                 // and ship ammo.

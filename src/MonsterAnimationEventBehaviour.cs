@@ -226,7 +226,7 @@ public class MonsterAnimationEventBehaviour : MonoBehaviour
 
         // PROJECTILE configs also carry the JUMPER and CHARGE movement. CHARGE never creates an
         // attack event in this method.
-        if (component.config.attackConfigType == AttackConfigTypes.PROJECTILE)
+        if (component.config.attackConfigType == AttackType.RANGED)
         {
             if (component.config.meleeAttackType == MeleeAttackType.JUMPER)
             {

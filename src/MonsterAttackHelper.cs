@@ -126,7 +126,7 @@ public static class MonsterAttackHelper
                         // Only the first attack config decides melee versus ranged.
                         var firstConfig = attack.configs[0];
                         bool isRanged = true;
-                        if (firstConfig.attackConfigType == MainAttackConfigType.MeleeAttack)
+                        if (firstConfig.attackConfigType == AttackType.MELEE)
                         {
                             isRanged = false;
                         }
@@ -264,7 +264,7 @@ public static class MonsterAttackHelper
     {
         float aggroRadius = AddressableSingletonScriptableObject<GameConfig>.Instance.globalMonsterConfig.AggroDetectionRadius;
         var b = mainAttack.configs[0];
-        if (b.attackConfigType == MainAttackConfigType.MeleeAttack && b.meleeAttackType == MeleeAttackType.JUMPER)
+        if (b.attackConfigType == AttackType.MELEE && b.meleeAttackType == MeleeAttackType.JUMPER)
         {
             aggroRadius = 0.01f;
         }
@@ -283,7 +283,7 @@ public static class MonsterAttackHelper
     {
         if (aie.targetGameEntity.value.isInShip || aie.targetGameEntity.value.isinWater)
         {
-            if (!isFlying && attack.configs[0].attackConfigType == MainAttackConfigType.MeleeAttack)
+            if (!isFlying && attack.configs[0].attackConfigType == AttackType.MELEE)
             {
                 return false;
             }

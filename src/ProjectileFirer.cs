@@ -360,7 +360,7 @@ public class ProjectileFirer : SpawningEffectConfigBase, IPreAttackEffect, IPlay
                 {
                     projectileEntity.AddTarget(target.gameObject.GetEntityLink().entity as GameEntity);
                 }
-                else if (projectileInfo.homingNoTargetMovementType == HomingProjectileNoTargetMovementType.FLOAT_AROUND_SOURCE)
+                else if (projectileInfo.homingNoTargetMovementType == ProjectileHomingNoTargetFoundMovementType.TARGET_SOURCE)
                 {
                     projectileEntity.AddTarget(fireSpawner);
                     projectileEntity.isHomingAroundSource = true;

@@ -52,7 +52,7 @@ public class StartMonsterAttack : ReactiveSystem<AIEntity>
                     atkConfig.direction = dir;
                     atkConfig.position = temp;
 
-                    if (atkConfig.attackConfigType == UnitAttackConfigType.MeleeAttack 
+                    if (atkConfig.attackConfigType == AttackType.MELEE 
                         && atkConfig.meleeAttackType == MeleeAttackType.JUMPER)
                     {
                         atkConfig.targetEntity = target;
@@ -136,7 +136,7 @@ public class StartMonsterAttack : ReactiveSystem<AIEntity>
                         {
                             unit.AddNavAgentTarget(newGo);
                         }
-                    } else if (atkConfig.attackConfigType == UnitAttackConfigType.MeleeAttack 
+                    } else if (atkConfig.attackConfigType == AttackType.MELEE 
                         && atkConfig.meleeAttackType == MeleeAttackType.CHARGE)
                     {
                         if (atkConfig.chasing) {
