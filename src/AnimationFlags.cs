@@ -35,6 +35,7 @@ public enum AnimationFlags
     Bash = 1 << 23,
     Block = 1 << 24,
     Down = 1 << 25,
+    IS_USING_SPELL = 1 << 26,
 
     // The bits to clear for the entity to be able to act again.
     CAN_MOVE_MASK = CannotMove,

@@ -679,7 +679,7 @@ public class BaseEnemyBehaviour : EntitasMono<GameEntity, GameContext>, IPoolabl
     /// </summary>
     private void InvulnerabilityFunc(CombatLog combatLog)
     {
-        if (combatLog.combatEventInfo.attackInfo.eventType == EventType.Damage)
+        if (combatLog.combatEventInfo.attackInfo.eventType == CombatEventType.ATTACK)
         {
             GetLinkedEntity().combatAgent.value.Heal(combatLog.combatEventInfo.eventVal);
         }
@@ -687,7 +687,7 @@ public class BaseEnemyBehaviour : EntitasMono<GameEntity, GameContext>, IPoolabl
 
     private void HitReact(CombatLog combatLog)
     {
-        if (combatLog.combatEventInfo.attackInfo.eventType == EventType.Damage)
+        if (combatLog.combatEventInfo.attackInfo.eventType == CombatEventType.ATTACK)
         {
             GameEntity e = GetLinkedEntity();
             if (e.isNPC)

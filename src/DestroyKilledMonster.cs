@@ -104,7 +104,7 @@ public class DestroyKilledMonster : ReactiveSystem<GameEntity>
                                 CinemachineVirtualCamera vcam = camRoot.virtualCam;
 
                                 // Time to prepare cutscene.
-                                CameraZoneVisualConfig nextZoneConfig = Contexts.sharedInstance.world.currentSceneZoneVisual.data;
+                                SceneZoneVisualsData nextZoneConfig = Contexts.sharedInstance.world.currentSceneZoneVisual.data;
 
                                 Vector3 liftedVec = vcam.GetCinemachineComponent<CinemachineTransposer>().m_FollowOffset;
                                 Contexts.sharedInstance.view.cameraStacks.fovStack.Clear(duration: AddressableSingletonScriptableObject<GameConfig>.Instance.globalMonsterConfig.fadeDuration);

@@ -207,7 +207,7 @@ public static class GameContextExtensions
         // Level 1 gives a value multiplier of exactly 1; each level above adds
         // CollectibleDropMultiplier once. With a multiplier of 0.25, level 5 gives 1 + 4 * 0.25 =
         // 2. The quantity multiplier stays at 1.
-        entity.AddLootMultiplier(1, 1f + (lootLevel - 1) * AddressableSingletonScriptableObject<Data.GameConfig>.Instance.lootDropConfig.CollectibleDropMultiplier);
+        entity.AddLootMultiplier(1, 1f + (lootLevel - 1) * AddressableSingletonScriptableObject<GameConfig>.Instance.lootDropConfig.CollectibleDropMultiplier);
         entity.AddLootDropLevel(lootLevel);
         return entity;
     }

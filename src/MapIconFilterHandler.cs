@@ -47,7 +47,7 @@ public class MapIconFilterHandler : ReactiveSystem<GUIEntity>, IInitializeSystem
         {
             if (entity.hasUIInventoryTabLink)
             {
-                if (entity.uIInventoryTabLink.tabBtn.tabLink == UITab.TabLink.Map)
+                if (entity.uIInventoryTabLink.tabBtn.tabLink == GenericTabType.Map)
                 {
                     // Opening the map tab always resets to the first filter; if the table is empty
                     // this index throws.
@@ -82,7 +82,7 @@ public class MapIconFilterHandler : ReactiveSystem<GUIEntity>, IInitializeSystem
 
     protected override bool Filter(GUIEntity entity)
     {
-        if (entity.hasUIInventoryTabLink&& entity.uIInventoryTabLink.tabBtn.tabLink == UITab.TabLink.Map)
+        if (entity.hasUIInventoryTabLink&& entity.uIInventoryTabLink.tabBtn.tabLink == GenericTabType.Map)
         {
             return true;
         }

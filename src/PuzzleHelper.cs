@@ -10,7 +10,7 @@ public static class PuzzleHelper
     /// when none exists yet.
     /// </summary>
     public static void RestorePuzzleStates() {
-        SaveGameSlot currSave = SaveGameManager.Instance.currSaveSlot;
+        SaveGameData currSave = SaveGameManager.Instance.currSaveSlot;
         foreach (var puzzleAnswerKV in PuzzleAnswerDatabase.Instance.contentTable) {
             PuzzleAnswerData answerData = puzzleAnswerKV.Value;
             GameEntity e = Contexts.sharedInstance.game.GetEntityWithPuzzleAnswer(answerData);

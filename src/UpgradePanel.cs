@@ -236,8 +236,8 @@ public class UpgradePanel : UIControllerPanel, IUICommandListener
 		// own cancel.
 		if (isShowing && (!confirmationPanel || !confirmationPanel.isShowing))
 		{
-			UIGameCommand iD = UIGameCommand.Cancel;
-			if (inputTypeID == (int)iD && CanUIExit())
+			int iD = 15; // UI backtrack in the game's input action table (see CustomUINavigationTracker)
+			if (inputTypeID == iD && CanUIExit())
 			{
 				Exit();
 			}

@@ -17,7 +17,7 @@ namespace HutongGames.PlayMaker.Actions
         public override void OnEnter()
         {
             Cinemachine.CinemachineVirtualCamera vCam = Contexts.sharedInstance.view.cameraRoot.value.virtualCam;
-            ZoneData zoneData = Contexts.sharedInstance.world.currentSceneZoneVisual.data;
+            SceneZoneVisualsData zoneData = Contexts.sharedInstance.world.currentSceneZoneVisual.data;
 
             // Uses Set rather than Push. Nothing in this action restores the input state.
             Contexts.sharedInstance.input.CreateInputStateCommand(InputStateCommand.Set, InputState.UI);
