@@ -113,9 +113,10 @@ public class ShipGridController : UIGridController<InventoryItemBase>
         var combinedShipItemTable = new List<InventoryItemBase>();
         foreach(var shipSpell in Contexts.sharedInstance.game.unlockedShipSpellTable.value)
         {
-            // Spells without a ship spell slot cannot be equipped and are left out of the grid.
+            // Spells without a ship spell slot (slot 0; slots count from 1) cannot be equipped and
+            // are left out of the grid.
             if (shipSpell.spellConfig is ShipSpellConfig shipSpellConfig &&
-                shipSpellConfig.shipSpellSlot != EquippedShipSpellSlot.None)
+                shipSpellConfig.shipSpellSlot != 0)
                 combinedShipItemTable.Add(shipSpell);
         }
 
