@@ -18,6 +18,12 @@ namespace DG.Tweening
         internal static void Add(Tween t)
         {
             tweens.Add(t);
+            Init();
+        }
+
+        /// <summary>Creates the runner that advances the tweens with the frames (the first tween does it if nothing called Init).</summary>
+        public static void Init()
+        {
             if (runner == null)
             {
                 var go = new GameObject("[DOTween]");

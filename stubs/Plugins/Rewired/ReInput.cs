@@ -216,8 +216,11 @@ namespace Rewired
         }
     }
 
+    /// <summary>Base of Rewired's scene component.</summary>
+    public abstract class InputManager_Base : MonoBehaviour { }
+
     /// <summary>Rewired's scene component: runs the input each frame. Made on the first feed if the scene has none.</summary>
-    public class InputManager : MonoBehaviour
+    public class InputManager : InputManager_Base
     {
         static InputManager instance;
 
