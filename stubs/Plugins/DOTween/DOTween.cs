@@ -28,12 +28,19 @@ namespace DG.Tweening
 
         internal static void Remove(Tween t) => tweens.Remove(t);
 
-        // Advances the playing tweens of one update kind by a frame.
+        // Advances the playing tweens of one update kind by a frame; a tween that throws (a destroyed target, a failing callback) is killed alone.
         internal static void Update(UpdateType type, float deltaTime, float unscaledDeltaTime)
         {
             foreach (var t in tweens.ToArray())
-                if (t.active && t.isPlaying && t.updateType == type)
-                    t.Advance(t.isIndependentUpdate ? unscaledDeltaTime : deltaTime);
+            {
+                if (!t.active || !t.isPlaying || t.updateType != type) continue;
+                try { t.Advance(t.isIndependentUpdate ? unscaledDeltaTime : deltaTime); }
+                catch (Exception e)
+                {
+                    Debug.LogWarning("DOTween: a tween was killed after an error in its target or callbacks: " + e);
+                    t.DoKill();
+                }
+            }
         }
 
         public static Sequence Sequence() => new Sequence();
