@@ -212,7 +212,7 @@ public class PlayerAnimationEventBehaviour : MonoBehaviour
 
         // Hitbox must be disabled if the attack is from ranged weapon
         // Otherwise it will conflict with the projectile scripted prefab
-        if (swingConfig.rangedAttack) attackEventInfo.hitbox.hitboxType = Util.HitboxType.NONE;
+        if (swingConfig.rangedAttack) attackEventInfo.hitbox.hitboxType = HitboxType.NONE;
 
         // Register equipment's effects if has any
         preAttackEffectBuffer.Clear();
@@ -348,7 +348,7 @@ public class PlayerAnimationEventBehaviour : MonoBehaviour
         // The slot is read from the animator before the spell flag is cleared, and the cast uses
         // that slot.
         int spellSlotNum = playerEntity.animator.value.GetInteger(AnimatorHash.CastSpellSlot);
-        playerEntity.animationFlags.value &= ~Util.AnimationFlags.IS_USING_SPELL;
+        playerEntity.animationFlags.value &= ~AnimationFlags.CannotCastSpell;
 
         CastSpell(spellSlotNum);
     }

@@ -56,7 +56,7 @@ public class PuzzleCompletionHandler : ReactiveSystem<GameEntity>
     {
         // This reads the player's position before checking anything else, so a player entity must
         // exist.
-        var position = Contexts.sharedInstance.game.GetEntityWithPlayerId(PlayerId.One).transform.value.position;
+        var position = Contexts.sharedInstance.game.GetEntityWithPlayerId(0).transform.value.position;
         var entity = Contexts.sharedInstance.game.GetEntityWithPuzzleLootLocation(answer);
         if (entity != null && entity.hasPuzzleLootLocation)
         {

@@ -115,7 +115,7 @@ public class ShipGridController : UIGridController<InventoryItemBase>
         {
             // Spells without a ship spell slot cannot be equipped and are left out of the grid.
             if (shipSpell.spellConfig is ShipSpellConfig shipSpellConfig &&
-                shipSpellConfig.shipSpellSlot != EquippedShipSpellSlot.None)
+                shipSpellConfig.shipSpellSlot != 0)
                 combinedShipItemTable.Add(shipSpell);
         }
 

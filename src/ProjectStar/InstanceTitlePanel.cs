@@ -30,7 +30,7 @@ namespace ProjectStar
         public void ShowInProgressCounter(ChestID collectedChest)
         {
             // Nothing to show when the chest has neither a usage nor a region.
-            if (collectedChest.chestUsage == ChestID.ChestUsage.None && collectedChest.mapRegion == MapRegionKey.None)
+            if (collectedChest.chestUsage == ChestID.ChestUsage.None && collectedChest.mapRegion == MapRegion.None)
             {
                 return;
             }
@@ -40,7 +40,7 @@ namespace ProjectStar
             // A region-only chest reports region-wide counts. When the region has no name entry,
             // the name is left empty and the text starts with the treasure label.
             if (collectedChest.chestUsage == ChestID.ChestUsage.None
-            && collectedChest.mapRegion != MapRegionKey.None)
+            && collectedChest.mapRegion != MapRegion.None)
             {
                 GameConfig.Instance.mapConfig.mapRegionInfoTable
                  .TryGetValue(collectedChest.mapRegion, out MapRegionNameInfo regionNameInfo);
