@@ -453,7 +453,7 @@ public abstract class UIPanelBase : EntitasMono<GUIEntity, GUIContext>,
         if (!advanceByInput || !allowInput)
             return;
 
-        if (inputTypeID == (int)InputActionType.UI_SUBMIT || inputTypeID == (int)InputActionType.UI_CANCEL || AdditionalAdvanceByInputCommandValidate(inputTypeID))
+        if (inputTypeID == RewiredConsts.Action.Confirm || inputTypeID == RewiredConsts.Action.Interact_Cancel || AdditionalAdvanceByInputCommandValidate(inputTypeID))
         {
             //  notify whoever else that we advanced through the dialogue
             if (!IsCompleted() && !repeating)

@@ -236,7 +236,7 @@ public class UpgradePanel : UIControllerPanel, IUICommandListener
 		// own cancel.
 		if (isShowing && (!confirmationPanel || !confirmationPanel.isShowing))
 		{
-			UIGameCommand iD = UIGameCommand.Cancel;
+			int iD = RewiredConsts.Action.Interact_Cancel;
 			if (inputTypeID == (int)iD && CanUIExit())
 			{
 				Exit();
