@@ -184,34 +184,43 @@ namespace UnityEngine
 
     public static class JsonUtility
     {
-        // Unity's rules: public or [SerializeField] fields, no properties, no engine object references.
+        // Unity's rules: public or [SerializeField] fields, no properties; engine object references are read (as an
+        // asset's path under assets/, or inline: {} is a blank placeholder) but not written.
         internal static readonly JsonSerializerOptions Options = new JsonSerializerOptions
         {
             IncludeFields = true,
             NumberHandling = System.Text.Json.Serialization.JsonNumberHandling.AllowNamedFloatingPointLiterals,
-            TypeInfoResolver = new DefaultJsonTypeInfoResolver { Modifiers = { Fields } }
+            TypeInfoResolver = new DefaultJsonTypeInfoResolver { Modifiers = { Fields } },
+            Converters = { new AssetReferences() }
         };
-        static readonly JsonSerializerOptions Pretty = new JsonSerializerOptions(Options) { WriteIndented = true };
+        static readonly JsonSerializerOptions Written = Writing(false), Pretty = Writing(true);
+        static JsonSerializerOptions Writing(bool indented)
+        {
+            var options = new JsonSerializerOptions(Options) { WriteIndented = indented };
+            options.Converters.Clear();
+            return options;
+        }
         static void Fields(JsonTypeInfo info)
         {
             if (info.Kind != JsonTypeInfoKind.Object) return;
             info.Properties.Clear();
-            foreach (var f in SerializedFields(info.Type))
+            foreach (var f in SerializedFields(info.Type, true))
             {
                 var p = info.CreateJsonPropertyInfo(f.FieldType, f.Name);
-                p.Get = f.GetValue; p.Set = f.SetValue;
+                if (!typeof(Object).IsAssignableFrom(f.FieldType)) p.Get = f.GetValue;
+                p.Set = f.SetValue;
                 info.Properties.Add(p);
             }
         }
-        internal static IEnumerable<FieldInfo> SerializedFields(Type type)
+        internal static IEnumerable<FieldInfo> SerializedFields(Type type, bool references = false)
         {
             var seen = new HashSet<string>();
             for (var t = type; t != null && t != typeof(object) && t != typeof(Object) && t != typeof(ValueType); t = t.BaseType)
                 foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    if (Engine.Serialized(f) && !typeof(Object).IsAssignableFrom(f.FieldType) && !typeof(Delegate).IsAssignableFrom(f.FieldType) && seen.Add(f.Name)) yield return f;
+                    if (Engine.Serialized(f) && (references || !typeof(Object).IsAssignableFrom(f.FieldType)) && !typeof(Delegate).IsAssignableFrom(f.FieldType) && seen.Add(f.Name)) yield return f;
         }
         public static string ToJson(object obj) => ToJson(obj, false);
-        public static string ToJson(object obj, bool prettyPrint) => obj == null ? "" : JsonSerializer.Serialize(obj, obj.GetType(), prettyPrint ? Pretty : Options);
+        public static string ToJson(object obj, bool prettyPrint) => obj == null ? "" : JsonSerializer.Serialize(obj, obj.GetType(), prettyPrint ? Pretty : Written);
         public static T FromJson<T>(string json) => (T)FromJson(json, typeof(T));
         public static object FromJson(string json, Type type)
         {
@@ -223,9 +232,32 @@ namespace UnityEngine
         {
             if (string.IsNullOrEmpty(json)) return;
             using var doc = JsonDocument.Parse(json);
-            var fields = SerializedFields(objectToOverwrite.GetType()).ToDictionary(f => f.Name);
+            var fields = SerializedFields(objectToOverwrite.GetType(), true).ToDictionary(f => f.Name);
             foreach (var prop in doc.RootElement.EnumerateObject())
                 if (fields.TryGetValue(prop.Name, out var f)) f.SetValue(objectToOverwrite, prop.Value.Deserialize(f.FieldType, Options));
+        }
+    }
+
+    sealed class AssetReferences : System.Text.Json.Serialization.JsonConverterFactory
+    {
+        public override bool CanConvert(Type type) => typeof(Object).IsAssignableFrom(type);
+        public override System.Text.Json.Serialization.JsonConverter CreateConverter(Type type, JsonSerializerOptions options)
+            => (System.Text.Json.Serialization.JsonConverter)Activator.CreateInstance(typeof(Reference<>).MakeGenericType(type));
+
+        sealed class Reference<T> : System.Text.Json.Serialization.JsonConverter<T> where T : Object
+        {
+            public override T Read(ref Utf8JsonReader reader, Type type, JsonSerializerOptions options)
+            {
+                if (reader.TokenType == JsonTokenType.String)
+                {
+                    var path = reader.GetString();
+                    var asset = Engine.LoadAsset(path, typeof(Component).IsAssignableFrom(type) ? typeof(GameObject) : type);
+                    return (asset is GameObject go && typeof(Component).IsAssignableFrom(type) ? go.GetComponent(type) : asset) as T;
+                }
+                using var doc = JsonDocument.ParseValue(ref reader);
+                return Engine.Build(doc.RootElement, type, type.Name) as T;
+            }
+            public override void Write(Utf8JsonWriter writer, T value, JsonSerializerOptions options) => throw new NotSupportedException();
         }
     }
 
@@ -288,12 +320,35 @@ namespace UnityEngine.StandIn
             var asset = Build(doc.RootElement, type, Path.GetFileName(path));
             return type.IsInstanceOfType(asset) ? asset : null;
         }
+        /// <summary>
+        /// As Unity's serializer does for a new component or asset: a serialized field of a [Serializable] class of the
+        /// game's that is null gets a fresh instance (its own such fields too, 10 levels deep), a list or array an empty one,
+        /// a string "". Engine object references and [SerializeReference] fields stay null.
+        /// </summary>
+        internal static void FillSerialized(object obj, int depth)
+        {
+            if (depth > 10) return;
+            foreach (var f in JsonUtility.SerializedFields(obj.GetType()))
+            {
+                var ft = f.FieldType;
+                if (f.GetValue(obj) != null || f.IsDefined(typeof(SerializeReference), true)) continue;
+                if (ft == typeof(string)) f.SetValue(obj, "");
+                else if (ft.IsArray && ft.GetArrayRank() == 1) f.SetValue(obj, Array.CreateInstance(ft.GetElementType(), 0));
+                else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(obj, Activator.CreateInstance(ft));
+                else if (ft.IsClass && !ft.IsAbstract && ft.IsSerializable && ft.Assembly != typeof(object).Assembly && ft.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null)
+                { var v = Activator.CreateInstance(ft, true); FillSerialized(v, depth + 1); f.SetValue(obj, v); }
+            }
+        }
         static Type TypeNamed(string name, Type baseType) => AppDomain.CurrentDomain.GetAssemblies().SelectMany(a => { try { return a.GetTypes(); } catch (ReflectionTypeLoadException e) { return e.Types.Where(t => t != null); } })
             .FirstOrDefault(t => (t.FullName == name || t.Name == name) && baseType.IsAssignableFrom(t) && !t.IsAbstract);
-        static Object Build(JsonElement json, Type type, string name)
+        internal static Object Build(JsonElement json, Type type, string name)
         {
+            if (json.ValueKind == JsonValueKind.Null) return null;
             string declared = json.ValueKind == JsonValueKind.Object && json.TryGetProperty("$type", out var t) ? t.GetString() : null;
-            if (declared == "GameObject" || declared == null && type == typeof(GameObject)) return Prefab(json, name);
+            if (declared == "GameObject" || declared == null && type == typeof(GameObject)) { var go = Prefab(json, name); return typeof(Component).IsAssignableFrom(type) ? go.GetComponent(type) : go; }
+            // Any other engine object (a material, clip, mixer, texture ...) read inline is a fresh one: a blank placeholder for art.
+            if (type != typeof(Object) && type != typeof(GameObject) && !typeof(ScriptableObject).IsAssignableFrom(type) && !typeof(Component).IsAssignableFrom(type) && !type.IsAbstract && declared == null)
+            { var o = (Object)Activator.CreateInstance(type, true); o.name = name; JsonUtility.FromJsonOverwrite(json.GetRawText(), o); return o; }
             var soType = typeof(ScriptableObject).IsAssignableFrom(type) && !type.IsAbstract ? type : TypeNamed(declared ?? name, typeof(ScriptableObject));
             if (soType == null) return null;
             var so = ScriptableObject.CreateInstance(soType);
@@ -311,6 +366,7 @@ namespace UnityEngine.StandIn
                     var ct = TypeNamed(c.GetProperty("$type").GetString(), typeof(Component));
                     if (ct == null) continue;
                     var comp = typeof(Transform).IsAssignableFrom(ct) ? go.transform : (Component)Activator.CreateInstance(ct, true);
+                    FillSerialized(comp, 0);
                     if (comp != go.transform) { comp.gameObject = go; go.m_Components.Add(comp); }
                     JsonUtility.FromJsonOverwrite(c.GetRawText(), comp);
                 }

@@ -101,6 +101,7 @@ namespace UnityEngine
         {
             if (type == typeof(RectTransform) || type == typeof(Transform)) { if (type == typeof(RectTransform) && !(transform is RectTransform)) Engine.SwapTransform(this); return transform; }
             var c = (Component)Activator.CreateInstance(type, true);
+            Engine.FillSerialized(c, 0);
             c.gameObject = this;
             m_Components.Add(c);
             foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))
@@ -223,6 +224,7 @@ namespace UnityEngine
         public static ScriptableObject CreateInstance(Type type)
         {
             var so = (ScriptableObject)Activator.CreateInstance(type, true);
+            Engine.FillSerialized(so, 0);
             Engine.Call(so, "Awake"); Engine.Call(so, "OnEnable");
             return so;
         }
