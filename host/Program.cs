@@ -28,14 +28,29 @@ namespace ProjectStar.Host
                 return 0;
             }
 
-            // The first scene: Main with its two players, as Unity's serializer fills them.
-            var p1 = new GameObject("Player1");
-            var p2 = new GameObject("Player2");
+            // The first scene, its objects filled as Unity's serializer fills them. The camera rig registers itself with
+            // the view context; the systems' Initialize reads it.
+            var cameraRoot = new GameObject("CameraRoot");
+            cameraRoot.SetActive(false);
+            var camera = Child(cameraRoot, "Main Camera").AddComponent<Camera>();
+            camera.tag = "MainCamera";
+            var virtualCamera = Child(cameraRoot, "CM vcam").AddComponent<Cinemachine.CinemachineVirtualCamera>();
+            virtualCamera.gameObject.AddComponent<Cinemachine.CinemachineTransposer>();
+            Add(cameraRoot, game.GetType("CameraRootBehaviour", true),
+                ("mainCam", camera), ("virtualCam", virtualCamera),
+                ("targetGroup", Child(cameraRoot, "TargetGroup").AddComponent<Cinemachine.CinemachineTargetGroup>()),
+                ("wideScreenBlocker", Child(cameraRoot, "WideScreenBlocker")),
+                ("foregroundImage", Child(cameraRoot, "Foreground").AddComponent<UnityEngine.UI.Image>()));
+            cameraRoot.SetActive(true);
+
+            // Main with its two players, and the GameObjectManager under it with its prefab databases.
             var mainObject = new GameObject("Main");
             mainObject.SetActive(false);
-            var main = mainObject.AddComponent(mainType);
-            mainType.GetField("p1", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(main, p1);
-            mainType.GetField("p2", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(main, p2);
+            Add(mainObject, mainType, ("p1", new GameObject("Player1")), ("p2", new GameObject("Player2")));
+            var managerType = game.GetType("ProjectStar.GameObjectManager", true);
+            var databases = Array.CreateInstance(managerType.GetField("databases").FieldType.GetElementType(), 1);
+            databases.SetValue(Engine.LoadAsset("PrefabDatabase", databases.GetType().GetElementType()), 0);
+            Add(mainObject, managerType, ("databases", databases));
             mainObject.SetActive(true);
 
             for (int i = 0; i < frames && !Engine.HasQuit; i++)
@@ -45,6 +60,22 @@ namespace ProjectStar.Host
             Engine.Quit();
             Console.WriteLine($"[Host] ran {Time.frameCount} frames, {exceptions} exceptions");
             return exceptions == 0 ? 0 : 1;
+        }
+
+        static GameObject Child(GameObject parent, string name)
+        {
+            var child = new GameObject(name);
+            child.transform.SetParent(parent.transform, false);
+            return child;
+        }
+
+        // A scene component with its serialized fields set (the object is still inactive, so it has not woken).
+        static Component Add(GameObject go, Type type, params (string field, object value)[] fields)
+        {
+            var component = go.AddComponent(type);
+            foreach (var (field, value) in fields)
+                type.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(component, value);
+            return component;
         }
     }
 }

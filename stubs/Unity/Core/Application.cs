@@ -185,7 +185,7 @@ namespace UnityEngine
     public static class JsonUtility
     {
         // Unity's rules: public or [SerializeField] fields, no properties; engine object references are read (as an
-        // asset's path under assets/, or inline: {} is a blank placeholder) but not written.
+        // asset's path under assets/, "#child/path" within a prefab, or inline: {} is a blank placeholder) but not written.
         internal static readonly JsonSerializerOptions Options = new JsonSerializerOptions
         {
             IncludeFields = true,
@@ -251,6 +251,11 @@ namespace UnityEngine
                 if (reader.TokenType == JsonTokenType.String)
                 {
                     var path = reader.GetString();
+                    if (path.StartsWith("#") && Engine.PrefabRoot != null)
+                    {
+                        var t = path.Length == 1 ? Engine.PrefabRoot.transform : Engine.PrefabRoot.transform.Find(path.Substring(1));
+                        return (t == null ? null : type == typeof(GameObject) ? t.gameObject : typeof(Component).IsAssignableFrom(type) ? t.GetComponent(type) : (Object)null) as T;
+                    }
                     var asset = Engine.LoadAsset(path, typeof(Component).IsAssignableFrom(type) ? typeof(GameObject) : type);
                     return (asset is GameObject go && typeof(Component).IsAssignableFrom(type) ? go.GetComponent(type) : asset) as T;
                 }
@@ -320,6 +325,13 @@ namespace UnityEngine.StandIn
             var asset = Build(doc.RootElement, type, Path.GetFileName(path));
             return type.IsInstanceOfType(asset) ? asset : null;
         }
+        // A fresh engine object through its plainest constructor (a material gets an empty shader, a texture size 0 ...).
+        static Object Blank(Type type)
+        {
+            if (type == typeof(Material)) return new Material(Shader.Find(""));
+            var ctor = type.GetConstructors(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).OrderBy(c => c.GetParameters().Length).First();
+            return (Object)ctor.Invoke(ctor.GetParameters().Select(p => p.ParameterType.IsValueType ? Activator.CreateInstance(p.ParameterType) : null).ToArray());
+        }
         /// <summary>
         /// As Unity's serializer does for a new component or asset: a serialized field of a [Serializable] class of the
         /// game's that is null gets a fresh instance (its own such fields too, 10 levels deep), a list or array an empty one,
@@ -348,7 +360,7 @@ namespace UnityEngine.StandIn
             if (declared == "GameObject" || declared == null && type == typeof(GameObject)) { var go = Prefab(json, name); return typeof(Component).IsAssignableFrom(type) ? go.GetComponent(type) : go; }
             // Any other engine object (a material, clip, mixer, texture ...) read inline is a fresh one: a blank placeholder for art.
             if (type != typeof(Object) && type != typeof(GameObject) && !typeof(ScriptableObject).IsAssignableFrom(type) && !typeof(Component).IsAssignableFrom(type) && !type.IsAbstract && declared == null)
-            { var o = (Object)Activator.CreateInstance(type, true); o.name = name; JsonUtility.FromJsonOverwrite(json.GetRawText(), o); return o; }
+            { var o = Blank(type); o.name = name; JsonUtility.FromJsonOverwrite(json.GetRawText(), o); return o; }
             var soType = typeof(ScriptableObject).IsAssignableFrom(type) && !type.IsAbstract ? type : TypeNamed(declared ?? name, typeof(ScriptableObject));
             if (soType == null) return null;
             var so = ScriptableObject.CreateInstance(soType);
@@ -356,7 +368,18 @@ namespace UnityEngine.StandIn
             JsonUtility.FromJsonOverwrite(json.GetRawText(), so);
             return so;
         }
+        // The prefab being read: a component field may name another object of it as "#" (its root) or "#child/path".
+        [ThreadStatic] internal static GameObject PrefabRoot;
         static GameObject Prefab(JsonElement json, string name)
+        {
+            var (root, fields) = (PrefabRoot, new List<(Component, string)>());
+            var go = Prefab(json, name, fields);
+            PrefabRoot = go;
+            try { foreach (var (comp, raw) in fields) JsonUtility.FromJsonOverwrite(raw, comp); }
+            finally { PrefabRoot = root; }
+            return go;
+        }
+        static GameObject Prefab(JsonElement json, string name, List<(Component, string)> fields)
         {
             var go = new GameObject(json.TryGetProperty("name", out var n) ? n.GetString() : name, false);
             if (json.TryGetProperty("active", out var a)) go.m_Active = a.GetBoolean();
@@ -368,10 +391,10 @@ namespace UnityEngine.StandIn
                     var comp = typeof(Transform).IsAssignableFrom(ct) ? go.transform : (Component)Activator.CreateInstance(ct, true);
                     FillSerialized(comp, 0);
                     if (comp != go.transform) { comp.gameObject = go; go.m_Components.Add(comp); }
-                    JsonUtility.FromJsonOverwrite(c.GetRawText(), comp);
+                    fields.Add((comp, c.GetRawText()));
                 }
             if (json.TryGetProperty("children", out var ch))
-                foreach (var c in ch.EnumerateArray()) Prefab(c, "GameObject").transform.SetParentQuiet(go.transform);
+                foreach (var c in ch.EnumerateArray()) Prefab(c, "GameObject", fields).transform.SetParentQuiet(go.transform);
             return go;
         }
     }
