@@ -2,6 +2,7 @@
 // the Unity stand-in's player loop for the frames given on the command line and quits.
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.StandIn;
@@ -57,8 +58,15 @@ namespace ProjectStar.Host
             {
                 Engine.RunFrame();
             }
+            // What Main runs: its system groups and how many systems each executes every frame (fixed-step ones per fixed step).
+            foreach (var group in mainType.GetFields(BindingFlags.Instance | BindingFlags.NonPublic).Where(f => typeof(Entitas.Systems).IsAssignableFrom(f.FieldType)))
+            {
+                var systems = (Entitas.Systems)group.GetValue(mainObject.GetComponent(mainType));
+                var executing = systems == null ? 0 : ((System.Collections.ICollection)typeof(Entitas.Systems).GetField("_executeSystems", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(systems)).Count;
+                Console.WriteLine($"[Host] {group.FieldType.Name}: {(systems == null ? "not built" : executing + " executing systems")}");
+            }
             Engine.Quit();
-            Console.WriteLine($"[Host] ran {Time.frameCount} frames, {exceptions} exceptions");
+            Console.WriteLine($"[Host] ran {Time.frameCount} frames, {Mathf.RoundToInt(Time.fixedTime / Time.fixedDeltaTime)} fixed steps, {exceptions} exceptions");
             return exceptions == 0 ? 0 : 1;
         }
 
