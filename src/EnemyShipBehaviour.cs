@@ -3,6 +3,7 @@ using Sigtrap.Relays;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
+using DG.Tweening;
 using UnityEngine.AI;
 
 [RequireComponent(typeof(NavMeshAgent))]

@@ -61,6 +61,9 @@ namespace DG.Tweening
 
     public static class ShortcutExtensionsMaterial
     {
+        public static TweenerCore<Color, Color, ColorOptions> DOColor(this Camera target, Color endValue, float duration)
+            => DOTween.To(() => target.backgroundColor, x => target.backgroundColor = x, endValue, duration).SetTarget(target);
+
         public static TweenerCore<Color, Color, ColorOptions> DOColor(this Material target, Color endValue, float duration)
             => DOTween.To(() => target.color, x => target.color = x, endValue, duration).SetTarget(target);
 

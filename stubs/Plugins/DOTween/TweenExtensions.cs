@@ -91,6 +91,7 @@ namespace DG.Tweening
         }
 
         public static void Complete(this Tween t) => DoComplete(t, true);
+        public static void Complete(this Tween t, bool withCallbacks) => DoComplete(t, withCallbacks);
 
         internal static void DoComplete(Tween t, bool withCallbacks)
         {

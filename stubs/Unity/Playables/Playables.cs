@@ -65,6 +65,20 @@ namespace UnityEngine.Playables
         public double GetTime() => node.graph.IsPlaying() ? node.graph.state.Now - node.graph.state.startTime : 0;
         public void SetInputWeight(int inputIndex, float weight) => node.weights[inputIndex] = weight;
     }
+
+    public static class AnimationPlayableUtilities
+    {
+        /// <summary>Builds a graph that plays the clip on the animator, starts it and hands it out.</summary>
+        public static UnityEngine.Animations.AnimationClipPlayable PlayClip(Animator animator, AnimationClip clip, out PlayableGraph graph)
+        {
+            graph = PlayableGraph.Create();
+            var output = UnityEngine.Animations.AnimationPlayableOutput.Create(graph, "AnimationClip", animator);
+            var playable = UnityEngine.Animations.AnimationClipPlayable.Create(graph, clip);
+            output.SetSourcePlayable(playable);
+            graph.Play();
+            return playable;
+        }
+    }
 }
 
 namespace UnityEngine.Animations
@@ -100,19 +114,5 @@ namespace UnityEngine.Animations
         public Playable source { get; private set; }
         public static AnimationPlayableOutput Create(PlayableGraph graph, string name, Animator target) => new AnimationPlayableOutput { target = target };
         public void SetSourcePlayable<U>(U input) where U : struct, IPlayable => source = input.GetHandle();
-    }
-
-    public static class AnimationPlayableUtilities
-    {
-        /// <summary>Builds a graph that plays the clip on the animator, starts it and hands it out.</summary>
-        public static AnimationClipPlayable PlayClip(Animator animator, AnimationClip clip, out PlayableGraph graph)
-        {
-            graph = PlayableGraph.Create();
-            var output = AnimationPlayableOutput.Create(graph, "AnimationClip", animator);
-            var playable = AnimationClipPlayable.Create(graph, clip);
-            output.SetSourcePlayable(playable);
-            graph.Play();
-            return playable;
-        }
     }
 }

@@ -40,6 +40,11 @@ namespace UnityEngine.Rendering.Universal
         public void SetActive(bool active) => m_Active = active;
     }
 
+    public class FullScreenPassRendererFeature : ScriptableRendererFeature
+    {
+        public Material passMaterial;
+    }
+
     public class UniversalAdditionalCameraData : MonoBehaviour
     {
         public bool renderPostProcessing;

@@ -73,6 +73,7 @@ namespace TMPro
         public TMP_TextInfo textInfo { get; } = new TMP_TextInfo();
         public Material fontMaterial => fontMaterialInstance ?? (fontMaterialInstance = new Material(Shader.Find("TextMeshPro/Distance Field")));
         Material fontMaterialInstance;
+        public Material fontSharedMaterial { get => fontMaterialInstance; set => fontMaterialInstance = value; }
 
         public virtual string text
         {
