@@ -29,12 +29,15 @@ namespace ProjectStar.Host
                 return 0;
             }
 
-            // The first scene, its objects filled as Unity's serializer fills them. The camera rig registers itself with
-            // the view context; the systems' Initialize reads it.
+            // The first scene, its objects filled as Unity's serializer fills them. The camera rig and its main camera
+            // register themselves with the view context; the systems' Initialize reads them.
             var cameraRoot = new GameObject("CameraRoot");
             cameraRoot.SetActive(false);
             var camera = Child(cameraRoot, "Main Camera").AddComponent<Camera>();
             camera.tag = "MainCamera";
+            camera.gameObject.AddComponent<Cinemachine.CinemachineBrain>();
+            var cameraBehaviour = Add(camera.gameObject, game.GetType("MainCameraBehaviour", true), ("cam", camera), ("isMainCamera", true));
+            Set(cameraBehaviour, "impulseSource", camera.GetComponent<Cinemachine.CinemachineImpulseSource>());
             var virtualCamera = Child(cameraRoot, "CM vcam").AddComponent<Cinemachine.CinemachineVirtualCamera>();
             virtualCamera.gameObject.AddComponent<Cinemachine.CinemachineTransposer>();
             Add(cameraRoot, game.GetType("CameraRootBehaviour", true),
@@ -81,9 +84,11 @@ namespace ProjectStar.Host
         static Component Add(GameObject go, Type type, params (string field, object value)[] fields)
         {
             var component = go.AddComponent(type);
-            foreach (var (field, value) in fields)
-                type.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(component, value);
+            foreach (var (field, value) in fields) Set(component, field, value);
             return component;
         }
+
+        static void Set(Component component, string field, object value)
+            => component.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(component, value);
     }
 }
