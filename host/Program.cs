@@ -21,13 +21,35 @@ namespace ProjectStar.Host
             int exceptions = 0;
             Application.logMessageReceived += (condition, stack, type) => { if (type == LogType.Exception) exceptions++; };
 
-            var game = Assembly.Load("ProjectStar");
-            var mainType = game.GetType("ProjectStar.Main");
-            if (mainType == null)
+            var main = LoadFirstScene();
+            if (main == null)
             {
-                Console.WriteLine($"[Host] ProjectStar.Main is not built yet; {game.GetTypes().Length} game types built");
+                Console.WriteLine($"[Host] ProjectStar.Main is not built yet; {Assembly.Load("ProjectStar").GetTypes().Length} game types built");
                 return 0;
             }
+
+            for (int i = 0; i < frames && !Engine.HasQuit; i++)
+            {
+                Engine.RunFrame();
+            }
+            // What Main runs: its system groups and how many systems each executes every frame (fixed-step ones per fixed step).
+            foreach (var group in main.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic).Where(f => typeof(Entitas.Systems).IsAssignableFrom(f.FieldType)))
+            {
+                var systems = (Entitas.Systems)group.GetValue(main);
+                var executing = systems == null ? 0 : ((System.Collections.ICollection)typeof(Entitas.Systems).GetField("_executeSystems", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(systems)).Count;
+                Console.WriteLine($"[Host] {group.FieldType.Name}: {(systems == null ? "not built" : executing + " executing systems")}");
+            }
+            Engine.Quit();
+            Console.WriteLine($"[Host] ran {Time.frameCount} frames, {Mathf.RoundToInt(Time.fixedTime / Time.fixedDeltaTime)} fixed steps, {exceptions} exceptions");
+            return exceptions == 0 ? 0 : 1;
+        }
+
+        /// <summary>The objects of the first scene, as Unity loads them; returns Main, or null while it is not built.</summary>
+        public static Component LoadFirstScene()
+        {
+            var game = Assembly.Load("ProjectStar");
+            var mainType = game.GetType("ProjectStar.Main");
+            if (mainType == null) return null;
 
             // The first scene, its objects filled as Unity's serializer fills them. The camera rig and its main camera
             // register themselves with the view context; the systems' Initialize reads them.
@@ -56,21 +78,7 @@ namespace ProjectStar.Host
             databases.SetValue(Engine.LoadAsset("PrefabDatabase", databases.GetType().GetElementType()), 0);
             Add(mainObject, managerType, ("databases", databases));
             mainObject.SetActive(true);
-
-            for (int i = 0; i < frames && !Engine.HasQuit; i++)
-            {
-                Engine.RunFrame();
-            }
-            // What Main runs: its system groups and how many systems each executes every frame (fixed-step ones per fixed step).
-            foreach (var group in mainType.GetFields(BindingFlags.Instance | BindingFlags.NonPublic).Where(f => typeof(Entitas.Systems).IsAssignableFrom(f.FieldType)))
-            {
-                var systems = (Entitas.Systems)group.GetValue(mainObject.GetComponent(mainType));
-                var executing = systems == null ? 0 : ((System.Collections.ICollection)typeof(Entitas.Systems).GetField("_executeSystems", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(systems)).Count;
-                Console.WriteLine($"[Host] {group.FieldType.Name}: {(systems == null ? "not built" : executing + " executing systems")}");
-            }
-            Engine.Quit();
-            Console.WriteLine($"[Host] ran {Time.frameCount} frames, {Mathf.RoundToInt(Time.fixedTime / Time.fixedDeltaTime)} fixed steps, {exceptions} exceptions");
-            return exceptions == 0 ? 0 : 1;
+            return mainObject.GetComponent(mainType);
         }
 
         static GameObject Child(GameObject parent, string name)
