@@ -203,6 +203,7 @@ namespace UnityEngine
         static void Fields(JsonTypeInfo info)
         {
             if (info.Kind != JsonTypeInfoKind.Object) return;
+            if (!info.Type.IsValueType) info.OnDeserialized = obj => Engine.FillSerialized(obj, 0);
             info.Properties.Clear();
             foreach (var f in SerializedFields(info.Type, true))
             {
