@@ -95,7 +95,14 @@ namespace UnityEngine
         public static void OpenURL(string url) => Debug.Log("OpenURL: " + url);
         public static StackTraceLogType GetStackTraceLogType(LogType t) => traces.TryGetValue(t, out var s) ? s : StackTraceLogType.ScriptOnly;
         public static void SetStackTraceLogType(LogType t, StackTraceLogType s) => traces[t] = s;
-        internal static void Raise(string message, string trace, LogType type) { logMessageReceived?.Invoke(message, trace, type); logMessageReceivedThreaded?.Invoke(message, trace, type); }
+        // A handler that throws does not stop the others; Unity writes its exception to the console only.
+        internal static void Raise(string message, string trace, LogType type)
+        {
+            foreach (var handler in new[] { logMessageReceived, logMessageReceivedThreaded })
+                foreach (LogCallback h in handler?.GetInvocationList() ?? Array.Empty<Delegate>())
+                    try { h(message, trace, type); }
+                    catch (Exception e) { Console.Error.WriteLine($"Exception in a log callback: {e}"); }
+        }
     }
     public enum ThreadPriority { Low, BelowNormal, Normal, High = 4 }
 
@@ -110,7 +117,7 @@ namespace UnityEngine
             var text = message is string s ? s : message?.ToString() ?? "Null";
             lock (gate)
             {
-                (type == LogType.Log ? Console.Out : Console.Error).WriteLine(text);
+                (type == LogType.Log ? Console.Out : Console.Error).WriteLine(type == LogType.Exception ? text + "\n" + trace : text);
                 try
                 {
                     if (filePath != Engine.ConsoleLogPath) { file?.Dispose(); filePath = Engine.ConsoleLogPath; Directory.CreateDirectory(Path.GetDirectoryName(filePath)); file = new StreamWriter(new FileStream(filePath, FileMode.Create, FileAccess.Write, FileShare.ReadWrite | FileShare.Delete)) { AutoFlush = true }; }
