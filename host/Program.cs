@@ -17,6 +17,11 @@ namespace ProjectStar.Host
             string root = Directory.GetCurrentDirectory();
             Engine.PersistentDataPath = Path.Combine(root, "run", "persistent");
             Engine.AssetsPath = Path.Combine(root, "assets");
+            // The desktop file system keeps saves under the user's data folders: point them at the run folder.
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", Engine.PersistentDataPath);
+            Environment.SetEnvironmentVariable("HOME", Path.Combine(root, "run", "home"));
+            Directory.CreateDirectory(Engine.PersistentDataPath);
+            Directory.CreateDirectory(Path.Combine(root, "run", "home"));
 
             int exceptions = 0;
             Application.logMessageReceived += (condition, stack, type) => { if (type == LogType.Exception) exceptions++; };
