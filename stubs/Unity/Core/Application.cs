@@ -210,7 +210,7 @@ namespace UnityEngine
         static void Fields(JsonTypeInfo info)
         {
             if (info.Kind != JsonTypeInfoKind.Object) return;
-            if (!info.Type.IsValueType) info.OnDeserialized = obj => Engine.FillSerialized(obj, 0);
+            if (!info.Type.IsValueType) info.OnDeserialized = obj => { Engine.FillSerialized(obj, 0); (obj as ISerializationCallbackReceiver)?.OnAfterDeserialize(); };
             info.Properties.Clear();
             foreach (var f in SerializedFields(info.Type, true))
             {
@@ -243,6 +243,7 @@ namespace UnityEngine
             var fields = SerializedFields(objectToOverwrite.GetType(), true).ToDictionary(f => f.Name);
             foreach (var prop in doc.RootElement.EnumerateObject())
                 if (fields.TryGetValue(prop.Name, out var f)) f.SetValue(objectToOverwrite, prop.Value.Deserialize(f.FieldType, Options));
+            (objectToOverwrite as ISerializationCallbackReceiver)?.OnAfterDeserialize();
         }
     }
 
