@@ -32,6 +32,8 @@ public class InitializeGameObjectPool : IInitializeSystem
         }
 
         HasPoolBeenInitialized = true;
+        // The pools mark in it which of their objects are taken.
+        Contexts.sharedInstance.game.SetPoolStatusTable(new System.Collections.Generic.Dictionary<GameObject, bool>());
         foreach (var config in Resources.LoadAll<GameObjectPoolConfig>("GameObjectPool"))
         {
             GameObjectPool.CreatePool(config.assetReference.RuntimeKey.ToString(), config.prewarm);
