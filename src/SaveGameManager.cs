@@ -56,6 +56,8 @@ public class SaveGameManager : SingletonMonoBehaviour<SaveGameManager> {
         saveKeybindsSettings = new SaveGameSettingsControllerMapData(Constants.Paths.keyBindsFilePath);
         saveSettings.LoadSettings();
         saveKeybindsSettings.LoadSettings();
+        // The saved draw distance is the config value the systems read from their Initialize on; the options panel keeps it after.
+        Contexts.sharedInstance.config.ReplaceDrawDistance(saveSettings.drawDistance);
 
         // Runs after saveSlots is filled, since auto-save slots are counted from saveSlots.Count.
         ReloadAutoSaves();
