@@ -6,6 +6,7 @@ using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.StandIn;
+using Object = UnityEngine.Object;
 
 namespace ProjectStar.Host
 {
@@ -74,15 +75,25 @@ namespace ProjectStar.Host
                 ("foregroundImage", Child(cameraRoot, "Foreground").AddComponent<UnityEngine.UI.Image>()));
             cameraRoot.SetActive(true);
 
-            // Main with its two players, and the GameObjectManager under it with its prefab databases.
+            // Main with its two players (the second one starts inactive), and the GameObjectManager under it with its
+            // prefab databases. Main wakes first: the players' OnEnable reads the game state its Awake sets up.
+            var waiting = new GameObject("Players");
+            waiting.SetActive(false);
+            var p1 = (GameObject)Object.Instantiate(Engine.LoadAsset("Prefabs/Player1", typeof(GameObject)), waiting.transform);
+            var p2 = (GameObject)Object.Instantiate(Engine.LoadAsset("Prefabs/Player2", typeof(GameObject)), waiting.transform);
+            p1.name = "Player1";
+            p2.name = "Player2";
             var mainObject = new GameObject("Main");
             mainObject.SetActive(false);
-            Add(mainObject, mainType, ("p1", new GameObject("Player1")), ("p2", new GameObject("Player2")));
+            Add(mainObject, mainType, ("p1", p1), ("p2", p2));
             var managerType = game.GetType("ProjectStar.GameObjectManager", true);
             var databases = Array.CreateInstance(managerType.GetField("databases").FieldType.GetElementType(), 1);
             databases.SetValue(Engine.LoadAsset("PrefabDatabase", databases.GetType().GetElementType()), 0);
             Add(mainObject, managerType, ("databases", databases));
             mainObject.SetActive(true);
+            p1.transform.SetParent(null);
+            p2.transform.SetParent(null);
+            Object.Destroy(waiting);
             return mainObject.GetComponent(mainType);
         }
 

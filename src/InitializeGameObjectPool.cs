@@ -17,6 +17,8 @@ public class InitializeGameObjectPool : IInitializeSystem
 
     public InitializeGameObjectPool(Contexts contexts)
     {
+        // The pools mark what they hand out in this table, so it exists before anything spawns.
+        contexts.game.ReplacePoolStatusTable(new System.Collections.Generic.Dictionary<GameObject, bool>());
     }
 
     public void Initialize()
