@@ -17,6 +17,8 @@ public class InitializeGameObjectPool : IInitializeSystem
 
     public InitializeGameObjectPool(Contexts contexts)
     {
+        // The pools mark what they hand out in this table, so it exists before anything spawns.
+        contexts.game.ReplacePoolStatusTable(new System.Collections.Generic.Dictionary<GameObject, bool>());
     }
 
     public void Initialize()
@@ -32,8 +34,6 @@ public class InitializeGameObjectPool : IInitializeSystem
         }
 
         HasPoolBeenInitialized = true;
-        // The pools mark in it which of their objects are taken.
-        Contexts.sharedInstance.game.SetPoolStatusTable(new System.Collections.Generic.Dictionary<GameObject, bool>());
         foreach (var config in Resources.LoadAll<GameObjectPoolConfig>("GameObjectPool"))
         {
             GameObjectPool.CreatePool(config.assetReference.RuntimeKey.ToString(), config.prewarm);
