@@ -94,6 +94,8 @@ namespace ProjectStar.Host
             p1.transform.SetParent(null);
             p2.transform.SetParent(null);
             Object.Destroy(waiting);
+            // The invisible wall that keeps the players on screen.
+            Object.Instantiate(Engine.LoadAsset("Prefabs/InvisibleWall", typeof(GameObject))).name = "InvisibleWall";
             return mainObject.GetComponent(mainType);
         }
 

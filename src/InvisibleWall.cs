@@ -74,6 +74,7 @@ public class InvisibleWall : EntitasMono<GameEntity, GameContext>, ISceneChangeS
     protected override void Link(GameEntity e)
     {
         e.AddTransform(transform);
+        e.AddInvisibleWall(gameObject);
     }
 
     // Update is called once per frame
