@@ -390,7 +390,10 @@ namespace UnityEngine.StandIn
         }
         static GameObject Prefab(JsonElement json, string name, List<(Component, string)> fields)
         {
-            var go = new GameObject(json.TryGetProperty("name", out var n) ? n.GetString() : name, false);
+            // A UI object (a RectTransform or a UI component listed) gets a RectTransform, as Unity gives it.
+            bool rect = json.TryGetProperty("components", out var listed) && listed.EnumerateArray().Select(c => TypeNamed(c.GetProperty("$type").GetString(), typeof(Component)))
+                .Any(t => t != null && (typeof(RectTransform).IsAssignableFrom(t) || typeof(EventSystems.UIBehaviour).IsAssignableFrom(t)));
+            var go = new GameObject(json.TryGetProperty("name", out var n) ? n.GetString() : name, rect);
             if (json.TryGetProperty("active", out var a)) go.m_Active = a.GetBoolean();
             if (json.TryGetProperty("components", out var cs))
                 foreach (var c in cs.EnumerateArray())
