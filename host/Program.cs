@@ -16,13 +16,7 @@ namespace ProjectStar.Host
         {
             int frames = args.Length > 0 ? int.Parse(args[0]) : 180;
             string root = Directory.GetCurrentDirectory();
-            Engine.PersistentDataPath = Path.Combine(root, "run", "persistent");
-            Engine.AssetsPath = Path.Combine(root, "assets");
-            // The desktop file system keeps saves under the user's data folders: point them at the run folder.
-            Environment.SetEnvironmentVariable("XDG_DATA_HOME", Engine.PersistentDataPath);
-            Environment.SetEnvironmentVariable("HOME", Path.Combine(root, "run", "home"));
-            Directory.CreateDirectory(Engine.PersistentDataPath);
-            Directory.CreateDirectory(Path.Combine(root, "run", "home"));
+            UseFolders(Path.Combine(root, "assets"), Path.Combine(root, "run"));
 
             int exceptions = 0;
             Application.logMessageReceived += (condition, stack, type) => { if (type == LogType.Exception) exceptions++; };
@@ -48,6 +42,19 @@ namespace ProjectStar.Host
             Engine.Quit();
             Console.WriteLine($"[Host] ran {Time.frameCount} frames, {Mathf.RoundToInt(Time.fixedTime / Time.fixedDeltaTime)} fixed steps, {exceptions} exceptions");
             return exceptions == 0 ? 0 : 1;
+        }
+
+        /// <summary>Assets are read from assetsPath; saves, settings and the player log go under runPath, never the user's home.</summary>
+        public static void UseFolders(string assetsPath, string runPath)
+        {
+            Engine.AssetsPath = assetsPath;
+            Engine.PersistentDataPath = Path.Combine(runPath, "persistent");
+            Engine.ConsoleLogPath = Path.Combine(runPath, "Player.log");
+            // The desktop file system keeps saves under the user's data folders: point them at the run folder.
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", Engine.PersistentDataPath);
+            Environment.SetEnvironmentVariable("HOME", Path.Combine(runPath, "home"));
+            Directory.CreateDirectory(Engine.PersistentDataPath);
+            Directory.CreateDirectory(Path.Combine(runPath, "home"));
         }
 
         /// <summary>The objects of the first scene, as Unity loads them; returns Main, or null while it is not built.</summary>
