@@ -5,6 +5,9 @@ public sealed partial class GameMatcher {
     /// Cache slot for the CutSceneFastForward matcher. It stays null until the getter first runs,
     /// and from then on holds one shared instance for the rest of the process.
     /// </summary>
+#if false // repeat: GameMatcher.cs declares this cache field
+    static Entitas.IMatcher<GameEntity> _matcherCutSceneFastForward;
+#endif
 
     /// <summary>
     /// Lazily built matcher for entities that have the CutSceneFastForward component. Every later
@@ -42,6 +45,9 @@ public sealed partial class GameMatcher {
     /// <summary>
     /// Cache slot for the CutsceneOwner matcher. It is filled on first read and never cleared.
     /// </summary>
+#if false // repeat: GameMatcher.cs declares this cache field
+    static Entitas.IMatcher<GameEntity> _matcherCutsceneOwner;
+#endif
 
     /// <summary>
     /// Matches every entity that has the CutsceneOwner component. It follows the same build-once,
@@ -66,6 +72,9 @@ public sealed partial class GameMatcher {
     /// <summary>
     /// Cache slot for the DashAttackCounter matcher. It is filled on first read and never cleared.
     /// </summary>
+#if false // repeat: GameMatcher.cs declares this cache field
+    static Entitas.IMatcher<GameEntity> _matcherDashAttackCounter;
+#endif
 
     /// <summary>
     /// Selects entities holding a DashAttackCounter component. This is a single-component filter;
@@ -87,6 +96,9 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
+#if false // repeat: GameMatcher.cs declares this cache field
+    static Entitas.IMatcher<GameEntity> _matcherDashAttackUnlocked;
+#endif
 
     /// <summary>
     /// Selects entities with DashAttackUnlocked. It is separate from DashAttackUnlockedCounter
@@ -106,6 +118,9 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
+#if false // repeat: GameMatcher.cs declares this cache field
+    static Entitas.IMatcher<GameEntity> _matcherDashAttackUnlockedCounter;
+#endif
 
     /// <summary>
     /// Selects entities with DashAttackUnlockedCounter. It does not require DashAttackUnlocked or
@@ -125,6 +140,9 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
+#if false // repeat: GameMatcher.cs declares this cache field
+    static Entitas.IMatcher<GameEntity> _matcherDeathEventProcessed;
+#endif
 
     /// <summary>
     /// Selects entities carrying DeathEventProcessed. Each such entity matches on that component
@@ -144,6 +162,9 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
+#if false // repeat: GameMatcher.cs declares this cache field
+    static Entitas.IMatcher<GameEntity> _matcherDespawnDelay;
+#endif
 
     /// <summary>
     /// Selects entities that have a DespawnDelay component, whatever its value.
@@ -162,6 +183,9 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
+#if false // repeat: GameMatcher.cs declares this cache field
+    static Entitas.IMatcher<GameEntity> _matcherDestinationRelay;
+#endif
 
     /// <summary>
     /// Selects entities with DestinationRelay. It is built on first read like every other matcher
@@ -181,6 +205,9 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
+#if false // repeat: GameMatcher.cs declares this cache field
+    static Entitas.IMatcher<GameEntity> _matcherDestroyed;
+#endif
 
     /// <summary>
     /// Selects entities with the Destroyed component. Because the matcher tests presence only, an
@@ -200,6 +227,9 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
+#if false // repeat: GameMatcher.cs declares this cache field
+    static Entitas.IMatcher<GameEntity> _matcherDestructible;
+#endif
 
     /// <summary>
     /// Selects entities with Destructible. It is a separate filter from DestructibleFX, so an
@@ -219,6 +249,9 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
+#if false // repeat: GameMatcher.cs declares this cache field
+    static Entitas.IMatcher<GameEntity> _matcherDestructibleFX;
+#endif
 
     /// <summary>
     /// Selects entities with DestructibleFX, independently of Destructible.
@@ -237,6 +270,9 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
+#if false // repeat: GameMatcher.cs declares this cache field
+    static Entitas.IMatcher<GameEntity> _matcherDialogueSpeaker;
+#endif
 
     /// <summary>
     /// Selects entities with a DialogueSpeaker component.
@@ -255,6 +291,9 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
+#if false // repeat: GameMatcher.cs declares this cache field
+    static Entitas.IMatcher<GameEntity> _matcherDirection;
+#endif
 
     /// <summary>
     /// Selects entities with a Direction component. It is separate from Facing and FreezeFacing
@@ -274,6 +313,9 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
+#if false // repeat: GameMatcher.cs declares this cache field
+    static Entitas.IMatcher<GameEntity> _matcherDisableHitFlash;
+#endif
 
     /// <summary>
     /// Selects entities with DisableHitFlash.
@@ -292,6 +334,9 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
+#if false // repeat: GameMatcher.cs declares this cache field
+    static Entitas.IMatcher<GameEntity> _matcherDockRepairBeacon;
+#endif
 
     /// <summary>
     /// Selects entities with DockRepairBeacon. It does not also require DockRepair.
@@ -310,6 +355,9 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
+#if false // repeat: GameMatcher.cs declares this cache field
+    static Entitas.IMatcher<GameEntity> _matcherDockRepair;
+#endif
 
     /// <summary>
     /// Selects entities with DockRepair, independently of the beacon and occupants-updated
@@ -329,6 +377,9 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
+#if false // repeat: GameMatcher.cs declares this cache field
+    static Entitas.IMatcher<GameEntity> _matcherDockRepairOccupantsUpdatedEvent;
+#endif
 
     /// <summary>
     /// Selects entities with DockRepairOccupantsUpdatedEvent.
@@ -347,6 +398,9 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
+#if false // repeat: GameMatcher.cs declares this cache field
+    static Entitas.IMatcher<GameEntity> _matcherEnemyAllegiance;
+#endif
 
     /// <summary>
     /// Selects entities with EnemyAllegiance. This is a different component from Enemy, so the two
@@ -366,6 +420,9 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
+#if false // repeat: GameMatcher.cs declares this cache field
+    static Entitas.IMatcher<GameEntity> _matcherEnemy;
+#endif
 
     /// <summary>
     /// Selects entities with the Enemy component only. It does not check EnemyAllegiance or
@@ -385,6 +442,9 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
+#if false // repeat: GameMatcher.cs declares this cache field
+    static Entitas.IMatcher<GameEntity> _matcherEnemyOwnedProxy;
+#endif
 
     /// <summary>
     /// Selects entities with EnemyOwnedProxy.
@@ -403,6 +463,9 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
+#if false // repeat: GameMatcher.cs declares this cache field
+    static Entitas.IMatcher<GameEntity> _matcherEnemyShipBehaviour;
+#endif
 
     /// <summary>
     /// Selects entities with EnemyShipBehaviour.
@@ -421,6 +484,9 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
+#if false // repeat: GameMatcher.cs declares this cache field
+    static Entitas.IMatcher<GameEntity> _matcherEquipItemCommand;
+#endif
 
     /// <summary>
     /// Selects entities with EquipItemCommand.
@@ -439,6 +505,9 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
+#if false // repeat: GameMatcher.cs declares this cache field
+    static Entitas.IMatcher<GameEntity> _matcherEquipmentChangedEvent;
+#endif
 
     /// <summary>
     /// Selects entities with EquipmentChangedEvent.
@@ -457,6 +526,9 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
+#if false // repeat: GameMatcher.cs declares this cache field
+    static Entitas.IMatcher<GameEntity> _matcherEquipment;
+#endif
 
     /// <summary>
     /// Selects entities with Equipment. The several Equipment and Equipped components each get
@@ -476,6 +548,9 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
+#if false // repeat: GameMatcher.cs declares this cache field
+    static Entitas.IMatcher<GameEntity> _matcherEquipmentEffects;
+#endif
 
     /// <summary>
     /// Selects entities with EquipmentEffects.
@@ -494,6 +569,9 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
+#if false // repeat: GameMatcher.cs declares this cache field
+    static Entitas.IMatcher<GameEntity> _matcherEquipmentItemData;
+#endif
 
     /// <summary>
     /// Selects entities with EquipmentItemData.
@@ -512,6 +590,9 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
+#if false // repeat: GameMatcher.cs declares this cache field
+    static Entitas.IMatcher<GameEntity> _matcherEquipmentUpgradeShopInteractable;
+#endif
 
     /// <summary>
     /// Selects entities with EquipmentUpgradeShopInteractable.
@@ -530,6 +611,9 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
+#if false // repeat: GameMatcher.cs declares this cache field
+    static Entitas.IMatcher<GameEntity> _matcherEquippedItems;
+#endif
 
     /// <summary>
     /// Selects entities with EquippedItems.
@@ -548,6 +632,9 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
+#if false // repeat: GameMatcher.cs declares this cache field
+    static Entitas.IMatcher<GameEntity> _matcherEquippedPlayerShipSpells;
+#endif
 
     /// <summary>
     /// Selects entities with EquippedPlayerShipSpells. It is distinct from EquippedSpells.
@@ -566,6 +653,9 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
+#if false // repeat: GameMatcher.cs declares this cache field
+    static Entitas.IMatcher<GameEntity> _matcherEquippedShipBlueprints;
+#endif
 
     /// <summary>
     /// Selects entities with EquippedShipBlueprints.
@@ -584,6 +674,9 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
+#if false // repeat: GameMatcher.cs declares this cache field
+    static Entitas.IMatcher<GameEntity> _matcherEquippedSpells;
+#endif
 
     /// <summary>
     /// Selects entities with EquippedSpells, independently of EquippedPlayerShipSpells.
@@ -602,6 +695,9 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
+#if false // repeat: GameMatcher.cs declares this cache field
+    static Entitas.IMatcher<GameEntity> _matcherFacePlayerWhenFlee;
+#endif
 
     /// <summary>
     /// Selects entities with FacePlayerWhenFlee. It does not require Fleeing.
@@ -620,6 +716,9 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
+#if false // repeat: GameMatcher.cs declares this cache field
+    static Entitas.IMatcher<GameEntity> _matcherFacing;
+#endif
 
     /// <summary>
     /// Selects entities with Facing.
@@ -638,6 +737,9 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
+#if false // repeat: GameMatcher.cs declares this cache field
+    static Entitas.IMatcher<GameEntity> _matcherFadeDuration;
+#endif
 
     /// <summary>
     /// Selects entities with FadeDuration.
@@ -656,6 +758,9 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
+#if false // repeat: GameMatcher.cs declares this cache field
+    static Entitas.IMatcher<GameEntity> _matcherFinalPoint;
+#endif
 
     /// <summary>
     /// Selects entities with FinalPoint.
@@ -674,6 +779,9 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
+#if false // repeat: GameMatcher.cs declares this cache field
+    static Entitas.IMatcher<GameEntity> _matcherFiringPoint;
+#endif
 
     /// <summary>
     /// Selects entities with FiringPoint.
@@ -692,6 +800,9 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
+#if false // repeat: GameMatcher.cs declares this cache field
+    static Entitas.IMatcher<GameEntity> _matcherFleeing;
+#endif
 
     /// <summary>
     /// Selects entities with Fleeing.
@@ -710,6 +821,9 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
+#if false // repeat: GameMatcher.cs declares this cache field
+    static Entitas.IMatcher<GameEntity> _matcherFleeingDistanceFromTarget;
+#endif
 
     /// <summary>
     /// Selects entities with FleeingDistanceFromTarget, whether or not Fleeing is also present.
@@ -728,6 +842,9 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
+#if false // repeat: GameMatcher.cs declares this cache field
+    static Entitas.IMatcher<GameEntity> _matcherFloatBlocked;
+#endif
 
     /// <summary>
     /// Selects entities with FloatBlocked.
@@ -746,6 +863,9 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
+#if false // repeat: GameMatcher.cs declares this cache field
+    static Entitas.IMatcher<GameEntity> _matcherFloatTransitionEvent;
+#endif
 
     /// <summary>
     /// Selects entities with FloatTransitionEvent.
@@ -764,6 +884,9 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
+#if false // repeat: GameMatcher.cs declares this cache field
+    static Entitas.IMatcher<GameEntity> _matcherFlyingTrait;
+#endif
 
     /// <summary>
     /// Selects entities with FlyingTrait.
@@ -782,6 +905,9 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
+#if false // repeat: GameMatcher.cs declares this cache field
+    static Entitas.IMatcher<GameEntity> _matcherFoam;
+#endif
 
     /// <summary>
     /// Selects entities with Foam.
@@ -800,6 +926,9 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
+#if false // repeat: GameMatcher.cs declares this cache field
+    static Entitas.IMatcher<GameEntity> _matcherFollowing;
+#endif
 
     /// <summary>
     /// Selects entities with Following.
@@ -818,6 +947,9 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
+#if false // repeat: GameMatcher.cs declares this cache field
+    static Entitas.IMatcher<GameEntity> _matcherFreezeFacing;
+#endif
 
     /// <summary>
     /// Selects entities with FreezeFacing. Facing is matched separately.
@@ -836,6 +968,9 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
+#if false // repeat: GameMatcher.cs declares this cache field
+    static Entitas.IMatcher<GameEntity> _matcherFSMInteractable;
+#endif
 
     /// <summary>
     /// Selects entities with FSMInteractable.
@@ -854,6 +989,9 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
+#if false // repeat: GameMatcher.cs declares this cache field
+    static Entitas.IMatcher<GameEntity> _matcherGameDestroyedListener;
+#endif
 
     /// <summary>
     /// Selects entities with GameDestroyedListener. It matches on the listener component, not on
@@ -873,6 +1011,9 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
+#if false // repeat: GameMatcher.cs declares this cache field
+    static Entitas.IMatcher<GameEntity> _matcherGameDifficulty;
+#endif
 
     /// <summary>
     /// Selects entities with GameDifficulty. The damage and heath modifier components have their
@@ -892,6 +1033,9 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
+#if false // repeat: GameMatcher.cs declares this cache field
+    static Entitas.IMatcher<GameEntity> _matcherGameDifficultyDamageModifier;
+#endif
 
     /// <summary>
     /// Selects entities with GameDifficultyDamageModifier.
@@ -910,6 +1054,9 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
+#if false // repeat: GameMatcher.cs declares this cache field
+    static Entitas.IMatcher<GameEntity> _matcherGameDifficultyHeathModifier;
+#endif
 
     /// <summary>
     /// Selects entities with GameDifficultyHeathModifier. The spelling follows the component index
@@ -929,6 +1076,9 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
+#if false // repeat: GameMatcher.cs declares this cache field
+    static Entitas.IMatcher<GameEntity> _matcherGameEntityId;
+#endif
 
     /// <summary>
     /// Selects entities with GameEntityId.
@@ -947,6 +1097,9 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
+#if false // repeat: GameMatcher.cs declares this cache field
+    static Entitas.IMatcher<GameEntity> _matcherGameOverEvent;
+#endif
 
     /// <summary>
     /// Selects entities with GameOverEvent.
@@ -965,6 +1118,9 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
+#if false // repeat: GameMatcher.cs declares this cache field
+    static Entitas.IMatcher<GameEntity> _matcherGameOverNoSaveOverride;
+#endif
 
     /// <summary>
     /// Selects entities with GameOverNoSaveOverride.
@@ -983,6 +1139,9 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
+#if false // repeat: GameMatcher.cs declares this cache field
+    static Entitas.IMatcher<GameEntity> _matcherGlobalInteractBlocked;
+#endif
 
     /// <summary>
     /// Selects entities with GlobalInteractBlocked.
@@ -1001,6 +1160,9 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
+#if false // repeat: GameMatcher.cs declares this cache field
+    static Entitas.IMatcher<GameEntity> _matcherGraphicObjContainer;
+#endif
 
     /// <summary>
     /// Selects entities with GraphicObjContainer.
@@ -1019,6 +1181,9 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
+#if false // repeat: GameMatcher.cs declares this cache field
+    static Entitas.IMatcher<GameEntity> _matcherGunAmmo;
+#endif
 
     /// <summary>
     /// Selects entities with GunAmmo.
@@ -1037,6 +1202,9 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
+#if false // repeat: GameMatcher.cs declares this cache field
+    static Entitas.IMatcher<GameEntity> _matcherGunReload;
+#endif
 
     /// <summary>
     /// Selects entities with GunReload. The progress, listener and timer components below are
@@ -1056,6 +1224,9 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
+#if false // repeat: GameMatcher.cs declares this cache field
+    static Entitas.IMatcher<GameEntity> _matcherGunReloadProgress;
+#endif
 
     /// <summary>
     /// Selects entities with GunReloadProgress.
@@ -1074,6 +1245,9 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
+#if false // repeat: GameMatcher.cs declares this cache field
+    static Entitas.IMatcher<GameEntity> _matcherGunReloadProgressListener;
+#endif
 
     /// <summary>
     /// Selects entities with GunReloadProgressListener. It matches on the listener component, not
@@ -1093,6 +1267,9 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
+#if false // repeat: GameMatcher.cs declares this cache field
+    static Entitas.IMatcher<GameEntity> _matcherGunReloadTimer;
+#endif
 
     /// <summary>
     /// Selects entities with GunReloadTimer.
@@ -1111,6 +1288,9 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
+#if false // repeat: GameMatcher.cs declares this cache field
+    static Entitas.IMatcher<GameEntity> _matcherHealCompletedEvent;
+#endif
 
     /// <summary>
     /// Selects entities with HealCompletedEvent.
@@ -1129,6 +1309,9 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
+#if false // repeat: GameMatcher.cs declares this cache field
+    static Entitas.IMatcher<GameEntity> _matcherHealer;
+#endif
 
     /// <summary>
     /// Selects entities with Healer.
@@ -1147,6 +1330,9 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
+#if false // repeat: GameMatcher.cs declares this cache field
+    static Entitas.IMatcher<GameEntity> _matcherHealStartedEvent;
+#endif
 
     /// <summary>
     /// Selects entities with HealStartedEvent.
@@ -1165,6 +1351,9 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
+#if false // repeat: GameMatcher.cs declares this cache field
+    static Entitas.IMatcher<GameEntity> _matcherHealth;
+#endif
 
     /// <summary>
     /// Selects entities with Health. HealthStat and HealthRegenTickCounter are distinct components
@@ -1184,6 +1373,9 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
+#if false // repeat: GameMatcher.cs declares this cache field
+    static Entitas.IMatcher<GameEntity> _matcherHealthRegenTickCounter;
+#endif
 
     /// <summary>
     /// Selects entities with HealthRegenTickCounter.
@@ -1202,6 +1394,9 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
+#if false // repeat: GameMatcher.cs declares this cache field
+    static Entitas.IMatcher<GameEntity> _matcherHealthStat;
+#endif
 
     /// <summary>
     /// Selects entities with HealthStat.
@@ -1220,6 +1415,9 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
+#if false // repeat: GameMatcher.cs declares this cache field
+    static Entitas.IMatcher<GameEntity> _matcherHitStop;
+#endif
 
     /// <summary>
     /// Selects entities with HitStop. HitStopEvent is matched separately.
@@ -1238,6 +1436,9 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
+#if false // repeat: GameMatcher.cs declares this cache field
+    static Entitas.IMatcher<GameEntity> _matcherHitStopEvent;
+#endif
 
     /// <summary>
     /// Selects entities with HitStopEvent.
@@ -1256,6 +1457,9 @@ public sealed partial class GameMatcher {
 }
 
 public sealed partial class GameMatcher {
+#if false // repeat: GameMatcher.cs declares this cache field
+    static Entitas.IMatcher<GameEntity> _matcherHitTarget;
+#endif
 
     /// <summary>
     /// Selects entities with HitTarget. As with every matcher here, the instance is built on first
