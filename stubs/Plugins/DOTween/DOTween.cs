@@ -33,6 +33,9 @@ namespace DG.Tweening
         }
 
         internal static void Remove(Tween t) => tweens.Remove(t);
+        // A new launch of the player (Engine.Reset) has no tween.
+        [System.Runtime.CompilerServices.ModuleInitializer]
+        internal static void HookReset() => UnityEngine.StandIn.Engine.Resetting += () => tweens.Clear();
 
         // Advances the playing tweens of one update kind by a frame; a tween that throws (a destroyed target, a failing callback) is killed alone.
         internal static void Update(UpdateType type, float deltaTime, float unscaledDeltaTime)

@@ -17,9 +17,9 @@ namespace Rewired
     {
         public const int SystemPlayerId = 9999999;
 
-        public static PlayerHelper players { get; } = new PlayerHelper();
-        public static ControllerHelper controllers { get; } = new ControllerHelper();
-        public static MappingHelper mapping { get; } = new MappingHelper();
+        public static PlayerHelper players { get; private set; } = new PlayerHelper();
+        public static ControllerHelper controllers { get; private set; } = new ControllerHelper();
+        public static MappingHelper mapping { get; private set; } = new MappingHelper();
         public static UserDataStore userDataStore { get; internal set; }
 
         public static event Action<ControllerStatusChangedEventArgs> ControllerConnectedEvent;
@@ -51,6 +51,14 @@ namespace Rewired
             controllers.Remove(joystick);
             ControllerDisconnectedEvent?.Invoke(args);
         }
+
+        // A new launch of the player (Engine.Reset): no feed, joystick, store or handler is left.
+        [System.Runtime.CompilerServices.ModuleInitializer]
+        internal static void HookReset() => UnityEngine.StandIn.Engine.Resetting += () =>
+        {
+            players = new PlayerHelper(); controllers = new ControllerHelper(); mapping = new MappingHelper(); userDataStore = null;
+            ControllerConnectedEvent = ControllerPreDisconnectEvent = ControllerDisconnectedEvent = null; InputSourceUpdateEvent = null;
+        };
 
         internal static void Update()
         {

@@ -31,6 +31,7 @@ namespace UnityEngine
         public static float timeSinceLevelLoad => (float)now;
         public static int frameCount { get; private set; }
         public static bool inFixedTimeStep => Engine.InFixedStep;
+        internal static void Reset() { now = unscaled = fixedT = realtime = 0; dt = udt = 0; timeScale = 1f; frameCount = 0; }
         internal static void Advance(float frame)
         {
             frameCount++;
@@ -181,6 +182,7 @@ namespace UnityEngine
         public static bool HasKey(string key) => S.ints.ContainsKey(key) || S.floats.ContainsKey(key) || S.strings.ContainsKey(key);
         public static void DeleteKey(string key) => Drop(key);
         public static void DeleteAll() { store = new Store(); loadedFrom = FilePath; }
+        internal static void Reset() => store = null;
         public static void Save()
         {
             if (store == null) return;

@@ -65,6 +65,19 @@ namespace UnityEngine.StandIn
             PlayerPrefs.Save();
         }
 
+        /// <summary>Raised by Reset, for the other stand-ins to drop their own state.</summary>
+        public static event Action Resetting;
+        /// <summary>A new launch of the player (the host's tests start the game more than once): what is left is destroyed, the clock,
+        /// scenes, PlayerPrefs and the stand-ins' state start anew, and the [RuntimeInitializeOnLoadMethod] methods run again.</summary>
+        public static void Reset()
+        {
+            foreach (var g in Live.Where(g => g.transform.parent == null).ToArray()) DestroyNow(g);
+            objects.Clear(); behaviours.Clear(); routines.Clear(); invokes.Clear(); doomed.Clear();
+            QuitRequested = HasQuit = initialized = false;
+            Time.Reset(); PlayerPrefs.Reset(); SceneManagement.SceneManager.Reset(); AddressableAssets.Addressables.Reset();
+            Resetting?.Invoke();
+        }
+
         // A behaviour that an earlier one disables or destroys in the same pass gets no call.
         static void Message(string name)
         {
