@@ -5,7 +5,7 @@ public enum UIInputType
 {
     MapCamZoomAdjust = RewiredConsts.Action.UI_Navigation_MapZoom,
     MapCamZoomReset = RewiredConsts.Action.UI_Navigation_Mode_Toggle,
-    MapCamTrackSelectionChange = 33,
+    MapCamTrackSelectionChange = RewiredConsts.Action.UI_Click,
 }
 
 /// <summary>
