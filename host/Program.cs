@@ -1,6 +1,7 @@
 // The start: does Unity's part for the first scene (the objects it holds for ProjectStar.Main), then runs
 // the Unity stand-in's player loop for the frames given on the command line and quits.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -28,20 +29,64 @@ namespace ProjectStar.Host
                 return 0;
             }
 
+            // Input lines from standard input, when it is redirected: "<frame> <player> <ActionName> <value>", fed as
+            // Unity's input devices would on that frame (frames count from 0).
+            var input = Console.IsInputRedirected ? ReadInput(Console.In) : new (int frame, int player, int action, float value)[0];
             for (int i = 0; i < frames && !Engine.HasQuit; i++)
             {
+                foreach (var line in input.Where(l => l.frame == i)) Rewired.ReInput.SetAxis(line.player, line.action, line.value);
                 Engine.RunFrame();
             }
-            // What Main runs: its system groups and how many systems each executes every frame (fixed-step ones per fixed step).
-            foreach (var group in main.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic).Where(f => typeof(Entitas.Systems).IsAssignableFrom(f.FieldType)))
-            {
-                var systems = (Entitas.Systems)group.GetValue(main);
-                var executing = systems == null ? 0 : ((System.Collections.ICollection)typeof(Entitas.Systems).GetField("_executeSystems", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(systems)).Count;
-                Console.WriteLine($"[Host] {group.FieldType.Name}: {(systems == null ? "not built" : executing + " executing systems")}");
-            }
+            PrintState(main);
             Engine.Quit();
             Console.WriteLine($"[Host] ran {Time.frameCount} frames, {Mathf.RoundToInt(Time.fixedTime / Time.fixedDeltaTime)} fixed steps, {exceptions} exceptions");
             return exceptions == 0 ? 0 : 1;
+        }
+
+        /// <summary>What a screen would show at the end: the players, the input state, the scenes, the panels showing, and
+        /// what Main runs: its system groups with the leaf systems inside their Features.</summary>
+        static void PrintState(Component main)
+        {
+            var contexts = Contexts.sharedInstance;
+            var state = contexts.gameState;
+            foreach (var player in contexts.game.GetGroup(GameMatcher.AllOf(GameMatcher.PlayerId, GameMatcher.PlayerCharacter).NoneOf(GameMatcher.Inactive)).GetEntities().OrderBy(e => e.playerId.value))
+            {
+                var health = player.hasCombatAgent ? player.combatAgent.value.health : null;
+                player.equippedItems.value.GetActiveWeapon(out var weapon);
+                Console.WriteLine($"[Host] player {player.playerId.value + 1}: position {player.transform.value.position}, health {health?.currValue}/{health?.maxValue}, " +
+                    $"mana {(player.hasMana ? player.mana.value.currValue + "/" + player.mana.value.maxValue : "-")}, level {(state.hasLevel ? state.level.value : 0)}, " +
+                    $"exp {(state.hasExperience ? state.experience.value.currValue + "/" + state.experience.value.maxValue : "-")}, gold {(state.hasGold ? state.gold.value.currValue : 0)}, " +
+                    $"crystals {(state.hasCrystal ? state.crystal.value.currValue : 0)}, weapon {weapon?.itemData.Guid ?? "-"}, " +
+                    $"commands [{string.Join(", ", player.GetComponentIndices().Select(i => player.contextInfo.componentNames[i]).Where(n => n.EndsWith("Command")))}]");
+            }
+            var axes = contexts.input.GetGroup(InputMatcher.InputAxis).GetEntities().OrderBy(e => e.inputAxis.playerId).Select(e => $"player {e.inputAxis.playerId + 1} axis ({e.inputAxis.x}, {e.inputAxis.y})");
+            if (contexts.view.hasCameraRoot)
+                Console.WriteLine($"[Host] camera: position {contexts.view.cameraRoot.value.mainCam.transform.position}, following {contexts.view.cameraRoot.value.virtualCam.Follow?.name ?? "nothing"}");
+            Console.WriteLine($"[Host] input state: {contexts.input.GetCurrentInputState()}, {string.Join(", ", axes)}");
+            var scenes = Enumerable.Range(0, UnityEngine.SceneManagement.SceneManager.sceneCount).Select(i => UnityEngine.SceneManagement.SceneManager.GetSceneAt(i).name);
+            Console.WriteLine($"[Host] loaded scenes: {string.Join(", ", scenes)}");
+            var panels = contexts.gUI.GetEntitiesWithUIPanelDisplayStatus(true).Select(e => e.ToString());
+            Console.WriteLine($"[Host] panels showing: {(panels.Any() ? string.Join(", ", panels) : "none")}");
+            foreach (var group in main.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic).Where(f => typeof(Entitas.Systems).IsAssignableFrom(f.FieldType)))
+            {
+                var systems = (Entitas.Systems)group.GetValue(main);
+                Console.WriteLine($"[Host] {group.FieldType.Name}: {(systems == null ? "not built" : Leaves(systems, "_executeSystems").Count() + " executing systems of " + Leaves(systems, null).Count())}");
+            }
+        }
+
+        // The systems inside a group's Features (of one phase's list, or of all four), the Features themselves left out.
+        static IEnumerable<object> Leaves(Entitas.Systems systems, string list) =>
+            (list == null ? new[] { "_initializeSystems", "_executeSystems", "_cleanupSystems", "_tearDownSystems" } : new[] { list })
+            .SelectMany(name => ((System.Collections.IEnumerable)typeof(Entitas.Systems).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(systems)).Cast<object>())
+            .SelectMany(s => s is Entitas.Systems inner ? Leaves(inner, list) : new[] { s }).Distinct();
+
+        /// <summary>The input lines; action names are those of RewiredConsts.Action, value 1/0 for a button, -1..1 for an axis.</summary>
+        static (int frame, int player, int action, float value)[] ReadInput(TextReader reader)
+        {
+            var actions = typeof(RewiredConsts.Action).GetFields().ToDictionary(f => f.Name, f => (int)f.GetRawConstantValue(), StringComparer.OrdinalIgnoreCase);
+            return reader.ReadToEnd().Split('\n').Select(l => l.Split((char[])null, StringSplitOptions.RemoveEmptyEntries)).Where(w => w.Length == 4)
+                .Select(w => (int.Parse(w[0]), int.Parse(w[1]), actions.TryGetValue(w[2], out var id) ? id : int.Parse(w[2]), float.Parse(w[3], System.Globalization.CultureInfo.InvariantCulture)))
+                .ToArray();
         }
 
         /// <summary>Assets are read from assetsPath; saves, settings and the player log go under runPath, never the user's home.</summary>
@@ -57,7 +102,8 @@ namespace ProjectStar.Host
             Directory.CreateDirectory(Path.Combine(runPath, "home"));
         }
 
-        /// <summary>The objects of the first scene, as Unity loads them; returns Main, or null while it is not built.</summary>
+        /// <summary>The objects of the first scene, as Unity loads them (the camera rig, Main with its players, the
+        /// GameObjectManager and DevMain); returns Main, or null while it is not built.</summary>
         public static Component LoadFirstScene()
         {
             var game = Assembly.Load("ProjectStar");
@@ -73,11 +119,14 @@ namespace ProjectStar.Host
             camera.gameObject.AddComponent<Cinemachine.CinemachineBrain>();
             var cameraBehaviour = Add(camera.gameObject, game.GetType("MainCameraBehaviour", true), ("cam", camera), ("isMainCamera", true));
             Set(cameraBehaviour, "impulseSource", camera.GetComponent<Cinemachine.CinemachineImpulseSource>());
+            // The virtual camera follows the target group, whose members are the players that play (player 1 here; the
+            // second joins it when it is added, SpawnPlayerSystem).
+            var targetGroup = Child(cameraRoot, "TargetGroup").AddComponent<Cinemachine.CinemachineTargetGroup>();
             var virtualCamera = Child(cameraRoot, "CM vcam").AddComponent<Cinemachine.CinemachineVirtualCamera>();
             virtualCamera.gameObject.AddComponent<Cinemachine.CinemachineTransposer>();
+            virtualCamera.Follow = targetGroup.transform;
             Add(cameraRoot, game.GetType("CameraRootBehaviour", true),
-                ("mainCam", camera), ("virtualCam", virtualCamera),
-                ("targetGroup", Child(cameraRoot, "TargetGroup").AddComponent<Cinemachine.CinemachineTargetGroup>()),
+                ("mainCam", camera), ("virtualCam", virtualCamera), ("targetGroup", targetGroup),
                 ("wideScreenBlocker", Child(cameraRoot, "WideScreenBlocker")),
                 ("foregroundImage", Child(cameraRoot, "Foreground").AddComponent<UnityEngine.UI.Image>()));
             cameraRoot.SetActive(true);
@@ -97,6 +146,8 @@ namespace ProjectStar.Host
             var databases = Array.CreateInstance(managerType.GetField("databases").FieldType.GetElementType(), 1);
             databases.SetValue(Engine.LoadAsset("PrefabDatabase", databases.GetType().GetElementType()), 0);
             Add(mainObject, managerType, ("databases", databases));
+            Add(mainObject, game.GetType("ProjectStar.DevMain", true));
+            targetGroup.AddMember(p1.transform, 1, 0);
             mainObject.SetActive(true);
             p1.transform.SetParent(null);
             p2.transform.SetParent(null);
