@@ -167,12 +167,14 @@ namespace UnityEngine
     {
         readonly List<AnimationState> list = new List<AnimationState>();
         AnimationState playing;
-        public AnimationClip clip { get; set; }
+        // The default clip, as a prefab holds it; it is one of the states, as the clips Unity lists with it.
+        [SerializeField] AnimationClip m_Animation;
+        public AnimationClip clip { get => m_Animation; set => m_Animation = value; }
         public bool playAutomatically { get; set; } = true;
         public WrapMode wrapMode { get; set; }
         public AnimationCullingType cullingType { get; set; }
         public bool isPlaying => playing != null;
-        public AnimationState this[string name] => list.Find(s => s.name == name);
+        public AnimationState this[string name] => list.Find(s => s.name == name) ?? (clip != null && clip.name == name ? Add(clip) : null);
         public void AddClip(AnimationClip c, string newName) { list.RemoveAll(s => s.name == newName); list.Add(new AnimationState { name = newName, clip = c }); }
         public int GetClipCount() => list.Count;
         public bool Play() => clip != null ? Play(clip.name) : false;
