@@ -14,6 +14,7 @@ public class InitializationSystemGroup : Feature
 
         Add(new FrameworkEventSystems(contexts));
 
+        Add(new InitializeRewiredInputManager(contexts));
         Add(new InputSystems(contexts));
 
         Add(new InitializePhysics(contexts));

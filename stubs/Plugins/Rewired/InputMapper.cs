@@ -1,13 +1,16 @@
 // Stand-in for Rewired's remapping helper (Rewired.InputMapper): it listens for a new element to bind to an action.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 namespace Rewired
 {
     /// <summary>
-    /// Waits, once started, for the player to press the element to bind. The stand-in's devices
-    /// report actions only, never raw elements, so a started mapper keeps waiting until stopped.
+    /// Waits, once started, for the player to press the element to bind (the host presses keyboard
+    /// keys with ReInput.PressKey). A press that no other binding uses is bound at once; one that
+    /// clashes raises ConflictFoundEvent, and the answer given is carried out on the next frame
+    /// unless the mapper was stopped before.
     /// </summary>
     public class InputMapper
     {
@@ -76,14 +79,91 @@ namespace Rewired
             public ActionElementMap actionElementMap;
         }
 
+        static readonly List<InputMapper> listening = new List<InputMapper>();
+
         public Options options { get; set; } = new Options();
         Context context;
 
         public event Action<ConflictFoundEventData> ConflictFoundEvent;
         public event Action<InputMappedEventData> InputMappedEvent;
 
-        public void Start(Context mappingContext) => context = mappingContext;
+        public void Start(Context mappingContext)
+        {
+            context = mappingContext;
+            if (!listening.Contains(this)) listening.Add(this);
+        }
 
-        public void Stop() => context = null;
+        public void Stop()
+        {
+            context = null;
+            listening.Remove(this);
+        }
+
+        // A new launch of the player (Engine.Reset): no mapper is left listening.
+        [System.Runtime.CompilerServices.ModuleInitializer]
+        internal static void HookReset() => UnityEngine.StandIn.Engine.Resetting += listening.Clear;
+
+        internal static void Press(KeyCode key)
+        {
+            foreach (var mapper in listening.ToArray())
+                if (mapper.context != null && mapper.context.controllerMap.controllerType == ControllerType.Keyboard) mapper.Map(key);
+        }
+
+        void Map(KeyCode key)
+        {
+            var map = context.controllerMap;
+            var assignment = new PendingAssignment
+            {
+                controllerType = map.controllerType, elementType = ControllerElementType.Button,
+                elementIdentifier = new ControllerElementIdentifier { id = (int)key, name = key.ToString() },
+                axisRange = AxisRange.Positive, keyCode = key, action = ReInput.mapping.GetAction(context.actionId),
+                axisContribution = context.actionRange == AxisRange.Negative ? Pole.Negative : Pole.Positive, controllerMap = map,
+            };
+            var conflicts = options.checkForConflicts ? Conflicts(assignment) : new List<ElementAssignmentConflictInfo>();
+            if (conflicts.Count == 0) { Assign(assignment, conflicts, false); return; }
+            if (ConflictFoundEvent == null) { Answer(options.defaultActionWhenConflictFound, assignment, conflicts); return; }
+            var session = context;
+            ConflictFoundEvent(new ConflictFoundEventData
+            {
+                assignment = assignment, conflicts = conflicts,
+                responseCallback = response =>
+                {
+                    void Later()
+                    {
+                        ReInput.InputSourceUpdateEvent -= Later;
+                        if (context == session) Answer(response, assignment, conflicts);
+                    }
+                    ReInput.InputSourceUpdateEvent += Later;
+                },
+            });
+        }
+
+        /// <summary>The bindings of the same element in the maps of that controller type, of every player (the system player as the options say).</summary>
+        List<ElementAssignmentConflictInfo> Conflicts(PendingAssignment a)
+        {
+            var probe = new ActionElementMap(Element(a));
+            return ReInput.players.GetPlayers(options.checkForConflictsWithSystemPlayer)
+                .SelectMany(p => p.controllers.maps.GetAllMaps()).Where(m => m.controllerType == a.controllerType)
+                .SelectMany(m => m.AllMaps).Where(m => m.SameElement(probe) && (options.checkForConflictsWithSelf || m.actionId != a.action.id))
+                .Select(m => new ElementAssignmentConflictInfo { controllerMapId = m.controllerMap.id, elementMap = m, action = ReInput.mapping.GetAction(m.actionId) })
+                .ToList();
+        }
+
+        void Answer(ConflictResponse response, PendingAssignment assignment, IList<ElementAssignmentConflictInfo> conflicts)
+        {
+            if (response == ConflictResponse.Cancel) Stop();
+            else if (response != ConflictResponse.Ignore) Assign(assignment, conflicts, response == ConflictResponse.Replace);
+        }
+
+        void Assign(PendingAssignment a, IList<ElementAssignmentConflictInfo> conflicts, bool replace)
+        {
+            if (replace) foreach (var c in conflicts) c.elementMap.controllerMap.DeleteElementMap(c.elementMap.id);
+            a.controllerMap.CreateElementMap(Element(a), out var elementMap);
+            Stop();
+            InputMappedEvent?.Invoke(new InputMappedEventData { actionElementMap = elementMap });
+        }
+
+        static ElementAssignment Element(PendingAssignment a) => new ElementAssignment(a.controllerType, a.elementType, a.elementIdentifier.id,
+            a.axisRange, a.keyCode, a.modifierKeyFlags, a.action.id, a.axisContribution, a.invert);
     }
 }

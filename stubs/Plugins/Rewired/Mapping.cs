@@ -280,6 +280,55 @@ namespace Rewired
     }
 }
 
+namespace Rewired.Data
+{
+    /// <summary>
+    /// The input configuration an InputManager is set up with: its map categories and its actions
+    /// (names, type, whether players may rebind them). Actions left out are made on first use.
+    /// </summary>
+    [Serializable]
+    public class UserData
+    {
+        [Serializable]
+        public class Category
+        {
+            public int id;
+            public string name;
+        }
+
+        [Serializable]
+        public class Action
+        {
+            public int id, categoryId;
+            public string name, descriptiveName, positiveDescriptiveName, negativeDescriptiveName;
+            public InputActionType type = InputActionType.Button;
+            public bool userAssignable = true;
+        }
+
+        public List<Category> mapCategories = new List<Category>();
+        public List<Action> actions = new List<Action>();
+
+        /// <summary>Makes the configured categories and actions known to ReInput.mapping.</summary>
+        internal void Apply()
+        {
+            foreach (var c in mapCategories) ReInput.mapping.GetMapCategory(c.id).name = c.name;
+            foreach (var a in actions)
+            {
+                var action = ReInput.mapping.GetAction(a.id);
+                action.name = a.name;
+                action.descriptiveName = Or(a.descriptiveName, a.name);
+                action.positiveDescriptiveName = Or(a.positiveDescriptiveName, action.descriptiveName);
+                action.negativeDescriptiveName = Or(a.negativeDescriptiveName, action.descriptiveName);
+                action.categoryId = a.categoryId;
+                action.type = a.type;
+                action.userAssignable = a.userAssignable;
+            }
+        }
+
+        static string Or(string name, string fallback) => string.IsNullOrEmpty(name) ? fallback : name;
+    }
+}
+
 namespace Rewired.Data.Mapping
 {
     /// <summary>The definition of one joystick model, known by its hardware Guid.</summary>

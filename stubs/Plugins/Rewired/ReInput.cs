@@ -37,6 +37,9 @@ namespace Rewired
             players.GetPlayer(playerId).Feed(actionId, value, source);
         }
 
+        /// <summary>Presses a keyboard key: an InputMapper listening for a keyboard binding binds it.</summary>
+        public static void PressKey(KeyCode key) => InputMapper.Press(key);
+
         public static Joystick ConnectJoystick(string name, Guid hardwareTypeGuid)
         {
             var joystick = controllers.Add(name, hardwareTypeGuid);
@@ -227,10 +230,11 @@ namespace Rewired
     /// <summary>Base of Rewired's scene component.</summary>
     public abstract class InputManager_Base : MonoBehaviour { }
 
-    /// <summary>Rewired's scene component: runs the input each frame. Made on the first feed if the scene has none.</summary>
+    /// <summary>Rewired's scene component: runs the input each frame and sets up its configuration. Made on the first feed if the scene has none.</summary>
     public class InputManager : InputManager_Base
     {
         static InputManager instance;
+        [SerializeField] UserData userData;
 
         internal static void Ensure()
         {
@@ -243,6 +247,7 @@ namespace Rewired
         void Awake()
         {
             if (instance == null) instance = this;
+            userData?.Apply();
         }
 
         void Update()
