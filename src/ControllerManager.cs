@@ -557,7 +557,14 @@ public class ControllerManager : SingletonMonoBehaviour<ControllerManager>
         }
     }
 
+    /// <summary>
+    /// Gives a joystick that joins the saved dead zone on axes 0 and 1, as SetControllerDeadzone
+    /// does for the assigned ones.
+    /// </summary>
     public void SetControllerDeadZone(Joystick joystick)
     {
+        float deadzoneAmount = GetDeadZone(SaveGameManager.Instance.saveSettings.controllerDeadzone);
+        joystick.calibrationMap.GetAxis(0).deadZone = deadzoneAmount;
+        joystick.calibrationMap.GetAxis(1).deadZone = deadzoneAmount;
     }
 }

@@ -1,0 +1,167 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using ProjectStar.Host;
+using Rewired;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using Xunit;
+
+namespace ProjectStar.Tests.Jobs
+{
+    /// <summary>Options, key rebinding, controller and audio: through the options panel the game spawns at start.</summary>
+    public class OptionsAndAudioTests
+    {
+        [Fact]
+        public void ChangedVolumesReachTheMixerAndApplySavesThemForTheNextStart()
+        {
+            Dictionary<string, byte[]> saved;
+            using (var game = new GameRun())
+            {
+                var options = OpenOptions(game);
+                var music = options.transform.Find("Anchor/Options/MusicVolume").GetComponent<UISlider>();
+                for (int i = 0; i < 5; i++) Click(music.decrementButton);
+                game.Frames(1);
+                Assert.Equal(20f * Mathf.Log10(0.5f), MixerVolume("MusicVolume"), 2);
+
+                Click(options.transform.Find("Anchor/Options/ApplyChanges").GetComponent<UIButton>());
+                Assert.NotNull(SavedFile(game, "cq3_settings.dat"));
+                saved = Snapshot(game);
+                game.AssertNoException();
+            }
+
+            using var next = Restart(saved);
+            next.Frames(3);
+            Assert.Equal(0.5f, SaveGameManager.Instance.saveSettings.musicVolume, 3);
+            Assert.Equal(20f * Mathf.Log10(0.5f), MixerVolume("MusicVolume"), 2);
+            next.AssertNoException();
+        }
+
+        [Fact]
+        public void AKeyReboundIsSavedToTheKeybindsFileAndReadBackOnTheNextStart()
+        {
+            Dictionary<string, byte[]> saved;
+            using (var game = new GameRun())
+            {
+                var options = OpenKeyBinds(game);
+                Rebind(game, options, RewiredConsts.Action.Roll, KeyCode.R);
+
+                Assert.Equal(new[] { KeyCode.R }, Keys(RewiredConsts.Action.Roll));
+                Assert.NotNull(SavedFile(game, "cq3_keybinds.dat"));
+                saved = Snapshot(game);
+                game.AssertNoException();
+            }
+
+            using var next = Restart(saved);
+            next.Frames(3);
+            Assert.Equal(new[] { KeyCode.R }, Keys(RewiredConsts.Action.Roll));
+            next.AssertNoException();
+        }
+
+        [Fact]
+        public void AKeyBoundToAnotherActionOrProhibitedIsNotRebound()
+        {
+            using var game = new GameRun();
+            var options = OpenKeyBinds(game);
+            Rebind(game, options, RewiredConsts.Action.Roll, KeyCode.R);
+            game.Frames(100);
+            Rebind(game, options, RewiredConsts.Action.BasicAttack, KeyCode.R);
+            game.Frames(100);
+            Rebind(game, options, RewiredConsts.Action.BasicAttack, KeyCode.Escape);
+
+            Assert.Equal(new[] { KeyCode.R }, Keys(RewiredConsts.Action.Roll));
+            Assert.Empty(Keys(RewiredConsts.Action.BasicAttack));
+            game.AssertNoException();
+        }
+
+        [Fact]
+        public void AJoystickConnectedIsAssignedAndTheRumbleOptionReachesTheInput()
+        {
+            using var game = new GameRun();
+            game.Frames(3);
+            var joystick = ReInput.ConnectJoystick("Pad", Guid.NewGuid());
+            game.Frames(1);
+            Assert.Contains(joystick, ReInput.players.GetPlayer(0).controllers.Joysticks);
+
+            var options = OpenOptions(game);
+            Click(options.transform.Find("Anchor/Options/Rumble").GetComponent<UISlider>().decrementButton);
+            game.Frames(1);
+            Assert.Equal(0.9f, GameRun.Contexts.input.inputVibrationSensitivity.value, 3);
+            game.AssertNoException();
+        }
+
+        [Fact]
+        public void AButtonPressedPlaysItsSoundOnAPooledSource()
+        {
+            using var game = new GameRun();
+            var options = OpenOptions(game);
+            Click(options.transform.Find("Anchor/Options/ApplyChanges").GetComponent<UIButton>());
+            game.Frames(1);
+
+            var clip = GameConfig.Instance.audioConfig.uiButtonSelect.list[0].clip;
+            Assert.NotNull(clip);
+            Assert.Contains(GameRun.Contexts.audio.GetGroup(AudioMatcher.AudioSourceId).GetEntities(), e => e.audioSource.value.clip == clip);
+            game.AssertNoException();
+        }
+
+        // The title menu's part: it shows the options panel the game spawned at start.
+        static OptionsControllerPanel OpenOptions(GameRun game)
+        {
+            game.Frames(3);
+            var options = GameRun.Contexts.gUI.optionsPanel.value;
+            options.activationBtns.Clear();
+            options.Show(null);
+            game.Frames(3);
+            return options;
+        }
+
+        // A mouse click, as the event system delivers it.
+        static void Click(UIButton button) => button.OnPointerDown(new PointerEventData(EventSystem.current));
+
+        static float MixerVolume(string name)
+        {
+            Assert.True(GameRun.Contexts.audio.audioMixer.audioMixer.GetFloat(name, out var value));
+            return value;
+        }
+
+        static OptionsControllerPanel OpenKeyBinds(GameRun game)
+        {
+            var options = OpenOptions(game);
+            Click(options.transform.Find("Anchor/Tabs/KeyBinds").GetComponent<UIButton>());
+            game.Frames(3);
+            return options;
+        }
+
+        // Clicks the action's binding button, then presses the key.
+        static void Rebind(GameRun game, OptionsControllerPanel options, int actionId, KeyCode key)
+        {
+            Click(options.GetComponentsInChildren<InputActionBindButton>().Single(b => b.Action.id == actionId));
+            game.Frames(2);
+            ReInput.PressKey(key);
+            game.Frames(2);
+        }
+
+        static KeyCode[] Keys(int actionId) => ReInput.players.GetPlayer(0).controllers.maps.GetMap(ControllerType.Keyboard, 0, (int)DefaultActionCategoriesIds.ActionGroups, 0)
+            .AllMaps.Where(m => m.actionId == actionId).Select(m => m.keyCode).ToArray();
+
+        static string SavedFile(GameRun game, string name) => Directory.GetFiles(game.RunPath, name, SearchOption.AllDirectories).FirstOrDefault();
+
+        static Dictionary<string, byte[]> Snapshot(GameRun game) =>
+            Directory.GetFiles(Path.Combine(game.RunPath, "persistent"), "*", SearchOption.AllDirectories).ToDictionary(f => Path.GetRelativePath(game.RunPath, f), File.ReadAllBytes);
+
+        // The next start of the game, on the files the last one saved.
+        static GameRun Restart(Dictionary<string, byte[]> saved)
+        {
+            var game = new GameRun(loadFirstScene: false);
+            foreach (var (path, bytes) in saved)
+            {
+                var file = Path.Combine(game.RunPath, path);
+                Directory.CreateDirectory(Path.GetDirectoryName(file));
+                File.WriteAllBytes(file, bytes);
+            }
+            Program.LoadFirstScene();
+            return game;
+        }
+    }
+}
