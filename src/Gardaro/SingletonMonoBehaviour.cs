@@ -4,8 +4,8 @@ namespace Gardaro
 {
     /// <summary>
     /// One instance of T per game: the one already in the loaded scenes, or else one created on a
-    /// new GameObject the first time Instance is read. A second copy that wakes up later removes
-    /// itself.
+    /// new GameObject the first time Instance is read, which scene loads leave in place. A second
+    /// copy that wakes up later removes itself.
     /// </summary>
     public abstract class SingletonMonoBehaviour<T> : MonoBehaviour where T : MonoBehaviour
     {
@@ -22,6 +22,7 @@ namespace Gardaro
                     if (_instance == null)
                     {
                         _instance = new GameObject(typeof(T).Name).AddComponent<T>();
+                        DontDestroyOnLoad(_instance.gameObject);
                     }
                 }
                 return _instance;

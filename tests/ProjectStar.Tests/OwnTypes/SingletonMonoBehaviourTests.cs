@@ -1,5 +1,6 @@
 using Gardaro;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 namespace ProjectStar.Tests.OwnTypes
@@ -8,6 +9,7 @@ namespace ProjectStar.Tests.OwnTypes
     {
         class PlacedManager : SingletonMonoBehaviour<PlacedManager> { }
         class LazyManager : SingletonMonoBehaviour<LazyManager> { }
+        class OnDemandManager : SingletonMonoBehaviour<OnDemandManager> { }
 
         [Fact]
         public void InstanceIsTheOneInTheSceneAndALaterCopyDoesNotReplaceIt()
@@ -31,6 +33,17 @@ namespace ProjectStar.Tests.OwnTypes
             var second = LazyManager.Instance;
             Assert.True(second != null);
             Assert.NotSame(first, second);
+        }
+
+        [Fact]
+        public void AnInstanceMadeOnDemandOutlivesASingleModeSceneLoad()
+        {
+            using var game = new GameRun(loadFirstScene: false);
+            var made = OnDemandManager.Instance;
+            SceneManager.LoadScene("Next", LoadSceneMode.Single);
+            game.Frames(1);
+            Assert.True(made != null);
+            Assert.Same(made, OnDemandManager.Instance);
         }
     }
 }
