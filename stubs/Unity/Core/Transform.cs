@@ -72,7 +72,8 @@ namespace UnityEngine
         public void SetParent(Transform p) => SetParent(p, true);
         public void SetParent(Transform p, bool worldPositionStays)
         {
-            if (ReferenceEquals(p, m_Parent)) return;
+            // A transform can't become a child of itself or of its own children.
+            if (ReferenceEquals(p, m_Parent) || p != null && p.IsChildOf(this)) return;
             Vector3 wp = position, ws = lossyScale; Quaternion wr = rotation;
             m_Parent?.m_Children.Remove(this);
             m_Parent = p;
