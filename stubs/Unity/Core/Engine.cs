@@ -42,13 +42,14 @@ namespace UnityEngine.StandIn
             {
                 Time.fixedTime += Time.fixedDeltaTime;
                 InFixedStep = true;
-                try { Message("FixedUpdate"); Resume(Coroutine.Wait.Fixed); }
+                try { Message("FixedUpdate"); Physics.Simulate(); Resume(Coroutine.Wait.Fixed); }
                 finally { InFixedStep = false; }
             }
             Message("Update");
             RunInvokes();
             Resume(Coroutine.Wait.Frame);
             Message("LateUpdate");
+            CullingGroup.Cull();
             Resume(Coroutine.Wait.EndOfFrame);
             foreach (var d in doomed.ToArray()) if (d.at <= Time.time) { doomed.Remove(d); DestroyNow(d.obj); }
             if (QuitRequested && !HasQuit) Quit();
