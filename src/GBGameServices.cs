@@ -20,6 +20,14 @@ public class GBGameServices : SingletonMonoBehaviour<GBGameServices>
     protected override void Awake()
     {
         base.Awake();
+        // Created on first use (Instance), it holds no platform children: a desktop build gets its Steam piece on a
+        // child object, as the other platform pieces sit.
+        if (Steam == null && (ApplicationExtensions.devicePlatform == DevicePlatform.Windows || ApplicationExtensions.devicePlatform == DevicePlatform.macOS))
+        {
+            Steam = new GameObject(nameof(Steam));
+            Steam.transform.SetParent(transform, false);
+            Steam.AddComponent<Gardaro.Platforms.Steam.SteamworksPlatform>();
+        }
         auth = GetComponentInChildren<IAuthenticate>();
         achievements = GetComponentInChildren<IAchievements>();
     }

@@ -54,9 +54,11 @@ namespace Rewired
     {
         public CalibrationMap calibrationMap { get; } = new CalibrationMap();
 
-        /// <summary>Rumble: there is no motor to drive.</summary>
-        public void SetVibration(int motorIndex, float motorLevel) { }
-        public void StopVibration() { }
+        // Rumble: no motor is driven, the levels set are kept (a pad has two motors, 0 left and 1 right).
+        readonly float[] motorLevels = new float[2];
+        public void SetVibration(int motorIndex, float motorLevel) { if (motorIndex >= 0 && motorIndex < motorLevels.Length) motorLevels[motorIndex] = Mathf.Clamp01(motorLevel); }
+        public float GetVibration(int motorIndex) => motorIndex >= 0 && motorIndex < motorLevels.Length ? motorLevels[motorIndex] : 0f;
+        public void StopVibration() { Array.Clear(motorLevels, 0, motorLevels.Length); }
     }
 
     /// <summary>The dead zone of each joystick axis; kept only, as the stand-in is fed actions, not axes.</summary>

@@ -36,6 +36,16 @@ namespace Gardaro.Platforms.Steam {
             }
         }
 
+        /// <summary>
+        /// Reset on load, as QuitUtility does, so that a new play session in the same process (domain reload off) may
+        /// initialize the API again.
+        /// </summary>
+        [RuntimeInitializeOnLoadMethod(RuntimeInitializeLoadType.SubsystemRegistration)]
+        static void ResetStatics() {
+            s_instance = null;
+            s_EverInitialized = false;
+        }
+
         static void SteamAPIDebugTextHook(int nSeverity, StringBuilder pchDebugText) {
             Debug.LogWarning(pchDebugText);
         }
