@@ -243,6 +243,37 @@ public class EquipmentGridController : UIGridController<Equipment>
 		return Contexts.sharedInstance.game.unlockedEquipmentList.value.IndexOf(element);
 	}
 
+	/// <summary>
+	/// Toggles an item on the confirming player: an item they wear is taken off (a weapon gives way
+	/// to its naked weapon), else it is put on if no other player wears it and, for a trinket, a
+	/// trinket slot is unlocked; otherwise the cell shakes.
+	/// </summary>
+	protected override void OnGridCellSelectionConfirmed(Equipment element, int playerID, UIButton targetBtn)
+	{
+		GameEntity playerEntity = Contexts.sharedInstance.game.GetEntityWithPlayerId(playerID);
+		// Upgrade and magic mirror cells share the EquipmentGridCell type but are left out of equip
+		// toggling.
+		if (playerEntity == null || targetBtn.GetComponent<UpgradeEquipmentGridCell>() != null || targetBtn.GetComponent<MagicMirrorGridCell>() != null)
+		{
+			return;
+		}
+
+		EquippedItems equippedItems = playerEntity.equippedItems.value;
+		if (equippedItems.Contains(element))
+		{
+			equippedItems.UnequipItem(playerEntity, element);
+		}
+		else if (element.GetEquippedOwner() == null && (element.itemData.partType != EquipmentPartType.TRINKET
+			|| equippedItems.GetNumberOfTricketsEquipped() < GameplayHelper.GetPlayerLevelUnlockedThresholdSlots(out _, GameConfig.Instance.player.trinketSlotsLevelThreshold)))
+		{
+			equippedItems.EquipItem(playerEntity, element);
+		}
+		else
+		{
+			targetBtn.ShowReject(playerID);
+		}
+	}
+
 	protected override int GetTotalPossibleGridContent(GenericTabType tabLink)
 	{
 		switch (tabLink)
