@@ -245,8 +245,7 @@ public class EquipmentGridController : UIGridController<Equipment>
 
 	/// <summary>
 	/// Toggles an item on the confirming player: an item they wear is taken off (a weapon gives way
-	/// to its naked weapon), else it is put on if no other player wears it and, for a trinket, a
-	/// trinket slot is unlocked; otherwise the cell shakes.
+	/// to its naked weapon), else it is put on unless another player wears it, which shakes the cell.
 	/// </summary>
 	protected override void OnGridCellSelectionConfirmed(Equipment element, int playerID, UIButton targetBtn)
 	{
@@ -263,8 +262,7 @@ public class EquipmentGridController : UIGridController<Equipment>
 		{
 			equippedItems.UnequipItem(playerEntity, element);
 		}
-		else if (element.GetEquippedOwner() == null && (element.itemData.partType != EquipmentPartType.TRINKET
-			|| equippedItems.GetNumberOfTricketsEquipped() < GameplayHelper.GetPlayerLevelUnlockedThresholdSlots(out _, GameConfig.Instance.player.trinketSlotsLevelThreshold)))
+		else if (element.GetEquippedOwner() == null)
 		{
 			equippedItems.EquipItem(playerEntity, element);
 		}

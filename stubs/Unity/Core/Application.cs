@@ -322,7 +322,7 @@ namespace UnityEngine.StandIn
         /// <summary>
         /// Loads an asset from assets/&lt;path&gt;: a .txt/.json/.bytes file as a TextAsset, or a .json file as a fresh
         /// ScriptableObject (its type: the one asked for, else "$type" in the file, else the class named like the file)
-        /// or as a prefab ({"$type":"GameObject","name":..,"active":..,"components":[{"$type":..,fields..}],"children":[..]},
+        /// or as a prefab ({"$type":"GameObject","name":..,"active":..,"components":[{"$type":..,fields..}],"children":[..]}, a child {"prefab": path} nesting another prefab,
         /// kept out of the scene until instantiated). Null when there is none.
         /// </summary>
         public static Object LoadAsset(string path, Type type)
@@ -408,7 +408,9 @@ namespace UnityEngine.StandIn
                     fields.Add((comp, c.GetRawText()));
                 }
             if (json.TryGetProperty("children", out var ch))
-                foreach (var c in ch.EnumerateArray()) Prefab(c, "GameObject", fields).transform.SetParentQuiet(go.transform);
+                foreach (var c in ch.EnumerateArray())
+                    // A nested prefab ({"prefab": path}) is an instance of another prefab, its references read within it.
+                    (c.TryGetProperty("prefab", out var nested) ? (GameObject)LoadAsset(nested.GetString(), typeof(GameObject)) : Prefab(c, "GameObject", fields)).transform.SetParentQuiet(go.transform);
             return go;
         }
     }

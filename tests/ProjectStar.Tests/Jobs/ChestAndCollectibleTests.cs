@@ -1,0 +1,72 @@
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+using Action = RewiredConsts.Action;
+
+namespace ProjectStar.Tests.Jobs
+{
+    /// <summary>Chests, keys, gold and pick-ups, in a game scene, through the game's input.</summary>
+    public class ChestAndCollectibleTests
+    {
+        static KeyData CaveKey => KeyDatabase.Instance.GetEntry("key-catuga-cave");
+
+        [Fact]
+        public void AChestOpenedWithInteractDropsGoldThePlayerPicksUpAndItsKeyAndChestIdAreSaved()
+        {
+            using var game = Scenes.Launch();
+            var contexts = GameRun.Contexts;
+            var keyDrop = new LootTableItem { dropType = LootTableItem.DropType.Key, dropKeyOnOpen = CaveKey, probability = 1 };
+            var chest = Scenes.Chest("chest-catuga-1", null, new List<LootTableItem> { Scenes.Gold(25), keyDrop });
+            game.Frames(5);
+
+            Scenes.WalkTo(game, chest.transform.position - Vector3.right * 1.5f);
+            Scenes.Press(game, Action.Interact);
+            game.Frames(60);
+            var save = SaveGameManager.Instance.currSaveSlot;
+            // Opening it autosaves with its id; its loot table then drops the key and the gold.
+            Assert.True(SaveGameManager.LoadFromFile(save.autoSavePath, save.saveSlotIndex).savedChestData.ContainsKey(chest.chestID));
+            Assert.True(SaveGameKeyData.currSaveFileInstance.ContainsKey(CaveKey));
+            var gold = Object.FindObjectOfType<CollectibleGoldBehaviour>();
+            Assert.Equal(25, gold.value);
+
+            // The player walks onto the gold; its collect clip's event, as the animation runs it, adds it to the gold counter.
+            var touchedBy = new List<Transform>();
+            contexts.game.GetGroup(GameMatcher.CollectibleCollectedEvent).OnEntityAdded += (g, e, i, c) => touchedBy.Add(e.collectibleCollectedEvent.target);
+            Scenes.WalkTo(game, gold.transform.position);
+            Assert.Contains(touchedBy, t => t.root == Scenes.Player1.transform);
+            gold.OnCollect();
+            game.Frames(300);
+            Assert.Equal(25, contexts.gameState.gold.value.currValue);
+            Assert.Equal("25", contexts.gUI.goldUI.value.currValueText.text);
+
+            save.SaveToFile();
+            var loaded = SaveGameManager.LoadFromFile(save.SavePath, save.saveSlotIndex);
+            Assert.True(loaded.savedChestData.ContainsKey("chest-catuga-1"));
+            Assert.True(loaded.savedKeyData.ContainsKey("key-catuga-cave"));
+            Assert.Equal(25, loaded.savedGold.currValue);
+            game.AssertNoException();
+        }
+
+        [Fact]
+        public void AChestThatNeedsAKeyStaysShutUntilThePlayerHasIt()
+        {
+            using var game = Scenes.Launch();
+            var chest = Scenes.Chest("chest-catuga-2", CaveKey, new List<LootTableItem> { Scenes.Gold(10) });
+            game.Frames(5);
+            Scenes.WalkTo(game, chest.transform.position - Vector3.right * 1.5f);
+
+            Scenes.Press(game, Action.Interact);
+            game.Frames(30);
+            Assert.False(SaveGameChestID.currSaveFileInstance.ContainsKey(chest.chestID));
+            Assert.Null(Object.FindObjectOfType<CollectibleGoldBehaviour>());
+
+            SaveGameKeyData.currSaveFileInstance.AddKey(CaveKey);
+            game.Frames(30);
+            Scenes.Press(game, Action.Interact);
+            game.Frames(30);
+            Assert.True(SaveGameChestID.currSaveFileInstance.ContainsKey(chest.chestID));
+            Assert.NotNull(Object.FindObjectOfType<CollectibleGoldBehaviour>());
+            game.AssertNoException();
+        }
+    }
+}
