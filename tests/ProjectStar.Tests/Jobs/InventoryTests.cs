@@ -250,5 +250,35 @@ namespace ProjectStar.Tests.Jobs
             Assert.False(panel.confirmationPanel.isShowing);
             game.AssertNoException();
         }
+
+        [Fact]
+        public void AShipBlueprintInTheSaveIsEquippedFromTheShipTab()
+        {
+            // No first-commit path but the developer cheats awards a blueprint: this one is in the save that is loaded.
+            using var game = Scenes.Launch();
+            var contexts = GameRun.Contexts;
+            var save = SaveGameManager.Instance.currSaveSlot;
+            save.savedGameShipBlueprintLevelData.unlockedShipBlueprintLevelData["blueprint-reinforced-hull"] = 1;
+            SaveGameManager.Instance.currSaveSlot = save;
+            game.Frames(2);
+            var blueprint = contexts.game.unlockedShipBlueprints.value.FindItem("blueprint-reinforced-hull");
+            Assert.NotNull(blueprint);
+
+            // Down the main tabs to the ship tab, confirm it, right to its first cell, confirm.
+            Scenes.Press(game, Action.InventoryScreen);
+            game.Frames(60);
+            Scenes.Push(game, Action.UI_Navigation_Mode_VertPanCamera, -1f);
+            Scenes.Push(game, Action.UI_Navigation_Mode_VertPanCamera, -1f);
+            Assert.Equal("Ship", Scenes.Selection.name);
+            Scenes.Press(game, Action.Confirm);
+            game.Frames(30);
+            Scenes.Push(game, Action.UI_Navigation_Mode_HorzPanCamera, 1f);
+            Assert.Same(blueprint, ((ShipGridCell)Scenes.Selection).cachedShipBlueprint);
+            Scenes.Press(game, Action.Confirm);
+            game.Frames(5);
+
+            Assert.True(contexts.game.equippedShipBlueprints.value.Contains(blueprint));
+            game.AssertNoException();
+        }
     }
 }
