@@ -160,6 +160,10 @@ namespace ProjectStar.Tests.Jobs
             Assert.Equal(InputState.UI, GameRun.Contexts.input.GetCurrentInputState());
             Assert.Equal(PauseFlags.Full, GameRun.Contexts.gameState.pause.flags);
             Assert.Equal(0f, Time.timeScale);
+            // It shows the player's level and gold.
+            var content = gui.inventoryPanel.value.contentCanvas.transform;
+            Assert.Equal(GameRun.Contexts.gameState.level.value.ToString(), content.Find("GameState/Level").GetComponent<TMPro.TextMeshProUGUI>().text);
+            Assert.Equal("0", gui.inventoryPanel.value.goldText.text);
 
             Scenes.Press(game, Action.UI_ToggleInventoryMenu);
             game.Frames(60);
@@ -246,8 +250,15 @@ namespace ProjectStar.Tests.Jobs
 
             Assert.Equal(2, helmet.level.currValue);
             Assert.Equal(100 - cost, contexts.gameState.gold.value.currValue);
-            Assert.Equal(2, SaveGameEquipmentData.currSaveFileInstance.equipmentSaveData["chest-helmet"]);
             Assert.False(panel.confirmationPanel.isShowing);
+
+            // Saved and loaded again, the item comes back from the equipment database at its new level.
+            var save = SaveGameManager.Instance.currSaveSlot;
+            save.SaveToFile();
+            SaveGameManager.Instance.currSaveSlot = SaveGameManager.LoadFromFile(save.SavePath, save.saveSlotIndex);
+            game.Frames(2);
+            Assert.NotSame(helmet, contexts.game.GetEquipment("chest-helmet"));
+            Assert.Equal(2, contexts.game.GetEquipment("chest-helmet").level.currValue);
             game.AssertNoException();
         }
 
