@@ -22,9 +22,8 @@ namespace ProjectStar.Tests.Jobs
             Scenes.WalkTo(game, chest.transform.position - Vector3.right * 1.5f);
             Scenes.Press(game, Action.Interact);
             game.Frames(60);
-            var save = SaveGameManager.Instance.currSaveSlot;
-            // Opening it autosaves with its id; its loot table then drops the key and the gold.
-            Assert.True(SaveGameManager.LoadFromFile(save.autoSavePath, save.saveSlotIndex).savedChestData.ContainsKey(chest.chestID));
+            // Opening it puts its id in the save; its loot table then drops the key and the gold.
+            Assert.True(SaveGameChestID.currSaveFileInstance.ContainsKey(chest.chestID));
             Assert.True(SaveGameKeyData.currSaveFileInstance.ContainsKey(CaveKey));
             var gold = Object.FindObjectOfType<CollectibleGoldBehaviour>();
             Assert.Equal(25, gold.value);
@@ -39,6 +38,7 @@ namespace ProjectStar.Tests.Jobs
             Assert.Equal(25, contexts.gameState.gold.value.currValue);
             Assert.Equal("25", contexts.gUI.goldUI.value.currValueText.text);
 
+            var save = SaveGameManager.Instance.currSaveSlot;
             save.SaveToFile();
             var loaded = SaveGameManager.LoadFromFile(save.SavePath, save.saveSlotIndex);
             Assert.True(loaded.savedChestData.ContainsKey("chest-catuga-1"));

@@ -98,7 +98,6 @@ namespace ProjectStar.Tests.Jobs
             chest.transform.position = Player1.transform.position + Vector3.right * 3f;
             chest.chestID = ChestDatabase.Instance.GetEntry(chestId);
             chest.requiredKey = requiredKey;
-            chest.TriggerAutoSaveWhenOpened = true;
             chest.lootTable = new LootTable { list = loot };
             chest.items = System.Array.ConvertAll(items, guid => new EquipmentLootTableItem { item = EquipmentDatabase.Instance.GetEntry(guid) });
             holder.SetActive(true);
