@@ -102,18 +102,24 @@ namespace ProjectStar.Host
             Directory.CreateDirectory(Path.Combine(runPath, "home"));
         }
 
-        /// <summary>The objects of the first scene, as Unity loads them (the camera rig, Main with its players, the
-        /// GameObjectManager and DevMain); returns Main, or null while it is not built.</summary>
+        /// <summary>The objects of the first scene, as Unity loads them: Main with the camera rig, its players, the
+        /// GameObjectManager, DevMain and the invisible wall in its hierarchy (Main keeps itself across scene loads, so
+        /// the Single-mode load of the title keeps them all); returns Main, or null while it is not built.</summary>
         public static Component LoadFirstScene()
         {
             var game = Assembly.Load("ProjectStar");
             var mainType = game.GetType("ProjectStar.Main");
             if (mainType == null) return null;
 
-            // The first scene, its objects filled as Unity's serializer fills them. The camera rig and its main camera
-            // register themselves with the view context; the systems' Initialize reads them.
-            var cameraRoot = new GameObject("CameraRoot");
-            cameraRoot.SetActive(false);
+            // Main and what it holds, filled as Unity's serializer fills them, wake together once Main is active; Main
+            // wakes first, as the players' OnEnable reads the game state its Awake sets up. The second player starts
+            // inactive, and the GameObjectManager holds its prefab databases.
+            var mainObject = new GameObject("Main");
+            mainObject.SetActive(false);
+
+            // The camera rig and its main camera register themselves with the view context; the systems' Initialize
+            // reads them.
+            var cameraRoot = Child(mainObject, "CameraRoot");
             var camera = Child(cameraRoot, "Main Camera").AddComponent<Camera>();
             camera.tag = "MainCamera";
             camera.gameObject.AddComponent<Cinemachine.CinemachineBrain>();
@@ -129,18 +135,11 @@ namespace ProjectStar.Host
                 ("mainCam", camera), ("virtualCam", virtualCamera), ("targetGroup", targetGroup),
                 ("wideScreenBlocker", Child(cameraRoot, "WideScreenBlocker")),
                 ("foregroundImage", Child(cameraRoot, "Foreground").AddComponent<UnityEngine.UI.Image>()));
-            cameraRoot.SetActive(true);
 
-            // Main with its two players (the second one starts inactive), and the GameObjectManager under it with its
-            // prefab databases. Main wakes first: the players' OnEnable reads the game state its Awake sets up.
-            var waiting = new GameObject("Players");
-            waiting.SetActive(false);
-            var p1 = (GameObject)Object.Instantiate(Engine.LoadAsset("Prefabs/Player1", typeof(GameObject)), waiting.transform);
-            var p2 = (GameObject)Object.Instantiate(Engine.LoadAsset("Prefabs/Player2", typeof(GameObject)), waiting.transform);
+            var p1 = (GameObject)Object.Instantiate(Engine.LoadAsset("Prefabs/Player1", typeof(GameObject)), mainObject.transform);
+            var p2 = (GameObject)Object.Instantiate(Engine.LoadAsset("Prefabs/Player2", typeof(GameObject)), mainObject.transform);
             p1.name = "Player1";
             p2.name = "Player2";
-            var mainObject = new GameObject("Main");
-            mainObject.SetActive(false);
             Add(mainObject, mainType, ("p1", p1), ("p2", p2));
             var managerType = game.GetType("ProjectStar.GameObjectManager", true);
             var databases = Array.CreateInstance(managerType.GetField("databases").FieldType.GetElementType(), 1);
@@ -148,12 +147,10 @@ namespace ProjectStar.Host
             Add(mainObject, managerType, ("databases", databases));
             Add(mainObject, game.GetType("ProjectStar.DevMain", true));
             targetGroup.AddMember(p1.transform, 1, 0);
-            mainObject.SetActive(true);
-            p1.transform.SetParent(null);
-            p2.transform.SetParent(null);
-            Object.Destroy(waiting);
+
             // The invisible wall that keeps the players on screen.
-            Object.Instantiate(Engine.LoadAsset("Prefabs/InvisibleWall", typeof(GameObject))).name = "InvisibleWall";
+            Object.Instantiate(Engine.LoadAsset("Prefabs/InvisibleWall", typeof(GameObject)), mainObject.transform).name = "InvisibleWall";
+            mainObject.SetActive(true);
             return mainObject.GetComponent(mainType);
         }
 

@@ -213,6 +213,9 @@ namespace UnityEngine
         {
             if (info.Kind != JsonTypeInfoKind.Object) return;
             if (!info.Type.IsValueType) info.OnDeserialized = obj => { Engine.FillSerialized(obj, 0); (obj as ISerializationCallbackReceiver)?.OnAfterDeserialize(); };
+            // As Unity's serializer, a class with no parameterless constructor is made without running one.
+            if (!info.Type.IsValueType && !info.Type.IsAbstract && info.Type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) == null)
+                info.CreateObject = () => System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(info.Type);
             info.Properties.Clear();
             foreach (var f in SerializedFields(info.Type, true))
             {

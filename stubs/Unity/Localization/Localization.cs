@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Text.Json;
 using UnityEngine.Events;
 using UnityEngine.Localization.Settings;
@@ -148,12 +149,15 @@ namespace UnityEngine.Localization.Settings
     public class LocalizedStringDatabase : LocalizedDatabase<StringTable> { }
     public class LocalizedAssetDatabase : LocalizedDatabase<AssetTable> { }
 
-    /// <summary>The locales are the folders under assets/Localization (English when there are none); the project locale is English.</summary>
+    /// <summary>The locales are the folders under assets/Localization in name order (English when there are none); the project locale is
+    /// English, and a new launch starts with it selected.</summary>
     public static class LocalizationSettings
     {
         const string projectCode = "en";
         static LocalesProvider locales;
         static Locale selected;
+
+        static LocalizationSettings() { StandIn.Engine.Resetting += () => { selected = null; SelectedLocaleChanged = null; }; }
 
         internal static string Folder => Path.Combine(AddressableAssets.Addressables.AssetsFolder ?? "", "Localization");
 
@@ -169,7 +173,7 @@ namespace UnityEngine.Localization.Settings
                 if (locales != null) return locales;
                 locales = new LocalesProvider();
                 if (Directory.Exists(Folder))
-                    foreach (var dir in Directory.GetDirectories(Folder)) locales.Locales.Add(Locale.CreateLocale(Path.GetFileName(dir)));
+                    foreach (var dir in Directory.GetDirectories(Folder).OrderBy(d => d, StringComparer.Ordinal)) locales.Locales.Add(Locale.CreateLocale(Path.GetFileName(dir)));
                 if (locales.GetLocale(projectCode) == null) locales.Locales.Insert(0, Locale.CreateLocale(projectCode));
                 return locales;
             }
