@@ -15,6 +15,7 @@ public class InitializationSystemGroup : Feature
         Add(new FrameworkEventSystems(contexts));
 
         Add(new InitializeRewiredInputManager(contexts));
+        Add(new InitializeRewiredEventSystem(contexts));
         Add(new InputSystems(contexts));
 
         Add(new InitializePhysics(contexts));

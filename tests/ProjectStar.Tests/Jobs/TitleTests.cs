@@ -1,0 +1,124 @@
+using System.Collections.Generic;
+using System.IO;
+using Gardaro.ProjectStar;
+using ProjectStar.Localization;
+using Rewired;
+using UnityEngine.SceneManagement;
+using Xunit;
+using static ProjectStar.Tests.Jobs.TitleScenes;
+using Action = RewiredConsts.Action;
+
+namespace ProjectStar.Tests.Jobs
+{
+    /// <summary>
+    /// The title: splash, language prompt, start screen and title menu, and a new game set up through game mode,
+    /// difficulty, gender and the save slots, all through the title scene's own screens and a player's input.
+    /// </summary>
+    public class TitleTests
+    {
+        [Fact]
+        public void ANewGameInAnEmptySlotWithTheChosenDifficultyAndGenderStartsTheGameAndItsFirstAutosaveWritesTheSlot()
+        {
+            using var game = Launch();
+            var menu = ToTitleMenu(game);
+            Assert.False(menu.continueBtn.gameObject.activeSelf);
+            Assert.False(menu.loadGameBtn.gameObject.activeSelf);
+
+            // New Game (the first button without a save), solo, the first difficulty (Easy), the first gender (male), then
+            // one slot to the right of the first, which is empty.
+            On(game, menu, Press(Action.Confirm));
+            On(game, Screen<UIGameModeScreen>(), Press(Action.Confirm));
+            On(game, Screen<UIDifficultyMenu>(), Press(Action.Confirm));
+            On(game, Screen<UIGenderSelectionScreen>(), Press(Action.Confirm));
+            On(game, Screen<SaveLoadPanel>(), Press(Action.UI_Navigation_Mode_HorzPanCamera), Press(Action.Confirm));
+
+            var contexts = GameRun.Contexts;
+            Until(game, () => contexts.gameState.isInGame && contexts.input.GetCurrentInputState() == InputState.World, "the game starts");
+            Assert.Equal("MainOverworld", SceneManager.GetActiveScene().name);
+            Assert.False(SceneManager.GetSceneByName("Splash").isLoaded);
+            var save = SaveGameManager.Instance.currSaveSlot;
+            Assert.Equal(1, save.saveSlotIndex);
+            Assert.True(save.isNewSave);
+            Assert.Equal(SaveGameDifficulty.EASY, save.savedDifficulty);
+            Assert.Equal(CharacterGender.MALE, save.savedGender);
+            Assert.Equal(SaveGameDifficulty.EASY, contexts.game.gameDifficulty.value);
+            Assert.Equal(0.75f, contexts.game.gameDifficultyHeathModifier.value);
+            Assert.Equal(CharacterGender.MALE, contexts.game.GetEntityWithPlayerId(0).characterGender.value);
+
+            // The player walks right into the autosave zone on the road: the game's first save is written to the slot.
+            var file = Path.Combine(SaveFolder, Constants.Paths.GetAutoSavePath(1));
+            ReInput.SetAxis(0, Action.Move_Horizontal, 1);
+            Until(game, () => File.Exists(file), "the autosave is written");
+            ReInput.SetAxis(0, Action.Move_Horizontal, 0);
+            var written = SaveGameManager.LoadFromFile(Constants.Paths.GetAutoSavePath(1), 1);
+            Assert.False(written.isNewSave);
+            Assert.Equal(SaveGameDifficulty.EASY, written.savedDifficulty);
+            Assert.Equal(CharacterGender.MALE, written.savedGender);
+            Assert.Equal("overworld-start-road", written.lastSaveStoneId);
+            game.AssertNoException();
+        }
+
+        [Fact]
+        public void TheLanguagePromptSavesTheChosenLocaleAndTheNextStartUsesItWithoutAsking()
+        {
+            Dictionary<string, byte[]> files;
+            using (var game = Launch())
+            {
+                var languages = GameRun.Contexts.gUI.languagePanel.value;
+                Until(game, () => languages.isShowing, "the language prompt shows");
+                On(game, UnityEngine.Object.FindObjectOfType<LanguageSelectionPanel>(), Negative(Action.UI_Navigation_Mode_VertPanCamera), Press(Action.Confirm));
+                Until(game, () => Screen<UIStartScreen>() != null, "the title loads");
+
+                var settings = SaveGameManager.Instance.saveSettings;
+                Assert.Equal("fr", LocalizationTools.locale.Identifier.Code);
+                Assert.Equal("fr", settings.language);
+                Assert.Equal(1, settings.languageIndex);
+                Assert.False(languages.isShowing);
+                files = PersistentFiles(game);
+                Assert.Contains(files.Keys, f => f.EndsWith(Constants.Paths.saveSettingsFilePath));
+                game.AssertNoException();
+            }
+
+            using var next = Launch(files);
+            bool asked = false;
+            GameRun.Contexts.gUI.languagePanel.value.onPanelShow.AddListener(() => asked = true);
+            Until(next, () => Screen<UIStartScreen>() != null, "the title loads");
+            Assert.False(asked);
+            Assert.Equal("fr", LocalizationTools.locale.Identifier.Code);
+            Assert.Equal("Vide", ScriptLocalizedTerms.EMPTY.TranslateOrDefault());
+            next.AssertNoException();
+        }
+
+        [Fact]
+        public void SavesInTheOldFolderAreMigratedAndTheTitleShowsTheMigrationMessageBeforeAskingForAButton()
+        {
+            Dictionary<string, byte[]> files;
+            using (var game = new GameRun())
+            {
+                game.Frames(2);
+                new SaveGameData(Constants.Paths.saveFilePath[0], 0) { isNewSave = false, savedLevel = 2 }.SaveToFile();
+                files = PersistentFiles(game);
+            }
+
+            // The next start finds no save in its save folder, only in the one under the documents folder that the old version used.
+            using var next = Launch(files, Path.Combine("home", "Documents"));
+            var panel = GameRun.Contexts.gUI.saveMigrationMessagePanel.value;
+            var start = ToStartScreen(next);
+            Until(next, () => panel.GetUIPanelDisplayStatus(), "the migration message shows");
+            Assert.True(File.Exists(Path.Combine(SaveFolder, Constants.Paths.saveFilePath[0])));
+            Assert.Equal(2, SaveGameManager.Instance.saveSlots[0].savedLevel);
+            Assert.Equal(ScriptLocalizedTerms.SAVE_MIGRATION.TranslateOrDefault(), panel.textMeshRef.text);
+            Assert.False(start.pressToStartButtonPromptRoot.gameObject.activeSelf);
+
+            // It holds for its reading time, then a confirm closes it and the title asks for a button.
+            SystemConfirm(next);
+            Assert.True(panel.GetUIPanelDisplayStatus());
+            next.Frames((int)(panel.allowInputDelay * 60) + 30);
+            SystemConfirm(next);
+            Until(next, () => start.pressToStartButtonPromptRoot.gameObject.activeSelf, "the title asks for a button");
+            Assert.False(panel.GetUIPanelDisplayStatus());
+            Assert.False(ProjectStar.Main.SaveMigrated);
+            next.AssertNoException();
+        }
+    }
+}
