@@ -102,9 +102,10 @@ namespace ProjectStar.Host
             Directory.CreateDirectory(Path.Combine(runPath, "home"));
         }
 
-        /// <summary>The objects of the first scene, as Unity loads them: Main with the camera rig, its players, the
-        /// GameObjectManager, DevMain and the invisible wall in its hierarchy (Main keeps itself across scene loads, so
-        /// the Single-mode load of the title keeps them all); returns Main, or null while it is not built.</summary>
+        /// <summary>The objects of the first scene, as Unity loads them: Main with the GameObjectManager and DevMain, and in
+        /// its hierarchy the camera rig, its players and the invisible wall, which leave it as it wakes (Main keeps itself
+        /// across scene loads, and what leaves its hierarchy stays where it was, so the Single-mode load of the title
+        /// keeps them all); returns Main, or null while it is not built.</summary>
         public static Component LoadFirstScene()
         {
             var game = Assembly.Load("ProjectStar");
@@ -149,8 +150,10 @@ namespace ProjectStar.Host
             targetGroup.AddMember(p1.transform, 1, 0);
 
             // The invisible wall that keeps the players on screen.
-            Object.Instantiate(Engine.LoadAsset("Prefabs/InvisibleWall", typeof(GameObject)), mainObject.transform).name = "InvisibleWall";
+            var wall = (GameObject)Object.Instantiate(Engine.LoadAsset("Prefabs/InvisibleWall", typeof(GameObject)), mainObject.transform);
+            wall.name = "InvisibleWall";
             mainObject.SetActive(true);
+            foreach (var root in new[] { cameraRoot, p1, p2, wall }) root.transform.SetParent(null);
             return mainObject.GetComponent(mainType);
         }
 

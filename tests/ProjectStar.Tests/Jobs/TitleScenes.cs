@@ -18,7 +18,7 @@ namespace ProjectStar.Tests.Jobs
     /// The title's scenes, which are not written: as each one loads, it gets the root objects it holds, read from
     /// TitleScenes.json as Unity's serializer reads a scene ("Title" with the splash logos, "LanguagePrompt", "Splash" with
     /// the title screens under their controller, "MainOverworld" with its scene controller, start portal and an autosave
-    /// zone, "MapUI" with the map panel). The first scene's InitializeSceneController loads the title; input comes as a
+    /// zone). The first scene's InitializeSceneController loads the title; input comes as a
     /// player's presses.
     /// </summary>
     static class TitleScenes
