@@ -15,16 +15,6 @@ namespace ProjectStar.Tests.Jobs
     /// </summary>
     public class SaveSlotTests
     {
-        /// <summary>The saves an earlier launch wrote, through the game's own save files.</summary>
-        static Dictionary<string, byte[]> EarlierSaves(params (int slot, int level)[] saves)
-        {
-            using var game = new GameRun();
-            game.Frames(2);
-            foreach (var (slot, level) in saves)
-                new SaveGameData(Constants.Paths.saveFilePath[slot], slot) { isNewSave = false, savedLevel = level, savedScene = "MainOverworld" }.SaveToFile();
-            return PersistentFiles(game);
-        }
-
         static string SaveFile(int slot) => Path.Combine(SaveFolder, Constants.Paths.saveFilePath[slot]);
 
         static void AssertInTheOverworld(GameRun game)
@@ -38,7 +28,7 @@ namespace ProjectStar.Tests.Jobs
         [Fact]
         public void ASlotIsDeletedAfterItsConfirmationAndAnotherIsLoaded()
         {
-            using var game = Launch(EarlierSaves((0, 2), (1, 1)));
+            using var game = Launch(EarlierSaves((0, 2, false), (1, 1, false)));
             var menu = ToTitleMenu(game);
             Assert.True(menu.continueBtn.gameObject.activeSelf);
 
@@ -70,27 +60,47 @@ namespace ProjectStar.Tests.Jobs
         }
 
         [Fact]
+        public void ANewGameOnAFilledSlotAsksFirstAndBackKeepsTheSave()
+        {
+            using var game = Launch(EarlierSaves((0, 2, false)));
+            var menu = ToTitleMenu(game);
+            On(game, menu, Negative(Action.UI_Navigation_Mode_VertPanCamera), Press(Action.Confirm));
+            On(game, Screen<UIGameModeScreen>(), Press(Action.Confirm));
+            On(game, Screen<UIDifficultyMenu>(), Press(Action.Confirm));
+            On(game, Screen<UIGenderSelectionScreen>(), Press(Action.Confirm));
+            var slots = Screen<SaveLoadPanel>();
+            On(game, slots, Press(Action.Confirm));
+
+            // The first slot holds a save: the new game asks to overwrite it, and back declines.
+            var message = GameRun.Contexts.gUI.messagePanel.value;
+            Until(game, () => message.GetUIPanelDisplayStatus(), "the overwrite asks for a confirmation");
+            Assert.Equal(ScriptLocalizedTerms.CONFIRMATION_OVERWRITE_DATA.TranslateOrDefault(), message.textMeshRef.text);
+            On(game, slots, Press(Action.Interact_Cancel));
+            Until(game, () => !message.GetUIPanelDisplayStatus(), "the question closes");
+            game.Frames(60);
+            Assert.False(GameRun.Contexts.gameState.isInGame);
+            Assert.True(slots.isShowing);
+            Assert.Equal(2, SaveGameManager.LoadFromFile(Constants.Paths.saveFilePath[0], 0).savedLevel);
+
+            // Asked again and confirmed, the new game starts in that slot.
+            On(game, slots, Press(Action.Confirm));
+            Until(game, () => message.GetUIPanelDisplayStatus(), "the overwrite asks again");
+            On(game, slots, Press(Action.Confirm));
+            AssertInTheOverworld(game);
+            Assert.Equal(0, SaveGameManager.Instance.currSaveSlot.saveSlotIndex);
+            Assert.True(SaveGameManager.Instance.currSaveSlot.isNewSave);
+            Assert.Equal(1, GameRun.Contexts.gameState.level.value);
+            game.AssertNoException();
+        }
+
+        [Fact]
         public void AFinishedSaveIsConvertedToNewGamePlusAndStartsAtTheGameStart()
         {
-            var files = EarlierSavesFinished();
-            using var game = Launch(files);
-            var start = ToStartScreen(game);
-            Until(game, () => start.pressToStartButtonPromptRoot.gameObject.activeSelf, "the start screen asks for a button");
-            On(game, start, Press(Action.Confirm));
-
-            // The title announces New Game+, then, as that message closes, the Mew Game; a system confirm closes each.
-            var system = GameRun.Contexts.gUI.systemMessagePanel.value;
-            foreach (var announced in new[] { ScriptLocalizedTerms.NEW_GAME_PLUS_UNLOCK, ScriptLocalizedTerms.MEW_GAME_UNLOCK })
-            {
-                Until(game, () => system.GetUIPanelDisplayStatus() && system.textMeshRef.text.StartsWith(announced.TranslateOrDefault()), announced + " shows");
-                game.Frames(30);
-                SystemConfirm(game);
-            }
-            Until(game, () => !system.GetUIPanelDisplayStatus(), "the announcements close");
+            using var game = Launch(EarlierSaves((0, 2, true)));
+            var menu = ToTitleMenuPastTheUnlocks(game);
             Assert.Equal(1, SaveGameManager.Instance.saveSettings.shownNewGamePlusUnlockedSplash);
 
             // Down past New Game to New Game+, the finished save, and its confirmation.
-            var menu = Screen<UITitleMenuScreen>();
             Assert.True(menu.newGamePlusBtn.gameObject.activeSelf);
             On(game, menu, Negative(Action.UI_Navigation_Mode_VertPanCamera), Negative(Action.UI_Navigation_Mode_VertPanCamera), Press(Action.Confirm));
             On(game, Screen<SaveLoadPanel>(), Press(Action.Confirm));
@@ -106,16 +116,6 @@ namespace ProjectStar.Tests.Jobs
             Assert.Equal(1, SaveGameManager.Instance.currSaveSlot.newGamePlusLevel);
             Assert.Equal(2, GameRun.Contexts.gameState.level.value);
             game.AssertNoException();
-        }
-
-        /// <summary>A save of a game played to its end: the ending allows its conversion to New Game+.</summary>
-        static Dictionary<string, byte[]> EarlierSavesFinished()
-        {
-            using var game = new GameRun();
-            game.Frames(2);
-            new SaveGameData(Constants.Paths.saveFilePath[0], 0) { isNewSave = false, savedLevel = 2, savedScene = "MainOverworld" }.SaveToFile();
-            Constants.Paths.saveFilePath[0].AllowNewGamePlusConversion();
-            return PersistentFiles(game);
         }
     }
 }

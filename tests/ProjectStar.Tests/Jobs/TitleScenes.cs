@@ -6,6 +6,7 @@ using System.Reflection;
 using System.Text.Json;
 using Gardaro.Framework.FileSystem;
 using ProjectStar.Host;
+using ProjectStar.Localization;
 using Rewired;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -47,6 +48,20 @@ namespace ProjectStar.Tests.Jobs
             new GameObject("InitializeSceneController").AddComponent<InitializeSceneController>();
             game.Frames(1);
             return game;
+        }
+
+        /// <summary>The saves an earlier launch wrote through the game's own save files; a finished one has had the game's
+        /// ending allow its conversion to New Game+.</summary>
+        public static Dictionary<string, byte[]> EarlierSaves(params (int slot, int level, bool finished)[] saves)
+        {
+            using var game = new GameRun();
+            game.Frames(2);
+            foreach (var (slot, level, finished) in saves)
+            {
+                new SaveGameData(Constants.Paths.saveFilePath[slot], slot) { isNewSave = false, savedLevel = level, savedScene = "MainOverworld" }.SaveToFile();
+                if (finished) Gardaro.ProjectStar.SaveGameExtensions.AllowNewGamePlusConversion(Constants.Paths.saveFilePath[slot]);
+            }
+            return PersistentFiles(game);
         }
 
         /// <summary>The files a launch keeps (saves, settings), by their path under its persistent folder.</summary>
@@ -103,6 +118,22 @@ namespace ProjectStar.Tests.Jobs
                 ReInput.SetAxis(0, action, 0);
                 game.Frames(20);
             }
+        }
+
+        /// <summary>On to the title menu after a finished game: the title announces New Game+, then, as that message closes,
+        /// the Mew Game; a system confirm closes each.</summary>
+        public static UITitleMenuScreen ToTitleMenuPastTheUnlocks(GameRun game)
+        {
+            var menu = ToTitleMenu(game);
+            var system = GameRun.Contexts.gUI.systemMessagePanel.value;
+            foreach (var announced in new[] { ScriptLocalizedTerms.NEW_GAME_PLUS_UNLOCK, ScriptLocalizedTerms.MEW_GAME_UNLOCK })
+            {
+                Until(game, () => system.GetUIPanelDisplayStatus() && system.textMeshRef.text.StartsWith(announced.TranslateOrDefault()), announced + " shows");
+                game.Frames(30);
+                SystemConfirm(game);
+            }
+            Until(game, () => !system.GetUIPanelDisplayStatus(), "the announcements close");
+            return menu;
         }
 
         /// <summary>The system confirm that closes a system message (it listens to the players' input itself).</summary>

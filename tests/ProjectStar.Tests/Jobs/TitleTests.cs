@@ -59,6 +59,44 @@ namespace ProjectStar.Tests.Jobs
         }
 
         [Fact]
+        public void AMewGameWithAChosenModifierIsWrittenToItsEmptySlotAndStarts()
+        {
+            using var game = Launch(EarlierSaves((0, 2, true)));
+            var menu = ToTitleMenuPastTheUnlocks(game);
+            Assert.True(menu.mewGameBtn.gameObject.activeSelf);
+
+            // Down past New Game and New Game+ to the Mew Game, then solo, a difficulty and a gender.
+            var down = Negative(Action.UI_Navigation_Mode_VertPanCamera);
+            On(game, menu, down, down, down, Press(Action.Confirm));
+            On(game, Screen<UIGameModeScreen>(), Press(Action.Confirm));
+            On(game, Screen<UIDifficultyMenu>(), Press(Action.Confirm));
+            On(game, Screen<UIGenderSelectionScreen>(), Press(Action.Confirm));
+
+            // The first modifier (Nine Lives) is ticked, right goes to the confirm button, and the question is confirmed.
+            var modifiers = Screen<UIMewGameModifierPanel>();
+            On(game, modifiers, Press(Action.Confirm), Press(Action.UI_Navigation_Mode_HorzPanCamera), Press(Action.Confirm));
+            Assert.Equal(MewGameFlags.NineLives, GameRun.Contexts.gUI.uIMewGameFlagsInfo.value.GetFlag());
+            var message = GameRun.Contexts.gUI.messagePanel.value;
+            Until(game, () => message.GetUIPanelDisplayStatus(), "the Mew Game asks for a confirmation");
+            On(game, modifiers, Press(Action.Confirm));
+
+            // The empty slot right of the finished save is written as the Mew Game, which starts.
+            On(game, Screen<SaveLoadPanel>(), Press(Action.UI_Navigation_Mode_HorzPanCamera), Press(Action.Confirm));
+            var contexts = GameRun.Contexts;
+            Until(game, () => contexts.gameState.isInGame && contexts.input.GetCurrentInputState() == InputState.World, "the game starts");
+            Assert.Equal("MainOverworld", SceneManager.GetActiveScene().name);
+            Assert.True(File.Exists(Path.Combine(SaveFolder, Constants.Paths.saveFilePath[1])));
+            var written = SaveGameManager.LoadFromFile(Constants.Paths.saveFilePath[1], 1);
+            Assert.Equal(MewGameFlags.NineLives, written.mewGameFlags);
+            var save = SaveGameManager.Instance.currSaveSlot;
+            Assert.Equal(1, save.saveSlotIndex);
+            Assert.Equal(MewGameFlags.NineLives, save.mewGameFlags);
+            Assert.Equal(SaveGameDifficulty.NORMAL, save.savedDifficulty);
+            Assert.Equal(2, SaveGameManager.LoadFromFile(Constants.Paths.saveFilePath[0], 0).savedLevel);
+            game.AssertNoException();
+        }
+
+        [Fact]
         public void TheLanguagePromptSavesTheChosenLocaleAndTheNextStartUsesItWithoutAsking()
         {
             Dictionary<string, byte[]> files;
