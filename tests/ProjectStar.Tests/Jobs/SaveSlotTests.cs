@@ -1,6 +1,4 @@
-using System.Collections.Generic;
 using System.IO;
-using Gardaro.ProjectStar;
 using ProjectStar.Localization;
 using UnityEngine.SceneManagement;
 using Xunit;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.IO;
-using Gardaro.ProjectStar;
 using ProjectStar.Localization;
 using Rewired;
 using UnityEngine.SceneManagement;
