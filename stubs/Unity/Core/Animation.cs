@@ -107,8 +107,14 @@ namespace UnityEngine
         public AnimatorControllerParameter[] parameters => new AnimatorControllerParameter[0];
         public int parameterCount => 0;
         public AnimatorControllerParameter GetParameter(int index) => parameters[index];
-        // The controller's state machine behaviours are not loaded here.
-        public T GetBehaviour<T>() where T : StateMachineBehaviour => null;
+        // The controller's state machine behaviours (its art is not loaded): one of each kind asked for, kept for the
+        // animator's life; whoever plays the states calls their OnState* methods.
+        readonly Dictionary<Type, StateMachineBehaviour> behaviours = new Dictionary<Type, StateMachineBehaviour>();
+        public T GetBehaviour<T>() where T : StateMachineBehaviour
+        {
+            if (!behaviours.TryGetValue(typeof(T), out var b)) behaviours[typeof(T)] = b = ScriptableObject.CreateInstance<T>();
+            return (T)b;
+        }
         public void WriteDefaultValues() { }
         public void StopPlayback() { }
         T Get<T>(int id) => values.TryGetValue(id, out var v) && v is T t ? t : default;

@@ -75,7 +75,7 @@ namespace ProjectStar.Tests.Jobs
         }
 
         /// <summary>A new launch whose scenes get their root objects as they load (Engine.Reset drops the handler with the launch).</summary>
-        static GameRun Launch()
+        internal static GameRun Launch()
         {
             var game = new GameRun();
             SceneManager.sceneLoaded += HoldSceneObjects;

@@ -1,6 +1,7 @@
 using Entitas.Unity;
 using Rewired;
 using UnityEngine;
+using Gardaro.ProjectStar;
 using UnityEngine.AI;
 using Xunit;
 using Action = RewiredConsts.Action;
@@ -24,13 +25,15 @@ namespace ProjectStar.Tests.Jobs
         }
 
         // An interactable's detector: a trigger sphere on a child, as the scene's interactables hold it.
-        static void Detector(InteractableBehaviour interactable, float radius)
+        static SphereCollider Detector(InteractableBehaviour interactable, float radius)
         {
             var detector = Child(interactable.gameObject, "Detector");
             var sphere = detector.AddComponent<SphereCollider>();
             sphere.isTrigger = true;
             sphere.radius = radius;
+            detector.layer = LayerMask.NameToLayer("Interactable");
             detector.AddComponent<InteractableDetectorBehaviour>().mainObj = interactable;
+            return sphere;
         }
 
         /// <summary>The player's ship as the overworld holds it: its model, sail, hitbox, cannon, firing point and loot colliders.</summary>
@@ -38,7 +41,7 @@ namespace ProjectStar.Tests.Jobs
         {
             var go = new GameObject("PlayerShip");
             go.SetActive(false);
-            go.transform.position = position;
+            go.transform.SetPositionAndRotation(position, Quaternion.Euler(0f, 90f, 0f));
             go.AddComponent<RuntimeReferenceBehaviour>().lookupKeyName = RuntimeLookupTable.Constants.playerShip;
             var ship = go.AddComponent<PlayerShipBehaviour>();
             ship.characterController = go.AddComponent<CharacterController>();
@@ -72,6 +75,59 @@ namespace ProjectStar.Tests.Jobs
             return ship;
         }
 
+        // Land: ground the player can step onto, on the ground-check layer.
+        static void Land(Vector3 center, Vector3 size)
+        {
+            var go = new GameObject("Island") { layer = LayerMask.NameToLayer("GroundCheck") };
+            go.transform.position = center;
+            go.AddComponent<BoxCollider>().size = size;
+        }
+
+        /// <summary>A dock's repair station: the repair ring (its detector), its destructible and its animator.</summary>
+        static DockRepair Repair(Vector3 position)
+        {
+            var go = new GameObject("DockRepair");
+            go.SetActive(false);
+            go.transform.position = position;
+            go.AddComponent<SpriteRendererTinter>();
+            var repair = go.AddComponent<DockRepair>();
+            repair.triggerType = InteractableTriggerType.ON_TRIGGERENTER;
+            repair.animator = go.AddComponent<Animator>();
+            var destructibleObject = Child(go, "Destructible");
+            destructibleObject.layer = LayerMask.NameToLayer("Destructible");
+            var destructible = destructibleObject.AddComponent<DestructibleBehaviour>();
+            destructible.coll = destructible.gameObject.AddComponent<BoxCollider>();
+            destructible.destructibleInfo.maxHp = 3;
+            repair.destructible = destructible;
+            repair.repairTriggerCollider = Detector(repair, 2f);
+            go.SetActive(true);
+            return repair;
+        }
+
+        /// <summary>The dock the ship is summoned to: its detector and the spot in the water where the ship comes.</summary>
+        static ShipDockBehaviour Dock(Vector3 position, Vector3 shipSpot)
+        {
+            var go = new GameObject("ShipDock");
+            go.SetActive(false);
+            go.transform.position = position;
+            var dock = go.AddComponent<ShipDockBehaviour>();
+            dock.shipSpawnLocation = Child(go, "ShipSpawn").transform;
+            dock.shipSpawnLocation.position = shipSpot;
+            dock.playerBlockerPrefab = Resources.Load<GameObject>("Prefabs/ShipDockBlocker");
+            dock.interactableCollider = Detector(dock, 2f);
+            go.SetActive(true);
+            return dock;
+        }
+
+        // The overworld, reached as a new game reaches it, with its scene controller.
+        static GameRun InTheOverworld()
+        {
+            var game = IntoTheWorldTests.Launch();
+            SceneManagementHelper.TransitToStartGame();
+            game.Frames(200);
+            return game;
+        }
+
         static void Press(GameRun game, int action)
         {
             ReInput.SetButton(0, action, true);
@@ -83,8 +139,7 @@ namespace ProjectStar.Tests.Jobs
         [Fact]
         public void ThePlayerBoardsTheShipWithInteractSailsBoostsFiresAndCastsAShipSpell()
         {
-            using var game = new GameRun();
-            game.Frames(5);
+            using var game = InTheOverworld();
             var player = Entity(Player1);
             var ship = Entity(Ship(Player1.transform.position + Vector3.right * 2f).gameObject);
             game.Frames(5);
@@ -99,7 +154,7 @@ namespace ProjectStar.Tests.Jobs
             // Sailing: the move axes steer the ship, the player rides along.
             var start = ship.transform.value.position;
             ReInput.SetAxis(0, Action.Move_Horizontal, 1f);
-            game.Frames(180);
+            game.Frames(90);
             game.AssertNoException();
             Assert.True(ship.isMoving);
             Assert.True(ship.transform.value.position.x > start.x + 1f, $"ship at {ship.transform.value.position}, started at {start}");
@@ -134,6 +189,60 @@ namespace ProjectStar.Tests.Jobs
             game.AssertNoException();
             Assert.Equal(ammo - 2, ship.gunAmmo.value.currValue);
             Assert.True(ship.cannonCooldown.special > 0f);
+            game.AssertNoException();
+        }
+    
+        [Fact]
+        public void TheDockRepairsTheShipThePlayerExitsAtTheDockAndSummonsTheShipThere()
+        {
+            using var game = InTheOverworld();
+            var player = Entity(Player1);
+            var at = Player1.transform.position;
+            var ship = Entity(Ship(at + Vector3.right * 2f).gameObject);
+            Land(at + new Vector3(11.5f, 0f, 0f), new Vector3(6f, 1f, 20f));
+            var repair = Entity(Repair(at + new Vector3(8f, 0f, 0f)).gameObject);
+            var dock = Dock(at + new Vector3(13f, 0f, 0f), at + new Vector3(6f, 0f, 5f));
+            game.Frames(5);
+            Press(game, Action.Interact);
+            game.Frames(60);
+            Assert.True(player.isInShip);
+
+            // Damaged at sea, the ship sails into the repair ring and is repaired there.
+            var health = ship.combatAgent.value.health;
+            ship.combatAgent.value.TakeDamage(health.maxValue / 2);
+            game.Frames(2);
+            int damaged = health.currValue;
+            ReInput.SetAxis(0, Action.Move_Horizontal, 1f);
+            for (int i = 0; i < 300 && !ship.hasInHealRegion; i++) game.Frames(1);
+            ReInput.SetAxis(0, Action.Move_Horizontal, 0f);
+            game.Frames(60);
+            game.AssertNoException();
+            Assert.Equal(repair, ship.inHealRegion.healer);
+            Assert.True(health.currValue > damaged, $"{health.currValue} after the repair, {damaged} before");
+
+            // Interact in the ship exits onto the land ahead.
+            Press(game, Action.Interact);
+            game.Frames(60);
+            game.AssertNoException();
+            Assert.False(player.isInShip);
+            Assert.False(player.isInactive);
+            Assert.False(player.isinWater);
+            Assert.True(ship.isInactive);
+            Assert.True(player.transform.value.position.x >= at.x + 8.5f, $"player at {player.transform.value.position}");
+
+            // The player walks to the dock and summons the ship: it leaves and comes back at the dock's spot.
+            ReInput.SetAxis(0, Action.Move_Horizontal, 1f);
+            for (int i = 0; i < 120 && !dock.currentObjs.Contains(player); i++) game.Frames(1);
+            ReInput.SetAxis(0, Action.Move_Horizontal, 0f);
+            game.Frames(10);
+            Press(game, Action.Interact);
+            // The ship's despawn state ends, as its animator would end it.
+            var animator = ship.animator.value;
+            animator.GetBehaviour<PlayerShipDespawnAnimatorStateBehaviour>().OnStateExit(animator, default, 0);
+            game.Frames(5);
+            game.AssertNoException();
+            Assert.Equal(at + new Vector3(6f, 0f, 5f), ship.transform.value.position);
+            Assert.True(ship.characterController.value.enabled);
             game.AssertNoException();
         }
     }
