@@ -18,5 +18,6 @@ public class CameraSystems : Feature
         Add(new MapCameraTransformUpdate(contexts));
         Add(new MapIconSelectionSnapHandler(contexts));
         Add(new MapCameraZoomTierHandler(contexts));
+        Add(new MapCameraEdgeSnapHandler(contexts));
     }
 }

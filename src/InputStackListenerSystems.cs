@@ -7,5 +7,6 @@ public class InputStackListenerSystems : Feature
     {
         Add(new InputStackEnemyDisabler(contexts));
         Add(new InputStackCombatProxyDestroyer(contexts));
+        Add(new PointOfInterestVisibilityHandler(contexts));
     }
 }

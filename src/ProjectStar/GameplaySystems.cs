@@ -175,6 +175,10 @@ namespace ProjectStar
             
             Add( new UpdateFogAmount(contexts) );
 
+            // Map exploration: the terrain cells and map icon spots the players reach
+            Add(new TerrainExplorationHandler(contexts));
+            Add(new MapIconWorldExplorationHandler(contexts));
+
             //  * Renders
 
             Add( new ForceAllFrontFacingMonsters( contexts ) );
