@@ -128,6 +128,17 @@ namespace ProjectStar.Tests.Jobs
             return game;
         }
 
+        // The ship two steps right of player 1 (at), boarded with interact.
+        static GameEntity BoardShip(GameRun game, out Vector3 at)
+        {
+            at = Player1.transform.position;
+            var ship = Entity(Ship(at + Vector3.right * 2f).gameObject);
+            game.Frames(5);
+            Press(game, Action.Interact);
+            game.Frames(60);
+            return ship;
+        }
+
         static void Press(GameRun game, int action)
         {
             ReInput.SetButton(0, action, true);
@@ -141,11 +152,7 @@ namespace ProjectStar.Tests.Jobs
         {
             using var game = InTheOverworld();
             var player = Entity(Player1);
-            var ship = Entity(Ship(Player1.transform.position + Vector3.right * 2f).gameObject);
-            game.Frames(5);
-
-            Press(game, Action.Interact);
-            game.Frames(60);
+            var ship = BoardShip(game, out _);
             game.AssertNoException();
             Assert.True(player.isInShip);
             Assert.Equal(ship, player.shipReference.entity);
@@ -198,13 +205,9 @@ namespace ProjectStar.Tests.Jobs
         {
             using var game = InTheOverworld();
             var player = Entity(Player1);
-            var at = Player1.transform.position;
-            var ship = Entity(Ship(at + Vector3.right * 2f).gameObject);
+            var ship = BoardShip(game, out var at);
             Land(at + new Vector3(11.5f, 0f, 0f), new Vector3(6f, 1f, 20f));
             var dock = Dock(at + new Vector3(13f, 0f, 0f), at + new Vector3(6f, 0f, 5f));
-            game.Frames(5);
-            Press(game, Action.Interact);
-            game.Frames(60);
             Assert.True(player.isInShip);
             ReInput.SetAxis(0, Action.Move_Horizontal, 1f);
             for (int i = 0; i < 300 && ship.transform.value.position.x < at.x + 5f; i++) game.Frames(1);
@@ -242,12 +245,8 @@ namespace ProjectStar.Tests.Jobs
         public void TheDockRepairsADamagedShipSailingIntoItsRepairRing()
         {
             using var game = InTheOverworld();
-            var at = Player1.transform.position;
-            var ship = Entity(Ship(at + Vector3.right * 2f).gameObject);
+            var ship = BoardShip(game, out var at);
             var repair = Entity(Repair(at + new Vector3(8f, 0f, 0f)).gameObject);
-            game.Frames(5);
-            Press(game, Action.Interact);
-            game.Frames(60);
 
             var health = ship.combatAgent.value.health;
             ship.combatAgent.value.TakeDamage(health.maxValue / 2);
@@ -267,12 +266,8 @@ namespace ProjectStar.Tests.Jobs
         {
             using var game = InTheOverworld();
             var player = Entity(Player1);
-            var at = Player1.transform.position;
-            var ship = Entity(Ship(at + Vector3.right * 2f).gameObject);
+            var ship = BoardShip(game, out var at);
             Land(at + new Vector3(4f, 0f, 0f), new Vector3(2f, 1f, 20f));
-            game.Frames(5);
-            Press(game, Action.Interact);
-            game.Frames(60);
             Assert.True(player.isInShip);
             int playerHealth = player.combatAgent.value.health.currValue;
 
