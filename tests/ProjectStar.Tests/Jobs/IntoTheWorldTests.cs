@@ -42,7 +42,7 @@ namespace ProjectStar.Tests.Jobs
         }
 
         /// <summary>A root object of the scene, woken when the caller activates it.</summary>
-        static GameObject SceneRoot(Scene scene, string name)
+        internal static GameObject SceneRoot(Scene scene, string name)
         {
             var go = new GameObject(name);
             go.SetActive(false);
@@ -50,7 +50,7 @@ namespace ProjectStar.Tests.Jobs
             return go;
         }
 
-        static GameObject SceneControllerRoot(Scene scene, SceneData sceneData)
+        internal static GameObject SceneControllerRoot(Scene scene, SceneData sceneData)
         {
             var go = SceneRoot(scene, "SceneController");
             var zoneTriggers = new GameObject("SceneZoneTriggers");
@@ -61,7 +61,7 @@ namespace ProjectStar.Tests.Jobs
             return go;
         }
 
-        static void PortalObject(GameObject sceneRoot, PortalID portal, PortalID destination, Vector3 position, bool isExit)
+        internal static void PortalObject(GameObject sceneRoot, PortalID portal, PortalID destination, Vector3 position, bool isExit)
         {
             var go = new GameObject(portal.name);
             go.transform.SetParent(sceneRoot.transform);
