@@ -43,7 +43,7 @@ namespace ProjectStar.Tests.Jobs
             return game;
         }
 
-        static void MapUILoaded(Scene scene, LoadSceneMode mode)
+        internal static void MapUILoaded(Scene scene, LoadSceneMode mode)
         {
             if (scene.name != "MapUI") return;
             var cameraRoot = Root(scene, "MapCamera");
@@ -54,6 +54,7 @@ namespace ProjectStar.Tests.Jobs
             mapCamera.virtualCam = virtualCam;
             mapCamera.confiner = virtualCam.gameObject.AddComponent<CinemachineConfiner>();
             mapCamera.mapMainCam = Child(cameraRoot, "Camera").AddComponent<Camera>();
+            mapCamera.renderToTextureCam = Child(cameraRoot, "RenderToTextureCamera").AddComponent<Camera>();
             mapCamera.followTarget = Child(cameraRoot, "FollowTarget").transform;
             mapCamera.cinemachineConfineBounds = Child(cameraRoot, "ConfineBounds").AddComponent<BoxCollider>();
             cameraRoot.SetActive(true);
@@ -64,6 +65,8 @@ namespace ProjectStar.Tests.Jobs
             world.mapUIGraphicRaycaster = worldRoot.AddComponent<GraphicRaycaster>();
             world.mapCamFollowTargetConfiner = Child(worldRoot, "FollowTargetConfiner").AddComponent<BoxCollider>();
             world.mapIconCanvas = Child(worldRoot, "MapIcons").AddComponent<Canvas>();
+            world.mapIconRoot = world.mapIconCanvas.transform;
+            world.mapIconPriorityDisplayRoot = Child(world.mapIconCanvas.gameObject, "PriorityIcons").transform;
             world.mapTextRoot = Child(worldRoot, "MapText");
             world.mapRegionRoot = Child(worldRoot, "MapRegions");
             world.gridLines = Child(worldRoot, "GridLines").AddComponent<SpriteRenderer>();

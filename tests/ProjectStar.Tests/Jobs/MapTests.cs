@@ -1,11 +1,14 @@
 using Gardaro.ProjectStar;
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using System.Linq;
+using HutongGames.PlayMaker;
 using Xunit;
+using Action = RewiredConsts.Action;
 
 namespace ProjectStar.Tests.Jobs
 {
-    /// <summary>The map's exploration in the overworld, whose scene holds its tile grid as its last root.</summary>
+    /// <summary>The map, its markers and the exploration in the overworld, whose scene holds its tile grid as its last root.</summary>
     public class MapTests
     {
         static GameEntity P => GameRun.Contexts.game.GetEntityWithPlayerId(0);
@@ -42,6 +45,86 @@ namespace ProjectStar.Tests.Jobs
 
             Assert.True(explored.Count >= before + 2, $"{explored.Count} cells explored, {before} before");
             Assert.Contains(grid.WorldToCell(Player1), explored);
+            game.AssertNoException();
+        }
+
+        static readonly Vector3 Lighthouse = new Vector3(60f, 0f, 40f), DockAt = new Vector3(20f, 0f, 5f);
+
+        /// <summary>The overworld as above, with a main quest's state machine whose first state records its checkpoint at the lighthouse, a dock, and land to walk on.</summary>
+        static void HoldOverworldAndQuest(Scene scene, LoadSceneMode mode)
+        {
+            HoldOverworld(scene, mode);
+            if (scene.name != "MainOverworld") return;
+            var island = IntoTheWorldTests.SceneRoot(scene, "Island");
+            island.layer = LayerMask.NameToLayer("GroundCheck");
+            island.AddComponent<BoxCollider>().size = new Vector3(40f, 1f, 40f);
+            island.SetActive(true);
+            var lighthouse = IntoTheWorldTests.SceneRoot(scene, "Lighthouse");
+            lighthouse.transform.position = Lighthouse;
+            lighthouse.SetActive(true);
+            var quest = IntoTheWorldTests.SceneRoot(scene, "LighthouseQuest");
+            var fsm = quest.AddComponent<PlayMakerFSM>();
+            var checkpoint = new QuestCheckpoint { location = new FsmGameObject { Value = lighthouse }, displayMessage = "Sail to the lighthouse." };
+            fsm.Fsm.States = new[] { new FsmState(fsm.Fsm) { Name = "Sail", Actions = new FsmStateAction[] { checkpoint } } };
+            var behaviour = quest.AddComponent<QuestBehaviour>();
+            behaviour.fsm = fsm;
+            behaviour.questData = Resources.Load<QuestData>("Quests/LighthouseQuest");
+            quest.SetActive(true);
+            SceneManager.MoveGameObjectToScene(ShipTests.Dock(DockAt, DockAt - Vector3.forward * 4f).gameObject, scene);
+        }
+
+        static GUIEntity Icon(MapIconType type) => GameRun.Contexts.gUI.GetEntitiesWithMapIconMapIconType(type).Single();
+
+        [Fact]
+        public void TheMapOpensWithThePlayersAndTheQuestsMarkersPlacesAMarkerRevealsWhatThePlayerExploredAndCloses()
+        {
+            using var game = new GameRun();
+            SceneManager.sceneLoaded += HoldOverworldAndQuest;
+            SceneManager.sceneLoaded += Scenes.MapUILoaded;
+            game.Frames(5);
+            SceneManagementHelper.TransitToStartGame();
+            game.Frames(200);
+            var gui = GameRun.Contexts.gUI;
+
+            // The map action opens the inventory on its map tab: the player's icon where the player stands, the quest's at its checkpoint.
+            Scenes.Press(game, Action.MapScreen);
+            game.Frames(60);
+            Assert.True(gui.inventoryPanel.value.isShowing);
+            Assert.True(gui.mapPanel.value.isShowing);
+            Assert.True(gui.mapPanel.value.inFocus);
+            var player = Icon(MapIconType.Player1).mapIcon.value;
+            Assert.True(player.gameObject.activeInHierarchy);
+            Assert.Equal(Player1, player.transform.position);
+            var quest = Icon(MapIconType.MainQuestCheckpoint).mapIcon.value;
+            Assert.True(quest.gameObject.activeInHierarchy);
+            Assert.Equal(Lighthouse, quest.transform.position);
+            Assert.Equal("To the Lighthouse", quest.titleText.text);
+            // The dock is not explored yet.
+            Assert.False(Icon(MapIconType.DockSummon).mapIcon.value.gameObject.activeSelf);
+
+            // Interact places the player's marker under the crosshair, on the map and in the world.
+            Scenes.Press(game, Action.Interact);
+            var marker = GameRun.Contexts.game.GetEntityWithMapMarkerWorldIndex(0);
+            Assert.False(marker.isInactive);
+            var crosshair = GameRun.Contexts.view.mapCamera.value.followTarget.position;
+            Assert.Equal(new Vector3(crosshair.x, 0f, crosshair.z), marker.transform.value.position);
+            Assert.Equal(marker.transform.value.position, Icon(MapIconType.Marker).mapIcon.value.transform.position);
+
+            // It closes and play goes on.
+            Scenes.Press(game, Action.UI_ToggleInventoryMenu);
+            game.Frames(60);
+            Assert.False(gui.inventoryPanel.value.isShowing);
+            Assert.False(gui.mapPanel.value.isShowing);
+            Assert.Equal(InputState.World, GameRun.Contexts.input.GetCurrentInputState());
+
+            // The player walks to the dock; the map opened again shows it.
+            Scenes.WalkTo(game, DockAt - Vector3.right * 1.5f);
+            Scenes.Press(game, Action.MapScreen);
+            game.Frames(60);
+            var dockIcon = Icon(MapIconType.DockSummon).mapIcon.value;
+            Assert.True(dockIcon.gameObject.activeInHierarchy);
+            Assert.Equal(DockAt, dockIcon.transform.position);
+            Assert.Equal(Player1, Icon(MapIconType.Player1).mapIcon.value.transform.position);
             game.AssertNoException();
         }
     }

@@ -105,7 +105,7 @@ namespace ProjectStar.Tests.Jobs
         }
 
         /// <summary>The dock the ship is summoned to: its detector and the spot in the water where the ship comes.</summary>
-        static ShipDockBehaviour Dock(Vector3 position, Vector3 shipSpot)
+        internal static ShipDockBehaviour Dock(Vector3 position, Vector3 shipSpot)
         {
             var go = new GameObject("ShipDock");
             go.SetActive(false);
