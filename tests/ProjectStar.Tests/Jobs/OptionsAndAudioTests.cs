@@ -105,6 +105,22 @@ namespace ProjectStar.Tests.Jobs
             game.AssertNoException();
         }
 
+        [Fact]
+        public void OpeningTheInventoryPlaysItsSoundOnAPooledSource()
+        {
+            using var game = Scenes.Launch();
+            var sound = GameConfig.Instance.audioConfig.inventoryOpen;
+            var played = new List<AudioSource>();
+            GameRun.Contexts.audio.GetGroup(AudioMatcher.AllOf(AudioMatcher.SoundData, AudioMatcher.AudioSource)).OnEntityAdded += (g, e, i, c) => { if (e.soundData.value == sound) played.Add(e.audioSource.value); };
+
+            Scenes.Press(game, RewiredConsts.Action.InventoryScreen);
+            game.Frames(60);
+            Assert.True(GameRun.Contexts.gUI.inventoryPanel.value.isShowing);
+            var source = Assert.Single(played);
+            Assert.Contains(GameRun.Contexts.audio.GetGroup(AudioMatcher.AudioSourceId).GetEntities(), e => e.audioSource.value == source);
+            game.AssertNoException();
+        }
+
         // The title menu's part: it shows the options panel the game spawned at start.
         static OptionsControllerPanel OpenOptions(GameRun game)
         {
