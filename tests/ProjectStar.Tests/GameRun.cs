@@ -23,6 +23,8 @@ namespace ProjectStar.Tests
         public GameRun(bool loadFirstScene = true)
         {
             Engine.Reset();
+            // A fresh player has no object pools yet: GameObjectPool keeps them in a static table, which outlives Engine.Reset.
+            ((System.Collections.IDictionary)typeof(ProjectStar.GameObjectPool).GetField("pools", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null)).Clear();
             Contexts.sharedInstance = new Contexts();
             Program.UseFolders(Assets, RunPath);
             Application.logMessageReceived += Log;

@@ -1,17 +1,39 @@
 // Stand-in for Behavior Designer's runtime (BehaviorDesigner.Runtime.Behavior, BehaviorTree, ExternalBehavior, BehaviorManager).
+using System;
 using System.Collections.Generic;
+using System.Reflection;
 using BehaviorDesigner.Runtime.Tasks;
 using UnityEngine;
 
 namespace BehaviorDesigner.Runtime
 {
-    /// <summary>The tasks (children of the root, run as a sequence) and variables of a tree.</summary>
-    public class BehaviorSource
+    /// <summary>
+    /// The tasks (children of the root, run as a sequence) and variables of a tree. Read from an asset, each task's
+    /// field that names a variable is bound to the tree's variable of that name (added when the tree lists none).
+    /// </summary>
+    [Serializable]
+    public class BehaviorSource : ISerializationCallbackReceiver
     {
         public List<Task> RootChildren = new List<Task>();
         public List<SharedVariable> Variables = new List<SharedVariable>();
 
-        /// <summary>A copy with its own tasks and variables; the copied tasks use the copied variables.</summary>
+        public void OnBeforeSerialize() { }
+
+        public void OnAfterDeserialize()
+        {
+            foreach (var task in RootChildren)
+                for (var type = task.GetType(); type != typeof(Task); type = type.BaseType)
+                    foreach (var field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    {
+                        if (!(field.GetValue(task) is SharedVariable named) || string.IsNullOrEmpty(named.Name)) continue;
+                        var variable = Variables.Find(v => v.Name == named.Name);
+                        if (variable == null) Variables.Add(variable = named);
+                        variable.IsShared = true;
+                        field.SetValue(task, variable);
+                    }
+        }
+
+        /// <summary>A copy with its own tasks and variables; the copied tasks use the copied variables (by name).</summary>
         internal BehaviorSource Copy()
         {
             var copy = new BehaviorSource();
@@ -22,6 +44,7 @@ namespace BehaviorDesigner.Runtime
                 copy.Variables.Add(copies[variable]);
             }
             foreach (var task in RootChildren) copy.RootChildren.Add(task.Copy(copies));
+            copy.OnAfterDeserialize();
             return copy;
         }
     }

@@ -6,7 +6,7 @@ using UnityEngine;
 namespace BehaviorDesigner.Runtime
 {
     /// <summary>A named value that the tasks of a tree share; "none" while it is not bound to a tree variable.</summary>
-    [Serializable]
+    [Serializable, System.Text.Json.Serialization.JsonConverter(typeof(Tasks.NamedType<SharedVariable>))]
     public abstract class SharedVariable
     {
         public string Name = "";
@@ -22,7 +22,7 @@ namespace BehaviorDesigner.Runtime
     [Serializable]
     public abstract class SharedVariable<T> : SharedVariable
     {
-        protected T mValue;
+        [SerializeField] protected T mValue;
 
         public T Value
         {

@@ -1,7 +1,11 @@
 // Stand-in for Behavior Designer's tasks (BehaviorDesigner.Runtime.Tasks: Task, Action, Conditional, TaskStatus, TaskCategory).
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
+using System.Text.Json;
+using System.Text.Json.Nodes;
+using System.Text.Json.Serialization;
 using UnityEngine;
 
 namespace BehaviorDesigner.Runtime.Tasks
@@ -18,6 +22,7 @@ namespace BehaviorDesigner.Runtime.Tasks
     /// A node of a tree. The tree calls OnAwake once, then for each run OnStart, OnUpdate until it
     /// stops returning Running, and OnEnd; OnBehaviorComplete when the whole tree ends.
     /// </summary>
+    [JsonConverter(typeof(NamedType<Task>))]
     public abstract class Task
     {
         public Behavior Owner { get; internal set; }
@@ -46,6 +51,22 @@ namespace BehaviorDesigner.Runtime.Tasks
             }
             return copy;
         }
+    }
+
+    /// <summary>A task or variable of a tree asset, read as the class its "$type" names.</summary>
+    public sealed class NamedType<T> : JsonConverter<T> where T : class
+    {
+        public override T Read(ref Utf8JsonReader reader, Type typeToConvert, JsonSerializerOptions options)
+        {
+            var json = JsonNode.Parse(ref reader).AsObject();
+            var name = (string)json["$type"];
+            json.Remove("$type");
+            var type = AppDomain.CurrentDomain.GetAssemblies().SelectMany(a => { try { return a.GetTypes(); } catch (ReflectionTypeLoadException e) { return e.Types.Where(t => t != null); } })
+                .First(t => (t.Name == name || t.FullName == name) && typeof(T).IsAssignableFrom(t) && !t.IsAbstract);
+            return (T)json.Deserialize(type, options);
+        }
+
+        public override void Write(Utf8JsonWriter writer, T value, JsonSerializerOptions options) => throw new NotSupportedException();
     }
 
     /// <summary>A task that does something.</summary>

@@ -38,11 +38,20 @@ namespace UnityEngine.AI
     {
         public const int AllAreas = -1;
 
+        // The project's agent types and areas (its navigation settings), as the game names them.
         static readonly List<(string name, NavMeshBuildSettings settings)> agentTypes = new List<(string, NavMeshBuildSettings)>
         {
-            ("Humanoid", new NavMeshBuildSettings { agentTypeID = 0, agentRadius = 0.5f })
+            ("Humanoid", new NavMeshBuildSettings { agentTypeID = 0, agentRadius = 0.5f }),
+            ("LAND_NORMAL", new NavMeshBuildSettings { agentTypeID = 1, agentRadius = 0.25f }),
+            ("LAND_LARGE", new NavMeshBuildSettings { agentTypeID = 2, agentRadius = 0.75f }),
+            ("FLYING_NORMAL", new NavMeshBuildSettings { agentTypeID = 3, agentRadius = 0.25f }),
+            ("FLYING_LARGE", new NavMeshBuildSettings { agentTypeID = 4, agentRadius = 0.75f }),
+            ("SHIP_NORMAL", new NavMeshBuildSettings { agentTypeID = 5, agentRadius = 0.5f }),
+            ("SHIP_LARGE", new NavMeshBuildSettings { agentTypeID = 6, agentRadius = 1f }),
+            ("WATER", new NavMeshBuildSettings { agentTypeID = 7, agentRadius = 0.5f }),
+            ("PlayerShip", new NavMeshBuildSettings { agentTypeID = 8, agentRadius = 0.5f })
         };
-        static readonly List<string> areas = new List<string> { "Walkable", "Not Walkable", "Jump" };
+        static readonly List<string> areas = new List<string> { "Walkable", "Not Walkable", "Jump", "WATER" };
 
         public static int GetSettingsCount() => agentTypes.Count;
         public static NavMeshBuildSettings GetSettingsByIndex(int index) => agentTypes[index].settings;

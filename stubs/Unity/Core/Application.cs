@@ -322,7 +322,7 @@ namespace UnityEngine.StandIn
         /// <summary>
         /// Loads an asset from assets/&lt;path&gt;: a .txt/.json/.bytes file as a TextAsset, or a .json file as a fresh
         /// ScriptableObject (its type: the one asked for, else "$type" in the file, else the class named like the file)
-        /// or as a prefab ({"$type":"GameObject","name":..,"active":..,"components":[{"$type":..,fields..}],"children":[..]},
+        /// or as a prefab ({"$type":"GameObject","name":..,"active":..,"layer":name or index,"tag":..,"components":[{"$type":..,fields..}],"children":[..]},
         /// kept out of the scene until instantiated). Null when there is none.
         /// </summary>
         public static Object LoadAsset(string path, Type type)
@@ -397,6 +397,8 @@ namespace UnityEngine.StandIn
                 .Any(t => t != null && (typeof(RectTransform).IsAssignableFrom(t) || typeof(EventSystems.UIBehaviour).IsAssignableFrom(t)));
             var go = new GameObject(json.TryGetProperty("name", out var n) ? n.GetString() : name, rect);
             if (json.TryGetProperty("active", out var a)) go.m_Active = a.GetBoolean();
+            if (json.TryGetProperty("layer", out var l)) go.layer = l.ValueKind == JsonValueKind.String ? LayerMask.NameToLayer(l.GetString()) : l.GetInt32();
+            if (json.TryGetProperty("tag", out var tg)) go.tag = tg.GetString();
             if (json.TryGetProperty("components", out var cs))
                 foreach (var c in cs.EnumerateArray())
                 {

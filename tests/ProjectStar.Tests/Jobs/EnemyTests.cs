@@ -1,0 +1,66 @@
+using Rewired;
+using UnityEngine;
+using Xunit;
+using Action = RewiredConsts.Action;
+
+namespace ProjectStar.Tests.Jobs
+{
+    /// <summary>Enemies from a unit spawner in the overworld: spawned by the game's spawner systems, fought with the player's attacks.</summary>
+    public class EnemyTests
+    {
+        [Fact]
+        public void ASpawnerSpawnsAnEnemyThatThePlayersMeleeAttackDamagesAndKills()
+        {
+            UnitSpawner spawner = null;
+            using var game = Overworld.Enter(root => spawner = Overworld.Spawner(root, new Vector3(1.5f, 0, 0), "Units/Slime"));
+            var player = Overworld.Player(0);
+            var enemy = Overworld.Enemy(spawner);
+            Assert.True(enemy.isEnemy && enemy.isMonster);
+            Assert.Equal(spawner.spawnList[0].spawnConfig.health.GetStatValue(1), enemy.combatAgent.value.health.currValue);
+
+            // To the melee weapon, then its swings as the attack clip's event lands them.
+            ReInput.SetButton(0, Action.SwapWeapon, true);
+            game.Frames(2);
+            ReInput.SetButton(0, Action.SwapWeapon, false);
+            game.Frames(2);
+            var animationEvents = player.animator.value.GetComponent<PlayerAnimationEventBehaviour>();
+            animationEvents.DoAttackHit((int)SwingCode.SWING_1);
+            game.Frames(3);
+            int afterOneHit = enemy.combatAgent.value.health.currValue;
+            Assert.InRange(afterOneHit, 1, enemy.combatAgent.value.health.maxValue - 1);
+            Assert.True(enemy.isInCombatMode);
+
+            for (int i = 0; i < 10 && !enemy.isKilled; i++)
+            {
+                animationEvents.DoAttackHit((int)SwingCode.SWING_2);
+                game.Frames(3);
+            }
+            Assert.True(enemy.isKilled);
+            Assert.Equal(0, enemy.combatAgent.value.health.currValue);
+            game.AssertNoException();
+        }
+
+        [Fact]
+        public void AnEnemyInReachAttacksAndItsHitDamagesThePlayer()
+        {
+            UnitSpawner spawner = null;
+            using var game = Overworld.Enter(root => spawner = Overworld.Spawner(root, new Vector3(1.2f, 0, 0), "Units/Slime"));
+            var player = Overworld.Player(0);
+            var enemy = Overworld.Enemy(spawner);
+            int health = player.combatAgent.value.health.currValue;
+
+            // Its tree picks the attack once the player is in its aggro radius and its recovery has run.
+            for (int i = 0; i < 60 && !enemy.hasMeleeAttackCommand; i++) game.Frames(1);
+            Assert.True(enemy.isInCombatMode);
+            Assert.True(player.isInCombatMode);
+            Assert.Equal(player, GameRun.Contexts.aI.GetEntityWithGameEntity(enemy).targetGameEntity.value);
+            Assert.True(enemy.hasMeleeAttackCommand);
+
+            // The attack clip's hit event.
+            enemy.animator.value.GetComponent<MonsterAnimationEventBehaviour>().Attack_DoHit();
+            game.Frames(3);
+            Assert.True(player.combatAgent.value.health.currValue < health);
+            game.AssertNoException();
+        }
+    }
+}
