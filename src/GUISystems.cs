@@ -10,6 +10,7 @@ public class GUISystems : Feature {
         // Always put initializations at the top
         Add(new InitializeUICommandSystem(contexts));
         Add(new InitializeHealthBarCanvas(contexts));
+        Add(new InitializeAttackTellCanvas(contexts));
         Add(new InitializeWorldUICanvas(contexts));
         Add(new InitializePlayerHUD(contexts));
         Add(new InitializeUIPanelCanvas(contexts));
@@ -50,6 +51,8 @@ public class GUISystems : Feature {
 
         Add(new AttachMeleeAttackTell(contexts));
         Add(new DetachMeleeAttackTell(contexts));
+        Add(new UpdateMeleeAttackTellPosition(contexts));
+        Add(new UpdateAttackTellProgress(contexts));
 
         Add(new AttachWorldUIButtonView(contexts));
         Add(new AttachDenyInteractionUI(contexts));

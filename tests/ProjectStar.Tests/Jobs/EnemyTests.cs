@@ -56,10 +56,17 @@ namespace ProjectStar.Tests.Jobs
             Assert.Equal(player, GameRun.Contexts.aI.GetEntityWithGameEntity(enemy).targetGameEntity.value);
             Assert.True(enemy.hasMeleeAttackCommand);
 
+            // Its attack state starts (as the state's behaviour marks it): the attack's tell shows on it until the hit lands.
+            enemy.isAttacking = true;
+            game.Frames(2);
+            var tell = Assert.Single(GameRun.Contexts.game.GetEntitiesWithGameEntityId(enemy.id.value), e => e.hasAttackTellView).attackTellView.value.gameObject;
+            Assert.True(tell.activeInHierarchy);
+
             // The attack clip's hit event.
             enemy.animator.value.GetComponent<MonsterAnimationEventBehaviour>().Attack_DoHit();
             game.Frames(3);
             Assert.True(player.combatAgent.value.health.currValue < health);
+            Assert.False(tell.activeInHierarchy);
             game.AssertNoException();
         }
     }
