@@ -100,8 +100,8 @@ public class GunReloadHandler : ReactiveSystem<GameEntity>
     private void OnGunClipReloaded(GameEntity entity)
     {
         GUIEntity gunAmmoUIEntity = Contexts.sharedInstance.gUI.GetEntityWithGunAmmoUI(entity);
-        // The timer reset happens after this callback returns. So reloadStatus is still set here,
-        // but it is usually none by the time the UI animation completes.
+        // The timer reset happens after this callback returns, so reloadStatus is still set here
+        // and none by the time the UI animation completes, unless another reload started meanwhile.
         if (gunAmmoUIEntity != null && entity.gunReloadTimer.reloadStatus != GunReloadStatus.none)
         {
             // UI Line up the bullets
@@ -109,7 +109,7 @@ public class GunReloadHandler : ReactiveSystem<GameEntity>
             // On animation of lining up and locking the clip complete - replenish ammo
             gunAmmoUIEntity.gunAmmoUI.value.OnGunClipReloadComplete(() =>
             {
-                if (entity.gunReloadTimer.reloadStatus != GunReloadStatus.none)
+                if (entity.gunReloadTimer.reloadStatus == GunReloadStatus.none)
                 {
                     ReplenishClip(entity);
                 }

@@ -1,0 +1,101 @@
+using UnityEngine;
+using UnityEngine.StandIn;
+using Xunit;
+
+namespace ProjectStar.Tests.Jobs
+{
+    /// <summary>Combat beyond the melee swing: guns and their ammo, death and revive.</summary>
+    public class CombatTests
+    {
+        [Fact]
+        public void AGunRunsOutOfAmmoAndReloadsItsClip()
+        {
+            using var game = Overworld.Enter();
+            var player = Overworld.Player(0);
+            // A gun obtained (as a chest gives it) and equipped as the equipment menu does.
+            var gunData = (ProjectStar.Data.EquipmentItemData)Engine.LoadAsset("Equipment/Blaster", typeof(ProjectStar.Data.EquipmentItemData));
+            AddEquipmentSystem.AddEquipmentToMasterListHelper(gunData, 1);
+            player.equippedItems.value.EquipItem(player, GameRun.Contexts.game.GetEquipment(gunData.Guid));
+            game.Frames(2);
+            var ammo = player.gunAmmo.value;
+            Assert.Equal(gunData.gunAmmoCapacity, ammo.maxValue);
+            Assert.NotNull(GameRun.Contexts.gUI.GetEntityWithGunAmmoUI(player));
+            Assert.Equal(ammo.maxValue, ammo.currValue);
+
+            // Each shot (the shoot clip's event) spends a round until the clip is empty.
+            var animationEvents = player.animator.value.GetComponent<PlayerAnimationEventBehaviour>();
+            for (int i = 0; i < gunData.gunAmmoCapacity; i++)
+            {
+                animationEvents.DoAttackHit((int)SwingCode.SWING_1);
+                game.Frames(1);
+            }
+            Assert.Equal(0, ammo.currValue);
+            Assert.Equal(GunReloadStatus.reloadingClip, player.gunReloadTimer.reloadStatus);
+
+            // Empty, a shot fires nothing; then the clip reloads whole.
+            int attacks = GameRun.Contexts.combat.GetGroup(CombatMatcher.AttackEventInfo).count;
+            animationEvents.DoAttackHit((int)SwingCode.SWING_1);
+            Assert.Equal(attacks, GameRun.Contexts.combat.GetGroup(CombatMatcher.AttackEventInfo).count);
+            for (int i = 0; i < 120 && ammo.currValue < ammo.maxValue; i++) game.Frames(1);
+            Assert.Equal(ammo.maxValue, ammo.currValue);
+            game.AssertNoException();
+        }
+
+        /// <summary>An enemy in reach of player 1, whose health earlier hits have worn down to one.</summary>
+        static GameEntity EnemyAboutToKillPlayer1(GameRun game, UnitSpawner spawner)
+        {
+            var enemy = Overworld.Enemy(spawner);
+            for (int i = 0; i < 60 && !enemy.hasMeleeAttackCommand; i++) game.Frames(1);
+            Overworld.Player(0).combatAgent.value.health.currValue = 1;
+            return enemy;
+        }
+
+        [Fact]
+        public void APlayerKilledAloneShowsGameOver()
+        {
+            UnitSpawner spawner = null;
+            using var game = Overworld.Enter(root => spawner = Overworld.Spawner(root, new Vector3(1.2f, 0, 0), "Units/Slime"));
+            var player = Overworld.Player(0);
+            var enemy = EnemyAboutToKillPlayer1(game, spawner);
+
+            enemy.animator.value.GetComponent<MonsterAnimationEventBehaviour>().Attack_DoHit();
+            game.Frames(3);
+            Assert.True(player.isKilled);
+            Assert.Null(GameRun.Contexts.game.GetEntityWithReviveBeacon(player));
+            Assert.True(GameRun.Contexts.game.hasGameOverEvent);
+            // After the game-over pause (in slow motion) the panel shows.
+            for (int i = 0; i < 600 && !GameRun.Contexts.framework.isGameOver; i++) game.Frames(1);
+            Assert.True(GameRun.Contexts.framework.isGameOver);
+            Assert.True(GameRun.Contexts.gUI.gameOverPanelEntity.uIPanelDisplayStatus.isShowing);
+            game.AssertNoException();
+        }
+
+        [Fact]
+        public void APlayerKilledWithASecondPlayerLeavesAReviveBeaconThatTheSecondRevivesThemIn()
+        {
+            UnitSpawner spawner = null;
+            using var game = Overworld.Enter(root => spawner = Overworld.Spawner(root, new Vector3(1.2f, 0, 0), "Units/Slime"));
+            CoopTests.JoinWithAJoystick(game);
+            var player = Overworld.Player(0);
+            var player2 = Overworld.Player(1);
+            var enemy = EnemyAboutToKillPlayer1(game, spawner);
+
+            enemy.animator.value.GetComponent<MonsterAnimationEventBehaviour>().Attack_DoHit();
+            game.Frames(3);
+            Assert.True(player.isKilled);
+            Assert.False(GameRun.Contexts.game.hasGameOverEvent);
+            var beacon = GameRun.Contexts.game.GetEntityWithReviveBeacon(player);
+            Assert.NotNull(beacon);
+            Assert.True(beacon.transform.value.gameObject.activeInHierarchy);
+            // Player 2 walks to it (with its own pad) and stands in it until the revive completes.
+            Rewired.ReInput.SetAxis(1, RewiredConsts.Action.Move_Horizontal, -1f, Rewired.ControllerType.Joystick);
+            for (int i = 0; i < 60 && Vector3.Distance(player2.transform.value.position, player.transform.value.position) > 1f; i++) game.Frames(1);
+            Rewired.ReInput.SetAxis(1, RewiredConsts.Action.Move_Horizontal, 0f, Rewired.ControllerType.Joystick);
+            for (int i = 0; i < 600 && player.isKilled; i++) game.Frames(1);
+            Assert.False(player.isKilled);
+            Assert.False(player.isInactive);
+            Assert.True(player.combatAgent.value.health.currValue > 0);
+            game.AssertNoException();
+        }
+    }
+}
