@@ -37,6 +37,21 @@ namespace ProjectStar.Tests.Jobs
             }
             Assert.True(enemy.isKilled);
             Assert.Equal(0, enemy.combatAgent.value.health.currValue);
+
+            // Its loot drops where it fell; the player walks onto the gold, and its collect clip's event adds it.
+            int gold = GameRun.Contexts.gameState.gold.value.currValue;
+            game.Frames(60);
+            var drop = Assert.Single(Object.FindObjectsOfType<CollectibleGoldBehaviour>());
+            Assert.Single(Object.FindObjectsOfType<CollectibleExpBehaviour>());
+            var toDrop = drop.transform.position - player.transform.value.position;
+            ReInput.SetAxis(0, Action.Move_Horizontal, Mathf.Sign(toDrop.x) * Mathf.Min(1f, Mathf.Abs(toDrop.x)));
+            ReInput.SetAxis(0, Action.Move_Vertical, Mathf.Sign(toDrop.z) * Mathf.Min(1f, Mathf.Abs(toDrop.z)));
+            for (int i = 0; i < 60 && Vector3.Distance(drop.transform.position, player.transform.value.position) > 0.3f; i++) game.Frames(1);
+            ReInput.SetAxis(0, Action.Move_Horizontal, 0f);
+            ReInput.SetAxis(0, Action.Move_Vertical, 0f);
+            drop.OnCollect();
+            game.Frames(30);
+            Assert.Equal(gold + drop.value, GameRun.Contexts.gameState.gold.value.currValue);
             game.AssertNoException();
         }
 

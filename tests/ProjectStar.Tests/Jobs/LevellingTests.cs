@@ -7,28 +7,6 @@ namespace ProjectStar.Tests.Jobs
     /// <summary>Levelling: experience picked up reaches the exp table's next entry, raising the level and the players' stats.</summary>
     public class LevellingTests
     {
-        /// <summary>An exp pick-up as a scene or loot holds it: a trigger sphere on a kinematic body, its clips on its Animation.</summary>
-        internal static CollectibleExpBehaviour ExpPickup(Vector3 position, int value)
-        {
-            var go = new GameObject("Exp");
-            go.SetActive(false);
-            go.transform.position = position;
-            var coll = go.AddComponent<SphereCollider>();
-            coll.isTrigger = true;
-            go.AddComponent<Rigidbody>().isKinematic = true;
-            var anim = go.AddComponent<Animation>();
-            AnimationClip Clip(string name) { var c = new AnimationClip { name = name, length = 0.2f }; anim.AddClip(c, name); return c; }
-            var exp = go.AddComponent<CollectibleExpBehaviour>();
-            exp.value = value;
-            exp.coll = coll;
-            exp.anim = anim;
-            exp.appearAnimClip = anim.clip = Clip("Appear");
-            exp.idleAnimClip = Clip("Idle");
-            exp.collectAnimClip = Clip("Collect");
-            go.SetActive(true);
-            return exp;
-        }
-
         [Fact]
         public void EnoughExpRaisesTheLevelAndThePlayersStats()
         {
@@ -40,11 +18,12 @@ namespace ProjectStar.Tests.Jobs
             Assert.Equal(1, state.level.value);
             Assert.Equal(ExpTable.Instance.GetEntry(1), state.experience.value.maxValue);
 
-            // Enough for two levels and 20 over.
-            var exp = ExpPickup(player.transform.value.position + Vector3.right * 2f, ExpTable.Instance.GetEntry(1) + ExpTable.Instance.GetEntry(2) + 20);
+            // An exp pick-up (as loot drops it) worth two levels and 20 over; the player walks onto it.
+            var exp = CollectibleFactory.CreateCollectible("Collectible_Exp", player.transform.value.position + Vector3.right * 2f,
+                ExpTable.Instance.GetEntry(1) + ExpTable.Instance.GetEntry(2) + 20).GetComponent<CollectibleExpBehaviour>();
             game.Frames(3);
             Rewired.ReInput.SetAxis(0, Action.Move_Horizontal, 1f);
-            for (int i = 0; i < 30 && !exp.anim.IsPlaying("Collect"); i++) game.Frames(1);
+            for (int i = 0; i < 60 && Vector3.Distance(exp.transform.position, player.transform.value.position) > 0.3f; i++) game.Frames(1);
             Rewired.ReInput.SetAxis(0, Action.Move_Horizontal, 0f);
             // The collect clip's event, as the animation runs it.
             exp.OnCollect();
