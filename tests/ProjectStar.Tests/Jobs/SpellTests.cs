@@ -41,5 +41,23 @@ namespace ProjectStar.Tests.Jobs
             Assert.True(enemy.combatAgent.value.health.currValue < health);
             game.AssertNoException();
         }
+
+        [Fact]
+        public void WithoutEnoughManaACastSpendsNothingAndSpawnsNoEffect()
+        {
+            using var game = Overworld.Enter();
+            var player = Overworld.Player(0);
+            var config = (SpellConfig)SpellConfigDatabase.Instance.GetEntry("spell-spark");
+            GameRun.Contexts.game.CreateAddNewSpellCommand(config, out _, out _);
+            game.Frames(2);
+            player.equippedSpells.value.EquipSpell(GameRun.Contexts.game.GetSpell(config.Guid), Action.Spell01);
+            player.mana.value.currValue = ((SpellLevelConfig)config.GetConfigAtLevel(1)).manaCost - 1;
+
+            player.animator.value.GetComponent<PlayerAnimationEventBehaviour>().CastSpell(0);
+            game.Frames(2);
+            Assert.Equal(((SpellLevelConfig)config.GetConfigAtLevel(1)).manaCost - 1, player.mana.value.currValue);
+            Assert.Empty(GameRun.Contexts.game.GetGroup(GameMatcher.AoeInfo).GetEntities());
+            game.AssertNoException();
+        }
     }
 }
