@@ -239,9 +239,7 @@ namespace ProjectStar.Tests.Jobs
             game.AssertNoException();
         }
 
-        const string WaitsForReviveBeacon = "waits for the ReviveBeacon prefab and the revive config (issue 17): a repair station and a wrecked ship spawn one";
-
-        [Fact(Skip = WaitsForReviveBeacon)]
+        [Fact]
         public void TheDockRepairsADamagedShipSailingIntoItsRepairRing()
         {
             using var game = InTheOverworld();
@@ -261,7 +259,7 @@ namespace ProjectStar.Tests.Jobs
             game.AssertNoException();
         }
 
-        [Fact(Skip = WaitsForReviveBeacon)]
+        [Fact]
         public void TheShipTakesDamageToDeathThrowsThePlayerOutAndIsRepairedBackAtItsBeacon()
         {
             using var game = InTheOverworld();
