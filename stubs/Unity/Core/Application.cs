@@ -325,7 +325,7 @@ namespace UnityEngine.StandIn
         /// <summary>
         /// Loads an asset from assets/&lt;path&gt;: a .txt/.json/.bytes file as a TextAsset, or a .json file as a fresh
         /// ScriptableObject (its type: the one asked for, else "$type" in the file, else the class named like the file)
-        /// or as a prefab ({"$type":"GameObject","name":..,"active":..,"components":[{"$type":..,fields..}],"children":[..]}, a child {"prefab": path} nesting another prefab,
+        /// or as a prefab ({"$type":"GameObject","name":..,"active":..,"layer":name or index,"tag":..,"components":[{"$type":..,fields..}],"children":[..]}, a child {"prefab": path} nesting another prefab,
         /// kept out of the scene until instantiated). Null when there is none.
         /// </summary>
         public static Object LoadAsset(string path, Type type)
@@ -375,7 +375,9 @@ namespace UnityEngine.StandIn
             // Any other engine object (a material, clip, mixer, texture ...) read inline is a fresh one: a blank placeholder for art.
             if (type != typeof(Object) && type != typeof(GameObject) && !typeof(ScriptableObject).IsAssignableFrom(type) && !typeof(Component).IsAssignableFrom(type) && !type.IsAbstract && declared == null)
             { var o = Blank(type); o.name = name; JsonUtility.FromJsonOverwrite(json.GetRawText(), o); return o; }
-            var soType = typeof(ScriptableObject).IsAssignableFrom(type) && !type.IsAbstract ? type : TypeNamed(declared ?? name, typeof(ScriptableObject));
+            // The class the file declares, when it is one of the type asked for (a field of a base type names a subclass asset).
+            var soType = (declared != null ? TypeNamed(declared, type == typeof(Object) ? typeof(ScriptableObject) : type) : null)
+                ?? (typeof(ScriptableObject).IsAssignableFrom(type) && !type.IsAbstract ? type : TypeNamed(declared ?? name, typeof(ScriptableObject)));
             if (soType == null) return null;
             var so = ScriptableObject.CreateInstance(soType);
             so.name = name;
@@ -400,6 +402,8 @@ namespace UnityEngine.StandIn
                 .Any(t => t != null && (typeof(RectTransform).IsAssignableFrom(t) || typeof(EventSystems.UIBehaviour).IsAssignableFrom(t)));
             var go = new GameObject(json.TryGetProperty("name", out var n) ? n.GetString() : name, rect);
             if (json.TryGetProperty("active", out var a)) go.m_Active = a.GetBoolean();
+            if (json.TryGetProperty("layer", out var l)) go.layer = l.ValueKind == JsonValueKind.String ? LayerMask.NameToLayer(l.GetString()) : l.GetInt32();
+            if (json.TryGetProperty("tag", out var tg)) go.tag = tg.GetString();
             if (json.TryGetProperty("components", out var cs))
                 foreach (var c in cs.EnumerateArray())
                 {
