@@ -365,8 +365,15 @@ namespace UnityEngine.StandIn
                 { var v = Activator.CreateInstance(ft, true); FillSerialized(v, depth + 1); f.SetValue(obj, v); }
             }
         }
-        static Type TypeNamed(string name, Type baseType) => AppDomain.CurrentDomain.GetAssemblies().SelectMany(a => { try { return a.GetTypes(); } catch (ReflectionTypeLoadException e) { return e.Types.Where(t => t != null); } })
-            .FirstOrDefault(t => (t.FullName == name || t.Name == name) && baseType.IsAssignableFrom(t) && !t.IsAbstract);
+        static readonly Dictionary<(string, Type), Type> named = new Dictionary<(string, Type), Type>();
+        static Type TypeNamed(string name, Type baseType)
+        {
+            lock (named)
+                if (named.TryGetValue((name, baseType), out var found)) return found;
+            var t = AppDomain.CurrentDomain.GetAssemblies().SelectMany(a => { try { return a.GetTypes(); } catch (ReflectionTypeLoadException e) { return e.Types.Where(t => t != null); } })
+                .FirstOrDefault(t => (t.FullName == name || t.Name == name) && baseType.IsAssignableFrom(t) && !t.IsAbstract);
+            lock (named) return named[(name, baseType)] = t;
+        }
         internal static Object Build(JsonElement json, Type type, string name)
         {
             if (json.ValueKind == JsonValueKind.Null) return null;
