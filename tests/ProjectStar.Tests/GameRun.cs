@@ -23,8 +23,10 @@ namespace ProjectStar.Tests
         public GameRun(bool loadFirstScene = true)
         {
             Engine.Reset();
-            // A fresh player has no object pools yet: GameObjectPool keeps them in a static table, which outlives Engine.Reset.
+            // A new process starts with the game's statics at their defaults: no object pool, no migration seen, no autosave made.
             ((System.Collections.IDictionary)typeof(ProjectStar.GameObjectPool).GetField("pools", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null)).Clear();
+            ProjectStar.Main.SaveMigrated = false;
+            AutoSaveGameDataContainer.lastAutoSaveTime = 0;
             Contexts.sharedInstance = new Contexts();
             Program.UseFolders(Assets, RunPath);
             Application.logMessageReceived += Log;

@@ -139,10 +139,6 @@ namespace ProjectStar.Tests.Jobs
                 sprite.sprite = Sprite.Create(null, new Rect(0, 0, 100, 100), Vector2.one * 0.5f);
                 return sprite;
             }
-            // Showing a target asks whether the overworld is loaded: the overworld's scene data, as the config names it.
-            var portals = GameConfig.Instance.scenePortalConfig;
-            var overworld = portals.overworldSceneData;
-            portals.overworldSceneData = overworld ?? ScriptableObject.CreateInstance<SceneData>();
             var near = Target(10f);
             var far = Target(200f);
             // The scene's sprite culling with the targets its scan listed and their alphas.
@@ -154,15 +150,11 @@ namespace ProjectStar.Tests.Jobs
             foreach (var sprite in new[] { near, far }) { targets.Add(sprite); culling.alphaTableContent[sprite] = 1f; }
             cullingObject.SetActive(true);
 
-            try
-            {
-                game.Frames(60);
-                Assert.True(near.enabled);
-                Assert.Equal(1f, near.color.a);
-                Assert.False(far.enabled);
-                game.AssertNoException();
-            }
-            finally { portals.overworldSceneData = overworld; }
+            game.Frames(60);
+            Assert.True(near.enabled);
+            Assert.Equal(1f, near.color.a);
+            Assert.False(far.enabled);
+            game.AssertNoException();
         }
     }
 }

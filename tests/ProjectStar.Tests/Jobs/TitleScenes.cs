@@ -30,12 +30,6 @@ namespace ProjectStar.Tests.Jobs
         /// persistent folder (or under its home folder, where an older version kept them).</summary>
         public static GameRun Launch(Dictionary<string, byte[]> persistentFiles = null, string folder = "persistent")
         {
-            // A new process starts with the game's statics at their defaults: no migration seen, no autosave made, and no
-            // object pool (an earlier launch's pools would parent new instances to objects that launch destroyed, which
-            // leaves them out of DontDestroyOnLoad, so the title's Single-mode load would destroy them).
-            ProjectStar.Main.SaveMigrated = false;
-            AutoSaveGameDataContainer.lastAutoSaveTime = 0;
-            ((System.Collections.IDictionary)typeof(GameObjectPool).GetField("pools", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
             var game = new GameRun(loadFirstScene: false);
             foreach (var file in persistentFiles ?? new Dictionary<string, byte[]>())
             {
