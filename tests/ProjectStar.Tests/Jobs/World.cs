@@ -1,0 +1,101 @@
+using System.Linq;
+using Gardaro.ProjectStar;
+using HutongGames.PlayMaker;
+using ProjectStar;
+using Rewired;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+namespace ProjectStar.Tests.Jobs
+{
+    /// <summary>
+    /// The overworld as its scene holds it (its SceneController with its SceneData), reached through the start-game path,
+    /// and the scene objects the story jobs need: objects with their PlayMaker state machines, built as the scene holds them.
+    /// </summary>
+    static class World
+    {
+        public static GameEntity Player1 => GameRun.Contexts.game.GetEntityWithPlayerId(0);
+
+        /// <summary>A new launch that starts a game and stands in the overworld.</summary>
+        public static GameRun Enter()
+        {
+            var game = new GameRun();
+            SceneManager.sceneLoaded += HoldSceneObjects;
+            game.Frames(5);
+            SceneManagementHelper.TransitToStartGame();
+            game.Frames(200);
+            return game;
+        }
+
+        static void HoldSceneObjects(Scene scene, LoadSceneMode mode)
+        {
+            if (scene.name != "MainOverworld") return;
+            var go = new GameObject("SceneController");
+            go.SetActive(false);
+            SceneManager.MoveGameObjectToScene(go, scene);
+            var zoneTriggers = new GameObject("SceneZoneTriggers");
+            zoneTriggers.transform.SetParent(go.transform);
+            var controller = go.AddComponent<SceneController>();
+            controller.sceneData = GameConfig.Instance.scenePortalConfig.overworldSceneData;
+            controller.sceneZoneTriggersRoot = zoneTriggers;
+            // The land the players stand on.
+            var ground = new GameObject("Ground") { layer = LayerMask.NameToLayer("GroundCheck") };
+            ground.transform.SetParent(go.transform);
+            ground.AddComponent<BoxCollider>().size = new Vector3(200, 1, 200);
+            go.SetActive(true);
+        }
+
+        /// <summary>A scene object, inactive until the caller has set it up, as the scene's data is all there before Awake.</summary>
+        public static GameObject Object(string name, Vector3 position)
+        {
+            var go = new GameObject(name);
+            go.SetActive(false);
+            go.transform.position = position;
+            return go;
+        }
+
+        public static Vector3 Beside(float x) => Player1.transform.value.position + new Vector3(x, 0, 0);
+
+        public static FsmState State(string name, params FsmStateAction[] actions) => new FsmState(null) { Name = name, Actions = actions };
+
+        /// <summary>The transition the state takes on the event.</summary>
+        public static FsmState On(this FsmState state, string fsmEvent, string toState)
+        {
+            state.Transitions = state.Transitions.Append(new FsmTransition { FsmEvent = FsmEvent.GetFsmEvent(fsmEvent), ToState = toState }).ToArray();
+            return state;
+        }
+
+        public static FsmState Then(this FsmState state, string toState) => state.On("FINISHED", toState);
+
+        /// <summary>The object's PlayMaker state machine, starting at the first state.</summary>
+        public static PlayMakerFSM Fsm(GameObject go, bool manualUpdate, params FsmState[] states)
+        {
+            var fsm = go.AddComponent<PlayMakerFSM>();
+            fsm.Fsm.States = states;
+            fsm.Fsm.StartState = states[0].Name;
+            fsm.Fsm.ManualUpdate = manualUpdate;
+            return fsm;
+        }
+
+        /// <summary>An interactable's detector: a trigger sphere on a child, as the interactable prefabs hold it.</summary>
+        public static T Interactable<T>(GameObject go) where T : InteractableBehaviour
+        {
+            var interactable = go.AddComponent<T>();
+            var detector = new GameObject("Detector");
+            detector.transform.SetParent(go.transform, false);
+            var sphere = detector.AddComponent<SphereCollider>();
+            sphere.isTrigger = true;
+            sphere.radius = 2f;
+            detector.AddComponent<InteractableDetectorBehaviour>().mainObj = interactable;
+            return interactable;
+        }
+
+        public static void Press(this GameRun game, int action, int player = 0)
+        {
+            ReInput.SetButton(player, action, true);
+            game.Frames(2);
+            ReInput.SetButton(player, action, false);
+            game.Frames(2);
+        }
+    }
+}
