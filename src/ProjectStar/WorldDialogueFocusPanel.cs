@@ -201,6 +201,13 @@ namespace ProjectStar
 
     protected override void ShowNextStep()
     {
+      // Past the last line, the choices show and wait for one to be picked.
+      if (HasShownAllContent())
+      {
+        ShowDialogueChoices();
+        return;
+      }
+
       vibrateEffect.enabled = false;
 
       pageArrow.Hide(false);
@@ -298,7 +305,8 @@ namespace ProjectStar
     protected override bool IsCompleted()
     {
       var hasShownAllContent = HasShownAllContent();
-      return hasShownAllContent;
+      // With choices, only a picked choice completes the panel.
+      return hasShownAllContent && (cachedDisplayData == null || !HasDialogueChoices());
     }
 
     bool HasShownAllContent()

@@ -32,7 +32,8 @@ namespace UnityEngine.StandIn
         internal static bool InFixedStep;
         internal static IEnumerable<GameObject> Live => objects.ToArray().Where(g => !g.m_Destroyed);
 
-        /// <summary>One frame: fixed steps as due, Start for new behaviours, Update, invokes and coroutines, LateUpdate, end-of-frame coroutines, the destroy queue.</summary>
+        /// <summary>One frame: fixed steps as due, Start for new behaviours, Update, invokes and coroutines, Start for the behaviours enabled
+        /// since (as Unity runs its delayed calls after Update), LateUpdate, end-of-frame coroutines, the destroy queue.</summary>
         public static void RunFrame()
         {
             if (!initialized) RunInitializers();
@@ -48,6 +49,7 @@ namespace UnityEngine.StandIn
             Message("Update");
             RunInvokes();
             Resume(Coroutine.Wait.Frame);
+            StartNew();
             Message("LateUpdate");
             CullingGroup.Cull();
             Resume(Coroutine.Wait.EndOfFrame);
