@@ -42,6 +42,8 @@ public class RewiredEmitInputSystem : IInitializeSystem, ISystem, IExecuteSystem
             p.AddInputEventDelegate(OnInputUpdate, UpdateLoopType.Update, InputActionEventType.ButtonRepeating, RewiredConsts.Action.UI_Navigation_Mode_VertPanCamera);
             p.AddInputEventDelegate(OnInputUpdate, UpdateLoopType.Update, InputActionEventType.NegativeButtonRepeating, RewiredConsts.Action.UI_Navigation_Mode_VertPanCamera);
             p.AddInputEventDelegate(OnInputUpdate, UpdateLoopType.Update, InputActionEventType.ButtonRepeating, RewiredConsts.Action.UI_Navigation_Mode_Toggle);
+            // Holding skip repeats, which is what fast-forwards a cut-scene (CutSceneFastForwardHandler).
+            p.AddInputEventDelegate(OnInputUpdate, UpdateLoopType.Update, InputActionEventType.ButtonRepeating, RewiredConsts.Action.SkipCutScene);
 
             // Long Press
             p.AddInputEventDelegate(OnInputUpdate, UpdateLoopType.Update, InputActionEventType.ButtonJustLongPressed);
