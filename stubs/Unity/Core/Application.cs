@@ -372,7 +372,10 @@ namespace UnityEngine.StandIn
             // Any other engine object (a material, clip, mixer, texture ...) read inline is a fresh one: a blank placeholder for art.
             if (type != typeof(Object) && type != typeof(GameObject) && !typeof(ScriptableObject).IsAssignableFrom(type) && !typeof(Component).IsAssignableFrom(type) && !type.IsAbstract && declared == null)
             { var o = Blank(type); o.name = name; JsonUtility.FromJsonOverwrite(json.GetRawText(), o); return o; }
-            var soType = typeof(ScriptableObject).IsAssignableFrom(type) && !type.IsAbstract ? type : TypeNamed(declared ?? name, typeof(ScriptableObject));
+            // The type the file declares wins (an asset of a subclass, referenced as its base class), else the one asked for.
+            var declaredType = declared != null ? TypeNamed(declared, typeof(ScriptableObject)) : null;
+            var soType = declaredType != null && type.IsAssignableFrom(declaredType) ? declaredType
+                : typeof(ScriptableObject).IsAssignableFrom(type) && !type.IsAbstract ? type : TypeNamed(declared ?? name, typeof(ScriptableObject));
             if (soType == null) return null;
             var so = ScriptableObject.CreateInstance(soType);
             so.name = name;
