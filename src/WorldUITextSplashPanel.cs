@@ -103,6 +103,8 @@ public class WorldUITextSplashPanel : UIPanelDynamicData<TextSplashInfo>, IPoola
 
     protected override void HideOutro(Action onOutroComplete = null)
     {
+        // Animating until the fade ends, so a second completion request does not restart it.
+        isAnimating = true;
         DOTween.Kill(GetInstanceID());
         Sequence sequence = DOTween.Sequence();
         sequence.SetId(GetInstanceID());
