@@ -36,10 +36,7 @@ namespace ProjectStar.Tests.Jobs
             World.Interactable<FSMInteractableBehaviour>(npc).fsm = fsm;
             npc.SetActive(true);
 
-            Rewired.ReInput.SetAxis(0, Action.Move_Horizontal, 1);
-            game.Frames(25);
-            Rewired.ReInput.SetAxis(0, Action.Move_Horizontal, 0);
-            game.Frames(10);
+            game.WalkRight(25);
             game.Press(Action.Interact);
             game.Frames(10);
 

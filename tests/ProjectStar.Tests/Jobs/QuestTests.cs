@@ -10,14 +10,6 @@ namespace ProjectStar.Tests.Jobs
         static GameContext Game => GameRun.Contexts.game;
         static GUIContext GUI => GameRun.Contexts.gUI;
 
-        static void Walk(GameRun game, float axis, int frames)
-        {
-            Rewired.ReInput.SetAxis(0, Action.Move_Horizontal, axis);
-            game.Frames(frames);
-            Rewired.ReInput.SetAxis(0, Action.Move_Horizontal, 0);
-            game.Frames(10);
-        }
-
         [Fact]
         public void AQuestStartsAdvancesByItsObjectiveAndCompletesSavingItsStateWithItsRewardPanel()
         {
@@ -48,7 +40,7 @@ namespace ProjectStar.Tests.Jobs
             Assert.False(saved.completed);
 
             // Advanced: the player walks to the lever and pulls it.
-            Walk(game, 1, 25);
+            game.WalkRight(25);
             game.Press(Action.Interact);
             game.Frames(10);
 

@@ -90,6 +90,15 @@ namespace ProjectStar.Tests.Jobs
             return interactable;
         }
 
+        /// <summary>Player 1 walks right for the frames given, then stops.</summary>
+        public static void WalkRight(this GameRun game, int frames)
+        {
+            ReInput.SetAxis(0, RewiredConsts.Action.Move_Horizontal, 1);
+            game.Frames(frames);
+            ReInput.SetAxis(0, RewiredConsts.Action.Move_Horizontal, 0);
+            game.Frames(10);
+        }
+
         public static void Press(this GameRun game, int action, int player = 0)
         {
             ReInput.SetButton(player, action, true);
