@@ -67,6 +67,8 @@ namespace ProjectStar.Tests.Jobs
             Assert.Equal(PuzzleAnswerState.Completed, puzzle.puzzleAnswerState.value);
             Assert.True(SaveGameCompletedPuzzleAnswerData.currSaveFileInstance.ContainsKey(answer));
             Assert.Equal(1, SaveGameManager.Instance.currSaveSlot.achievementTracker[AchievementCondition.PUZZLES_COMPLETED]);
+            var rewardChest = Object.FindObjectsOfType<ChestData>().Single(chest => chest.chestID == answer.lootTable.list[0].chestID);
+            Assert.Equal(b.transform.position.x, rewardChest.transform.position.x, 3);
             game.AssertNoException();
         }
     }
