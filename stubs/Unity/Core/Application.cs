@@ -372,10 +372,9 @@ namespace UnityEngine.StandIn
             // Any other engine object (a material, clip, mixer, texture ...) read inline is a fresh one: a blank placeholder for art.
             if (type != typeof(Object) && type != typeof(GameObject) && !typeof(ScriptableObject).IsAssignableFrom(type) && !typeof(Component).IsAssignableFrom(type) && !type.IsAbstract && declared == null)
             { var o = Blank(type); o.name = name; JsonUtility.FromJsonOverwrite(json.GetRawText(), o); return o; }
-            // The type the file declares wins (an asset of a subclass, referenced as its base class), else the one asked for.
-            var declaredType = declared != null ? TypeNamed(declared, typeof(ScriptableObject)) : null;
-            var soType = declaredType != null && type.IsAssignableFrom(declaredType) ? declaredType
-                : typeof(ScriptableObject).IsAssignableFrom(type) && !type.IsAbstract ? type : TypeNamed(declared ?? name, typeof(ScriptableObject));
+            // The class the file declares, when it is one of the type asked for (a field of a base type names a subclass asset).
+            var soType = (declared != null ? TypeNamed(declared, type == typeof(Object) ? typeof(ScriptableObject) : type) : null)
+                ?? (typeof(ScriptableObject).IsAssignableFrom(type) && !type.IsAbstract ? type : TypeNamed(declared ?? name, typeof(ScriptableObject)));
             if (soType == null) return null;
             var so = ScriptableObject.CreateInstance(soType);
             so.name = name;
