@@ -75,9 +75,11 @@ namespace UnityEngine
             // A transform can't become a child of itself or of its own children.
             if (ReferenceEquals(p, m_Parent) || p != null && p.IsChildOf(this)) return;
             Vector3 wp = position, ws = lossyScale; Quaternion wr = rotation;
+            var scene = p == null && m_Parent && gameObject != null ? gameObject.scene : default;
             m_Parent?.m_Children.Remove(this);
             m_Parent = p;
             p?.m_Children.Add(this);
+            if (scene.name != null) SceneManagement.SceneManager.Keep(gameObject, scene);
             if (worldPositionStays) { rotation = wr; position = wp; localScale = m_Parent ? Div(ws, m_Parent.lossyScale) : ws; }
             hasChanged = true;
             if (gameObject != null) Engine.Refresh(gameObject);
