@@ -1,0 +1,88 @@
+using Rewired;
+using UnityEngine;
+using Xunit;
+using Action = RewiredConsts.Action;
+
+namespace ProjectStar.Tests.Jobs
+{
+    /// <summary>Enemies from a unit spawner in the overworld: spawned by the game's spawner systems, fought with the player's attacks.</summary>
+    public class EnemyTests
+    {
+        [Fact]
+        public void ASpawnerSpawnsAnEnemyThatThePlayersMeleeAttackDamagesAndKills()
+        {
+            UnitSpawner spawner = null;
+            using var game = Overworld.Enter(root => spawner = Overworld.Spawner(root, new Vector3(1.5f, 0, 0), "Units/Slime"));
+            var player = Overworld.Player(0);
+            var enemy = Overworld.Enemy(spawner);
+            Assert.True(enemy.isEnemy && enemy.isMonster);
+            Assert.Equal(spawner.spawnList[0].spawnConfig.health.GetStatValue(1), enemy.combatAgent.value.health.currValue);
+
+            // To the melee weapon, then its swings as the attack clip's event lands them.
+            ReInput.SetButton(0, Action.SwapWeapon, true);
+            game.Frames(2);
+            ReInput.SetButton(0, Action.SwapWeapon, false);
+            game.Frames(2);
+            var animationEvents = player.animator.value.GetComponent<PlayerAnimationEventBehaviour>();
+            animationEvents.DoAttackHit((int)SwingCode.SWING_1);
+            game.Frames(3);
+            int afterOneHit = enemy.combatAgent.value.health.currValue;
+            Assert.InRange(afterOneHit, 1, enemy.combatAgent.value.health.maxValue - 1);
+            Assert.True(enemy.isInCombatMode);
+
+            for (int i = 0; i < 10 && !enemy.isKilled; i++)
+            {
+                animationEvents.DoAttackHit((int)SwingCode.SWING_2);
+                game.Frames(3);
+            }
+            Assert.True(enemy.isKilled);
+            Assert.Equal(0, enemy.combatAgent.value.health.currValue);
+
+            // Its loot drops where it fell; the player walks onto the gold, and its collect clip's event adds it.
+            int gold = GameRun.Contexts.gameState.gold.value.currValue;
+            game.Frames(60);
+            var drop = Assert.Single(Object.FindObjectsOfType<CollectibleGoldBehaviour>());
+            Assert.Single(Object.FindObjectsOfType<CollectibleExpBehaviour>());
+            var toDrop = drop.transform.position - player.transform.value.position;
+            ReInput.SetAxis(0, Action.Move_Horizontal, Mathf.Sign(toDrop.x) * Mathf.Min(1f, Mathf.Abs(toDrop.x)));
+            ReInput.SetAxis(0, Action.Move_Vertical, Mathf.Sign(toDrop.z) * Mathf.Min(1f, Mathf.Abs(toDrop.z)));
+            for (int i = 0; i < 60 && Vector3.Distance(drop.transform.position, player.transform.value.position) > 0.3f; i++) game.Frames(1);
+            ReInput.SetAxis(0, Action.Move_Horizontal, 0f);
+            ReInput.SetAxis(0, Action.Move_Vertical, 0f);
+            drop.OnCollect();
+            game.Frames(30);
+            Assert.Equal(gold + drop.value, GameRun.Contexts.gameState.gold.value.currValue);
+            game.AssertNoException();
+        }
+
+        [Fact]
+        public void AnEnemyInReachAttacksAndItsHitDamagesThePlayer()
+        {
+            UnitSpawner spawner = null;
+            using var game = Overworld.Enter(root => spawner = Overworld.Spawner(root, new Vector3(1.2f, 0, 0), "Units/Slime"));
+            var player = Overworld.Player(0);
+            var enemy = Overworld.Enemy(spawner);
+            int health = player.combatAgent.value.health.currValue;
+
+            // Its tree picks the attack once the player is in its aggro radius and its recovery has run.
+            for (int i = 0; i < 60 && !enemy.hasMeleeAttackCommand; i++) game.Frames(1);
+            Assert.True(enemy.isInCombatMode);
+            Assert.True(player.isInCombatMode);
+            Assert.Equal(player, GameRun.Contexts.aI.GetEntityWithGameEntity(enemy).targetGameEntity.value);
+            Assert.True(enemy.hasMeleeAttackCommand);
+
+            // Its attack state starts (as the state's behaviour marks it): the attack's tell shows on it until the hit lands.
+            enemy.isAttacking = true;
+            game.Frames(2);
+            var tell = Assert.Single(GameRun.Contexts.game.GetEntitiesWithGameEntityId(enemy.id.value), e => e.hasAttackTellView).attackTellView.value.gameObject;
+            Assert.True(tell.activeInHierarchy);
+
+            // The attack clip's hit event.
+            enemy.animator.value.GetComponent<MonsterAnimationEventBehaviour>().Attack_DoHit();
+            game.Frames(3);
+            Assert.True(player.combatAgent.value.health.currValue < health);
+            Assert.False(tell.activeInHierarchy);
+            game.AssertNoException();
+        }
+    }
+}
