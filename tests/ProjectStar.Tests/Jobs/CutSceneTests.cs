@@ -15,7 +15,7 @@ namespace ProjectStar.Tests.Jobs
         [Fact]
         public void ACutSceneLetterboxesMovesTheCameraTakesTheInputIsSkippedByHoldingSkipAndIsRestored()
         {
-            using var game = World.Enter();
+            using var game = Overworld.Enter();
             var bars = Object.FindObjectOfType<ScreenEffectCanvasBehaviour>().letterBoxTop.rectTransform;
             var cameraRoot = GameRun.Contexts.view.cameraRoot.value;
             var wreck = World.Object("Shipwreck", World.Beside(4));

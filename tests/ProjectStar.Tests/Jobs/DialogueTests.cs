@@ -21,7 +21,7 @@ namespace ProjectStar.Tests.Jobs
         [Fact]
         public void TalkingToAnNpcShowsItsLineThenFollowsTheAnswerThePlayerChooses()
         {
-            using var game = World.Enter();
+            using var game = Overworld.Enter();
             var npc = World.Object("Innkeeper", World.Beside(4));
             var innkeeper = Resources.Load<CharacterData>("Characters/Innkeeper");
             var roomKey = Resources.Load<KeyData>("Keys/TavernRoom");

@@ -41,7 +41,7 @@ namespace ProjectStar.Tests.Jobs
         [Fact]
         public void HittingThePiecesInTheAnswersOrderSolvesThePuzzleAndDropsItsLoot()
         {
-            using var game = World.Enter();
+            using var game = Overworld.Enter();
             var answer = (HitComboPuzzleAnswerData)PuzzleAnswerDatabase.Instance.GetEntry("puzzle-three-stones");
             var ids = answer.hitSeqCountInfoTable.Select(i => i.puzzlePieceID).ToArray();
             var a = Piece(ids[0], new Vector3(10, 0, 10));

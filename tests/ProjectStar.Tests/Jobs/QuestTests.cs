@@ -13,7 +13,7 @@ namespace ProjectStar.Tests.Jobs
         [Fact]
         public void AQuestStartsAdvancesByItsObjectiveAndCompletesSavingItsStateWithItsRewardPanel()
         {
-            using var game = World.Enter();
+            using var game = Overworld.Enter();
             var quest = QuestDatabase.Instance.GetEntry("quest-old-lever");
             var lever = World.Object("Lever", World.Beside(4));
             var leverSwitch = World.Interactable<InteractableSwitch>(lever);
@@ -60,7 +60,7 @@ namespace ProjectStar.Tests.Jobs
         [Fact]
         public void AQuestItemAwardedByTheQuestShowsItsPanelAndIsKeptWithItsKeyOnceConfirmed()
         {
-            using var game = World.Enter();
+            using var game = Overworld.Enter();
             var compass = QuestItemDatabase.Instance.GetEntry("quest-item-old-compass");
             var questObject = World.Object("OldLeverQuest", Vector3.zero);
             var fsm = World.Fsm(questObject, true,

@@ -1,5 +1,6 @@
 using System.Linq;
 using HutongGames.PlayMaker;
+using Rewired;
 using UnityEngine;
 using Xunit;
 using Action = RewiredConsts.Action;
@@ -44,7 +45,7 @@ namespace ProjectStar.Tests.Jobs
         [Fact]
         public void AWantedPosterWhoseTargetIsDefeatedSpawnsItsRewardChestAndIsClaimedOnceTheChestIsOpened()
         {
-            using var game = World.Enter();
+            using var game = Overworld.Enter();
             var data = TavernWantedPosterDatabase.Instance.GetEntry("poster-giant-crab");
             var (poster, fsm) = Poster(data, World.Beside(4));
             game.WalkRight(25);
@@ -71,6 +72,81 @@ namespace ProjectStar.Tests.Jobs
             Assert.Equal(1, SaveGameManager.Instance.currSaveSlot.achievementTracker[AchievementCondition.WANTED_POSTERS_COMPLETED]);
             Assert.Equal(100, Object.FindObjectOfType<CollectibleGoldBehaviour>().value);
             Assert.False(fsm.enabled);
+            game.AssertNoException();
+        }
+
+        /// <summary>An encounter spawner as the tale's scene holds it: no unit of its own; the chosen tale gives it one.</summary>
+        static UnitSpawner EncounterSpawner(GameObject sceneRoot, Vector3 position)
+        {
+            var go = new GameObject("EncounterSpawner") { layer = LayerMask.NameToLayer("UnitSpawner") };
+            go.transform.SetParent(sceneRoot.transform);
+            go.transform.position = position;
+            go.AddComponent<BoxCollider>().isTrigger = true;
+            var spawner = go.AddComponent<UnitSpawner>();
+            spawner.dontAutoPopulateEntity = true;
+            spawner.respawn = false;
+            spawner.SetSpawnerLevel(1);
+            return spawner;
+        }
+
+        [Fact]
+        public void ATavernTaleSetsUpItsExaggeratedEncounterAndOnceItsBossFallsGivesItsRewardAndLiftsItsModifiers()
+        {
+            TavernTalesEncounterManager encounter = null;
+            using var game = Overworld.Enter(root =>
+            {
+                encounter = Child(root, "Encounter", Vector3.zero).AddComponent<TavernTalesEncounterManager>();
+                encounter.rewardSpawnPoint = Child(encounter.gameObject, "RewardSpot", new Vector3(-3, 0, 0)).transform;
+                var batch = new TavernTalesDifficultyBatch { spawners = { new TavernTalesSpawnerData(EncounterSpawner(root, new Vector3(1.5f, 0, 0))) } };
+                encounter.allDifficultyBatches.Add(batch);
+            });
+            var player = Overworld.Player(0);
+            // The tale and its exaggeration level, chosen as the tavern's selection (the developer cheat) finalizes them.
+            var tale = TavernTalesEncountersDatabase.Instance.allEncounters[0];
+            TavernTalesUtility.FinalizeDifficulty(tale, 1);
+
+            var spawners = new FsmArray();
+            var enemies = new FsmArray();
+            T Act<T>(T action) where T : TavernTalesFSMActionBase { action.manager = encounter; return action; }
+            var fsmObject = Child(encounter.gameObject, "EncounterFSM", Vector3.zero);
+            fsmObject.SetActive(false);
+            var fsm = World.Fsm(fsmObject, false,
+                World.State("Setup", Act(new TavernTalesSetupModifiers()), Act(new TavernTalesSetupSpawner())).Then("Spawn"),
+                World.State("Spawn", Act(new TavernTalesTriggerUnitSpawn { storeSelectedSpawners = spawners, storeAllEnemies = enemies })).Then("Fight"),
+                World.State("Fight", new ActivateEnemies { targetType = ActivateEnemies.TargetType.ArrayOfEnemies, enemies = enemies }, new ObjectiveClearSpawners { spawners = spawners }).Then("Reward"),
+                World.State("Reward", Act(new TavernTalesSpawnReward { storeSpawnedChest = new FsmGameObject() }), Act(new TavernTalesTeardownModifiers())));
+            fsmObject.SetActive(true);
+            game.Frames(60);
+
+            // The exaggerations: the player is slower, the boss tougher.
+            Assert.Equal(-20, player.advancedStatModifiers.value.GetModifier(AdvancedStatType.MOVESPEED_PERCENTAGE_ADJUSTMENT));
+            var boss = (GameEntity)((GameObject)Assert.Single(enemies.Values)).GetComponent<Entitas.Unity.EntityLink>().entity;
+            var slime = tale.bossConfig[0];
+            Assert.Equal(2 * slime.health.GetStatValue(1), boss.combatAgent.value.health.maxValue);
+            Assert.Equal("Fight", fsm.Fsm.ActiveStateName);
+
+            ReInput.SetButton(0, Action.SwapWeapon, true);
+            game.Frames(2);
+            ReInput.SetButton(0, Action.SwapWeapon, false);
+            game.Frames(2);
+            var swings = player.animator.value.GetComponent<PlayerAnimationEventBehaviour>();
+            for (int i = 0; i < 20 && !boss.isKilled; i++)
+            {
+                swings.DoAttackHit((int)SwingCode.SWING_1);
+                game.Frames(3);
+            }
+            Assert.True(boss.isKilled);
+            // Its die clip ends, as the animator's die state marks it, then its death effect's clip plays out.
+            boss.isAnimationDone = true;
+            game.Frames(2);
+            foreach (var vfx in Object.FindObjectsOfType<VFXBehaviour>().Where(v => !v.isComplete)) vfx.animation[vfx.animation.clip.name].normalizedTime = 1;
+            game.Frames(120);
+
+            var chest = Object.FindObjectsOfType<ChestData>().Single();
+            Assert.Equal(encounter.rewardSpawnPoint.position, chest.transform.position);
+            Assert.Equal(80, chest.lootTable.list[0].value);
+            Assert.Equal(0, player.advancedStatModifiers.value.GetModifier(AdvancedStatType.MOVESPEED_PERCENTAGE_ADJUSTMENT));
+            Assert.False(GameRun.Contexts.game.hasSelectedTavernTalesData);
             game.AssertNoException();
         }
     }

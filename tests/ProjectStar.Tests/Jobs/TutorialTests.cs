@@ -12,7 +12,7 @@ namespace ProjectStar.Tests.Jobs
         [Fact]
         public void AMessageWaitsForConfirmThenATutorialShowsWhileThePlayerPlaysAndIsRemovedOnceDone()
         {
-            using var game = World.Enter();
+            using var game = Overworld.Enter();
             var roomKey = Resources.Load<KeyData>("Keys/TavernRoom");
             var keys = new HutongGames.PlayMaker.FsmArray { Values = new object[] { roomKey } };
             var tutorial = World.Object("ShipTutorial", Vector3.zero);

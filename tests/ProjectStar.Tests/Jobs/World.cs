@@ -1,49 +1,18 @@
 using System.Linq;
-using Gardaro.ProjectStar;
 using HutongGames.PlayMaker;
 using ProjectStar;
 using Rewired;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 
 namespace ProjectStar.Tests.Jobs
 {
     /// <summary>
-    /// The overworld as its scene holds it (its SceneController with its SceneData), reached through the start-game path,
-    /// and the scene objects the story jobs need: objects with their PlayMaker state machines, built as the scene holds them.
+    /// The scene objects the story jobs need in the overworld: objects with their PlayMaker state machines, built as the
+    /// scene holds them, and player 1's moves.
     /// </summary>
     static class World
     {
         public static GameEntity Player1 => GameRun.Contexts.game.GetEntityWithPlayerId(0);
-
-        /// <summary>A new launch that starts a game and stands in the overworld.</summary>
-        public static GameRun Enter()
-        {
-            var game = new GameRun();
-            SceneManager.sceneLoaded += HoldSceneObjects;
-            game.Frames(5);
-            SceneManagementHelper.TransitToStartGame();
-            game.Frames(200);
-            return game;
-        }
-
-        static void HoldSceneObjects(Scene scene, LoadSceneMode mode)
-        {
-            if (scene.name != "MainOverworld") return;
-            var go = new GameObject("SceneController");
-            go.SetActive(false);
-            SceneManager.MoveGameObjectToScene(go, scene);
-            var zoneTriggers = new GameObject("SceneZoneTriggers");
-            zoneTriggers.transform.SetParent(go.transform);
-            var controller = go.AddComponent<SceneController>();
-            controller.sceneData = GameConfig.Instance.scenePortalConfig.overworldSceneData;
-            controller.sceneZoneTriggersRoot = zoneTriggers;
-            // The land the players stand on.
-            var ground = new GameObject("Ground") { layer = LayerMask.NameToLayer("GroundCheck") };
-            ground.transform.SetParent(go.transform);
-            ground.AddComponent<BoxCollider>().size = new Vector3(200, 1, 200);
-            go.SetActive(true);
-        }
 
         /// <summary>A scene object, inactive until the caller has set it up, as the scene's data is all there before Awake.</summary>
         public static GameObject Object(string name, Vector3 position)
