@@ -1,36 +1,27 @@
 using System.Collections.Generic;
 using System.Linq;
 using HutongGames.PlayMaker;
-using Rewired;
 using TMPro;
 using UnityEngine;
 using Xunit;
-using Action = RewiredConsts.Action;
 
 namespace ProjectStar.Tests.Jobs
 {
     /// <summary>The Infinity Tower's lift as its scene holds it: the manager, its spawner manager and spawner, and the floor's FSM of the game's tower actions.</summary>
     public class InfinityTowerTests
     {
-        static GameObject Child(GameObject parent, string name)
-        {
-            var go = new GameObject(name);
-            go.transform.SetParent(parent.transform, false);
-            return go;
-        }
-
         static InfinityTowerManager Tower(GameObject sceneRoot, UnitSpawner spawner)
         {
-            var go = Child(sceneRoot, "InfinityTower");
+            var go = World.Child(sceneRoot, "InfinityTower");
             var tower = go.AddComponent<InfinityTowerManager>();
-            tower.particles = Child(go, "Particles").AddComponent<ParticleSystem>();
-            tower.interactableSwitchGraphic = Child(go, "Switch");
+            tower.particles = World.Child(go, "Particles").AddComponent<ParticleSystem>();
+            tower.interactableSwitchGraphic = World.Child(go, "Switch");
             tower.interactableSwitchGraphic.AddComponent<Animator>();
-            tower.entranceLightGlow = Child(go, "EntranceLight").AddComponent<SpriteRenderer>();
-            tower.entrancePortal = Child(go, "EntrancePortal");
-            tower.timerObject = Child(go, "Timer");
+            tower.entranceLightGlow = World.Child(go, "EntranceLight").AddComponent<SpriteRenderer>();
+            tower.entrancePortal = World.Child(go, "EntrancePortal");
+            tower.timerObject = World.Child(go, "Timer");
             tower.timer = tower.timerObject.AddComponent<TextMeshPro>();
-            tower.spawnerManager = Child(go, "Spawners").AddComponent<InfinityTowerSpawnerManager>();
+            tower.spawnerManager = World.Child(go, "Spawners").AddComponent<InfinityTowerSpawnerManager>();
             tower.spawnerManager.repeatLastXBatches = 1;
             var wave = new InfinityTowerWaveData { waveName = "Slimes", spawners = { new InfinityTowerWaveSpawnerData(spawner) } };
             var reward = JsonUtility.FromJson<EventRewardDataInstance>("{ \"useReference\": true, \"_dataAsset\": \"Rewards/InfinityTowerFloorReward\" }");
@@ -49,9 +40,9 @@ namespace ProjectStar.Tests.Jobs
                 spawner.spawnType = SpawnType.INFINITY_SPAWN;
                 tower = Tower(root, spawner);
             });
-            var rewardSpot = new FsmGameObject { Value = Child(tower.gameObject, "RewardSpot") };
+            var rewardSpot = new FsmGameObject { Value = World.Child(tower.gameObject, "RewardSpot") };
             rewardSpot.Value.transform.position = new Vector3(-3, 0, 0);
-            var floor = Child(tower.gameObject, "Floor");
+            var floor = World.Child(tower.gameObject, "Floor");
             floor.SetActive(false);
             T Act<T>(T action) where T : InfinityTowerFSMActionBase { action.manager = tower; action.spawnerManager = tower.spawnerManager; return action; }
             var fsm = World.Fsm(floor, false,
@@ -72,16 +63,7 @@ namespace ProjectStar.Tests.Jobs
             var enemy = Overworld.Enemy(spawner);
 
             // The player clears the wave with its melee swings.
-            ReInput.SetButton(0, Action.SwapWeapon, true);
-            game.Frames(2);
-            ReInput.SetButton(0, Action.SwapWeapon, false);
-            game.Frames(2);
-            var swings = Overworld.Player(0).animator.value.GetComponent<PlayerAnimationEventBehaviour>();
-            for (int i = 0; i < 10 && !enemy.isKilled; i++)
-            {
-                swings.DoAttackHit((int)SwingCode.SWING_1);
-                game.Frames(3);
-            }
+            game.SwingUntilKilled(enemy);
             game.Frames(120);
 
             Assert.Equal("Cleared", fsm.Fsm.ActiveStateName);

@@ -1,6 +1,5 @@
 using System.Linq;
 using HutongGames.PlayMaker;
-using Rewired;
 using UnityEngine;
 using Xunit;
 using Action = RewiredConsts.Action;
@@ -10,24 +9,16 @@ namespace ProjectStar.Tests.Jobs
     /// <summary>The tavern's wanted posters and tales, as the scene holds them: their owners with the game's FSM actions.</summary>
     public class TavernTests
     {
-        static GameObject Child(GameObject parent, string name, Vector3 offset)
-        {
-            var go = new GameObject(name);
-            go.transform.SetParent(parent.transform, false);
-            go.transform.localPosition = offset;
-            return go;
-        }
-
         /// <summary>A wanted poster on the tavern wall: its renderers, the spot its reward chest appears at, and its FSM.</summary>
         static (GameObject poster, PlayMakerFSM fsm) Poster(TavernWantedPosterData data, Vector3 position)
         {
             var go = World.Object("WantedPoster", position);
             var poster = go.AddComponent<TavernWantedPosterBehaviour>();
             poster.wantedPosterData = data;
-            poster.visualsContainer = Child(go, "Visuals", Vector3.zero);
-            SpriteRenderer Renderer(string name) => Child(poster.visualsContainer, name, Vector3.zero).AddComponent<SpriteRenderer>();
+            poster.visualsContainer = World.Child(go, "Visuals");
+            SpriteRenderer Renderer(string name) => World.Child(poster.visualsContainer, name).AddComponent<SpriteRenderer>();
             (poster.shadow, poster.posterBackground, poster.posterDetails, poster.stamp) = (Renderer("Shadow"), Renderer("Poster"), Renderer("Portrait"), Renderer("Stamp"));
-            var rewardSpot = new FsmGameObject { Value = Child(go, "RewardSpot", new Vector3(3, 0, -1)) };
+            var rewardSpot = new FsmGameObject { Value = World.Child(go, "RewardSpot", new Vector3(3, 0, -1)) };
             var fsm = World.Fsm(go, false,
                 World.State("Check", new WantedPosterCheckCompletionStatus { wantedPoster = poster, onIncompleteEvent = FsmEvent.GetFsmEvent("INCOMPLETE"),
                     onUnclaimedEvent = FsmEvent.GetFsmEvent("UNCLAIMED"), onClaimedEvent = FsmEvent.GetFsmEvent("CLAIMED") })
@@ -95,8 +86,8 @@ namespace ProjectStar.Tests.Jobs
             TavernTalesEncounterManager encounter = null;
             using var game = Overworld.Enter(root =>
             {
-                encounter = Child(root, "Encounter", Vector3.zero).AddComponent<TavernTalesEncounterManager>();
-                encounter.rewardSpawnPoint = Child(encounter.gameObject, "RewardSpot", new Vector3(-3, 0, 0)).transform;
+                encounter = World.Child(root, "Encounter").AddComponent<TavernTalesEncounterManager>();
+                encounter.rewardSpawnPoint = World.Child(encounter.gameObject, "RewardSpot", new Vector3(-3, 0, 0)).transform;
                 var batch = new TavernTalesDifficultyBatch { spawners = { new TavernTalesSpawnerData(EncounterSpawner(root, new Vector3(1.5f, 0, 0))) } };
                 encounter.allDifficultyBatches.Add(batch);
             });
@@ -108,7 +99,7 @@ namespace ProjectStar.Tests.Jobs
             var spawners = new FsmArray();
             var enemies = new FsmArray();
             T Act<T>(T action) where T : TavernTalesFSMActionBase { action.manager = encounter; return action; }
-            var fsmObject = Child(encounter.gameObject, "EncounterFSM", Vector3.zero);
+            var fsmObject = World.Child(encounter.gameObject, "EncounterFSM");
             fsmObject.SetActive(false);
             var fsm = World.Fsm(fsmObject, false,
                 World.State("Setup", Act(new TavernTalesSetupModifiers()), Act(new TavernTalesSetupSpawner())).Then("Spawn"),
@@ -125,16 +116,7 @@ namespace ProjectStar.Tests.Jobs
             Assert.Equal(2 * slime.health.GetStatValue(1), boss.combatAgent.value.health.maxValue);
             Assert.Equal("Fight", fsm.Fsm.ActiveStateName);
 
-            ReInput.SetButton(0, Action.SwapWeapon, true);
-            game.Frames(2);
-            ReInput.SetButton(0, Action.SwapWeapon, false);
-            game.Frames(2);
-            var swings = player.animator.value.GetComponent<PlayerAnimationEventBehaviour>();
-            for (int i = 0; i < 20 && !boss.isKilled; i++)
-            {
-                swings.DoAttackHit((int)SwingCode.SWING_1);
-                game.Frames(3);
-            }
+            game.SwingUntilKilled(boss);
             Assert.True(boss.isKilled);
             // Its die clip ends, as the animator's die state marks it, then its death effect's clip plays out.
             boss.isAnimationDone = true;

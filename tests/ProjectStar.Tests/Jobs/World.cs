@@ -23,6 +23,15 @@ namespace ProjectStar.Tests.Jobs
             return go;
         }
 
+        /// <summary>A child object of a scene object, at the given offset from it.</summary>
+        public static GameObject Child(GameObject parent, string name, Vector3 offset = default)
+        {
+            var go = new GameObject(name);
+            go.transform.SetParent(parent.transform, false);
+            go.transform.localPosition = offset;
+            return go;
+        }
+
         public static Vector3 Beside(float x) => Player1.transform.value.position + new Vector3(x, 0, 0);
 
         public static FsmState State(string name, params FsmStateAction[] actions) => new FsmState(null) { Name = name, Actions = actions };
@@ -66,6 +75,18 @@ namespace ProjectStar.Tests.Jobs
             game.Frames(frames);
             ReInput.SetAxis(0, RewiredConsts.Action.Move_Horizontal, 0);
             game.Frames(10);
+        }
+
+        /// <summary>Player 1 takes its melee weapon and swings at the enemy beside it until it falls, as the swing clip's hit event lands each swing.</summary>
+        public static void SwingUntilKilled(this GameRun game, GameEntity enemy)
+        {
+            game.Press(RewiredConsts.Action.SwapWeapon);
+            var swings = Player1.animator.value.GetComponent<PlayerAnimationEventBehaviour>();
+            for (int i = 0; i < 20 && !enemy.isKilled; i++)
+            {
+                swings.DoAttackHit((int)SwingCode.SWING_1);
+                game.Frames(3);
+            }
         }
 
         public static void Press(this GameRun game, int action, int player = 0)
