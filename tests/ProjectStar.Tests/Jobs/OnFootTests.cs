@@ -10,14 +10,6 @@ namespace ProjectStar.Tests.Jobs
     {
         static GameEntity Player1 => GameRun.Contexts.game.GetEntityWithPlayerId(0);
 
-        static void Press(GameRun game, int action)
-        {
-            ReInput.SetButton(0, action, true);
-            game.Frames(2);
-            ReInput.SetButton(0, action, false);
-            game.Frames(2);
-        }
-
         [Fact]
         public void MovingRightMovesPlayer1RightAndTheCameraFollowsUntilReleased()
         {
@@ -53,9 +45,9 @@ namespace ProjectStar.Tests.Jobs
             var items = Player1.equippedItems.value;
             items.GetActiveWeapon(out var first);
 
-            Press(game, Action.SwapWeapon);
+            Scenes.Press(game, Action.SwapWeapon);
             items.GetActiveWeapon(out var second);
-            Press(game, Action.SwapWeapon);
+            Scenes.Press(game, Action.SwapWeapon);
             items.GetActiveWeapon(out var third);
 
             Assert.Equal(GameConfig.Instance.player.nakedRangeWeapon, first.itemData);

@@ -134,17 +134,9 @@ namespace ProjectStar.Tests.Jobs
             at = Player1.transform.position;
             var ship = Entity(Ship(at + Vector3.right * 2f).gameObject);
             game.Frames(5);
-            Press(game, Action.Interact);
+            Scenes.Press(game, Action.Interact);
             game.Frames(60);
             return ship;
-        }
-
-        static void Press(GameRun game, int action)
-        {
-            ReInput.SetButton(0, action, true);
-            game.Frames(2);
-            ReInput.SetButton(0, action, false);
-            game.Frames(2);
         }
 
         [Fact]
@@ -192,7 +184,7 @@ namespace ProjectStar.Tests.Jobs
             // A ship spell spends special ammo and fires its volley.
             int ammo = ship.gunAmmo.value.currValue;
             game.Frames(60);
-            Press(game, Action.Spell01);
+            Scenes.Press(game, Action.Spell01);
             game.AssertNoException();
             Assert.Equal(ammo - 2, ship.gunAmmo.value.currValue);
             Assert.True(ship.cannonCooldown.special > 0f);
@@ -215,7 +207,7 @@ namespace ProjectStar.Tests.Jobs
             game.Frames(60);
 
             // Interact in the ship exits onto the land ahead.
-            Press(game, Action.Interact);
+            Scenes.Press(game, Action.Interact);
             game.Frames(60);
             game.AssertNoException();
             Assert.False(player.isInShip);
@@ -229,7 +221,7 @@ namespace ProjectStar.Tests.Jobs
             for (int i = 0; i < 120 && !dock.currentObjs.Contains(player); i++) game.Frames(1);
             ReInput.SetAxis(0, Action.Move_Horizontal, 0f);
             game.Frames(10);
-            Press(game, Action.Interact);
+            Scenes.Press(game, Action.Interact);
             // The ship's despawn state ends, as its animator would end it.
             var animator = ship.animator.value;
             animator.GetBehaviour<PlayerShipDespawnAnimatorStateBehaviour>().OnStateExit(animator, default, 0);
