@@ -19,9 +19,11 @@ namespace ProjectStar.Tests.Jobs
             var bars = Object.FindObjectOfType<ScreenEffectCanvasBehaviour>().letterBoxTop.rectTransform;
             var cameraRoot = GameRun.Contexts.view.cameraRoot.value;
             var wreck = World.Object("Shipwreck", World.Beside(4));
+            var coast = World.Child(wreck, "Coast", new Vector3(3, 0, 2));
             var lines = new DialogueInfo { contentTable = new[] { new Line { content = "At last, the coast." }, new Line { content = "The tavern is near." } } };
             var fsm = World.Fsm(wreck, false,
-                World.State("Start", new CutSceneStart(), new CameraFocusDialogue { speakers = new[] { new FsmGameObject { Value = wreck } } }).Then("Narrate"),
+                World.State("Start", new CutSceneStart(), new CameraFocusDialogue { speakers = new[] { new FsmGameObject { Value = wreck } } }).Then("Look"),
+                World.State("Look", new CameraMoveToLookAt { targetObj = new FsmGameObject { Value = coast }, duration = 0.5f }).Then("Narrate"),
                 World.State("Narrate", new AddFullScreenDialogueFocus { UIInfo = new FullScreenDialogueFocusUIInfo {
                     contentTable = new[] { new BasicLine { content = "Many tides ago..." }, new BasicLine { content = "...a ship came ashore." } } } }).Then("Talk"),
                 World.State("Talk", new AddDialogueFocus { positionType = SpeakerPositionType.Player1, dialogueInfo = lines }).Then("Restore"),
@@ -37,7 +39,7 @@ namespace ProjectStar.Tests.Jobs
             Assert.Equal(InputState.UI, GameRun.Contexts.input.GetCurrentInputState());
             Assert.True(bars.sizeDelta.y > 0);
             Assert.Null(cameraRoot.virtualCam.Follow);
-            Assert.Equal(wreck.transform.position.x, cameraRoot.virtualCam.transform.position.x, 3);
+            Assert.Equal(coast.transform.position.x, cameraRoot.virtualCam.transform.position.x, 3);
             var narration = GameRun.Contexts.gUI.fullScreenDialogueFocusPanel.value;
             Assert.True(narration.GetUIPanelDisplayStatus());
             Assert.Equal("Many tides ago...", narration.content.text);

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Cinemachine;
+using Entitas.Unity;
 using HutongGames.PlayMaker;
 using ProjectStar.Data;
 using Rewired;
@@ -273,9 +274,13 @@ namespace ProjectStar.Tests.Jobs
             var save = SaveGameManager.Instance.currSaveSlot;
             save.savedGameShipBlueprintLevelData.unlockedShipBlueprintLevelData["blueprint-reinforced-hull"] = 1;
             SaveGameManager.Instance.currSaveSlot = save;
+            // The player's ship, as the scene holds it.
+            var ship = (GameEntity)ShipTests.Ship(Scenes.Player1.transform.position + Vector3.right * 2f).gameObject.GetEntityLink().entity;
             game.Frames(2);
             var blueprint = contexts.game.unlockedShipBlueprints.value.FindItem("blueprint-reinforced-hull");
             Assert.NotNull(blueprint);
+            var health = ship.combatAgent.value.health;
+            int maxHealth = health.maxValue;
 
             // Down the main tabs to the ship tab, confirm it, right to its first cell, confirm.
             Scenes.Press(game, Action.InventoryScreen);
@@ -291,6 +296,8 @@ namespace ProjectStar.Tests.Jobs
             game.Frames(5);
 
             Assert.True(contexts.game.equippedShipBlueprints.value.Contains(blueprint));
+            Assert.Equal(maxHealth + (int)blueprint.itemData.health, health.maxValue);
+            Assert.True(health.maxValue > maxHealth);
             game.AssertNoException();
         }
     }

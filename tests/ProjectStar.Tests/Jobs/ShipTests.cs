@@ -37,7 +37,7 @@ namespace ProjectStar.Tests.Jobs
         }
 
         /// <summary>The player's ship as the overworld holds it: its model, sail, hitbox, cannon, firing point and loot colliders.</summary>
-        static PlayerShipBehaviour Ship(Vector3 position)
+        internal static PlayerShipBehaviour Ship(Vector3 position)
         {
             var go = new GameObject("PlayerShip");
             go.SetActive(false);
