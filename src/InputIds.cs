@@ -22,23 +22,31 @@ public enum AssignableButtons
 /// </summary>
 public enum DefaultInputActionIds
 {
-    Interact = RewiredConsts.Action.Interact,
+    /// <summary>
+    /// The UI category's counterpart of the world interact (KeybindConfig, category 2: 16 gives 14),
+    /// which keeps Return and the left mouse button whatever key interact is rebound to.
+    /// </summary>
+    Interact = RewiredConsts.Action.Confirm,
+    /// <summary>
+    /// The UI category's cancel (ControllerManager reads it from the system player's category-2 maps).
+    /// </summary>
     CancelKey = RewiredConsts.Action.Interact_Cancel,
     /// <summary>
-    /// Interact bound to the mouse only, which may not be rebound through the mouse map.
+    /// The world interact as the player rebinds it, which may not be bound to a mouse button.
     /// </summary>
-    InteractMouse = 18,
+    InteractMouse = RewiredConsts.Action.Interact,
 }
 
 /// <summary>
-/// Rewired map category ids: World holds the world maps, ActionGroups the keyboard and mouse
-/// bindings the player edits.
+/// Rewired map category ids: World holds the world maps (ControllerGlyphs reads the joystick's from
+/// category 1), ActionGroups the keyboard and mouse bindings the player edits. Categories 2 (UI) and 3
+/// (System) follow the edited world actions (KeybindConfig.GetActionIdFromWorldActionId), so
+/// ActionGroups is none of 1-3; 0 is Rewired's own Default.
 /// </summary>
 public enum DefaultActionCategoriesIds
 {
-    Default = 0,
     World = 1,
-    ActionGroups = 2,
+    ActionGroups = 4,
 }
 
 /// <summary>

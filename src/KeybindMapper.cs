@@ -489,8 +489,8 @@ public class KeybindMapper : MonoBehaviour
         var keyboardMap = player.controllers.maps.GetFirstMapInCategory(player.controllers.Keyboard, (int)DefaultActionCategoriesIds.ActionGroups);
         var otherNonEditedMaps = (aemCm == mouseMap) ? keyboardMap : mouseMap;
 
-        // The mouse-only interact action may not be rebound through the mouse map; the new element
-        // is removed and the rebind counts as a conflict.
+        // Interact may not be rebound to a mouse button; the new element is removed and the rebind
+        // counts as a conflict.
         if (aem.actionId == (int)DefaultInputActionIds.InteractMouse && aemCm == mouseMap)
         {
             Debug.Log("Disable map interact to mouse inputs");

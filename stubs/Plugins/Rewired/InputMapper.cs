@@ -115,7 +115,7 @@ namespace Rewired
             var assignment = new PendingAssignment
             {
                 controllerType = map.controllerType, elementType = ControllerElementType.Button,
-                elementIdentifier = new ControllerElementIdentifier { id = (int)key, name = key.ToString() },
+                elementIdentifier = new ControllerElementIdentifier { id = ControllerMap.KeyElementId(key), name = key.ToString() },
                 axisRange = AxisRange.Positive, keyCode = key, action = ReInput.mapping.GetAction(context.actionId),
                 axisContribution = context.actionRange == AxisRange.Negative ? Pole.Negative : Pole.Positive, controllerMap = map,
             };

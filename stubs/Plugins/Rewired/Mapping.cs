@@ -1,4 +1,6 @@
 // Stand-in for Rewired's mapping data (Rewired.InputAction, InputBehavior, ControllerMap, ActionElementMap, ElementAssignment ...).
+// A keyboard key's element identifier is its key code, except Return, which is 58 as the game reads it (KeybindMapper's
+// ElementIdentifierIds.Return); no other key here has code 58.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -166,9 +168,12 @@ namespace Rewired
 
         public bool CreateElementMap(ElementAssignment assignment) => CreateElementMap(assignment, out _);
 
-        /// <summary>Binds a keyboard key; the key's element identifier is its key code.</summary>
+        /// <summary>Binds a keyboard key.</summary>
         public bool CreateElementMap(int actionId, Pole axisContribution, KeyCode keyCode, ModifierKeyFlags modifierKeyFlags) =>
-            CreateElementMap(new ElementAssignment(controllerType, ControllerElementType.Button, (int)keyCode, AxisRange.Positive, keyCode, modifierKeyFlags, actionId, axisContribution, false));
+            CreateElementMap(new ElementAssignment(controllerType, ControllerElementType.Button, KeyElementId(keyCode), AxisRange.Positive, keyCode, modifierKeyFlags, actionId, axisContribution, false));
+
+        /// <summary>The keyboard element identifier of a key (see the top of this file).</summary>
+        internal static int KeyElementId(KeyCode key) => key == KeyCode.Return ? 58 : (int)key;
 
         public bool CreateElementMap(int actionId, Pole axisContribution, int elementIdentifierId, ControllerElementType elementType, AxisRange axisRange, bool invert) =>
             CreateElementMap(new ElementAssignment(controllerType, elementType, elementIdentifierId, axisRange, KeyCode.None, ModifierKeyFlags.None, actionId, axisContribution, invert));

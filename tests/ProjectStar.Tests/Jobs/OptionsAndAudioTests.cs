@@ -45,9 +45,12 @@ namespace ProjectStar.Tests.Jobs
             using (var game = new GameRun())
             {
                 var options = OpenKeyBinds(game);
-                Rebind(game, options, RewiredConsts.Action.Roll, KeyCode.R);
+                Rebind(game, options, RewiredConsts.Action.Interact, KeyCode.Return);
 
-                Assert.Equal(new[] { KeyCode.R }, Keys(RewiredConsts.Action.Roll));
+                // The UI's confirm (map category 2) follows interact, holding Return once, and keeps the left mouse button (element 3).
+                Assert.Equal(new[] { KeyCode.Return }, Keys(RewiredConsts.Action.Interact));
+                Assert.Equal(new[] { KeyCode.Return }, Keys(RewiredConsts.Action.Confirm, 2));
+                Assert.Contains(Map(ControllerType.Mouse, 2).AllMaps, m => m.actionId == RewiredConsts.Action.Confirm && m.elementIdentifierId == 3);
                 Assert.NotNull(SavedFile(game, "cq3_keybinds.dat"));
                 saved = Snapshot(game);
                 game.AssertNoException();
@@ -55,7 +58,8 @@ namespace ProjectStar.Tests.Jobs
 
             using var next = Restart(saved);
             next.Frames(3);
-            Assert.Equal(new[] { KeyCode.R }, Keys(RewiredConsts.Action.Roll));
+            Assert.Equal(new[] { KeyCode.Return }, Keys(RewiredConsts.Action.Interact));
+            Assert.Equal(new[] { KeyCode.Return }, Keys(RewiredConsts.Action.Confirm, 2));
             next.AssertNoException();
         }
 
@@ -158,8 +162,10 @@ namespace ProjectStar.Tests.Jobs
             game.Frames(2);
         }
 
-        static KeyCode[] Keys(int actionId) => ReInput.players.GetPlayer(0).controllers.maps.GetMap(ControllerType.Keyboard, 0, (int)DefaultActionCategoriesIds.ActionGroups, 0)
-            .AllMaps.Where(m => m.actionId == actionId).Select(m => m.keyCode).ToArray();
+        static ControllerMap Map(ControllerType type, int category) => ReInput.players.GetPlayer(0).controllers.maps.GetMap(type, 0, category, 0);
+
+        static KeyCode[] Keys(int actionId, int category = (int)DefaultActionCategoriesIds.ActionGroups) =>
+            Map(ControllerType.Keyboard, category).AllMaps.Where(m => m.actionId == actionId).Select(m => m.keyCode).ToArray();
 
         static string SavedFile(GameRun game, string name) => Directory.GetFiles(game.RunPath, name, SearchOption.AllDirectories).FirstOrDefault();
 
