@@ -10,7 +10,7 @@ using Action = RewiredConsts.Action;
 namespace ProjectStar.Tests.Jobs
 {
     /// <summary>
-    /// The title: splash, language prompt, start screen and title menu, and a new game set up through game mode,
+    /// The title: splash, language prompt, start screen and title menu with its credits, and a new game set up through game mode,
     /// difficulty, gender and the save slots, all through the title scene's own screens and a player's input.
     /// </summary>
     public class TitleTests
@@ -92,6 +92,33 @@ namespace ProjectStar.Tests.Jobs
             Assert.Equal(MewGameFlags.NineLives, save.mewGameFlags);
             Assert.Equal(SaveGameDifficulty.NORMAL, save.savedDifficulty);
             Assert.Equal(2, SaveGameManager.LoadFromFile(Constants.Paths.saveFilePath[0], 0).savedLevel);
+            game.AssertNoException();
+        }
+
+        [Fact]
+        public void CreditsOpenFromTheTitleMenuScrollAndABackPressClosesThemToTheMenu()
+        {
+            using var game = Launch();
+            var menu = ToTitleMenu(game);
+            var credits = GameRun.Contexts.gUI.creditsPanel.value;
+
+            // Down past New Game and Options to the Credits.
+            var down = Negative(Action.UI_Navigation_Mode_VertPanCamera);
+            On(game, menu, down, down, Press(Action.Confirm));
+            var screen = Screen<UICreditsScreen>();
+            On(game, screen);
+            Assert.True(credits.isShowing);
+            var content = screen.transform.Find("Content") as UnityEngine.RectTransform;
+            Assert.True(content.anchoredPosition.y > 0, "the credits scroll");
+            Assert.False(menu.GetComponent<UnityEngine.CanvasGroup>().blocksRaycasts);
+
+            // Back confirms the title's close button, which the credits screen hands to its back button, which hides the panel.
+            On(game, screen, Press(Action.Interact_Cancel));
+            Until(game, () => !credits.isShowing, "the credits close");
+            Assert.Equal(0, content.anchoredPosition.y);
+            On(game, menu);
+            Assert.True(menu.GetComponent<UnityEngine.CanvasGroup>().blocksRaycasts);
+            Assert.True(menu.creditsBtn.buttonState.HasFlag(UIButton.ButtonState.Selected));
             game.AssertNoException();
         }
 
