@@ -17,6 +17,8 @@ namespace ProjectStar.Tests.Jobs
             var contexts = GameRun.Contexts;
             var keyDrop = new LootTableItem { dropType = LootTableItem.DropType.Key, dropKeyOnOpen = CaveKey, probability = 1 };
             var chest = Scenes.Chest("chest-catuga-1", null, new List<LootTableItem> { Scenes.Gold(25), keyDrop });
+            var touchedBy = new List<Transform>();
+            contexts.game.GetGroup(GameMatcher.CollectibleCollectedEvent).OnEntityAdded += (g, e, i, c) => touchedBy.Add(e.collectibleCollectedEvent.target);
             game.Frames(5);
 
             Scenes.WalkTo(game, chest.transform.position - Vector3.right * 1.5f);
@@ -28,9 +30,7 @@ namespace ProjectStar.Tests.Jobs
             var gold = Object.FindObjectOfType<CollectibleGoldBehaviour>();
             Assert.Equal(25, gold.value);
 
-            // The player walks onto the gold; its collect clip's event, as the animation runs it, adds it to the gold counter.
-            var touchedBy = new List<Transform>();
-            contexts.game.GetGroup(GameMatcher.CollectibleCollectedEvent).OnEntityAdded += (g, e, i, c) => touchedBy.Add(e.collectibleCollectedEvent.target);
+            // The player walks onto the gold (or it lands within reach); its collect clip's event, as the animation runs it, adds it to the gold counter.
             Scenes.WalkTo(game, gold.transform.position);
             Assert.Contains(touchedBy, t => t.root == Scenes.Player1.transform);
             gold.OnCollect();
