@@ -45,12 +45,7 @@ namespace ProjectStar.Tests.Jobs
 
             // The player's melee attack event with a radial hitbox of radius 2 around it; no hit effect (its art database is
             // the combat job's).
-            var attack = AddressableSingletonScriptableObject<GenericPoolHandler>.Instance.GetObjFromPool<AttackEventInfo>();
-            attack.Init(player);
-            attack.hitbox = new HitBoxData { hitboxType = HitboxType.RADIAL, radius = 2f };
-            attack.attackLayerMask = Constants.LayerMask.PlayerAttackables;
-            attack.attackInfo.eventFlags |= CombatEventFlags.NO_HIT_VFX;
-            GameRun.Contexts.combat.CreateAttackEvent(attack);
+            World.RadialAttack(player, 2f);
             game.Frames(3);
 
             Assert.Equal(2, inReach.health.value);
@@ -64,16 +59,8 @@ namespace ProjectStar.Tests.Jobs
             using var game = new GameRun();
             game.Frames(5);
             // A switch in the scene, its detector a trigger sphere of radius 2 on a child.
-            var switchObject = new GameObject("Switch");
-            switchObject.SetActive(false);
-            switchObject.transform.position = Player1.transform.position + Vector3.right * 5f;
-            var interactable = switchObject.AddComponent<InteractableSwitch>();
-            var detector = new GameObject("Detector");
-            detector.transform.SetParent(switchObject.transform, false);
-            var sphere = detector.AddComponent<SphereCollider>();
-            sphere.isTrigger = true;
-            sphere.radius = 2f;
-            detector.AddComponent<InteractableDetectorBehaviour>().mainObj = interactable;
+            var switchObject = World.Object("Switch", Player1.transform.position + Vector3.right * 5f);
+            var interactable = World.Interactable<InteractableSwitch>(switchObject);
             switchObject.SetActive(true);
             var player = Entity(Player1);
 

@@ -29,12 +29,7 @@ namespace ProjectStar.Tests.Jobs
         {
             var player = World.Player1;
             player.transform.value.position = piece.transform.position + Vector3.left;
-            var attack = AddressableSingletonScriptableObject<GenericPoolHandler>.Instance.GetObjFromPool<AttackEventInfo>();
-            attack.Init(player);
-            attack.hitbox = new HitBoxData { hitboxType = HitboxType.RADIAL, radius = 1.5f };
-            attack.attackLayerMask = Constants.LayerMask.PlayerAttackables;
-            attack.attackInfo.eventFlags |= CombatEventFlags.NO_HIT_VFX;
-            GameRun.Contexts.combat.CreateAttackEvent(attack);
+            World.RadialAttack(player, 1.5f);
             game.Frames(5);
         }
 

@@ -55,6 +55,17 @@ namespace ProjectStar.Tests.Jobs
             return fsm;
         }
 
+        /// <summary>An attack event of the player's with a radial hitbox around them and no hit effect, as its animation event makes one.</summary>
+        public static void RadialAttack(GameEntity player, float radius)
+        {
+            var attack = AddressableSingletonScriptableObject<GenericPoolHandler>.Instance.GetObjFromPool<AttackEventInfo>();
+            attack.Init(player);
+            attack.hitbox = new HitBoxData { hitboxType = HitboxType.RADIAL, radius = radius };
+            attack.attackLayerMask = Constants.LayerMask.PlayerAttackables;
+            attack.attackInfo.eventFlags |= CombatEventFlags.NO_HIT_VFX;
+            GameRun.Contexts.combat.CreateAttackEvent(attack);
+        }
+
         /// <summary>An interactable's detector: a trigger sphere on a child, as the interactable prefabs hold it.</summary>
         public static T Interactable<T>(GameObject go) where T : InteractableBehaviour
         {
