@@ -298,7 +298,7 @@ namespace UnityEngine
 
     public static class Resources
     {
-        // Reads assets/<path>.json into a fresh ScriptableObject, or a text file into a TextAsset; anything else is not there.
+        // The engine's one object for assets/<path>.json (a ScriptableObject or a prefab), or a text file as a TextAsset; anything else is not there.
         public static Object Load(string path) => Load(path, typeof(Object));
         public static T Load<T>(string path) where T : Object => Load(path, typeof(T)) as T;
         public static Object Load(string path, Type type) => Engine.LoadAsset(path, type);
@@ -322,22 +322,40 @@ namespace UnityEngine.StandIn
 {
     public static partial class Engine
     {
+        // One object per asset for a launch, as Unity keeps it, whoever asks for it: Addressables, Resources, a field naming it.
+        static readonly Dictionary<(string, bool), Object> assetsLoaded = new Dictionary<(string, bool), Object>();
         /// <summary>
-        /// Loads an asset from assets/&lt;path&gt;: a .txt/.json/.bytes file as a TextAsset, or a .json file as a fresh
-        /// ScriptableObject (its type: the one asked for, else "$type" in the file, else the class named like the file)
-        /// or as a prefab ({"$type":"GameObject","name":..,"active":..,"layer":name or index,"tag":..,"components":[{"$type":..,fields..}],"children":[..]}, a child {"prefab": path} nesting another prefab,
+        /// The asset at assets/&lt;path&gt;, the same object on every load of the launch (one destroyed loads afresh): a
+        /// .txt/.json/.bytes file as a TextAsset, or a .json file as a ScriptableObject (its type: the one asked for, else
+        /// "$type" in the file, else the class named like the file) or as a prefab ({"$type":"GameObject","name":..,"active":..,"layer":name or index,"tag":..,"components":[{"$type":..,fields..}],"children":[..]}, a child {"prefab": path} nesting another prefab,
         /// kept out of the scene until instantiated). Null when there is none.
         /// </summary>
         public static Object LoadAsset(string path, Type type)
         {
-            string Find(params string[] exts) => exts.Select(e => Path.Combine(AssetsPath, path + e)).FirstOrDefault(File.Exists);
-            if (type.IsAssignableFrom(typeof(TextAsset)) && type != typeof(Object) || type == typeof(Object) && Find(".txt", ".bytes") != null)
-            { var f = Find(".txt", ".json", ".bytes"); return f == null ? null : new TextAsset(File.ReadAllText(f)) { name = Path.GetFileName(path) }; }
-            var file = Find(".json");
+            bool text = type.IsAssignableFrom(typeof(TextAsset)) && type != typeof(Object) || type == typeof(Object) && Find(path, ".txt", ".bytes") != null;
+            if (!assetsLoaded.TryGetValue((path, text), out var asset) || asset == null)
+            {
+                asset = Read(path, text ? typeof(TextAsset) : typeof(Component).IsAssignableFrom(type) ? typeof(GameObject) : type);
+                if (asset != null) assetsLoaded[(path, text)] = asset;
+            }
+            return asset is GameObject go && typeof(Component).IsAssignableFrom(type) ? go.GetComponent(type) : type.IsInstanceOfType(asset) ? asset : null;
+        }
+        static string Find(string path, params string[] exts) => exts.Select(e => Path.Combine(AssetsPath, path + e)).FirstOrDefault(File.Exists);
+        static Object Read(string path, Type type)
+        {
+            if (type == typeof(TextAsset))
+            { var f = Find(path, ".txt", ".json", ".bytes"); return f == null ? null : new TextAsset(File.ReadAllText(f)) { name = Path.GetFileName(path) }; }
+            var file = Find(path, ".json");
             if (file == null) return null;
             using var doc = JsonDocument.Parse(File.ReadAllText(file));
             var asset = Build(doc.RootElement, type, Path.GetFileName(path));
             return type.IsInstanceOfType(asset) ? asset : null;
+        }
+        // A new launch: the assets the last one loaded are gone, so what the game keeps of them loads afresh.
+        static void ForgetAssets()
+        {
+            foreach (var asset in assetsLoaded.Values) if (asset is ScriptableObject so) so.m_Destroyed = true;
+            assetsLoaded.Clear();
         }
         // A fresh engine object through its plainest constructor (a material gets an empty shader, a texture size 0 ...).
         static Object Blank(Type type)
@@ -424,7 +442,7 @@ namespace UnityEngine.StandIn
             if (json.TryGetProperty("children", out var ch))
                 foreach (var c in ch.EnumerateArray())
                     // A nested prefab ({"prefab": path}) is an instance of another prefab, its references read within it.
-                    (c.TryGetProperty("prefab", out var nested) ? (GameObject)LoadAsset(nested.GetString(), typeof(GameObject)) : Prefab(c, "GameObject", fields)).transform.SetParentQuiet(go.transform);
+                    (c.TryGetProperty("prefab", out var nested) ? (GameObject)Read(nested.GetString(), typeof(GameObject)) : Prefab(c, "GameObject", fields)).transform.SetParentQuiet(go.transform);
             return go;
         }
     }

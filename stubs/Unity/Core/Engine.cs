@@ -77,7 +77,7 @@ namespace UnityEngine.StandIn
             foreach (var g in Live.Where(g => g.transform.parent == null).ToArray()) DestroyNow(g);
             objects.Clear(); behaviours.Clear(); routines.Clear(); invokes.Clear(); doomed.Clear();
             QuitRequested = HasQuit = initialized = false;
-            Time.Reset(); PlayerPrefs.Reset(); SceneManagement.SceneManager.Reset(); AddressableAssets.Addressables.Reset();
+            Time.Reset(); PlayerPrefs.Reset(); SceneManagement.SceneManager.Reset(); ForgetAssets();
             Resetting?.Invoke();
         }
 

@@ -105,7 +105,7 @@ namespace UnityEngine.Localization.Tables
 
         /// <summary>The asset the entry names, loaded through Addressables; done at once, as a preloaded table is.</summary>
         public AsyncOperationHandle<TObject> GetAssetAsync<TObject>(TableEntryReference entry) where TObject : Object
-            => AsyncOperationHandle<TObject>.Done(TryGetValue(entry, out var key) ? (TObject)AddressableAssets.Addressables.LoadAsset(key, typeof(TObject)) : null);
+            => new AsyncOperationHandle<TObject>(new Operation(() => TryGetValue(entry, out var key) ? AddressableAssets.Addressables.LoadAsset(key, typeof(TObject)) : null, true));
     }
 }
 

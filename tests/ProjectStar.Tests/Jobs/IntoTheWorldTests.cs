@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using Gardaro.ProjectStar;
 using ProjectStar;
@@ -16,13 +18,14 @@ namespace ProjectStar.Tests.Jobs
         static GameConfig Config => GameConfig.Instance;
         static PortalID Portal(string guid) => InstancePortalDatabase.Instance.GetEntry(guid);
 
-        /// <summary>The overworld holds the game's start portal and a dungeon's entrance; the dungeon its exit portal.</summary>
+        /// <summary>The overworld holds the game's start portal and a dungeon's entrance; the dungeon its exit portal and, on
+        /// the way in from it, an autosave zone that saves at that portal. Where they stand is where SaveStoneDatabase has them.</summary>
         static void HoldSceneObjects(Scene scene, LoadSceneMode mode)
         {
             if (scene.name == "MainOverworld")
             {
                 var controller = SceneControllerRoot(scene, Config.scenePortalConfig.overworldSceneData);
-                PortalObject(controller, Config.scenePortalConfig.defaultGameStartPortal, null, new Vector3(10, 0, 5), false);
+                PortalObject(controller, Config.scenePortalConfig.defaultGameStartPortal, null, Vector3.zero, false);
                 PortalObject(controller, Portal("portal-dungeon-entrance"), Portal("portal-dungeon-exit"), new Vector3(40, 0, 0), false);
                 controller.SetActive(true);
             }
@@ -36,7 +39,17 @@ namespace ProjectStar.Tests.Jobs
             {
                 var exit = Portal("portal-dungeon-exit");
                 var controller = SceneControllerRoot(scene, exit.GetSceneData());
-                PortalObject(controller, exit, Portal("portal-dungeon-entrance"), new Vector3(-5, 0, 3), true);
+                var exitPortal = PortalObject(controller, exit, Portal("portal-dungeon-entrance"), new Vector3(-5, 0, 3), true);
+                var ground = new GameObject("Ground") { layer = LayerMask.NameToLayer("GroundCheck") };
+                ground.transform.SetParent(controller.transform);
+                ground.AddComponent<BoxCollider>().size = new Vector3(100, 1, 100);
+                var zone = new GameObject("AutoSaveZone");
+                zone.transform.SetParent(controller.transform);
+                zone.transform.position = new Vector3(0, 0, 3);
+                var box = zone.AddComponent<BoxCollider>();
+                box.isTrigger = true;
+                box.size = new Vector3(2, 4, 40);
+                zone.AddComponent<AutoSaveZoneBehaviour>().attachedPortal = exitPortal;
                 controller.SetActive(true);
             }
         }
@@ -61,7 +74,7 @@ namespace ProjectStar.Tests.Jobs
             return go;
         }
 
-        internal static void PortalObject(GameObject sceneRoot, PortalID portal, PortalID destination, Vector3 position, bool isExit)
+        internal static InstancePortalBehaviour PortalObject(GameObject sceneRoot, PortalID portal, PortalID destination, Vector3 position, bool isExit)
         {
             var go = new GameObject(portal.name);
             go.transform.SetParent(sceneRoot.transform);
@@ -72,12 +85,14 @@ namespace ProjectStar.Tests.Jobs
             behaviour.isExitPortal = isExit;
             behaviour.spawnRadius = 2;
             behaviour.spawnAngle = 60;
+            return behaviour;
         }
 
-        /// <summary>A new launch whose scenes get their root objects as they load (Engine.Reset drops the handler with the launch).</summary>
-        internal static GameRun Launch()
+        /// <summary>A new launch, with an earlier one's saves when given, whose scenes get their root objects as they load
+        /// (Engine.Reset drops the handler with the launch).</summary>
+        internal static GameRun Launch(Dictionary<string, byte[]> persistentFiles = null)
         {
-            var game = new GameRun();
+            var game = TitleScenes.LoadFirstScene(persistentFiles);
             SceneManager.sceneLoaded += HoldSceneObjects;
             game.Frames(5);
             return game;
@@ -99,7 +114,7 @@ namespace ProjectStar.Tests.Jobs
             Assert.False(contexts.framework.hasChangeSceneCommand);
             Assert.Equal(InputState.World, contexts.input.GetCurrentInputState());
             var player = contexts.game.GetEntityWithPlayerId(0);
-            Assert.Equal(SpawnAt(Config.scenePortalConfig.defaultGameStartPortal), player.transform.value.position);
+            Assert.Equal(SaveStoneDatabase.Instance["portal-game-start"].singlePlayerSpawnPos, player.transform.value.position);
             Assert.False(player.isInactive);
 
             // The dungeon's entrance, pressed as the interact command presses it, takes the player in at its exit portal.
@@ -123,6 +138,38 @@ namespace ProjectStar.Tests.Jobs
             Assert.Equal(SpawnAt(entrance.portal), player.transform.value.position);
             Assert.Equal(InputState.World, contexts.input.GetCurrentInputState());
             game.AssertNoException();
+        }
+
+        [Fact]
+        public void ASaveMadeAtTheDungeonsExitPortalContinuesInTheDungeonAtThatPortal()
+        {
+            Dictionary<string, byte[]> saves;
+            using (var game = Launch())
+            {
+                SceneManagementHelper.TransitToStartGame();
+                game.Frames(200);
+                UnityEngine.Object.FindObjectsOfType<InstancePortalBehaviour>().Single(p => p.portal.Guid == "portal-dungeon-entrance").OnInteractPressed(World.Player1);
+                game.Frames(200);
+
+                // In the dungeon the player walks from its exit portal into the autosave zone that saves at that portal.
+                var autosave = Path.Combine(TitleScenes.SaveFolder, Constants.Paths.GetAutoSavePath(0));
+                Rewired.ReInput.SetAxis(0, RewiredConsts.Action.Move_Horizontal, 1);
+                TitleScenes.Until(game, () => File.Exists(autosave), "the autosave is written");
+                Assert.Equal("portal-dungeon-exit", SaveGameManager.LoadFromFile(Constants.Paths.GetAutoSavePath(0), 0).lastSaveStoneId);
+                saves = TitleScenes.PersistentFiles(game);
+            }
+
+            // The next launch continues from that save, as the title's Continue does.
+            using (var game = Launch(saves))
+            {
+                SceneManagementHelper.TransitToStartGame();
+                game.Frames(200);
+                Assert.Equal("Dungeon", SceneManager.GetActiveScene().name);
+                Assert.Equal("Dungeon", GameRun.Contexts.world.sceneController.value.sceneData.GetSceneName());
+                Assert.Equal(InputState.World, GameRun.Contexts.input.GetCurrentInputState());
+                Assert.Equal(SaveStoneDatabase.Instance["portal-dungeon-exit"].singlePlayerSpawnPos, World.Player1.transform.value.position);
+                game.AssertNoException();
+            }
         }
 
         [Fact]

@@ -53,6 +53,8 @@ namespace ProjectStar.Tests.Jobs
             Assert.Equal(0, save.saveSlotIndex);
             Assert.False(save.isNewSave);
             Assert.Equal(2, GameRun.Contexts.gameState.level.value);
+            // A save with no save point starts at the start portal the overworld holds.
+            Assert.Equal(SaveStoneDatabase.Instance["portal-game-start"].singlePlayerSpawnPos, GameRun.Contexts.game.GetEntityWithPlayerId(0).transform.value.position);
             Assert.True(File.Exists(SaveFile(0)));
             game.AssertNoException();
         }

@@ -29,6 +29,16 @@ namespace ProjectStar.Tests.Jobs
         /// persistent folder (or under its home folder, where an older version kept them).</summary>
         public static GameRun Launch(Dictionary<string, byte[]> persistentFiles = null, string folder = "persistent")
         {
+            var game = LoadFirstScene(persistentFiles, folder);
+            SceneManager.sceneLoaded += Hold;
+            new GameObject("InitializeSceneController").AddComponent<InitializeSceneController>();
+            game.Frames(1);
+            return game;
+        }
+
+        /// <summary>A new launch with an earlier launch's persistent files in the folder given, its first scene loaded.</summary>
+        public static GameRun LoadFirstScene(Dictionary<string, byte[]> persistentFiles, string folder = "persistent")
+        {
             var game = new GameRun(loadFirstScene: false);
             foreach (var file in persistentFiles ?? new Dictionary<string, byte[]>())
             {
@@ -37,9 +47,6 @@ namespace ProjectStar.Tests.Jobs
                 File.WriteAllBytes(path, file.Value);
             }
             Program.LoadFirstScene();
-            SceneManager.sceneLoaded += Hold;
-            new GameObject("InitializeSceneController").AddComponent<InitializeSceneController>();
-            game.Frames(1);
             return game;
         }
 

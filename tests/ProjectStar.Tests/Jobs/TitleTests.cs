@@ -43,6 +43,8 @@ namespace ProjectStar.Tests.Jobs
             Assert.Equal(SaveGameDifficulty.EASY, contexts.game.gameDifficulty.value);
             Assert.Equal(0.75f, contexts.game.gameDifficultyHeathModifier.value);
             Assert.Equal(CharacterGender.MALE, contexts.game.GetEntityWithPlayerId(0).characterGender.value);
+            // A new game starts at the start portal the overworld holds.
+            Assert.Equal(SaveStoneDatabase.Instance["portal-game-start"].singlePlayerSpawnPos, contexts.game.GetEntityWithPlayerId(0).transform.value.position);
 
             // The player walks right into the autosave zone on the road: the game's first save is written to the slot.
             var file = Path.Combine(SaveFolder, Constants.Paths.GetAutoSavePath(1));
