@@ -147,7 +147,14 @@ namespace UnityEngine
         public bool HasState(int layerIndex, int stateID) => states.TryGetValue(layerIndex, out var s) && s == stateID;
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) => new AnimatorStateInfo { hash = states.TryGetValue(layerIndex, out var s) ? s : 0, spd = speed };
         public AnimatorStateInfo GetNextAnimatorStateInfo(int layerIndex) => default;
-        public AnimatorClipInfo[] GetCurrentAnimatorClipInfo(int layerIndex) => new AnimatorClipInfo[0];
+        // Clips are art: a layer's current state plays one blank clip (no events, length 0), the same one for that state.
+        readonly Dictionary<int, AnimationClip> stateClips = new Dictionary<int, AnimationClip>();
+        public AnimatorClipInfo[] GetCurrentAnimatorClipInfo(int layerIndex)
+        {
+            int s = GetCurrentAnimatorStateInfo(layerIndex).fullPathHash;
+            if (!stateClips.TryGetValue(s, out var clip)) stateClips[s] = clip = new AnimationClip();
+            return new[] { new AnimatorClipInfo { clip = clip, weight = 1f } };
+        }
         public bool IsInTransition(int layerIndex) => false;
         public float GetLayerWeight(int layerIndex) => weights.TryGetValue(layerIndex, out var w) ? w : layerIndex == 0 ? 1f : 0f;
         public void SetLayerWeight(int layerIndex, float weight) => weights[layerIndex] = weight;

@@ -82,5 +82,40 @@ namespace ProjectStar.Tests.Jobs
             Assert.Equal(PressMode.Regular, Player1.interactCommand.pressMode);
             game.AssertNoException();
         }
+
+        [Fact]
+        public void TheRollStateRollsPlayer1TheWayTheStickPointedOnceLetGo()
+        {
+            using var game = new GameRun();
+            game.Frames(5);
+            var start = Player1.transform.value.position;
+            ReInput.SetAxis(0, Action.Move_Vertical, -1f);
+            ReInput.SetButton(0, Action.Roll, true);
+            game.Frames(2);
+            ReInput.SetAxis(0, Action.Move_Vertical, 0f);
+            ReInput.SetButton(0, Action.Roll, false);
+
+            // The animator enters the roll state on the roll trigger and updates it each frame of the roll.
+            var animator = Player1.animator.value;
+            var roll = animator.GetBehaviour<PlayerRollAnimatorStateBehaviour>();
+            roll.OnStateEnter(animator, animator.GetCurrentAnimatorStateInfo(0), 0);
+            Assert.True(Player1.isRolling);
+            Assert.False(Player1.hasRollCommand);
+            Assert.Equal(1, Player1.rollCount.value);
+            Assert.Equal(new Vector3(0, 0, -1), Player1.facing.value);
+            var blocked = AnimationFlags.CannotMove | AnimationFlags.CannotAttack | AnimationFlags.CannotRoll | AnimationFlags.CannotCastSpell;
+            Assert.Equal(blocked, Player1.animationFlags.value & blocked);
+            for (int i = 0; i < 18; i++)
+            {
+                roll.OnStateUpdate(animator, animator.GetCurrentAnimatorStateInfo(0), 0);
+                game.Frames(1);
+            }
+
+            // The roll's speed, from 14 down to 6 over 0.3 s, carries player 1 about 3 units with the stick let go.
+            var rolled = Player1.transform.value.position;
+            Assert.InRange(start.z - rolled.z, 2.7f, 3.3f);
+            Assert.Equal(start.x, rolled.x, 3);
+            game.AssertNoException();
+        }
     }
 }
