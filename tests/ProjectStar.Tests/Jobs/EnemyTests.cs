@@ -71,8 +71,9 @@ namespace ProjectStar.Tests.Jobs
             Assert.Equal(player, GameRun.Contexts.aI.GetEntityWithGameEntity(enemy).targetGameEntity.value);
             Assert.True(enemy.hasMeleeAttackCommand);
 
-            // Its attack state starts (as the state's behaviour marks it): the attack's tell shows on it until the hit lands.
-            enemy.isAttacking = true;
+            // Its attack state starts, as its animator enters it: the attack's tell shows on it until the hit lands.
+            var animator = enemy.animator.value;
+            animator.GetBehaviour<MonsterAttackAnimatorStateBehaviour>().OnStateEnter(animator, animator.GetCurrentAnimatorStateInfo(0), 0);
             game.Frames(2);
             var tell = Assert.Single(GameRun.Contexts.game.GetEntitiesWithGameEntityId(enemy.id.value), e => e.hasAttackTellView).attackTellView.value.gameObject;
             Assert.True(tell.activeInHierarchy);
