@@ -1,6 +1,7 @@
 // Stand-in for Rewired's controllers (Rewired.Controller, Joystick, Keyboard, Mouse, CustomController, ControllerIdentifier, ControllerStatusChangedEventArgs).
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 namespace Rewired
@@ -15,7 +16,8 @@ namespace Rewired
 
     /// <summary>
     /// A device. The stand-in reads no hardware: what players do comes from the host's feed
-    /// (ReInput.SetButton / SetAxis), and devices come and go through ReInput.ConnectJoystick.
+    /// (ReInput.SetButton / SetAxis, and keyboard keys through ReInput.PressKey / ReleaseKey), and
+    /// devices come and go through ReInput.ConnectJoystick.
     /// </summary>
     public class Controller
     {
@@ -78,7 +80,20 @@ namespace Rewired
         public float deadZone;
     }
 
-    public class Keyboard : Controller { }
+    /// <summary>The keyboard: the keys the host holds down (ReInput.PressKey / ReleaseKey); a change counts from the next frame, as a fed action does.</summary>
+    public class Keyboard : Controller
+    {
+        readonly Dictionary<KeyCode, (bool down, bool before, int frame)> keys = new Dictionary<KeyCode, (bool, bool, int)>();
+
+        internal void SetKey(KeyCode key, bool down)
+        {
+            keys.TryGetValue(key, out var k);
+            keys[key] = (down, k.frame == Time.frameCount ? k.before : k.down, Time.frameCount);
+        }
+
+        /// <summary>The keys down in that frame.</summary>
+        internal IEnumerable<KeyCode> KeysDown(int frame) => keys.Where(p => p.Value.frame < frame ? p.Value.down : p.Value.before).Select(p => p.Key);
+    }
 
     public class Mouse : ControllerWithAxes
     {

@@ -103,10 +103,13 @@ namespace Rewired
         [System.Runtime.CompilerServices.ModuleInitializer]
         internal static void HookReset() => UnityEngine.StandIn.Engine.Resetting += listening.Clear;
 
-        internal static void Press(KeyCode key)
+        /// <summary>Hands the key to the mappers listening for a keyboard binding; false when none listens.</summary>
+        internal static bool Press(KeyCode key)
         {
+            bool taken = false;
             foreach (var mapper in listening.ToArray())
-                if (mapper.context != null && mapper.context.controllerMap.controllerType == ControllerType.Keyboard) mapper.Map(key);
+                if (mapper.context != null && mapper.context.controllerMap.controllerType == ControllerType.Keyboard) { mapper.Map(key); taken = true; }
+            return taken;
         }
 
         void Map(KeyCode key)

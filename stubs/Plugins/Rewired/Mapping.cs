@@ -288,8 +288,9 @@ namespace Rewired
 namespace Rewired.Data
 {
     /// <summary>
-    /// The input configuration an InputManager is set up with: its map categories and its actions
-    /// (names, type, whether players may rebind them). Actions left out are made on first use.
+    /// The input configuration an InputManager is set up with: its map categories, its actions
+    /// (names, type, whether players may rebind them) and the default keyboard maps (the keys bound
+    /// in each map category). Actions left out are made on first use.
     /// </summary>
     [Serializable]
     public class UserData
@@ -310,10 +311,27 @@ namespace Rewired.Data
             public bool userAssignable = true;
         }
 
+        /// <summary>A key of a default keyboard map and the action (and pole) it drives.</summary>
+        [Serializable]
+        public class Key
+        {
+            public int actionId;
+            public KeyCode key;
+            public Pole axisContribution;
+        }
+
+        [Serializable]
+        public class KeyboardMap
+        {
+            public int categoryId, layoutId;
+            public List<Key> keys = new List<Key>();
+        }
+
         public List<Category> mapCategories = new List<Category>();
         public List<Action> actions = new List<Action>();
+        public List<KeyboardMap> keyboardMaps = new List<KeyboardMap>();
 
-        /// <summary>Makes the configured categories and actions known to ReInput.mapping.</summary>
+        /// <summary>Makes the configured categories, actions and default keyboard maps known to ReInput.mapping.</summary>
         internal void Apply()
         {
             foreach (var c in mapCategories) ReInput.mapping.GetMapCategory(c.id).name = c.name;
@@ -327,6 +345,11 @@ namespace Rewired.Data
                 action.categoryId = a.categoryId;
                 action.type = a.type;
                 action.userAssignable = a.userAssignable;
+            }
+            foreach (var m in keyboardMaps)
+            {
+                var map = ReInput.mapping.DefaultMap(ControllerType.Keyboard, Guid.Empty, m.categoryId, m.layoutId);
+                foreach (var k in m.keys) map.CreateElementMap(k.actionId, k.axisContribution, k.key, ModifierKeyFlags.None);
             }
         }
 

@@ -30,16 +30,18 @@ namespace Rewired
 
     /// <summary>
     /// One player's actions. Each frame the values fed through ReInput.SetButton / SetAxis become
-    /// current (a button is down while its value is above 0, its negative side while below 0),
-    /// and the input event delegates are called for the events that frame brings.
+    /// current, and so do the keys held on the keyboard (ReInput.PressKey / ReleaseKey) through the
+    /// player's enabled keyboard maps, while the player has the keyboard; an action driven by both
+    /// takes the value farther from 0. A button is down while its value is above 0, its negative
+    /// side while below 0, and the input event delegates are called for the events that frame brings.
     /// </summary>
     public class Player
     {
         class ActionState
         {
-            public float fed, value, previous;
+            public float fed, settled, value, previous;
             public int fedFrame;
-            public ControllerType fedSource, source;
+            public ControllerType fedSource, settledSource, source;
             public float activeSince, heldBeforeChange;
         }
 
@@ -90,12 +92,21 @@ namespace Rewired
             syncedFrame = Time.frameCount;
             lastSyncedTime = syncedTime;
             syncedTime = Time.unscaledTime;
-            foreach (var state in states.Values)
+            var keys = controllers.KeyValues(syncedFrame);
+            foreach (var actionId in keys.Keys) State(actionId);
+            foreach (var pair in states)
             {
+                var state = pair.Value;
                 state.previous = state.value;
-                if (state.fedFrame >= syncedFrame) continue;
-                state.value = state.fed;
-                state.source = state.fedSource;
+                if (state.fedFrame < syncedFrame)
+                {
+                    state.settled = state.fed;
+                    state.settledSource = state.fedSource;
+                }
+                keys.TryGetValue(pair.Key, out var key);
+                bool byKeys = Math.Abs(key) > Math.Abs(state.settled);
+                state.value = byKeys ? key : state.settled;
+                state.source = byKeys ? ControllerType.Keyboard : state.settledSource;
                 if (Math.Sign(state.value) != Math.Sign(state.previous))
                 {
                     state.heldBeforeChange = syncedTime - state.activeSince;
@@ -276,6 +287,16 @@ namespace Rewired
             /// <summary>The controller that last gave the player input, or the first one the player has.</summary>
             public Controller GetLastActiveController() => lastActive != null && ContainsController(lastActive) ? lastActive : Controllers.FirstOrDefault();
 
+            /// <summary>The actions that the keys down in that frame drive through the player's enabled keyboard maps: 1 for a
+            /// key on the positive pole, -1 on the negative, 0 when both are held.</summary>
+            internal Dictionary<int, float> KeyValues(int frame)
+            {
+                var down = hasKeyboard ? ReInput.controllers.Keyboard.KeysDown(frame).Select(ControllerMap.KeyElementId).ToList() : new List<int>();
+                if (down.Count == 0) return new Dictionary<int, float>();
+                return maps.KeyboardMaps().Where(m => m.enabled).SelectMany(m => m.AllMaps).Where(m => m.enabled && down.Contains(m.elementIdentifierId))
+                    .GroupBy(m => m.actionId).ToDictionary(g => g.Key, g => (g.Any(m => m.axisContribution == Pole.Positive) ? 1f : 0f) - (g.Any(m => m.axisContribution == Pole.Negative) ? 1f : 0f));
+            }
+
             internal void MarkActive(ControllerType source)
             {
                 var controller = Controllers.FirstOrDefault(c => c.type == source);
@@ -288,7 +309,8 @@ namespace Rewired
 
         /// <summary>
         /// The player's controller maps. A map the player has not got yet starts as a copy of the
-        /// default map instance for its controller, category and layout (ReInput.mapping).
+        /// default map instance for its controller, category and layout (ReInput.mapping); the
+        /// keyboard's default maps are the player's from the start, as Rewired loads them.
         /// </summary>
         public class MapHelper
         {
@@ -300,6 +322,14 @@ namespace Rewired
             internal MapHelper(Player player) { this.player = player; }
 
             public IEnumerable<ControllerMap> GetAllMaps() => list.ToArray();
+
+            /// <summary>The player's keyboard maps, the default ones it has not got yet included.</summary>
+            internal IEnumerable<ControllerMap> KeyboardMaps()
+            {
+                var keyboard = ReInput.controllers.Keyboard;
+                foreach (var (categoryId, layoutId) in ReInput.mapping.KeyboardMaps) Get(keyboard, categoryId, layoutId);
+                return list.Where(m => m.controller == keyboard).ToArray();
+            }
 
             public IEnumerable<ControllerMap> GetMaps(ControllerType controllerType, int controllerId) =>
                 list.Where(m => m.controllerType == controllerType && m.controller != null && m.controller.id == controllerId).ToArray();

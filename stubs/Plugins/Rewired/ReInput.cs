@@ -10,7 +10,8 @@ namespace Rewired
     /// <summary>
     /// Rewired's static access. No device is read: the host feeds each player's actions with
     /// <see cref="SetButton"/> and <see cref="SetAxis"/> (the values hold until fed again and take
-    /// effect on the next frame), and plugs joysticks in and out with <see cref="ConnectJoystick"/>
+    /// effect on the next frame), presses and releases keyboard keys with <see cref="PressKey"/> and
+    /// <see cref="ReleaseKey"/>, and plugs joysticks in and out with <see cref="ConnectJoystick"/>
     /// and <see cref="DisconnectJoystick"/>.
     /// </summary>
     public static class ReInput
@@ -37,8 +38,15 @@ namespace Rewired
             players.GetPlayer(playerId).Feed(actionId, value, source);
         }
 
-        /// <summary>Presses a keyboard key: an InputMapper listening for a keyboard binding binds it.</summary>
-        public static void PressKey(KeyCode key) => InputMapper.Press(key);
+        /// <summary>Presses a keyboard key: an InputMapper listening for a keyboard binding binds it; else the key is down
+        /// until released, and drives the actions the keyboard maps of the player holding the keyboard bind it to.</summary>
+        public static void PressKey(KeyCode key)
+        {
+            InputManager.Ensure();
+            if (!InputMapper.Press(key)) controllers.Keyboard.SetKey(key, true);
+        }
+
+        public static void ReleaseKey(KeyCode key) => controllers.Keyboard.SetKey(key, false);
 
         public static Joystick ConnectJoystick(string name, Guid hardwareTypeGuid)
         {
@@ -158,8 +166,8 @@ namespace Rewired
         }
 
         /// <summary>
-        /// The input configuration. The stand-in has no configuration file: an action, category or
-        /// layout asked for by id is made then, and each controller's default maps start empty.
+        /// The input configuration, as the InputManager's UserData sets it up: an action, category or
+        /// layout it leaves out is made when asked for by id, and so is an empty default map.
         /// </summary>
         public class MappingHelper
         {
@@ -208,19 +216,25 @@ namespace Rewired
             }
 
             /// <summary>A fresh copy of the default map for that controller model, category and layout.</summary>
-            public ControllerMap GetControllerMapInstance(ControllerIdentifier controllerIdentifier, int categoryId, int layoutId)
+            public ControllerMap GetControllerMapInstance(ControllerIdentifier controllerIdentifier, int categoryId, int layoutId) =>
+                DefaultMap(controllerIdentifier.controllerType, controllerIdentifier.controllerType == ControllerType.Joystick ? controllerIdentifier.hardwareTypeGuid : Guid.Empty, categoryId, layoutId).Clone();
+
+            internal ControllerMap DefaultMap(ControllerType type, Guid guid, int categoryId, int layoutId)
             {
-                var guid = controllerIdentifier.controllerType == ControllerType.Joystick ? controllerIdentifier.hardwareTypeGuid : Guid.Empty;
-                var key = (controllerIdentifier.controllerType, guid, categoryId, layoutId);
+                var key = (type, guid, categoryId, layoutId);
                 if (!defaults.TryGetValue(key, out var map))
                 {
-                    defaults[key] = map = ControllerMap.Create(controllerIdentifier.controllerType, categoryId, layoutId);
+                    defaults[key] = map = ControllerMap.Create(type, categoryId, layoutId);
                     map.hardwareGuid = guid;
                     GetMapCategory(categoryId);
                     GetJoystickLayout(layoutId);
                 }
-                return map.Clone();
+                return map;
             }
+
+            /// <summary>The categories and layouts that have a default keyboard map.</summary>
+            internal IList<(int categoryId, int layoutId)> KeyboardMaps =>
+                defaults.Keys.Where(k => k.Item1 == ControllerType.Keyboard).Select(k => (k.Item3, k.Item4)).ToList();
 
             public JoystickMap GetJoystickMapInstance(Guid hardwareGuid, int categoryId, int layoutId) =>
                 (JoystickMap)GetControllerMapInstance(new ControllerIdentifier { controllerType = ControllerType.Joystick, hardwareTypeGuid = hardwareGuid }, categoryId, layoutId);

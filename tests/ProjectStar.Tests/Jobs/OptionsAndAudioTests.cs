@@ -44,8 +44,12 @@ namespace ProjectStar.Tests.Jobs
             Dictionary<string, byte[]> saved;
             using (var game = new GameRun())
             {
+                // In play, the default keyboard map's roll key rolls.
+                game.Frames(5);
+                Assert.True(Rolls(game, KeyCode.Space));
                 var options = OpenKeyBinds(game);
                 Rebind(game, options, RewiredConsts.Action.Interact, KeyCode.Return);
+                Rebind(game, options, RewiredConsts.Action.Roll, KeyCode.R);
 
                 // The UI's confirm (map category 2) follows interact, holding Return once, and keeps the left mouse button (element 3).
                 Assert.Equal(new[] { KeyCode.Return }, Keys(RewiredConsts.Action.Interact));
@@ -60,6 +64,9 @@ namespace ProjectStar.Tests.Jobs
             next.Frames(3);
             Assert.Equal(new[] { KeyCode.Return }, Keys(RewiredConsts.Action.Interact));
             Assert.Equal(new[] { KeyCode.Return }, Keys(RewiredConsts.Action.Confirm, 2));
+            // In play, the new roll key rolls and the old one no longer does.
+            Assert.False(Rolls(next, KeyCode.Space));
+            Assert.True(Rolls(next, KeyCode.R));
             next.AssertNoException();
         }
 
@@ -75,7 +82,7 @@ namespace ProjectStar.Tests.Jobs
             Rebind(game, options, RewiredConsts.Action.BasicAttack, KeyCode.Escape);
 
             Assert.Equal(new[] { KeyCode.R }, Keys(RewiredConsts.Action.Roll));
-            Assert.Empty(Keys(RewiredConsts.Action.BasicAttack));
+            Assert.Equal(new[] { KeyCode.J }, Keys(RewiredConsts.Action.BasicAttack));
             game.AssertNoException();
         }
 
@@ -160,6 +167,17 @@ namespace ProjectStar.Tests.Jobs
             game.Frames(2);
             ReInput.PressKey(key);
             game.Frames(2);
+        }
+
+        // Presses and releases the key on the keyboard; true when it started a roll of player 1.
+        static bool Rolls(GameRun game, KeyCode key)
+        {
+            ReInput.PressKey(key);
+            game.Frames(2);
+            bool rolled = GameRun.Contexts.game.GetEntityWithPlayerId(0).hasRollCommand;
+            ReInput.ReleaseKey(key);
+            game.Frames(2);
+            return rolled;
         }
 
         static ControllerMap Map(ControllerType type, int category) => ReInput.players.GetPlayer(0).controllers.maps.GetMap(type, 0, category, 0);
