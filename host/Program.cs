@@ -80,13 +80,24 @@ namespace ProjectStar.Host
             .SelectMany(name => ((System.Collections.IEnumerable)typeof(Entitas.Systems).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(systems)).Cast<object>())
             .SelectMany(s => s is Entitas.Systems inner ? Leaves(inner, list) : new[] { s }).Distinct();
 
-        /// <summary>The input lines; action names are those of RewiredConsts.Action, value 1/0 for a button, -1..1 for an axis.</summary>
+        /// <summary>The input lines; action names are those of RewiredConsts.Action, value 1/0 for a button, -1..1 for an axis.
+        /// A line that is not blank and not understood is said (by its number) and skipped.</summary>
         static (int frame, int player, int action, float value)[] ReadInput(TextReader reader)
         {
             var actions = typeof(RewiredConsts.Action).GetFields().ToDictionary(f => f.Name, f => (int)f.GetRawConstantValue(), StringComparer.OrdinalIgnoreCase);
-            return reader.ReadToEnd().Split('\n').Select(l => l.Split((char[])null, StringSplitOptions.RemoveEmptyEntries)).Where(w => w.Length == 4)
-                .Select(w => (int.Parse(w[0]), int.Parse(w[1]), actions.TryGetValue(w[2], out var id) ? id : int.Parse(w[2]), float.Parse(w[3], System.Globalization.CultureInfo.InvariantCulture)))
-                .ToArray();
+            var lines = reader.ReadToEnd().Split('\n');
+            var input = new List<(int, int, int, float)>();
+            for (int n = 0; n < lines.Length; n++)
+            {
+                var w = lines[n].Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
+                if (w.Length == 0) continue;
+                if (w.Length == 4 && int.TryParse(w[0], out var frame) && int.TryParse(w[1], out var player) && Rewired.ReInput.players.GetPlayer(player) != null
+                    && (actions.TryGetValue(w[2], out var action) || int.TryParse(w[2], out action))
+                    && float.TryParse(w[3], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out var value))
+                    input.Add((frame, player, action, value));
+                else Console.WriteLine($"[Host] input line {n + 1} not understood, skipped: {lines[n].Trim()}");
+            }
+            return input.ToArray();
         }
 
         /// <summary>Assets are read from assetsPath; saves, settings and the player log go under runPath, never the user's home.</summary>
