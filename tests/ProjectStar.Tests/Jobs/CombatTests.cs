@@ -1,3 +1,4 @@
+using Rewired;
 using UnityEngine;
 using UnityEngine.StandIn;
 using Xunit;
@@ -12,11 +13,7 @@ namespace ProjectStar.Tests.Jobs
         {
             using var game = Overworld.Enter();
             var player = Overworld.Player(0);
-            // A gun obtained (as a chest gives it) and equipped as the equipment menu does.
-            var gunData = (ProjectStar.Data.EquipmentItemData)Engine.LoadAsset("Equipment/Blaster", typeof(ProjectStar.Data.EquipmentItemData));
-            AddEquipmentSystem.AddEquipmentToMasterListHelper(gunData, 1);
-            player.equippedItems.value.EquipItem(player, GameRun.Contexts.game.GetEquipment(gunData.Guid));
-            game.Frames(2);
+            var gunData = EquipTheBlaster(game);
             var ammo = player.gunAmmo.value;
             Assert.Equal(gunData.gunAmmoCapacity, ammo.maxValue);
             Assert.NotNull(GameRun.Contexts.gUI.GetEntityWithGunAmmoUI(player));
@@ -38,6 +35,59 @@ namespace ProjectStar.Tests.Jobs
             Assert.Equal(attacks, GameRun.Contexts.combat.GetGroup(CombatMatcher.AttackEventInfo).count);
             for (int i = 0; i < 120 && ammo.currValue < ammo.maxValue; i++) game.Frames(1);
             Assert.Equal(ammo.maxValue, ammo.currValue);
+            game.AssertNoException();
+        }
+
+        /// <summary>The blaster obtained (as a chest gives it) and equipped on player 1 as the equipment menu does.</summary>
+        static ProjectStar.Data.EquipmentItemData EquipTheBlaster(GameRun game)
+        {
+            var player = Overworld.Player(0);
+            var gunData = (ProjectStar.Data.EquipmentItemData)Engine.LoadAsset("Equipment/Blaster", typeof(ProjectStar.Data.EquipmentItemData));
+            AddEquipmentSystem.AddEquipmentToMasterListHelper(gunData, 1);
+            player.equippedItems.value.EquipItem(player, GameRun.Contexts.game.GetEquipment(gunData.Guid));
+            game.Frames(2);
+            return gunData;
+        }
+
+        [Fact]
+        public void AGunShotFliesAndDamagesTheFirstEnemyInItsPathWhileAShotTheOtherWayDamagesNothing()
+        {
+            UnitSpawner near = null, far = null;
+            using var game = Overworld.Enter(root =>
+            {
+                near = Overworld.Spawner(root, new Vector3(3f, 0, 0), "Units/Slime");
+                far = Overworld.Spawner(root, new Vector3(5f, 0, 0), "Units/Slime");
+            });
+            var player = Overworld.Player(0);
+            var nearHealth = Overworld.Enemy(near).combatAgent.value.health;
+            var farHealth = Overworld.Enemy(far).combatAgent.value.health;
+            EquipTheBlaster(game);
+            var shots = player.animator.value.GetComponent<PlayerAnimationEventBehaviour>();
+            var bullets = GameRun.Contexts.game.GetGroup(GameMatcher.Projectile);
+
+            // Turned away from the enemies (a tap on the move axis), a shot (the shoot clip's event) flies off and hits nothing.
+            ReInput.SetAxis(0, RewiredConsts.Action.Move_Horizontal, -1f);
+            game.Frames(2);
+            ReInput.SetAxis(0, RewiredConsts.Action.Move_Horizontal, 0f);
+            game.Frames(2);
+            shots.DoAttackHit((int)SwingCode.SWING_1);
+            var bullet = Assert.Single(bullets.GetEntities()).transform.value;
+            game.Frames(5);
+            Assert.True(bullet.position.x < player.transform.value.position.x - 1f, $"bullet at {bullet.position}");
+            for (int i = 0; i < 150 && bullets.count > 0; i++) game.Frames(1);
+            Assert.Equal(0, bullets.count);
+            Assert.Equal(nearHealth.maxValue, nearHealth.currValue);
+            Assert.Equal(farHealth.maxValue, farHealth.currValue);
+
+            // Turned toward them, the shot flies into the nearer one and stops there.
+            ReInput.SetAxis(0, RewiredConsts.Action.Move_Horizontal, 1f);
+            game.Frames(2);
+            ReInput.SetAxis(0, RewiredConsts.Action.Move_Horizontal, 0f);
+            game.Frames(2);
+            shots.DoAttackHit((int)SwingCode.SWING_1);
+            for (int i = 0; i < 150 && bullets.count > 0; i++) game.Frames(1);
+            Assert.InRange(nearHealth.currValue, 1, nearHealth.maxValue - 1);
+            Assert.Equal(farHealth.maxValue, farHealth.currValue);
             game.AssertNoException();
         }
 
