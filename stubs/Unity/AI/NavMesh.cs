@@ -1,5 +1,6 @@
-// Stand-in for UnityEngine.AI: there is no baked navmesh, so every point is on it and paths run straight; agents move only when told to.
+// Stand-in for UnityEngine.AI: there is no baked navmesh, so every point is on it and paths run straight; agents move along them each frame.
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine.AI
 {
@@ -84,13 +85,22 @@ namespace UnityEngine.AI
             => SamplePosition(sourcePosition, out hit, 0f, areaMask);
     }
 
-    /// <summary>Keeps its destination and a straight path to it; the position changes only through Warp, Move or nextPosition.</summary>
+    /// <summary>
+    /// Keeps its destination and a straight path to it. Each frame (after Update, as Unity's AI update runs) an enabled agent
+    /// with a path that is not stopped moves toward the path's end at its speed, stopping at its stopping distance; the
+    /// transform follows its simulated position while updatePosition is set, and catches up with it at the next step once
+    /// updatePosition is set again.
+    /// </summary>
     public class NavMeshAgent : Behaviour
     {
-        Vector3 m_Destination;
+        static readonly HashSet<NavMeshAgent> agents = new HashSet<NavMeshAgent>();
+        static NavMeshAgent() { StandIn.Engine.Resetting += () => agents.Clear(); }
+
+        Vector3 m_Destination, m_Position;
+        bool m_UpdatePosition = true, m_CatchUp;
         public NavMeshPath path { get; set; } = new NavMeshPath();
         public float speed = 3.5f, angularSpeed = 120f, acceleration = 8f, stoppingDistance, radius = 0.5f;
-        public bool autoBraking = true, updatePosition = true, isStopped;
+        public bool autoBraking = true, isStopped;
         public int agentTypeID, areaMask = NavMesh.AllAreas, avoidancePriority = 50;
         public ObstacleAvoidanceType obstacleAvoidanceType = ObstacleAvoidanceType.HighQualityObstacleAvoidance;
         public Vector3 velocity;
@@ -99,20 +109,63 @@ namespace UnityEngine.AI
         public bool pathPending => false;
         public bool hasPath => path.status != NavMeshPathStatus.PathInvalid && path.corners.Length > 0;
         public NavMeshPathStatus pathStatus => path.status;
-        public Vector3 pathEndPosition => hasPath ? path.corners[path.corners.Length - 1] : transform.position;
-        public float remainingDistance => hasPath ? Vector3.Distance(transform.position, pathEndPosition) : 0f;
-        public Vector3 nextPosition { get => transform.position; set => transform.position = value; }
+        public Vector3 pathEndPosition => hasPath ? path.corners[path.corners.Length - 1] : nextPosition;
+        public float remainingDistance => hasPath ? Vector3.Distance(nextPosition, pathEndPosition) : 0f;
+
+        public bool updatePosition
+        {
+            get => m_UpdatePosition;
+            set
+            {
+                if (m_UpdatePosition == value) return;
+                if (!value) m_Position = transform.position;
+                m_UpdatePosition = m_CatchUp = value;
+                agents.Add(this);
+            }
+        }
+
+        /// <summary>The simulated position: the transform's while updatePosition is set.</summary>
+        public Vector3 nextPosition
+        {
+            get => m_UpdatePosition && !m_CatchUp ? transform.position : m_Position;
+            set { m_Position = value; m_CatchUp = false; if (m_UpdatePosition) transform.position = value; }
+        }
 
         public Vector3 destination { get => m_Destination; set => SetDestination(value); }
 
         public bool SetDestination(Vector3 target)
         {
             m_Destination = target;
-            return NavMesh.CalculatePath(transform.position, target, areaMask, path);
+            agents.Add(this);
+            return NavMesh.CalculatePath(nextPosition, target, areaMask, path);
         }
 
-        public bool Warp(Vector3 newPosition) { transform.position = newPosition; path.ClearCorners(); return true; }
-        public void Move(Vector3 offset) => transform.position += offset;
+        public bool Warp(Vector3 newPosition) { nextPosition = newPosition; transform.position = newPosition; path.ClearCorners(); return true; }
+        public void Move(Vector3 offset) => nextPosition += offset;
+
+        /// <summary>One frame of every agent's movement.</summary>
+        internal static void Simulate(float deltaTime)
+        {
+            foreach (var agent in agents.ToArray())
+                if (agent == null) agents.Remove(agent);
+                else agent.Step(deltaTime);
+        }
+
+        void Step(float deltaTime)
+        {
+            if (!isActiveAndEnabled || deltaTime <= 0f) return;
+            var at = nextPosition;
+            var toEnd = pathEndPosition - at;
+            float left = toEnd.magnitude - stoppingDistance;
+            velocity = Vector3.zero;
+            if (!isStopped && hasPath && left > 0f)
+            {
+                var step = toEnd.normalized * Mathf.Min(speed * deltaTime, left);
+                velocity = step / deltaTime;
+                at += step;
+            }
+            if (m_CatchUp || velocity != Vector3.zero) nextPosition = at;
+        }
     }
 
     public class NavMeshObstacle : Behaviour { }

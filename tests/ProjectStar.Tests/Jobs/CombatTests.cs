@@ -52,11 +52,12 @@ namespace ProjectStar.Tests.Jobs
         [Fact]
         public void AGunShotFliesAndDamagesTheFirstEnemyInItsPathWhileAShotTheOtherWayDamagesNothing()
         {
+            // Two enemies in a row, beyond the distance their tree chases from, so they stand in the line of fire.
             UnitSpawner near = null, far = null;
             using var game = Overworld.Enter(root =>
             {
-                near = Overworld.Spawner(root, new Vector3(3f, 0, 0), "Units/Slime");
-                far = Overworld.Spawner(root, new Vector3(5f, 0, 0), "Units/Slime");
+                near = Overworld.Spawner(root, new Vector3(9f, 0, 0), "Units/Slime");
+                far = Overworld.Spawner(root, new Vector3(11f, 0, 0), "Units/Slime");
             });
             var player = Overworld.Player(0);
             var nearHealth = Overworld.Enemy(near).combatAgent.value.health;
@@ -74,7 +75,7 @@ namespace ProjectStar.Tests.Jobs
             var bullet = Assert.Single(bullets.GetEntities()).transform.value;
             game.Frames(5);
             Assert.True(bullet.position.x < player.transform.value.position.x - 1f, $"bullet at {bullet.position}");
-            for (int i = 0; i < 150 && bullets.count > 0; i++) game.Frames(1);
+            for (int i = 0; i < 180 && bullets.count > 0; i++) game.Frames(1);
             Assert.Equal(0, bullets.count);
             Assert.Equal(nearHealth.maxValue, nearHealth.currValue);
             Assert.Equal(farHealth.maxValue, farHealth.currValue);
@@ -85,7 +86,7 @@ namespace ProjectStar.Tests.Jobs
             ReInput.SetAxis(0, RewiredConsts.Action.Move_Horizontal, 0f);
             game.Frames(2);
             shots.DoAttackHit((int)SwingCode.SWING_1);
-            for (int i = 0; i < 150 && bullets.count > 0; i++) game.Frames(1);
+            for (int i = 0; i < 180 && bullets.count > 0; i++) game.Frames(1);
             Assert.InRange(nearHealth.currValue, 1, nearHealth.maxValue - 1);
             Assert.Equal(farHealth.maxValue, farHealth.currValue);
             game.AssertNoException();

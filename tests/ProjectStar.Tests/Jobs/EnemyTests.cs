@@ -84,5 +84,27 @@ namespace ProjectStar.Tests.Jobs
             Assert.False(tell.activeInHierarchy);
             game.AssertNoException();
         }
+
+        [Fact]
+        public void AnEnemySpawnedOutOfReachWalksToThePlayerAndAttacks()
+        {
+            UnitSpawner spawner = null;
+            using var game = Overworld.Enter(root => spawner = Overworld.Spawner(root, new Vector3(5f, 0, 0), "Units/Slime"));
+            var player = Overworld.Player(0);
+            var enemy = Overworld.Enemy(spawner);
+            var slam = spawner.spawnList[0].spawnConfig.attacks[0];
+            float Apart() => Vector3.Distance(enemy.transform.value.position, player.transform.value.position);
+            Assert.True(Apart() > slam.distance + 2f);
+            int health = player.combatAgent.value.health.currValue;
+
+            // Its tree chases the player through its navmesh agent until the slam is in reach, then picks it.
+            for (int i = 0; i < 300 && !enemy.hasMeleeAttackCommand; i++) game.Frames(1);
+            Assert.True(enemy.hasMeleeAttackCommand);
+            Assert.True(Apart() < slam.distance, $"{Apart()} apart");
+            enemy.animator.value.GetComponent<MonsterAnimationEventBehaviour>().Attack_DoHit();
+            game.Frames(3);
+            Assert.True(player.combatAgent.value.health.currValue < health);
+            game.AssertNoException();
+        }
     }
 }
