@@ -36,10 +36,10 @@ namespace ProjectStar.Tests.Jobs
             return sphere;
         }
 
-        /// <summary>The player's ship as the overworld holds it: its model, sail, hitbox, cannon, firing point and loot colliders.</summary>
+        /// <summary>The player's ship as the overworld holds it: on the player layer (what enemies sense), its model, sail, hitbox, cannon, firing point and loot triggers.</summary>
         internal static PlayerShipBehaviour Ship(Vector3 position)
         {
-            var go = new GameObject("PlayerShip");
+            var go = new GameObject("PlayerShip") { layer = LayerMask.NameToLayer("Player") };
             go.SetActive(false);
             go.transform.SetPositionAndRotation(position, Quaternion.Euler(0f, 90f, 0f));
             go.AddComponent<RuntimeReferenceBehaviour>().lookupKeyName = RuntimeLookupTable.Constants.playerShip;
@@ -65,6 +65,7 @@ namespace ProjectStar.Tests.Jobs
             ship.firingPoint = new FiringPoint { main = Child(ship.shipCannonObj, "FiringPoint").transform };
             ship.lootCollectorCollider = Child(go, "Loot").AddComponent<SphereCollider>();
             ship.lootMagnet = Child(go, "Magnet").AddComponent<SphereCollider>();
+            ship.lootCollectorCollider.isTrigger = ship.lootMagnet.isTrigger = true;
             ship.foam = Child(go, "Foam");
             ship.shadow = Child(go, "Shadow");
             ship.waterRipplesParticles = Child(go, "Ripples").AddComponent<ParticleSystem>();
@@ -119,10 +120,18 @@ namespace ProjectStar.Tests.Jobs
             return dock;
         }
 
-        // The overworld, reached as a new game reaches it, with its scene controller.
-        static GameRun InTheOverworld()
+        // The overworld, reached as a new game reaches it, with its scene controller (and what the caller places in it as it loads).
+        static GameRun InTheOverworld(System.Action<GameObject> place = null)
         {
             var game = IntoTheWorldTests.Launch();
+            if (place != null)
+                UnityEngine.SceneManagement.SceneManager.sceneLoaded += (scene, mode) =>
+                {
+                    if (scene.name != "MainOverworld") return;
+                    var root = IntoTheWorldTests.SceneRoot(scene, "Sea");
+                    place(root);
+                    root.SetActive(true);
+                };
             SceneManagementHelper.TransitToStartGame();
             game.Frames(200);
             return game;
@@ -275,6 +284,40 @@ namespace ProjectStar.Tests.Jobs
             Assert.False(ship.isKilled);
             Assert.True(ship.combatAgent.value.health.currValue > 0);
             Assert.False(ship.hasReviveBeaconReference);
+            game.AssertNoException();
+        }
+
+        [Fact]
+        public void AnEnemyShipSpawnedAtSeaFiresOnThePlayersShipUntilItSinks()
+        {
+            UnitSpawner spawner = null;
+            using var game = InTheOverworld(sea => spawner = Overworld.Spawner(sea, new Vector3(2f, 0f, 16f), "Units/PirateShip"));
+            var enemy = Overworld.Enemy(spawner);
+            Assert.True(enemy.isShip && enemy.isEnemy);
+            var player = Entity(Player1);
+            var ship = BoardShip(game, out _);
+            var health = ship.combatAgent.value.health;
+
+            // The player sails toward it until it is in its cannon's range.
+            ReInput.SetAxis(0, Action.Move_Vertical, 1f);
+            for (int i = 0; i < 300 && Vector3.Distance(ship.transform.value.position, enemy.transform.value.position) > 8f; i++) game.Frames(1);
+            ReInput.SetAxis(0, Action.Move_Vertical, 0f);
+
+            // Each attack shows its tell at the cannon; once the tell's clip has played (as Unity's Animation plays it out) the
+            // cannon fires, and its cannonballs wear the ship down until it sinks and throws the player out.
+            int hits = 0, last = health.currValue;
+            for (int i = 0; i < 900 && !ship.isKilled; i++)
+            {
+                foreach (var tell in Object.FindObjectsOfType<ProjectStar.VFXBehaviour>())
+                    if (tell.enabled && tell.name.StartsWith("ShipFireTell")) tell.animation[tell.animation.clip.name].normalizedTime = 1f;
+                game.Frames(1);
+                if (health.currValue < last) hits++;
+                last = health.currValue;
+            }
+            Assert.True(hits > 1, $"{hits} hits");
+            Assert.True(ship.isKilled);
+            Assert.False(player.isInShip);
+            Assert.True(enemy.isInCombatMode);
             game.AssertNoException();
         }
     }
