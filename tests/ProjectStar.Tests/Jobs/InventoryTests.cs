@@ -65,6 +65,7 @@ namespace ProjectStar.Tests.Jobs
             world.mapWorldRoot = Child(worldRoot, "MapWorld");
             world.mapUIGraphicRaycaster = worldRoot.AddComponent<GraphicRaycaster>();
             world.mapCamFollowTargetConfiner = Child(worldRoot, "FollowTargetConfiner").AddComponent<BoxCollider>();
+            world.mapCamFollowTargetConfiner.size = new Vector3(200f, 1f, 200f);
             world.mapIconCanvas = Child(worldRoot, "MapIcons").AddComponent<Canvas>();
             world.mapIconRoot = world.mapIconCanvas.transform;
             world.mapIconPriorityDisplayRoot = Child(world.mapIconCanvas.gameObject, "PriorityIcons").transform;
@@ -230,6 +231,11 @@ namespace ProjectStar.Tests.Jobs
             game.Frames(2);
             var helmet = contexts.game.GetEquipment("chest-helmet");
             helmet.GetUpgradeCost(out int cost, out _, 1);
+            // The player wears it.
+            Player1.equippedItems.value.EquipItem(Player1, helmet);
+            game.Frames(2);
+            var health = Player1.combatAgent.value.health;
+            int maxHealth = health.maxValue;
 
             // The smith's state machine shows the equipment upgrade panel, as its scene runs it.
             var smith = new GameObject("Smith");
@@ -253,6 +259,8 @@ namespace ProjectStar.Tests.Jobs
 
             Assert.Equal(2, helmet.level.currValue);
             Assert.Equal(100 - cost, contexts.gameState.gold.value.currValue);
+            // The upgraded helmet gives the player more health than before.
+            Assert.True(health.maxValue > maxHealth, $"{health.maxValue} max health, {maxHealth} before");
             Assert.False(panel.confirmationPanel.isShowing);
 
             // Saved and loaded again, the item comes back from the equipment database at its new level.

@@ -102,11 +102,16 @@ namespace ProjectStar.Tests.Jobs
             // The dock is not explored yet.
             Assert.False(Icon(MapIconType.DockSummon).mapIcon.value.gameObject.activeSelf);
 
-            // Interact places the player's marker under the crosshair, on the map and in the world.
+            // The pan stick moves the crosshair away from the player; interact places the player's marker under it, on the map and in the world.
+            Rewired.ReInput.SetAxis(0, Action.UI_Navigation_Mode_HorzPanCamera, 1f);
+            game.Frames(30);
+            Rewired.ReInput.SetAxis(0, Action.UI_Navigation_Mode_HorzPanCamera, 0f);
+            game.Frames(30);
+            var crosshair = GameRun.Contexts.view.mapCamera.value.followTarget.position;
+            Assert.True(crosshair.x > Player1.x + 1f, $"crosshair at {crosshair}, player at {Player1}");
             Scenes.Press(game, Action.Interact);
             var marker = GameRun.Contexts.game.GetEntityWithMapMarkerWorldIndex(0);
             Assert.False(marker.isInactive);
-            var crosshair = GameRun.Contexts.view.mapCamera.value.followTarget.position;
             Assert.Equal(new Vector3(crosshair.x, 0f, crosshair.z), marker.transform.value.position);
             Assert.Equal(marker.transform.value.position, Icon(MapIconType.Marker).mapIcon.value.transform.position);
 
