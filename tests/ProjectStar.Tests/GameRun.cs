@@ -23,10 +23,12 @@ namespace ProjectStar.Tests
         public GameRun(bool loadFirstScene = true)
         {
             Engine.Reset();
-            // A new process starts with the game's statics at their defaults: no object pool, no migration seen, no autosave made.
+            // A new process starts with the game's statics at their defaults: no object pool, no migration seen, no autosave made,
+            // no listener on the key and chest relays.
             ((System.Collections.IDictionary)typeof(ProjectStar.GameObjectPool).GetField("pools", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null)).Clear();
             ProjectStar.Main.SaveMigrated = false;
             AutoSaveGameDataContainer.lastAutoSaveTime = 0;
+            (Relays.keyEvents, Relays.chestEvents) = (new KeyEvents(), new ChestEvents());
             Contexts.sharedInstance = new Contexts();
             Program.UseFolders(Assets, RunPath);
             Application.logMessageReceived += Log;

@@ -194,7 +194,7 @@ namespace UnityEngine
     public static class JsonUtility
     {
         // Unity's rules: public or [SerializeField] fields, no properties; engine object references are read (as an
-        // asset's path under assets/, "#child/path" within a prefab, or inline: {} is a blank placeholder) but not written.
+        // asset's path under assets/, also as a dictionary's key, "#child/path" within a prefab, or inline: {} is a blank placeholder) but not written.
         internal static readonly JsonSerializerOptions Options = new JsonSerializerOptions
         {
             IncludeFields = true,
@@ -277,6 +277,8 @@ namespace UnityEngine
                 return Engine.Build(doc.RootElement, type, type.Name) as T;
             }
             public override void Write(Utf8JsonWriter writer, T value, JsonSerializerOptions options) => throw new NotSupportedException();
+            // A dictionary keyed by an asset names it by its path.
+            public override T ReadAsPropertyName(ref Utf8JsonReader reader, Type type, JsonSerializerOptions options) => Engine.LoadAsset(reader.GetString(), type) as T;
         }
     }
 

@@ -48,10 +48,31 @@ namespace ProjectStar.Tests.Jobs
         }
 
         [Fact]
+        public void OpeningADungeonsLastChestCompletesItAndShowsItsPanel()
+        {
+            using var game = Scenes.Launch();
+            var contexts = GameRun.Contexts;
+            var chest = Scenes.Chest("chest-dungeon-1", null, new List<LootTableItem>());
+            game.Frames(5);
+
+            Scenes.WalkTo(game, chest.transform.position - Vector3.right * 1.5f);
+            Scenes.Press(game, Action.Interact);
+            game.Frames(30);
+            Assert.True(contexts.gUI.dungeonCompletePanelEntity.uIPanelDisplayStatus.isShowing);
+            var panel = contexts.gUI.dungeonCompletePanel.value;
+            Assert.Equal("Dungeon", panel.title.text);
+            Assert.True(panel.dungeonComplete.gameObject.activeSelf);
+            Assert.Equal(1, SaveGameManager.Instance.currSaveSlot.achievementTracker[AchievementCondition.COMPLETE_DUNGEONS_COUNT]);
+            game.AssertNoException();
+        }
+
+        [Fact]
         public void AChestThatNeedsAKeyStaysShutUntilThePlayerHasIt()
         {
             using var game = Scenes.Launch();
             var chest = Scenes.Chest("chest-catuga-2", CaveKey, new List<LootTableItem> { Scenes.Gold(10) });
+            // The other chest of its region, Catuga, was opened before.
+            SaveGameChestID.currSaveFileInstance.AddKey("chest-catuga-1");
             game.Frames(5);
             Scenes.WalkTo(game, chest.transform.position - Vector3.right * 1.5f);
 
@@ -66,6 +87,11 @@ namespace ProjectStar.Tests.Jobs
             game.Frames(30);
             Assert.True(SaveGameChestID.currSaveFileInstance.ContainsKey(chest.chestID));
             Assert.NotNull(Object.FindObjectOfType<CollectibleGoldBehaviour>());
+            // It completes the region, whose name the complete panel shows.
+            var panel = GameRun.Contexts.gUI.dungeonCompletePanel.value;
+            Assert.True(GameRun.Contexts.gUI.dungeonCompletePanelEntity.uIPanelDisplayStatus.isShowing);
+            Assert.Equal("Catuga", panel.title.text);
+            Assert.True(panel.regionComplete.gameObject.activeSelf);
             game.AssertNoException();
         }
     }
