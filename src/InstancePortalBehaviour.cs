@@ -121,7 +121,7 @@ public class InstancePortalBehaviour : InteractableBehaviour
             AudioContextExtensions.PlaySoundDelayedAction(
                 Contexts.sharedInstance.audio, 
                 portal.transitionalSound, 
-                e.transform.value.position, 
+                e != null ? e.transform.value.position : transform.position, 
                 portal.transitionalSoundDelay, 
                 float.PositiveInfinity);
             

@@ -15,7 +15,8 @@ namespace ProjectStar.Tests.Jobs
     {
         public static GameEntity Player(int id) => GameRun.Contexts.game.GetEntityWithPlayerId(id);
 
-        public static GameRun Enter(Action<GameObject> place = null)
+        /// <summary>The start-game path into the overworld; any other game scene that loads later gets its objects from holdOther.</summary>
+        public static GameRun Enter(Action<GameObject> place = null, Action<Scene> holdOther = null)
         {
             var game = new GameRun();
             SceneManager.sceneLoaded += (scene, mode) =>
@@ -36,6 +37,7 @@ namespace ProjectStar.Tests.Jobs
                 place?.Invoke(root);
                 root.SetActive(true);
             };
+            if (holdOther != null) SceneManager.sceneLoaded += (scene, mode) => holdOther(scene);
             game.Frames(5);
             SceneManagementHelper.TransitToStartGame();
             for (int i = 0; i < 400 && (!GameRun.Contexts.world.hasSceneController || GameRun.Contexts.framework.hasChangeSceneCommand

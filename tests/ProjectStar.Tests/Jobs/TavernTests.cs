@@ -1,6 +1,7 @@
 using System.Linq;
 using HutongGames.PlayMaker;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 using Action = RewiredConsts.Action;
 
@@ -129,6 +130,57 @@ namespace ProjectStar.Tests.Jobs
             Assert.Equal(80, chest.lootTable.list[0].value);
             Assert.Equal(0, player.advancedStatModifiers.value.GetModifier(AdvancedStatType.MOVESPEED_PERCENTAGE_ADJUSTMENT));
             Assert.False(GameRun.Contexts.game.hasSelectedTavernTalesData);
+            game.AssertNoException();
+        }
+
+        static PortalID Portal(string guid) => InstancePortalDatabase.Instance.GetEntry(guid);
+
+        [Fact]
+        public void ATaleIsEnteredThroughTheTavernsTalesPortalAndLeftThroughItsReturnPortal()
+        {
+            // The tavern's tales portal and its manager, where the portal's data places it. The tale's scene holds its arrival
+            // portal and its encounter, whose return portal leads back to the tavern and whose FSM takes it once the tale is over.
+            PlayMakerFSM encounterFsm = null;
+            using var game = Overworld.Enter(root =>
+            {
+                var portal = World.Child(root, "TalesPortal", Portal("portal-tavern-tales").origin).AddComponent<TavernTalesPortalBehaviour>();
+                portal.portal = Portal("portal-tavern-tales");
+                World.Child(root, "TavernTales").AddComponent<TavernTalesTavernManager>().portalBehaviour = portal;
+            }, scene =>
+            {
+                if (scene.name != "TavernTale") return;
+                var root = IntoTheWorldTests.SceneControllerRoot(scene, Portal("portal-tavern-tale").GetSceneData());
+                IntoTheWorldTests.PortalObject(root, Portal("portal-tavern-tale"), null, new Vector3(0, 0, -4), false);
+                var ground = World.Child(root, "Ground");
+                ground.layer = LayerMask.NameToLayer("GroundCheck");
+                ground.AddComponent<BoxCollider>().size = new Vector3(100, 1, 100);
+                var encounter = World.Child(root, "Encounter").AddComponent<TavernTalesEncounterManager>();
+                encounter.returnPortal = World.Child(encounter.gameObject, "ReturnPortal").AddComponent<TavernTalesPortalBehaviour>();
+                encounter.returnPortal.portal = Portal("portal-tavern-tale-return");
+                encounter.returnPortal.destinationPortal = Portal("portal-tavern-tales");
+                encounterFsm = World.Fsm(World.Child(encounter.gameObject, "EncounterFSM"), false,
+                    World.State("Tale").On("TALE_OVER", "Return"), World.State("Return", new TavernTalesReturnToTavern { manager = encounter }));
+                root.SetActive(true);
+            });
+            var player = Overworld.Player(0);
+
+            // The tale chosen at the tavern (as its selection, the developer cheat, starts it) is entered through the tales portal.
+            var tale = TavernTalesEncountersDatabase.Instance.allEncounters[0];
+            Dev_CheatManager.TavernTalesSelectEncounterAndStart(tale, 1);
+            game.Frames(200);
+            Assert.Equal("TavernTale", SceneManager.GetActiveScene().name);
+            Assert.Equal("TavernTale", GameRun.Contexts.world.sceneController.value.sceneData.GetSceneName());
+            Assert.Equal(RespawnPlayersOrientationHelper.CalculateP1SpawnPos(tale.targetScenePortal, false), player.transform.value.position);
+            Assert.Equal("portal-tavern-tales", SaveGameManager.Instance.currSaveSlot.lastUsedPortalId);
+            Assert.Equal(InputState.World, GameRun.Contexts.input.GetCurrentInputState());
+
+            // The tale over, its return portal takes the player back to the tavern's tales portal.
+            encounterFsm.Fsm.Event(FsmEvent.GetFsmEvent("TALE_OVER"));
+            game.Frames(200);
+            Assert.Equal("MainOverworld", SceneManager.GetActiveScene().name);
+            Assert.False(SceneManager.GetSceneByName("TavernTale").isLoaded);
+            Assert.Equal(RespawnPlayersOrientationHelper.CalculateP1SpawnPos(Portal("portal-tavern-tales"), false), player.transform.value.position);
+            Assert.Equal(InputState.World, GameRun.Contexts.input.GetCurrentInputState());
             game.AssertNoException();
         }
     }
