@@ -2,7 +2,9 @@ using UnityEngine;
 using Entitas;
 
 /// <summary>
-/// Counts the infinity tower timer down each frame while it runs, stopping at zero.
+/// Counts the infinity tower timer down each frame while it runs. At zero the run is out of time:
+/// the timer pauses, the tower's game-over override is flagged OUT_OF_TIME and the game over is
+/// raised.
 /// </summary>
 public class InfinityTowerTimerUpdater : IExecuteSystem
 {
@@ -22,6 +24,16 @@ public class InfinityTowerTimerUpdater : IExecuteSystem
         if (!timer.paused)
         {
             timer.secondsRemaining = Mathf.Max(0f, timer.secondsRemaining - Time.deltaTime);
+            if (timer.secondsRemaining <= 0f)
+            {
+                timer.paused = true;
+                if (context.hasGameOverNoSaveOverride)
+                {
+                    var gameOverOverride = context.gameOverNoSaveOverride;
+                    context.ReplaceGameOverNoSaveOverride(gameOverOverride.targetPortal, gameOverOverride.gameOverOverrideFlags | GameOverOverrideFlags.OUT_OF_TIME);
+                }
+                context.CreateGameOverEvent();
+            }
         }
     }
 }

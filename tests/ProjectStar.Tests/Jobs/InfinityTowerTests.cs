@@ -75,5 +75,29 @@ namespace ProjectStar.Tests.Jobs
             Assert.Equal(rewardSpot.Value.transform.position, chest.transform.position);
             game.AssertNoException();
         }
+
+        [Fact]
+        public void AFloorWhoseTimerRunsOutEndsTheRunInAGameOverThatSavesItOutOfTime()
+        {
+            InfinityTowerManager tower = null;
+            using var game = Overworld.Enter(root => tower = Tower(root, Overworld.Spawner(root, new Vector3(1.5f, 0, 0), "Units/Slime")));
+            var floor = World.Child(tower.gameObject, "Floor");
+            floor.SetActive(false);
+            World.Fsm(floor, false, World.State("Start", new InfinityTowerEnableGameOverOverride(), new InfinityTowerSetTimer { manager = tower, timeInSeconds = 2 }));
+            floor.SetActive(true);
+            var contexts = GameRun.Contexts;
+
+            // The floor's two seconds run out: the timer stops at 0 and the run ends in a game over.
+            game.Frames(150);
+            Assert.Equal(0f, contexts.game.infinityTowerTimer.secondsRemaining);
+            Assert.True(contexts.game.hasGameOverEvent);
+
+            // The game over takes the player to the tower's respawn portal and the run's out-of-time flag is saved.
+            TitleScenes.Until(game, () => !contexts.game.hasGameOverNoSaveOverride && !contexts.framework.hasChangeSceneCommand, "the game over's scene change ends");
+            Assert.Equal(GameOverOverrideFlags.OUT_OF_TIME, SaveGameManager.Instance.currSaveSlot.lastInfinityRunFlags);
+            Assert.False(contexts.game.hasInfinityTowerTimer);
+            Assert.Equal(RespawnPlayersOrientationHelper.CalculateP1SpawnPos(GameConfig.Instance.scenePortalConfig.infinityTowerGameOverRespawnPortal, false), World.Player1.transform.value.position);
+            game.AssertNoException();
+        }
     }
 }
