@@ -189,6 +189,11 @@ namespace ProjectStar.Tests.Jobs
             game.AssertNoException();
             Assert.Equal(1, projectiles.count);
             Assert.True(ship.cannonCooldown.regular > 0f);
+            // The cannonball flies off at its speed.
+            var ball = projectiles.GetSingleEntity().transform.value;
+            var fired = ball.position;
+            game.Frames(10);
+            Assert.True(Vector3.Distance(fired, ball.position) > 1f);
 
             // A ship spell spends special ammo and fires its volley.
             int ammo = ship.gunAmmo.value.currValue;
