@@ -137,7 +137,7 @@ namespace UnityEngine
         public void ResetTrigger(string name) => values.Remove(StringToHash(name));
         public void ResetTrigger(int id) => values.Remove(id);
         public void Play(string stateName, int layer = -1, float normalizedTime = 0f) => Play(StringToHash(stateName), layer, normalizedTime);
-        public void Play(int stateNameHash, int layer = -1, float normalizedTime = 0f) => states[Math.Max(0, layer)] = stateNameHash;
+        public void Play(int stateNameHash, int layer = -1, float normalizedTime = 0f) { states[Math.Max(0, layer)] = stateNameHash; times[Math.Max(0, layer)] = Math.Max(0f, normalizedTime); }
         public void PlayInFixedTime(string stateName, int layer = -1, float fixedTime = 0f) => Play(stateName, layer);
         public void PlayInFixedTime(int stateNameHash, int layer = -1, float fixedTime = 0f) => Play(stateNameHash, layer);
         public void CrossFade(string stateName, float duration, int layer = -1, float normalizedTimeOffset = 0f) => Play(stateName, layer);
@@ -145,7 +145,9 @@ namespace UnityEngine
         public void CrossFadeInFixedTime(string stateName, float duration, int layer = -1, float fixedTimeOffset = 0f) => Play(stateName, layer);
         public void CrossFadeInFixedTime(int stateHash, float duration, int layer = -1, float fixedTimeOffset = 0f) => Play(stateHash, layer);
         public bool HasState(int layerIndex, int stateID) => states.TryGetValue(layerIndex, out var s) && s == stateID;
-        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) => new AnimatorStateInfo { hash = states.TryGetValue(layerIndex, out var s) ? s : 0, spd = speed };
+        // A state plays from the normalized time it was played at (the animator advances no clip: its art is missing).
+        readonly Dictionary<int, float> times = new Dictionary<int, float>();
+        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) => new AnimatorStateInfo { hash = states.TryGetValue(layerIndex, out var s) ? s : 0, time = times.TryGetValue(layerIndex, out var t) ? t : 0f, spd = speed };
         public AnimatorStateInfo GetNextAnimatorStateInfo(int layerIndex) => default;
         // Clips are art: a layer's current state plays one blank clip (no events, length 0), the same one for that state.
         readonly Dictionary<int, AnimationClip> stateClips = new Dictionary<int, AnimationClip>();

@@ -52,6 +52,22 @@ namespace ProjectStar.Tests.Jobs
             drop.OnCollect();
             game.Frames(30);
             Assert.Equal(gold + drop.value, GameRun.Contexts.gameState.gold.value.currValue);
+
+            // Its death state, as its animator enters it and plays the death clip to its end: the enemy counts as defeated,
+            // its death effect plays and the enemy leaves the world.
+            int defeated = SaveGameManager.Instance.currSaveSlot.achievementTracker[AchievementCondition.DEFEAT_ENEMIES];
+            var animator = enemy.animator.value;
+            var death = animator.GetBehaviour<MonsterDieAnimatorStateBehaviour>();
+            animator.Play(AnimatorHash.DieState, 0);
+            death.OnStateEnter(animator, animator.GetCurrentAnimatorStateInfo(0), 0);
+            animator.Play(AnimatorHash.DieState, 0, 1f);
+            death.OnStateUpdate(animator, animator.GetCurrentAnimatorStateInfo(0), 0);
+            game.Frames(2);
+            // The effects playing play out, as Unity's Animation plays their clips.
+            foreach (var vfx in Object.FindObjectsOfType<VFXBehaviour>()) vfx.animation[vfx.animation.clip.name].normalizedTime = 1f;
+            game.Frames(2);
+            Assert.Equal(defeated + 1, SaveGameManager.Instance.currSaveSlot.achievementTracker[AchievementCondition.DEFEAT_ENEMIES]);
+            Assert.False(enemy.isEnabled);
             game.AssertNoException();
         }
 
