@@ -30,11 +30,15 @@ namespace ProjectStar.Host
             }
 
             // Input lines from standard input, when it is redirected: "<frame> <player> <ActionName> <value>", fed as
-            // Unity's input devices would on that frame (frames count from 0).
+            // Unity's input devices would on that frame (frames count from 0), or "<frame> key <KeyCode> <1|0>", a keyboard key
+            // pressed or released (player -1 below).
             var input = Console.IsInputRedirected ? ReadInput(Console.In) : new (int frame, int player, int action, float value)[0];
             for (int i = 0; i < frames && !Engine.HasQuit; i++)
             {
-                foreach (var line in input.Where(l => l.frame == i)) Rewired.ReInput.SetAxis(line.player, line.action, line.value);
+                foreach (var line in input.Where(l => l.frame == i))
+                    if (line.player >= 0) Rewired.ReInput.SetAxis(line.player, line.action, line.value);
+                    else if (line.value > 0) Rewired.ReInput.PressKey((KeyCode)line.action);
+                    else Rewired.ReInput.ReleaseKey((KeyCode)line.action);
                 Engine.RunFrame();
             }
             PrintState(main);
@@ -80,20 +84,25 @@ namespace ProjectStar.Host
             .SelectMany(name => ((System.Collections.IEnumerable)typeof(Entitas.Systems).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(systems)).Cast<object>())
             .SelectMany(s => s is Entitas.Systems inner ? Leaves(inner, list) : new[] { s }).Distinct();
 
-        /// <summary>The input lines; action names are those of RewiredConsts.Action, value 1/0 for a button, -1..1 for an axis.
+        /// <summary>The input lines; action names are those of RewiredConsts.Action, value 1/0 for a button, -1..1 for an axis;
+        /// a key line names a UnityEngine.KeyCode, 1 to press it, 0 to release it.
         /// A line that is not blank and not understood is said (by its number) and skipped.</summary>
         static (int frame, int player, int action, float value)[] ReadInput(TextReader reader)
         {
             var actions = typeof(RewiredConsts.Action).GetFields().ToDictionary(f => f.Name, f => (int)f.GetRawConstantValue(), StringComparer.OrdinalIgnoreCase);
             var lines = reader.ReadToEnd().Split('\n');
             var input = new List<(int, int, int, float)>();
+            int frame = 0;
+            float value = 0;
             for (int n = 0; n < lines.Length; n++)
             {
                 var w = lines[n].Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
                 if (w.Length == 0) continue;
-                if (w.Length == 4 && int.TryParse(w[0], out var frame) && int.TryParse(w[1], out var player) && Rewired.ReInput.players.GetPlayer(player) != null
-                    && (actions.TryGetValue(w[2], out var action) || int.TryParse(w[2], out action))
-                    && float.TryParse(w[3], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out var value))
+                bool timed = w.Length == 4 && int.TryParse(w[0], out frame) && float.TryParse(w[3], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out value);
+                if (timed && w[1] == "key" && !int.TryParse(w[2], out _) && Enum.TryParse<KeyCode>(w[2], true, out var key))
+                    input.Add((frame, -1, (int)key, value));
+                else if (timed && int.TryParse(w[1], out var player) && Rewired.ReInput.players.GetPlayer(player) != null
+                    && (actions.TryGetValue(w[2], out var action) || int.TryParse(w[2], out action)))
                     input.Add((frame, player, action, value));
                 else Console.WriteLine($"[Host] input line {n + 1} not understood, skipped: {lines[n].Trim()}");
             }
