@@ -40,9 +40,7 @@ namespace ProjectStar.Tests.Jobs
                 var exit = Portal("portal-dungeon-exit");
                 var controller = SceneControllerRoot(scene, exit.GetSceneData());
                 var exitPortal = PortalObject(controller, exit, Portal("portal-dungeon-entrance"), new Vector3(-5, 0, 3), true);
-                var ground = new GameObject("Ground") { layer = LayerMask.NameToLayer("GroundCheck") };
-                ground.transform.SetParent(controller.transform);
-                ground.AddComponent<BoxCollider>().size = new Vector3(100, 1, 100);
+                Overworld.Ground(controller);
                 var zone = new GameObject("AutoSaveZone");
                 zone.transform.SetParent(controller.transform);
                 zone.transform.position = new Vector3(0, 0, 3);

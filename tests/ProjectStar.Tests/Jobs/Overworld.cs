@@ -30,10 +30,7 @@ namespace ProjectStar.Tests.Jobs
                 var controller = root.AddComponent<SceneController>();
                 controller.sceneData = GameConfig.Instance.scenePortalConfig.overworldSceneData;
                 controller.sceneZoneTriggersRoot = zoneTriggers;
-                // The island's ground, which tells land from water.
-                var ground = new GameObject("Ground") { layer = LayerMask.NameToLayer("GroundCheck") };
-                ground.transform.SetParent(root.transform);
-                ground.AddComponent<BoxCollider>().size = new Vector3(100, 1, 100);
+                Ground(root);
                 place?.Invoke(root);
                 root.SetActive(true);
             };
@@ -43,6 +40,14 @@ namespace ProjectStar.Tests.Jobs
             for (int i = 0; i < 400 && (!GameRun.Contexts.world.hasSceneController || GameRun.Contexts.framework.hasChangeSceneCommand
                 || GameRun.Contexts.input.GetCurrentInputState() != InputState.World); i++) game.Frames(1);
             return game;
+        }
+
+        /// <summary>The ground a game scene's root holds, which tells land from water.</summary>
+        public static void Ground(GameObject sceneRoot)
+        {
+            var ground = new GameObject("Ground") { layer = LayerMask.NameToLayer("GroundCheck") };
+            ground.transform.SetParent(sceneRoot.transform);
+            ground.AddComponent<BoxCollider>().size = new Vector3(100, 1, 100);
         }
 
         /// <summary>A unit spawner as a scene holds it: a trigger box on the spawner layer, tagged as an enemy spawner, its table one unit.</summary>

@@ -151,9 +151,7 @@ namespace ProjectStar.Tests.Jobs
                 if (scene.name != "TavernTale") return;
                 var root = IntoTheWorldTests.SceneControllerRoot(scene, Portal("portal-tavern-tale").GetSceneData());
                 IntoTheWorldTests.PortalObject(root, Portal("portal-tavern-tale"), null, new Vector3(0, 0, -4), false);
-                var ground = World.Child(root, "Ground");
-                ground.layer = LayerMask.NameToLayer("GroundCheck");
-                ground.AddComponent<BoxCollider>().size = new Vector3(100, 1, 100);
+                Overworld.Ground(root);
                 var encounter = World.Child(root, "Encounter").AddComponent<TavernTalesEncounterManager>();
                 encounter.returnPortal = World.Child(encounter.gameObject, "ReturnPortal").AddComponent<TavernTalesPortalBehaviour>();
                 encounter.returnPortal.portal = Portal("portal-tavern-tale-return");
