@@ -1,4 +1,5 @@
-// Stand-in for the Unity engine: Animator, Animation, clips and curves (parameters and states kept, nothing animated).
+// Stand-in for the Unity engine: Animator, Animation, clips and curves (the animator keeps parameters and states; the legacy
+// Animation plays its states' time out each frame; nothing is posed).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -168,8 +169,11 @@ namespace UnityEngine
     {
         public string name { get; internal set; }
         public AnimationClip clip { get; internal set; }
-        public float time { get; set; }
-        public float normalizedTime { get; set; }
+        // The time and the normalized time (the time over the clip's length) are set together; a blank clip (length 0) is at
+        // its end once any time has passed in it.
+        float t, n;
+        public float time { get => t; set { t = value; n = length > 0f ? value / length : value > 0f ? 1f : 0f; } }
+        public float normalizedTime { get => n; set { n = value; t = value * length; } }
         public float speed { get; set; } = 1f;
         public float normalizedSpeed { get; set; } = 1f;
         public float length => clip?.length ?? 0f;
@@ -181,6 +185,7 @@ namespace UnityEngine
     public sealed class Animation : Behaviour, IEnumerable
     {
         readonly List<AnimationState> list = new List<AnimationState>();
+        readonly List<string> queued = new List<string>();
         AnimationState playing;
         // The default clip, as a prefab holds it; it is one of the states, as the clips Unity lists with it.
         [SerializeField] AnimationClip m_Animation;
@@ -193,24 +198,52 @@ namespace UnityEngine
         public void AddClip(AnimationClip c, string newName) { list.RemoveAll(s => s.name == newName); list.Add(new AnimationState { name = newName, clip = c }); }
         public int GetClipCount() => list.Count;
         public bool Play() => clip != null ? Play(clip.name) : false;
+        // A state plays on from its time (a state stopped was rewound); the one playing before stops, the queue is dropped.
         public bool Play(string animation)
         {
             var s = this[animation] ?? (clip != null && clip.name == animation ? Add(clip) : null);
             if (s == null) return false;
-            if (playing != null) playing.enabled = false;
-            playing = s; s.enabled = true; s.time = 0f; return true;
+            if (playing != s) Stop();
+            queued.Clear();
+            playing = s; s.enabled = true; running.Add(this); return true;
         }
         public bool Play(PlayMode mode) => Play();
         public bool Play(string animation, PlayMode mode) => Play(animation);
-        // Nothing plays out here, so a queued clip starts once nothing else plays.
-        public AnimationState PlayQueued(string animation, QueueMode queue = QueueMode.CompleteOthers, PlayMode mode = PlayMode.StopSameLayer) { if (playing == null || queue == QueueMode.PlayNow) Play(animation); return this[animation]; }
+        // A queued clip starts once the one playing has ended.
+        public AnimationState PlayQueued(string animation, QueueMode queue = QueueMode.CompleteOthers, PlayMode mode = PlayMode.StopSameLayer)
+        {
+            if (playing == null || queue == QueueMode.PlayNow) Play(animation); else if (this[animation] != null) queued.Add(animation);
+            return this[animation];
+        }
         AnimationState Add(AnimationClip c) { AddClip(c, c.name); return this[c.name]; }
         public bool IsPlaying(string name) => playing != null && playing.name == name;
-        public void Stop() { if (playing != null) playing.enabled = false; playing = null; }
+        public void Stop() { if (playing != null) { playing.enabled = false; playing.time = 0f; } playing = null; queued.Clear(); }
         public void Stop(string name) { if (IsPlaying(name)) Stop(); }
         public void Rewind() { foreach (var s in list) s.time = 0f; }
         public void Sample() { }
         public IEnumerator GetEnumerator() => list.ToArray().GetEnumerator();
+
+        // The animations playing; each frame (after Update, before LateUpdate) an enabled one on an active object advances its
+        // state by the frame's time at the state's speed. At the clip's end a state wrapped Once (or Default) stops and rewinds
+        // and the next queued clip starts; ClampForever holds it at its end, Loop and PingPong play on.
+        static readonly HashSet<Animation> running = new HashSet<Animation>();
+        static Animation() { StandIn.Engine.Resetting += () => running.Clear(); }
+        internal static void Simulate(float deltaTime)
+        {
+            foreach (var a in running.ToArray())
+                if (a == null || a.playing == null) running.Remove(a);
+                else if (a.isActiveAndEnabled) a.Step(deltaTime);
+        }
+        void Step(float deltaTime)
+        {
+            var s = playing;
+            s.time += deltaTime * s.speed;
+            var wrap = s.wrapMode != WrapMode.Default ? s.wrapMode : s.clip != null && s.clip.wrapMode != WrapMode.Default ? s.clip.wrapMode : wrapMode;
+            if (s.normalizedTime < 1f || (wrap != WrapMode.Default && wrap != WrapMode.Once)) return;
+            var next = queued.FirstOrDefault();
+            Stop();
+            if (next != null) Play(next);
+        }
     }
 
     [Serializable]

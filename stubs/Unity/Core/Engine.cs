@@ -33,7 +33,7 @@ namespace UnityEngine.StandIn
         internal static IEnumerable<GameObject> Live => objects.ToArray().Where(g => !g.m_Destroyed);
 
         /// <summary>One frame: fixed steps as due, Start for new behaviours, Update, invokes and coroutines, Start for the behaviours enabled
-        /// since (as Unity runs its delayed calls after Update), the navmesh agents' moves, LateUpdate, end-of-frame coroutines, the destroy queue.</summary>
+        /// since (as Unity runs its delayed calls after Update), the navmesh agents' moves, the legacy animations' advance, LateUpdate, end-of-frame coroutines, the destroy queue.</summary>
         public static void RunFrame()
         {
             if (!initialized) RunInitializers();
@@ -51,6 +51,7 @@ namespace UnityEngine.StandIn
             Resume(Coroutine.Wait.Frame);
             StartNew();
             AI.NavMeshAgent.Simulate(Time.deltaTime);
+            Animation.Simulate(Time.deltaTime);
             Message("LateUpdate");
             CullingGroup.Cull();
             Resume(Coroutine.Wait.EndOfFrame);

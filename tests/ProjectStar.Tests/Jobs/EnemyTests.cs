@@ -62,10 +62,7 @@ namespace ProjectStar.Tests.Jobs
             death.OnStateEnter(animator, animator.GetCurrentAnimatorStateInfo(0), 0);
             animator.Play(AnimatorHash.DieState, 0, 1f);
             death.OnStateUpdate(animator, animator.GetCurrentAnimatorStateInfo(0), 0);
-            game.Frames(2);
-            // The effects playing play out, as Unity's Animation plays their clips.
-            foreach (var vfx in Object.FindObjectsOfType<VFXBehaviour>()) vfx.animation[vfx.animation.clip.name].normalizedTime = 1f;
-            game.Frames(2);
+            game.Frames(4);
             Assert.Equal(defeated + 1, SaveGameManager.Instance.currSaveSlot.achievementTracker[AchievementCondition.DEFEAT_ENEMIES]);
             Assert.False(enemy.isEnabled);
             game.AssertNoException();

@@ -52,12 +52,13 @@ namespace ProjectStar.Tests.Jobs
                 World.State("Cleared", Act(new InfinityTowerPauseTimer()), Act(new InfinityTowerRecordWaveNumber()),
                     Act(new InfinityTowerSpawnBatchReward { chestSpawnPos = rewardSpot, storeSpawnedChest = new FsmGameObject() })));
             floor.SetActive(true);
-            game.Frames(30);
+            game.Frames(1);
 
             // The floor's timer runs and shows; its wave's spawner shows the spawn effect, then spawns its enemy.
+            Assert.Contains(Object.FindObjectsOfType<VFXBehaviour>(), v => v.name.StartsWith("InfinityTowerEnemySpawnVfx") && v.transform.position == spawner.transform.position);
+            game.Frames(29);
             Assert.InRange(GameRun.Contexts.game.infinityTowerTimer.secondsRemaining, 58f, 60f);
             Assert.Equal("Wave 1", GameRun.Contexts.gUI.instanceTitlePanel.value.title.text);
-            Assert.Contains(Object.FindObjectsOfType<VFXBehaviour>(), v => v.name.StartsWith("InfinityTowerEnemySpawnVfx") && v.transform.position == spawner.transform.position);
             game.Frames(60);
             Assert.Equal("0:58", tower.timer.text);
             var enemy = Overworld.Enemy(spawner);

@@ -313,8 +313,6 @@ namespace ProjectStar.Tests.Jobs
             int hits = 0, last = health.currValue;
             for (int i = 0; i < 900 && !ship.isKilled; i++)
             {
-                foreach (var tell in Object.FindObjectsOfType<ProjectStar.VFXBehaviour>())
-                    if (tell.enabled && tell.name.StartsWith("ShipFireTell")) tell.animation[tell.animation.clip.name].normalizedTime = 1f;
                 game.Frames(1);
                 if (health.currValue < last) hits++;
                 last = health.currValue;

@@ -121,9 +121,7 @@ namespace ProjectStar.Tests.Jobs
             Assert.True(boss.isKilled);
             // Its die clip ends, as the animator's die state marks it, then its death effect's clip plays out.
             boss.isAnimationDone = true;
-            game.Frames(2);
-            foreach (var vfx in Object.FindObjectsOfType<VFXBehaviour>().Where(v => !v.isComplete)) vfx.animation[vfx.animation.clip.name].normalizedTime = 1;
-            game.Frames(120);
+            game.Frames(122);
 
             var chest = Object.FindObjectsOfType<ChestData>().Single();
             Assert.Equal(encounter.rewardSpawnPoint.position, chest.transform.position);
