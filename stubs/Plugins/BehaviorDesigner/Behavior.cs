@@ -8,8 +8,9 @@ using UnityEngine;
 namespace BehaviorDesigner.Runtime
 {
     /// <summary>
-    /// The tasks (children of the root, run as a sequence) and variables of a tree. Read from an asset, each task's
-    /// field that names a variable is bound to the tree's variable of that name (added when the tree lists none).
+    /// The tasks (children of the root, run as a sequence, a Selector among them holding its own) and variables of a
+    /// tree. Read from an asset, each task's field that names a variable, a Selector's children's too, is bound to the
+    /// tree's variable of that name (added when the tree lists none).
     /// </summary>
     [Serializable]
     public class BehaviorSource : ISerializationCallbackReceiver
@@ -19,18 +20,20 @@ namespace BehaviorDesigner.Runtime
 
         public void OnBeforeSerialize() { }
 
-        public void OnAfterDeserialize()
+        public void OnAfterDeserialize() => RootChildren.ForEach(Bind);
+
+        void Bind(Task task)
         {
-            foreach (var task in RootChildren)
-                for (var type = task.GetType(); type != typeof(Task); type = type.BaseType)
-                    foreach (var field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    {
-                        if (!(field.GetValue(task) is SharedVariable named) || string.IsNullOrEmpty(named.Name)) continue;
-                        var variable = Variables.Find(v => v.Name == named.Name);
-                        if (variable == null) Variables.Add(variable = named);
-                        variable.IsShared = true;
-                        field.SetValue(task, variable);
-                    }
+            for (var type = task.GetType(); type != typeof(Task); type = type.BaseType)
+                foreach (var field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    if (field.GetValue(task) is List<Task> children) children.ForEach(Bind);
+                    if (!(field.GetValue(task) is SharedVariable named) || string.IsNullOrEmpty(named.Name)) continue;
+                    var variable = Variables.Find(v => v.Name == named.Name);
+                    if (variable == null) Variables.Add(variable = named);
+                    variable.IsShared = true;
+                    field.SetValue(task, variable);
+                }
         }
 
         /// <summary>A copy with its own tasks and variables; the copied tasks use the copied variables (by name).</summary>

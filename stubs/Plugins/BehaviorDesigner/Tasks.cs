@@ -1,4 +1,4 @@
-// Stand-in for Behavior Designer's tasks (BehaviorDesigner.Runtime.Tasks: Task, Action, Conditional, TaskStatus, TaskCategory).
+// Stand-in for Behavior Designer's tasks (BehaviorDesigner.Runtime.Tasks: Task, Action, Conditional, Selector, TaskStatus, TaskCategory).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -19,7 +19,7 @@ namespace BehaviorDesigner.Runtime.Tasks
     }
 
     /// <summary>
-    /// A node of a tree. The tree calls OnAwake once, then for each run OnStart, OnUpdate until it
+    /// A node of a tree. The tree (or the Selector holding it) calls OnAwake once, then for each run OnStart, OnUpdate until it
     /// stops returning Running, and OnEnd; OnBehaviorComplete when the whole tree ends.
     /// </summary>
     [JsonConverter(typeof(NamedType<Task>))]
@@ -36,7 +36,7 @@ namespace BehaviorDesigner.Runtime.Tasks
         public virtual void OnEnd() { }
         public virtual void OnBehaviorComplete() { }
 
-        /// <summary>A copy whose shared variables are the given copies (or copies of its own).</summary>
+        /// <summary>A copy whose shared variables are the given copies (or copies of its own); a composite's children are copied the same way.</summary>
         internal Task Copy(Dictionary<SharedVariable, SharedVariable> variables)
         {
             var copy = (Task)MemberwiseClone();
@@ -47,6 +47,8 @@ namespace BehaviorDesigner.Runtime.Tasks
                 {
                     if (field.GetValue(copy) is SharedVariable variable)
                         field.SetValue(copy, variables.TryGetValue(variable, out var shared) ? shared : variable.Copy());
+                    else if (field.GetValue(copy) is List<Task> children)
+                        field.SetValue(copy, children.ConvertAll(child => child.Copy(variables)));
                 }
             }
             return copy;
@@ -74,6 +76,63 @@ namespace BehaviorDesigner.Runtime.Tasks
 
     /// <summary>A task that checks something: Success when it holds, Failure when not.</summary>
     public abstract class Conditional : Task { }
+
+    /// <summary>
+    /// A composite that runs its children in order until one does not fail: a Running child is resumed on the next
+    /// tick; it succeeds when a child succeeds and fails only when all fail. Its children get the tree's owner and calls.
+    /// </summary>
+    public class Selector : Task
+    {
+        public List<Task> Children = new List<Task>();
+        int current;
+        bool currentStarted;
+
+        public override void OnAwake()
+        {
+            foreach (var child in Children)
+            {
+                child.Owner = Owner;
+                child.OnAwake();
+            }
+        }
+
+        public override void OnStart()
+        {
+            current = 0;
+            currentStarted = false;
+        }
+
+        public override TaskStatus OnUpdate()
+        {
+            while (current < Children.Count)
+            {
+                var child = Children[current];
+                if (!currentStarted)
+                {
+                    currentStarted = true;
+                    child.OnStart();
+                }
+                var status = child.OnUpdate();
+                if (status == TaskStatus.Running) return status;
+                currentStarted = false;
+                child.OnEnd();
+                if (status == TaskStatus.Success) return status;
+                current++;
+            }
+            return TaskStatus.Failure;
+        }
+
+        public override void OnEnd()
+        {
+            if (currentStarted && current < Children.Count) Children[current].OnEnd();
+            currentStarted = false;
+        }
+
+        public override void OnBehaviorComplete()
+        {
+            foreach (var child in Children) child.OnBehaviorComplete();
+        }
+    }
 
     [AttributeUsage(AttributeTargets.Class)]
     public sealed class TaskCategoryAttribute : Attribute
