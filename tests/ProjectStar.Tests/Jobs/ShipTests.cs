@@ -299,28 +299,43 @@ namespace ProjectStar.Tests.Jobs
             using var game = InTheOverworld(sea => spawner = Overworld.Spawner(sea, new Vector3(2f, 0f, 16f), "Units/PirateShip"));
             var enemy = Overworld.Enemy(spawner);
             Assert.True(enemy.isShip && enemy.isEnemy);
-            var player = Entity(Player1);
             var ship = BoardShip(game, out _);
             var health = ship.combatAgent.value.health;
+            float Distance() => Vector3.Distance(ship.transform.value.position, enemy.transform.value.position);
 
-            // The player sails toward it until it is in its cannon's range.
+            // The player sails toward it until it is 7 units off, then touches nothing.
             ReInput.SetAxis(0, Action.Move_Vertical, 1f);
-            for (int i = 0; i < 300 && Vector3.Distance(ship.transform.value.position, enemy.transform.value.position) > 8f; i++) game.Frames(1);
+            for (int i = 0; i < 300 && Distance() > 7f; i++) game.Frames(1);
             ReInput.SetAxis(0, Action.Move_Vertical, 0f);
 
-            // Each attack shows its tell at the cannon; once the tell's clip has played (as Unity's Animation plays it out) the
-            // cannon fires, and its cannonballs wear the ship down until it sinks and throws the player out.
+            // It comes on and strafes; each attack shows its tell at the cannon, which fires once the tell has played out.
+            float stoppedAt = Distance(), closest = stoppedAt;
+            bool strafed = false;
             int hits = 0, last = health.currValue;
-            for (int i = 0; i < 900 && !ship.isKilled; i++)
+            for (int i = 0; i < 600; i++)
             {
                 game.Frames(1);
+                closest = Mathf.Min(closest, Distance());
+                strafed |= enemy.isStrafeMovement;
                 if (health.currValue < last) hits++;
                 last = health.currValue;
             }
-            Assert.True(hits > 1, $"{hits} hits");
-            Assert.True(ship.isKilled);
-            Assert.False(player.isInShip);
             Assert.True(enemy.isInCombatMode);
+            Assert.True(closest < stoppedAt - 1f, $"closest {closest}, stopped at {stoppedAt}");
+            Assert.True(strafed);
+            Assert.True(hits > 1, $"{hits} hits");
+            Assert.False(ship.isKilled);
+
+            // The player's cannon sinks it; it plays its effects and drops its gold.
+            for (int i = 0; i < 900 && !enemy.isKilled; i++)
+            {
+                ReInput.SetButton(0, Action.BasicAttack, i % 20 == 0);
+                game.Frames(1);
+            }
+            ReInput.SetButton(0, Action.BasicAttack, false);
+            Assert.True(enemy.isKilled);
+            game.Frames(2);
+            Assert.NotNull(Object.FindObjectOfType<CollectibleGoldBehaviour>());
             game.AssertNoException();
         }
     }
