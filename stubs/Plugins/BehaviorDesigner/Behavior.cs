@@ -156,22 +156,8 @@ namespace BehaviorDesigner.Runtime
             if (!running || !isActiveAndEnabled) return ExecutionStatus;
             var tasks = BehaviorSource.RootChildren;
             if (current == 0 && !currentStarted) ExecutionStatus = TaskStatus.Running;
-            while (current < tasks.Count)
-            {
-                var task = tasks[current];
-                if (!currentStarted)
-                {
-                    currentStarted = true;
-                    task.OnStart();
-                }
-                var status = task.OnUpdate();
-                if (status == TaskStatus.Running) return ExecutionStatus = TaskStatus.Running;
-                currentStarted = false;
-                task.OnEnd();
-                if (status == TaskStatus.Failure) return EndRun(TaskStatus.Failure);
-                current++;
-            }
-            return EndRun(TaskStatus.Success);
+            var status = Task.RunInOrder(tasks, ref current, ref currentStarted, TaskStatus.Failure);
+            return status == TaskStatus.Running ? ExecutionStatus = status : EndRun(status);
         }
 
         TaskStatus EndRun(TaskStatus status)

@@ -36,6 +36,31 @@ namespace BehaviorDesigner.Runtime.Tasks
         public virtual void OnEnd() { }
         public virtual void OnBehaviorComplete() { }
 
+        /// <summary>
+        /// Runs the tasks in order from the current one, each started once and ended when it stops running: Running is
+        /// resumed on the next call, the first task ending with <paramref name="endsOn"/> ends the run with it, and past the
+        /// last task the run ends with the other status (a sequence ends on Failure, a selector on Success).
+        /// </summary>
+        internal static TaskStatus RunInOrder(List<Task> tasks, ref int current, ref bool started, TaskStatus endsOn)
+        {
+            while (current < tasks.Count)
+            {
+                var task = tasks[current];
+                if (!started)
+                {
+                    started = true;
+                    task.OnStart();
+                }
+                var status = task.OnUpdate();
+                if (status == TaskStatus.Running) return status;
+                started = false;
+                task.OnEnd();
+                if (status == endsOn) return status;
+                current++;
+            }
+            return endsOn == TaskStatus.Failure ? TaskStatus.Success : TaskStatus.Failure;
+        }
+
         /// <summary>A copy whose shared variables are the given copies (or copies of its own); a composite's children are copied the same way.</summary>
         internal Task Copy(Dictionary<SharedVariable, SharedVariable> variables)
         {
@@ -102,25 +127,7 @@ namespace BehaviorDesigner.Runtime.Tasks
             currentStarted = false;
         }
 
-        public override TaskStatus OnUpdate()
-        {
-            while (current < Children.Count)
-            {
-                var child = Children[current];
-                if (!currentStarted)
-                {
-                    currentStarted = true;
-                    child.OnStart();
-                }
-                var status = child.OnUpdate();
-                if (status == TaskStatus.Running) return status;
-                currentStarted = false;
-                child.OnEnd();
-                if (status == TaskStatus.Success) return status;
-                current++;
-            }
-            return TaskStatus.Failure;
-        }
+        public override TaskStatus OnUpdate() => RunInOrder(Children, ref current, ref currentStarted, TaskStatus.Success);
 
         public override void OnEnd()
         {
