@@ -35,14 +35,16 @@ public class AchievementConditionTracker
     /// <param name="value"></param>
     public void AddValue(AchievementCondition condition, int value)
     {
-        // The first add for a condition only stores the value and returns without re-evaluating
-        // achievements; later adds re-evaluate during play.
+        // The first add for a condition stores the value; later adds increment it. Both
+        // re-evaluate during play.
         if (!dict.ContainsKey(condition))
         {
             dict[condition] = value;
-            return;
         }
-        dict[condition] += value;
+        else
+        {
+            dict[condition] += value;
+        }
 
         // Re-evaluation happens only in game, so counters set while loading or in menus never
         // reach the platform.
