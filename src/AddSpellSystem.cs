@@ -113,7 +113,7 @@ public class AddSpellSystem : ReactiveSystem<GameEntity>
                 foreach (var spellBase in equippedSpells.GetEquippedSpells())
                 {
                     var spell = spellBase as Spell;
-                    if (unlockedSpellTable.Contains(spell))
+                    if (!unlockedSpellTable.Contains(spell))
                     {
                         equippedSpells.UnequipSpell(spell);
                     }
@@ -134,7 +134,7 @@ public class AddSpellSystem : ReactiveSystem<GameEntity>
         foreach (var spellBase in equippedSpells.GetEquippedSpells())
         {
             var shipSpell = spellBase as ShipSpell;
-            if (unlockedShipSpellTable.Contains(shipSpell))
+            if (!unlockedShipSpellTable.Contains(shipSpell))
             {
                 equippedSpells.UnequipSpell(shipSpell);
             }
