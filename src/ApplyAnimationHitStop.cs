@@ -10,7 +10,11 @@ public class ApplyAnimationHitStop : ReactiveSystem<GameEntity>
     protected override void Execute(List<GameEntity> entities) {
         foreach (var iter in entities) {
             // Freezes only the state of the clip that is playing, by setting its speed to zero.
-            iter.animation.value[iter.animation.value.clip.name].speed = 0;
+            foreach (AnimationState state in iter.animation.value) {
+                if (iter.animation.value.IsPlaying(state.name)) {
+                    state.speed = 0;
+                }
+            }
         }
     }
 

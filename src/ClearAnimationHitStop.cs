@@ -29,7 +29,11 @@ public class ClearAnimationHitStop : IExecuteSystem
             e.hitStop.value -= dt;
             if (e.hitStop.value <= 0)
             {
-                e.animation.value[e.animation.value.clip.name].speed = 1;
+                // Every state is released, so a frozen one that stopped playing meanwhile runs again too.
+                foreach (AnimationState state in e.animation.value)
+                {
+                    state.speed = 1;
+                }
 
                 if (e.hasHitStopEvent)
                 {
