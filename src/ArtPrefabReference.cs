@@ -374,9 +374,7 @@ public class ArtPrefabReference : MonoBehaviour, IPoolable, IPoolableOnInit, IPo
             // Clears callbacks left on the despawn behaviour so a reused ship does not run the
             // last owner's exit handlers.
             animator.GetBehaviour<PlayerShipDespawnAnimatorStateBehaviour>().onStateExitCallback.RemoveAll(true, true);
-            var mesh = GetComponentsInChildren<MeshRenderer>(true);
-
-            foreach (var m in mesh)
+            foreach (var m in meshRenderers)
             {
                 m.enabled = true;
             }
