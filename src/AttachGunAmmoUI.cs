@@ -125,8 +125,8 @@ public class AttachGunAmmoUI : ReactiveSystem<GameEntity>
 			{
 				return false;
 			}
-			// This dereferences owner even when it is null.
-			if (!owner.hasEquippedItems)
+			// Skip if there is no owner or it has no equipped items.
+			if (owner == null || !owner.hasEquippedItems)
 			{
 				return false;
 			}

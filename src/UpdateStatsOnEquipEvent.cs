@@ -155,9 +155,9 @@ public class UpdateStatsOnEquipEvent : ReactiveSystem<GameEntity>
 
     protected override bool Filter(GameEntity entity)
     {
-        // Owners without a combat agent are skipped, since Execute reads combatAgent
-        // unconditionally.
-        return entity.hasEquipmentChangedEvent && entity.equipmentChangedEvent.owner.hasCombatAgent;
+        // Events without an owner, and owners without a combat agent, are skipped, since Execute
+        // reads combatAgent unconditionally.
+        return entity.hasEquipmentChangedEvent && entity.equipmentChangedEvent.owner != null && entity.equipmentChangedEvent.owner.hasCombatAgent;
     }
 
     protected override ICollector<GameEntity> GetTrigger(IContext<GameEntity> context)
