@@ -14,6 +14,9 @@ public class AttachShipReviveBeacon : ReactiveSystem<WorldEntity> {
         foreach (var iter in entities) {
             //Create revive beacon
             GameEntity playerShipEntity = Contexts.sharedInstance.game.playerShipEntity;
+            if (playerShipEntity.hasReviveBeaconReference) {
+                continue;
+            }
             // Spawns the beacon by name and reads its GameEntity back from the spawned object.
             GameEntity reviveBeacon = UnityEntitasHelper.GetSpecificEntity<GameEntity>(GameObjectManager.Instance.Spawn("ReviveBeacon", true, false));
             Contexts.sharedInstance.game.PopulateReviveBeaconEntity(reviveBeacon, playerShipEntity);
