@@ -92,7 +92,7 @@ public static class AudioHelper
 
         // A delay takes precedence over a fade: the volume stays 0 until the delay ends, then
         // jumps to the saved volume with a zero-length fade.
-        if(delayDuration > Constants.EPSILON)
+        if(delayDuration > Constants.EPSILON && delayDuration < float.PositiveInfinity)
         {
             float finalVolume = source.volume;
             source.volume = 0f;
@@ -104,13 +104,9 @@ public static class AudioHelper
         else if(fadeDuration < float.PositiveInfinity) 
         {
             // fade in audio (no issue with DOTween Fade since we use DOKill)
-            float startVolume = 0;
+            float startVolume = source.volume;
 
-            if (loop) {
-                startVolume = source.volume;
-
-                source.volume = 0f;
-            }
+            source.volume = 0f;
 
             FadeAudio(source, startVolume, fadeDuration);
         }
