@@ -94,6 +94,7 @@ public class AutoScrollRect : UnityEngine.UI.ScrollRect, IPlayerUIButtonSelectio
         {
             tracker.controllerPanel.onPanelShow.RemoveListener(Initialize);
             tracker.controllerPanel.onPanelHide.RemoveListener(Shutdown);
+            Shutdown();
         }
     }
 
