@@ -280,9 +280,9 @@ public abstract class BaseTrapBehaviour : EntitasMono<GameEntity, GameContext>, 
             moveInfo.wayPtController.Reset();
         }
 
-        if (DMGSocket != null && DMGEntity != null && DMGEntity.hasPositionTween)
+        if (linkedEntity != null && linkedEntity.hasPositionTween)
         {
-            DMGEntity.RemovePositionTween();
+            linkedEntity.RemovePositionTween();
         }
 
         if (DMGSocket != null && DMGEntity != null && DMGEntity.hasRotationTween)
