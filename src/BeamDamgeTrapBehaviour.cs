@@ -19,6 +19,9 @@ public class BeamDamgeTrapBehaviour : PersistentDamageTrapBehaviour
 
     public VFXBehaviour endTipCollisionEffect;
 
+    private bool beamActive;
+    private bool beamCulled;
+
     private void ValidateGrowthDuration()
     {
         // Caps the growth time at the inactive down time.
@@ -28,6 +31,8 @@ public class BeamDamgeTrapBehaviour : PersistentDamageTrapBehaviour
     protected override void ActivateDMG()
     {
         base.ActivateDMG();
+        beamActive = true;
+        beamCulled = false;
         
         var currBeamLength = 0.0f;
 
@@ -94,6 +99,7 @@ public class BeamDamgeTrapBehaviour : PersistentDamageTrapBehaviour
         {
             //kill the beam growth tween if needed
             DOTween.Kill(GetInstanceID(), false);
+            beamCulled = true;
 
             if (endTipCollisionEffect != null)
             {
@@ -105,12 +111,18 @@ public class BeamDamgeTrapBehaviour : PersistentDamageTrapBehaviour
             var newBeamLength = Vector3.Distance(hitInfo.point, origin.position);
             SetBeamLength(newBeamLength);
         }
+        else if (beamCulled && beamActive)
+        {
+            beamCulled = false;
+            SetBeamLength(maxLength);
+        }
     }
 
 
     protected override void DeactivateDMG()
     {
         base.DeactivateDMG();
+        beamActive = false;
 
         var projectileDummyEntity = spawnedProjectileDummy.GetSpecificEntity<GameEntity>();
 
