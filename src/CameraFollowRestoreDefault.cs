@@ -112,8 +112,6 @@ public class CameraFollowRestoreDefault : FsmStateAction, IActionFastForwardable
             Contexts.sharedInstance.view.DisableOverrideCamera();
         }
         CameraHelper.PlayShipEnterCameraEffectIfShipOccupied(duration);
-        // Unlike the noWait path, ownership is released unconditionally here.
-        Contexts.sharedInstance.game.cutsceneOwner.value = null;
         Finish();
         // Lets the FSM take its next transition in the same frame rather than waiting a frame.
         Fsm.UpdateFsmThisFrame();
