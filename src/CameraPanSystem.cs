@@ -88,6 +88,7 @@ public class CameraPanSystem : IInitializeSystem, ISystem, IExecuteSystem
                         {
                             Vector3 followOffset = viewContext.cameraRoot.value.transposer.m_FollowOffset;
                             Vector3 offsetPosition = vCamTargetGroup.transform.position + followOffset;
+                            previousPosition = offsetPosition;
                             vCamera.transform.DOMove(offsetPosition, 0.5f).onComplete += () =>
                             {
                                 vCamera.ForceCameraPosition(vCamera.transform.position, vCamera.transform.rotation);
@@ -95,7 +96,7 @@ public class CameraPanSystem : IInitializeSystem, ISystem, IExecuteSystem
                             };
                         }
 
-                        if (isCamPan && vCamera.transform.position != previousPosition)
+                        if (isCamPan)
                         {
                             Debug.Log("Panning camera ... should trigger only when values are changed to allow movement easing.");
                             Vector3 followOffset = viewContext.cameraRoot.value.transposer.m_FollowOffset;
@@ -106,6 +107,10 @@ public class CameraPanSystem : IInitializeSystem, ISystem, IExecuteSystem
                                 displacementVector.x * cameraConfig.maxPanOffset.x,
                                 displacementVector.y * cameraConfig.maxPanOffset.y,
                                 0f);
+                            if (currentPosition == previousPosition)
+                            {
+                                break;
+                            }
                             previousPosition = currentPosition;
                             // Follow is cleared so Cinemachine does not override the manual move.
                             vCamera.Follow = null;
