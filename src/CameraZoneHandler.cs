@@ -50,6 +50,6 @@ public class CameraZoneHandler : ReactiveSystem<ViewEntity>
 
     protected override ICollector<ViewEntity> GetTrigger(IContext<ViewEntity> context)
     {
-        return context.CreateCollector(ViewMatcher.OverrideCameraEffect);
+        return context.CreateCollector(ViewMatcher.OverrideCameraEffect.AddedOrRemoved());
     }
 }
