@@ -269,9 +269,8 @@ public class CheckInWall : ReactiveSystem<GameEntity>
             var targetIsLand = Physics.OverlapSphere(targetPosition, .04875f, layerMask: groundLayer, queryTriggerInteraction: QueryTriggerInteraction.Ignore);
             var playerIsLand = Physics.OverlapSphere(playerPosition, .04875f, layerMask: groundLayer, queryTriggerInteraction: QueryTriggerInteraction.Ignore);
             targetPositionIsLand = targetIsLand.Length > 0;
-            // Compares hit counts, not just land versus no land, so two different nonzero counts
-            // also pass.
-            if (targetIsLand.Length == playerIsLand.Length)
+            // Compares land versus no land, so the two points must differ in ground type.
+            if (targetPositionIsLand == (playerIsLand.Length > 0))
             {
                 return false;
             }
