@@ -12,8 +12,8 @@ public class ChestIDCollectedHandler : IInitializeSystem
     public void Initialize()
     {
 
-        // Registers the same listener once per database entry, so one chest event invokes the
-        // handler that many times.
+        // The relay refuses a listener it already holds, so the handler is registered once
+        // however many entries the database has.
         foreach (var chest in AddressableSingletonScriptableObject<ChestDatabase>.Instance.contentTable)
         {
             Relays.chestEvents.chestIDObtained.AddListener(OnChestIDCollected);
