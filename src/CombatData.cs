@@ -169,7 +169,7 @@ public class ProxyAttackInfo : IAttackInfo, IGenericPoolable
 
         attackEventInfo.attackInfo.eventType = this.combatEventType;
         attackEventInfo.attackInfo.eventElementalType = this.elementalType; 
-        attackEventInfo.attackInfo.eventFlags = this.eventFlags;
+        attackEventInfo.attackInfo.eventFlags |= this.eventFlags;
         attackEventInfo.attackInfo.manaGainOnHit = this.manaGainOnHit;
         attackEventInfo.effects.RegisterEffects(this.effects);
 
