@@ -99,7 +99,7 @@ public class CombatEvent : IGenericPoolable
         {
             // Trap damage uses the source's base strength as a percent of the target's max health,
             // e.g. 10 on 250 max health gives 25 before trap resistance.
-            var sourceAttackPercent = combatEventInfo.eventSource.stats.strStat.baseValue;
+            var sourceAttackPercent = combatEventInfo.eventSource != null ? combatEventInfo.eventSource.stats.strStat.baseValue : combatEventInfo.attackInfo.sourceStats.strStat.baseValue;
             return Mathf.CeilToInt(Mathf.CeilToInt(combatEventInfo.eventTarget.health.maxValue * (sourceAttackPercent / 100f)) * combatEventInfo.eventTarget.advancedStats.GetResistanceAsMultiplier(AdvancedStatType.TRAP_DAMAGE_RESISTANCE_PERCENTAGE));
         }
         
