@@ -185,6 +185,7 @@ public class AttackInfo : IGenericPoolable
     }
     protected AttackInfo(AttackInfo copy)
     {
+        PoolInit();
         Init(copy);
     }
     /// <summary>

@@ -20,6 +20,7 @@ public class CombatEventInfo : IGenericPoolable
 
     protected CombatEventInfo(CombatEventInfo copy)
     {
+        PoolInit();
         Init(copy);
     }
 
