@@ -27,8 +27,11 @@ public class CombatOnDeathCallbackHandler : IExecuteSystem
                 var gameEntity = context.GetEntityWithCombatAgent(agent);
                 // Killed is set before the relay dispatch so death listeners already see the
                 // entity as killed.
-                gameEntity.isKilled = true;
-                CombatHelper.DispelAllBuffsAndDebuffs(gameEntity);
+                if (gameEntity != null)
+                {
+                    gameEntity.isKilled = true;
+                    CombatHelper.DispelAllBuffsAndDebuffs(gameEntity);
+                }
                 agent.combatRelays.onDeathEvent.Dispatch();
 
                 if (gameEntity != null && gameEntity.isPlayerShip)
