@@ -113,6 +113,7 @@ public class CombatTimedBuff : IGenericPoolable
     public CombatTimedBuff() { }
     protected CombatTimedBuff(CombatTimedBuff copy)
     {
+        PoolInit();
         Init(copy);
     }
 
