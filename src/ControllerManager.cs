@@ -76,7 +76,7 @@ public class ControllerManager : SingletonMonoBehaviour<ControllerManager>
 
         playerNum = 2;
         Player sys = ReInput.players.GetSystemPlayer();
-        var controller = sys.controllers.GetController(Rewired.ControllerType.Joystick, 0);
+        var controller = sys.controllers.Joysticks[0];
         Player player = ReInput.players.GetPlayer(1);
 
         AssignControllerToPlayer(player, controller);
@@ -165,7 +165,7 @@ public class ControllerManager : SingletonMonoBehaviour<ControllerManager>
                 // called EndAssignment.
                 AssignToPlayer2((success) => {
                     onCompleteCallback(success);
-                    Contexts.sharedInstance.gameState.isCoOpMode = true;
+                    if (success) Contexts.sharedInstance.gameState.isCoOpMode = true;
                 });
 
                 // Reached only after AssignToPlayer2's StopAllCoroutines, so the map-disable line
