@@ -80,9 +80,9 @@ namespace Core
                 {
                     case AoeColliderType.BOX:
                         var box = aoeCollider as BoxCollider;
-                        // The box half-extents are not scaled by the transform, while the sphere
-                        // and capsule radii are.
-                        hits = Physics.OverlapBoxNonAlloc(aoeTransform.TransformPoint(box.center), (box.size * 0.5f), results, aoeTransform.rotation, layers, QueryTriggerInteraction.Collide);
+                        // The box half-extents are scaled by the transform, as are the sphere
+                        // and capsule radii.
+                        hits = Physics.OverlapBoxNonAlloc(aoeTransform.TransformPoint(box.center), Vector3.Scale(box.size * 0.5f, aoeTransform.lossyScale), results, aoeTransform.rotation, layers, QueryTriggerInteraction.Collide);
                         break;
                     case AoeColliderType.CAPSULE:
                     {
@@ -92,8 +92,8 @@ namespace Core
                         direction[capsule.direction] = 1f;
                         // The end-cap centres sit half the height minus the radius from the
                         // centre, e.g. height 4 and radius 1 gives an offset of 1.
-                        Vector3 point0 = aoeTransform.TransformPoint(capsule.center) + (capsule.height/2f - capsule.radius) * direction;
-                        Vector3 point1 = aoeTransform.TransformPoint(capsule.center) - (capsule.height/2f - capsule.radius) * direction;
+                        Vector3 point0 = aoeTransform.TransformPoint(capsule.center + (capsule.height/2f - capsule.radius) * direction);
+                        Vector3 point1 = aoeTransform.TransformPoint(capsule.center - (capsule.height/2f - capsule.radius) * direction);
                         hits = Physics.OverlapCapsuleNonAlloc(point0, point1, aoeTransform.lossyScale.Max() * capsule.radius, results, layers, QueryTriggerInteraction.Collide);
                         break;
                     }
