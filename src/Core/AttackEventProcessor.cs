@@ -234,8 +234,10 @@ namespace Core
         
         private void RaiseCombatFlags(AttackEventInfo attackEventInfo, GameEntity source, GameEntity target)
         {
-            // Flags are set on the shared attack info, so they carry over to later targets of the
-            // same attack.
+            // Flags are set on the shared attack info, so the previous target's flags are cleared
+            // first.
+            attackEventInfo.attackInfo.eventFlags &= ~(CombatEventFlags.TARGET_IS_WATER_BASED | CombatEventFlags.TARGET_IS_BURNING | CombatEventFlags.TARGET_HAS_BARRIER);
+
             if (target.isWaterTrait || target.isShip)
             {
                 attackEventInfo.attackInfo.eventFlags |= CombatEventFlags.TARGET_IS_WATER_BASED;
