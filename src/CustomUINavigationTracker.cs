@@ -572,9 +572,8 @@ public class CustomUINavigationTracker : MonoBehaviour, IUICommandReleasedListen
             return;
         }
 
-        // Uses the raw player ID, not index 0 as the release handler does in single player mode,
-        // so press and release can report different indices.
-        int playerIndex = inputPlayer.playerId.value;
+        // Uses index 0 in single player mode, matching the release handler.
+        int playerIndex = Contexts.sharedInstance.gUI.isSinglePlayerUIInteractionMode ? 0 : inputPlayer.playerId.value;
         if (repeating)
         {
             targetUIButton.SelectionConfirmedHeld(playerIndex, false);
