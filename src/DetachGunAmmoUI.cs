@@ -22,7 +22,7 @@ public class DetachGunAmmoUI : ReactiveSystem<GameEntity>
 			if (entity.hasEquipmentChangedEvent)
 			{
 				gunOwner = entity.equipmentChangedEvent.owner;
-			} else if (entity.isShip || entity.isPlayerCharacter)
+			} else
 			{
 				// A ship or player character losing its flag is its own owner.
 				gunOwner = entity;
@@ -44,10 +44,10 @@ public class DetachGunAmmoUI : ReactiveSystem<GameEntity>
 		{
 			return;
         }
-		// Every GUI entity linked to the owner is scanned, but only those holding a GunAmmoUI are
-		// touched.
-		var linkedUIEntities = Contexts.sharedInstance.gUI.GetEntitiesWithGameEntityId(gunOwner.id.value);
-		foreach (GUIEntity gUIEntity in linkedUIEntities)
+		// The ammo UI is found by its owner, since a ship or player character losing its flag loses
+		// all its components, its id too.
+		GUIEntity gUIEntity = Contexts.sharedInstance.gUI.GetEntityWithGunAmmoUI(gunOwner);
+		if (gUIEntity != null)
 		{
 			if (gUIEntity.hasRectTransform)
 			{
