@@ -20,9 +20,9 @@ public class DetachHealthBarView : ReactiveSystem<GameEntity> {
             // game entity is visited.
             foreach ( var guiEntity in Contexts.sharedInstance.gUI.GetEntitiesWithGameEntityId(e.id.value) ) {
                 if ( !guiEntity.hasHealthBarView ) {
-                    // This returns from the whole Execute, not just this GUI entity, so the
-                    // remaining GUI entities and game entities in this batch are not processed.
-                    return;
+                    // This skips only this GUI entity, so the remaining GUI entities and game
+                    // entities in this batch are still processed.
+                    continue;
                 }
 
                 if ( guiEntity.hasAttachedCombatAgent ) {
