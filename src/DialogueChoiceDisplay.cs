@@ -45,7 +45,7 @@ public class DialogueChoiceDisplay : MonoBehaviour
     public void PlayChosenAnim(Action animCompletedCallback = null)
     {
         // Kills any running scale tween first, so repeated picks don't stack scales.
-        displayRoot.transform.DOKill();
+        displayRoot.transform.DOKill(true);
         
         // Scales to 120% and back over 0.2s in total, ignoring timescale so it also plays while
         // the game is paused; the callback runs after both loops.
