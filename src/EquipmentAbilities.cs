@@ -43,8 +43,8 @@ public class LevelableEquipmentAbility
         {
             var levelDif = (int)level - abilityLevel.levelThreshold;
 
-            // A negative maxValue disables the cap; with maxValue 10, threshold 10 is excluded.
-            if ((level.maxValue < 0 || level.maxValue > abilityLevel.levelThreshold) && 
+            // A negative maxValue disables the cap; with maxValue 10, threshold 10 is included.
+            if ((level.maxValue < 0 || level.maxValue >= abilityLevel.levelThreshold) && 
                 levelDif >= 0 && 
                 levelDif < nearest)
             {
