@@ -181,7 +181,7 @@ public class EquipmentAwardPanel : UIPanelDynamicData<EquipmentAwardUIInfo>
         // OnPreShowCompleted.
         var newLevel = cachedDisplayData.newLevel;
         var prevLevel = cachedDisplayData.currLevel;
-        levelRollup.Reset(newLevel, prevLevel);
+        levelRollup.Reset(newLevel, prevLevel == 0 ? newLevel : prevLevel);
         var currLevel = prevLevel;
         // Mirrors the skip rule in OnPreShowCompleted: with no rollup the stats show the final
         // value straight away. For example, currLevel 0 and newLevel 3 shows level 3 stats.
