@@ -63,6 +63,10 @@ public class EquipmentGridController : UIGridController<Equipment>
 						{
 							gridCell = firstColumn[i];
 						}
+						else
+						{
+							gridCell = firstColumn[firstColumn.Count - 1];
+						}
 
 						Navigation navi = tabBtn.navigation;
 						navi.selectOnDown = gridCell;
