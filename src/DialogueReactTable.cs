@@ -57,7 +57,7 @@ public class DialogueReactTable : ScriptableObject, ILocalizableData
             Line line = NPCOnHitDefaultDialogueReact.possibleReactions[i];
             if (string.IsNullOrEmpty(line.translateID))
             {
-                line.translateID = $"{category}/{name}_NPCOnHitDefault_{i}";
+                line.translateID = LocalizationTools.FreeTerm(NPCOnHitDefaultDialogueReact.possibleReactions, l => l.translateID, $"{category}/{name}_NPCOnHitDefault_", i);
             }
         }
 
@@ -73,7 +73,7 @@ public class DialogueReactTable : ScriptableObject, ILocalizableData
                 Line line = dialogue.possibleReactions[i];
                 if (string.IsNullOrEmpty(line.translateID))
                 {
-                    line.translateID = $"{category}/{name}_specificNPCOnHit_{target.name}_{i}";
+                    line.translateID = LocalizationTools.FreeTerm(dialogue.possibleReactions, l => l.translateID, $"{category}/{name}_specificNPCOnHit_{target.name}_", i);
                 }
             }
         }

@@ -21,8 +21,9 @@ public class EquipmentUpgradeShopDialogueReact : ScriptableObject, ILocalizableD
 
     /// <summary>
     /// Gives each line without a key one built from the category, asset name, reaction group and
-    /// index, e.g. category "Shop", asset "Smith", index 2 gives "Shop/Smith_cannotAfford_2".
-    /// Existing keys are kept, so reordering lines leaves old keys on moved lines.
+    /// index, e.g. category "Shop", asset "Smith", index 2 gives "Shop/Smith_cannotAfford_2", or
+    /// the next free number when another line holds that key. Existing keys are kept, so
+    /// reordering lines leaves old keys on moved lines.
     /// </summary>
     public void GenerateLocalizedTerm(string category)
     {
@@ -32,42 +33,42 @@ public class EquipmentUpgradeShopDialogueReact : ScriptableObject, ILocalizableD
             // Only empty keys are filled, so running this repeatedly is harmless. Clear keys with
             // RemoveGeneratedTerm to regenerate them.
             if (string.IsNullOrEmpty(line.translateID))
-                line.translateID = $"{category}/{name}_onInteract_{i}";
+                line.translateID = LocalizationTools.FreeTerm(onInteract.possibleReactions, l => l.translateID, $"{category}/{name}_onInteract_", i);
         }
         
         for (var i = 0; i < cannotAfford.possibleReactions.Count; i++)
         {
             var line = cannotAfford.possibleReactions[i];
             if (string.IsNullOrEmpty(line.translateID))
-                line.translateID = $"{category}/{name}_cannotAfford_{i}";
+                line.translateID = LocalizationTools.FreeTerm(cannotAfford.possibleReactions, l => l.translateID, $"{category}/{name}_cannotAfford_", i);
         }
         
         for (var i = 0; i < equipmentLevelUpSuccess.possibleReactions.Count; i++)
         {
             var line = equipmentLevelUpSuccess.possibleReactions[i];
             if (string.IsNullOrEmpty(line.translateID))
-                line.translateID = $"{category}/{name}_equipmentLevelUpSuccess_{i}";
+                line.translateID = LocalizationTools.FreeTerm(equipmentLevelUpSuccess.possibleReactions, l => l.translateID, $"{category}/{name}_equipmentLevelUpSuccess_", i);
         }
         
         for (var i = 0; i < equipmentLockBreak.possibleReactions.Count; i++)
         {
             var line = equipmentLockBreak.possibleReactions[i];
             if (string.IsNullOrEmpty(line.translateID))
-                line.translateID = $"{category}/{name}_equipmentLockBreak_{i}";
+                line.translateID = LocalizationTools.FreeTerm(equipmentLockBreak.possibleReactions, l => l.translateID, $"{category}/{name}_equipmentLockBreak_", i);
         }
         
         for (var i = 0; i < shopPanelClose.possibleReactions.Count; i++)
         {
             var line = shopPanelClose.possibleReactions[i];
             if (string.IsNullOrEmpty(line.translateID))
-                line.translateID = $"{category}/{name}_shopPanelClose_{i}";
+                line.translateID = LocalizationTools.FreeTerm(shopPanelClose.possibleReactions, l => l.translateID, $"{category}/{name}_shopPanelClose_", i);
         }
         
         for (var i = 0; i < equipmentAtMaxLevel.possibleReactions.Count; i++)
         {
             var line = equipmentAtMaxLevel.possibleReactions[i];
             if (string.IsNullOrEmpty(line.translateID))
-                line.translateID = $"{category}/{name}_equipmentAtMaxLevel_{i}";
+                line.translateID = LocalizationTools.FreeTerm(equipmentAtMaxLevel.possibleReactions, l => l.translateID, $"{category}/{name}_equipmentAtMaxLevel_", i);
         }
     }
 

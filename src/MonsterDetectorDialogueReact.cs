@@ -22,21 +22,21 @@ public class MonsterDetectorDialogueReact : ScriptableObject, ILocalizableData
         {
             var line = incorrectReactDialogueInfo.possibleReactions[i];
             if (string.IsNullOrEmpty(line.translateID))
-                line.translateID = $"{category}/{name}_incorrectReact_{i}";
+                line.translateID = LocalizationTools.FreeTerm(incorrectReactDialogueInfo.possibleReactions, l => l.translateID, $"{category}/{name}_incorrectReact_", i);
         }
         
         for (var i = 0; i < notEnoughReactDialogueInfo.possibleReactions.Count; i++)
         {
             var line = notEnoughReactDialogueInfo.possibleReactions[i];
             if (string.IsNullOrEmpty(line.translateID))
-                line.translateID = $"{category}/{name}_notEnoughReact_{i}";
+                line.translateID = LocalizationTools.FreeTerm(notEnoughReactDialogueInfo.possibleReactions, l => l.translateID, $"{category}/{name}_notEnoughReact_", i);
         }
         
         for (var i = 0; i < correctReactDialogueInfo.possibleReactions.Count; i++)
         {
             var line = correctReactDialogueInfo.possibleReactions[i];
             if (string.IsNullOrEmpty(line.translateID))
-                line.translateID = $"{category}/{name}_correctReact_{i}";
+                line.translateID = LocalizationTools.FreeTerm(correctReactDialogueInfo.possibleReactions, l => l.translateID, $"{category}/{name}_correctReact_", i);
         }
     }
 

@@ -20,14 +20,14 @@ public class SaveStoneDialogueReact : ScriptableObject, ILocalizableData
     /// </summary>
     public void GenerateLocalizedTerm(string category)
     {
-        // The key holds the line's index, so reordering or inserting lines shifts which key a new
-        // line would get; existing keys are kept and do not move.
+        // The key holds the line's index, or the next free number when another line holds that
+        // key; existing keys are kept and do not move.
         for (int i = 0; i < savePrompt.possibleReactions.Count; i++)
         {
             Line line = savePrompt.possibleReactions[i];
             if (string.IsNullOrEmpty(line.translateID))
             {
-                line.translateID = $"{category}/{name}_savePrompt_{i}";
+                line.translateID = LocalizationTools.FreeTerm(savePrompt.possibleReactions, l => l.translateID, $"{category}/{name}_savePrompt_", i);
             }
         }
 
@@ -36,7 +36,7 @@ public class SaveStoneDialogueReact : ScriptableObject, ILocalizableData
             Line line = onhit.possibleReactions[i];
             if (string.IsNullOrEmpty(line.translateID))
             {
-                line.translateID = $"{category}/{name}_onhit_{i}";
+                line.translateID = LocalizationTools.FreeTerm(onhit.possibleReactions, l => l.translateID, $"{category}/{name}_onhit_", i);
             }
         }
 
@@ -45,7 +45,7 @@ public class SaveStoneDialogueReact : ScriptableObject, ILocalizableData
             Line line = onkilled.possibleReactions[i];
             if (string.IsNullOrEmpty(line.translateID))
             {
-                line.translateID = $"{category}/{name}_onkilled_{i}";
+                line.translateID = LocalizationTools.FreeTerm(onkilled.possibleReactions, l => l.translateID, $"{category}/{name}_onkilled_", i);
             }
         }
 
@@ -54,7 +54,7 @@ public class SaveStoneDialogueReact : ScriptableObject, ILocalizableData
             Line line = inDanger.possibleReactions[i];
             if (string.IsNullOrEmpty(line.translateID))
             {
-                line.translateID = $"{category}/{name}_inDanger_{i}";
+                line.translateID = LocalizationTools.FreeTerm(inDanger.possibleReactions, l => l.translateID, $"{category}/{name}_inDanger_", i);
             }
         }
         
@@ -63,7 +63,7 @@ public class SaveStoneDialogueReact : ScriptableObject, ILocalizableData
             Line line = interactSuccess.possibleReactions[i];
             if (string.IsNullOrEmpty(line.translateID))
             {
-                line.translateID = $"{category}/{name}_interactSuccess_{i}";
+                line.translateID = LocalizationTools.FreeTerm(interactSuccess.possibleReactions, l => l.translateID, $"{category}/{name}_interactSuccess_", i);
             }
         }
     }

@@ -165,7 +165,7 @@ public class UIInfoConfig: ScriptableObject, ILocalizableData
 			var weaponInfo = weaponDetailsTable[i];
 			if (string.IsNullOrEmpty(weaponInfo.weaponDetailsTerm))
 			{
-				weaponInfo.weaponDetailsTerm = string.Format("{0}/{1}_WeaponDetails_{2}", category, name, i);
+				weaponInfo.weaponDetailsTerm = LocalizationTools.FreeTerm(weaponDetailsTable, w => w.weaponDetailsTerm, string.Format("{0}/{1}_WeaponDetails_", category, name), i);
 			}
 		}
 
@@ -174,7 +174,7 @@ public class UIInfoConfig: ScriptableObject, ILocalizableData
 			var info = gameOverGenericMessages[i];
 			if(string.IsNullOrEmpty(info.translateID))
             {
-				info.translateID = string.Format("{0}/{1}_GameOverGenericMessages_{2}", category, name, i);
+				info.translateID = LocalizationTools.FreeTerm(gameOverGenericMessages, m => m.translateID, string.Format("{0}/{1}_GameOverGenericMessages_", category, name), i);
             }
         }
 
@@ -183,7 +183,7 @@ public class UIInfoConfig: ScriptableObject, ILocalizableData
 			var info = gameOverSpecificMessages[i];
 			if(string.IsNullOrEmpty(info.content.translateID))
             {
-				info.content.translateID = string.Format("{0}/{1}_GameOverSpecificMessages_{2}", category, name, i);
+				info.content.translateID = LocalizationTools.FreeTerm(gameOverSpecificMessages, m => m.content.translateID, string.Format("{0}/{1}_GameOverSpecificMessages_", category, name), i);
 			}
         }
 
@@ -199,7 +199,7 @@ public class UIInfoConfig: ScriptableObject, ILocalizableData
 			var info = UIInventoryTabDescriptionInfoTable[i];
 			if (string.IsNullOrEmpty(info.content.translateID))
 			{
-				info.content.translateID = string.Format("{0}/{1}_UIInventoryTabDescriptionInfo_{2}", category, name, i);
+				info.content.translateID = LocalizationTools.FreeTerm(UIInventoryTabDescriptionInfoTable, t => t.content.translateID, string.Format("{0}/{1}_UIInventoryTabDescriptionInfo_", category, name), i);
 			}
 		}
 	}

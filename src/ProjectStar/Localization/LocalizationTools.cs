@@ -217,6 +217,17 @@ namespace ProjectStar.Localization {
       return new string(charArray);
     }
 
+    /// <summary>
+    /// A generated key: the prefix and index, or the next number up that no item holds yet, so a
+    /// new line never takes the key another line kept.
+    /// </summary>
+    public static string FreeTerm<T>(List<T> items, Func<T, string> term, string prefix, int index) {
+      while (items.Exists(item => term(item) == prefix + index)) {
+        index++;
+      }
+      return prefix + index;
+    }
+
     public static void InitStaticFields() {
     }
   }
