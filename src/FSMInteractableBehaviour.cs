@@ -78,10 +78,10 @@ public class FSMInteractableBehaviour : InteractableBehaviour
         if (!fsm.enabled)
             return;
         // The FSM is treated as done only when it sits in a state with no exits and that state's
-        // last action has finished.
+        // last action, if it has any, has finished.
         if (fsm.Fsm.ActiveState.Transitions.Length == 0)    // no transition out of current state
         {
-            if (fsm.Fsm.ActiveState.Actions[fsm.Fsm.ActiveState.Actions.Length-1].Finished)
+            if (fsm.Fsm.ActiveState.Actions.Length == 0 || fsm.Fsm.ActiveState.Actions[fsm.Fsm.ActiveState.Actions.Length-1].Finished)
             {
                 fsm.enabled = false;
                 // Reinitialized so the next interaction starts the FSM from its start state.
