@@ -52,9 +52,11 @@ public class FloatStopAnimatorStateBehaviour : StateMachineBehaviour
 
     private void ResetAnimationFlags(GameEntity e)
     {
-        // Leaves CannotGetHit and CannotGetKnockback set.
+        // Clears every flag set in OnStateEnter.
         e.animationFlags.value &= ~(  AnimationFlags.CannotAttack
                                     | AnimationFlags.CannotRoll
+                                    | AnimationFlags.CannotGetHit
+                                    | AnimationFlags.CannotGetKnockback
                                     | AnimationFlags.CannotCastSpell
                                     | AnimationFlags.CannotMove
                                   );
