@@ -31,7 +31,7 @@ namespace Gardaro.Framework.FileSystem
 		}
 
 		/// <summary>
-		/// Unlike the other file systems, this does not create the root directory.
+		/// Unlike the other file systems, this does not create the root directory; Write creates it when needed.
 		/// </summary>
 		public bool Initialize(string rootDirName)
 		{
@@ -59,7 +59,9 @@ namespace Gardaro.Framework.FileSystem
 		public void Write(string fileName, byte[] bytes)
 		{
 			UnityEngine.Debug.Log("[CKFS] Write - fileName=" + fileName);
-			System.IO.File.WriteAllBytes(GetFilePath(fileName), bytes);
+			string filePath = GetFilePath(fileName);
+			System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(filePath));
+			System.IO.File.WriteAllBytes(filePath, bytes);
 		}
 
 		public void Serialize(string path, object obj)
@@ -77,12 +79,12 @@ namespace Gardaro.Framework.FileSystem
 		}
 
 		/// <summary>
-		/// Returns true for any path that passes GetFilePath, without checking the disk.
+		/// Returns true when the file exists on disk.
 		/// </summary>
 		public bool Exists(string fileName)
 		{
 			var path = GetFilePath(fileName);
-			return !string.IsNullOrEmpty(path);
+			return System.IO.File.Exists(path);
 		}
 	}
 }
