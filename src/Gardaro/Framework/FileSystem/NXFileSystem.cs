@@ -87,11 +87,11 @@ namespace Gardaro.Framework.FileSystem
 		}
 
 		/// <summary>
-		/// Always true, so Exists reports every path as present while ReadFromPath returns null.
+		/// Reports a path as present only when ReadFromPath returns data for it.
 		/// </summary>
 		private bool ExistsAtPath(string path)
 		{
-			return true;
+			return ReadFromPath(path) != null;
 		}
 
 		public void CopyFromDemo(string rootDirName)
