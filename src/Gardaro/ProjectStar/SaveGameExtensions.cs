@@ -405,6 +405,10 @@ namespace Gardaro.ProjectStar
             // Loads, converts and writes back. Conversion does nothing unless the file already has
             // canConvertToNewGamePlus set.
             SaveGameData save = SaveGameManager.LoadFromFile(savePath);
+            if (save == null)
+            {
+                return;
+            }
             ConvertToNewGamePlus(save);
             save.SaveToFile(savePath, true);
         }
