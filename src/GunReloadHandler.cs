@@ -25,6 +25,7 @@ public class GunReloadHandler : ReactiveSystem<GameEntity>
             bool hasNoAmmo = ammoChanged.newValue == 0;
             bool isAmmoNotFull = ammoGauge.currValue < ammoGauge.maxValue;
             bool newAmmoIsLower = entity.updatedGunAmmo.prevValue > entity.updatedGunAmmo.newValue;
+            bool wasNotReloading = entity.hasGunReloadTimer && entity.gunReloadTimer.reloadStatus == GunReloadStatus.none;
             if (hasNoAmmo)
             {
                 // Start clip reload
@@ -34,9 +35,8 @@ public class GunReloadHandler : ReactiveSystem<GameEntity>
                     if (entity.hasAdvancedStatModifiers && entity.advancedStatModifiers.value.GetModifier(AdvancedStatType.INSTANT_RELOAD_WHEN_OUT_OF_AMMO) > 0)
                     {
                         ForceReload(entity);
-                        // This return ends the whole batch, so other collected entities are not
-                        // processed this frame.
-                        return;
+                        // This moves on to the next entity. It skips the use delay below for this entity.
+                        continue;
                     }
 
                     GunReloadTimerUpdate.ResetGunReloadTimer(entity);
@@ -48,9 +48,8 @@ public class GunReloadHandler : ReactiveSystem<GameEntity>
                         () => OnGunClipReloaded(entity), 
                         GunReloadStatus.reloadingClip);
                 }
-                // This return also exits the whole method. It skips the rest of the batch as well
-                // as the use delay below.
-                return;
+                // This moves on to the next entity. It skips the use delay below for this entity.
+                continue;
             }
             else if (isAmmoNotFull)
             {
@@ -84,7 +83,7 @@ public class GunReloadHandler : ReactiveSystem<GameEntity>
             }
 
             // Used Ammo - add a delay to reloading
-            if (newAmmoIsLower && entity.hasGunReloadTimer && entity.gunReloadTimer.reloadStatus == GunReloadStatus.none)
+            if (newAmmoIsLower && entity.hasGunReloadTimer && wasNotReloading)
             {
                 // Sets a pause that the timer counts down before elapsed time starts growing.
                 entity.gunReloadTimer.pauseDuration = AddressableSingletonScriptableObject<GameConfig>.Instance.gunAmmoConfig.reloadDelay;
