@@ -20,8 +20,8 @@ public class HealerTargetsUpdateHandler : IExecuteSystem
         {
             if (!entity.hasTransform || entity.transform.value == null)
             {
-                // This return, not continue, skips every remaining healer this frame.
-                return;
+                // Skips only this healer; the remaining healers still update this frame.
+                continue;
             }
 
             bool wasHealing = entity.healer.isHealing;
