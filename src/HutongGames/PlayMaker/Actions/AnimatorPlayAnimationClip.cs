@@ -113,8 +113,9 @@ namespace HutongGames.PlayMaker.Actions
             GameObject[] targetGameObjects = GetTargetsAsArray();
             for (int gObjIdx = 0; gObjIdx < targetGameObjects.Length; gObjIdx++)
             {
-                // Waits until every playable has reached its clip length.
-                if (playables[gObjIdx].GetTime() < animClipArray[Mathf.Min(animClipArray.Length - 1, gObjIdx)].length)
+                // Waits until every playable has reached its clip length; a target without an
+                // animator has none.
+                if (animators[gObjIdx] != null && playables[gObjIdx].GetTime() < animClipArray[Mathf.Min(animClipArray.Length - 1, gObjIdx)].length)
                 {
                     // Wait for all animations to be completed first.
                     return;
@@ -136,6 +137,9 @@ namespace HutongGames.PlayMaker.Actions
 
             for (int gObjIdx = 0; gObjIdx < targetGameObjects.Length; gObjIdx++)
             {
+                if (animators[gObjIdx] == null)
+                    continue;
+
                 if (UnityEntitasHelper.GetSpecificEntity<GameEntity>(animators[gObjIdx].gameObject, out GameEntity entity))
                     entity.isInvincible = false;
 
