@@ -140,10 +140,10 @@ public class InfinityTowerManager : MonoBehaviour
         }
         
         // The callback runs after a plain delay equal to the start duration rather than on tween
-        // completion, so it fires even if those tweens are killed early. It is invoked without a
-        // null check, unlike the other completion callbacks.
+        // completion, so it fires even if those tweens are killed early. It is skipped when
+        // null, like the other completion callbacks.
         DOTween.Sequence()
-            .AppendCallback(() => onCompleteCallback())
+            .AppendCallback(() => onCompleteCallback?.Invoke())
             .SetDelay(startTweenDuration);
     }
 
