@@ -71,10 +71,11 @@ public class InitializeCameraStacks : IInitializeSystem
 
             if (info.data.callback != null)
             {
-                tweener.OnComplete(() => info.data.callback());
+                bool callbackInvoked = false;
+                tweener.OnComplete(() => { if (!callbackInvoked) { callbackInvoked = true; info.data.callback(); } });
                 // The callback is set on both complete and kill, so it also runs when a newer
-                // request interrupts. A tween that completes may trigger it twice.
-                tweener.OnKill(() => info.data.callback());
+                // request interrupts. A tween that completes triggers it only once.
+                tweener.OnKill(() => { if (!callbackInvoked) { callbackInvoked = true; info.data.callback(); } });
             }
         });
 
@@ -91,8 +92,9 @@ public class InitializeCameraStacks : IInitializeSystem
 
             if (info.data.callback != null)
             {
-                tweener.OnComplete(() => info.data.callback());
-                tweener.OnKill(() => info.data.callback());
+                bool callbackInvoked = false;
+                tweener.OnComplete(() => { if (!callbackInvoked) { callbackInvoked = true; info.data.callback(); } });
+                tweener.OnKill(() => { if (!callbackInvoked) { callbackInvoked = true; info.data.callback(); } });
             }
         });
 
@@ -113,8 +115,9 @@ public class InitializeCameraStacks : IInitializeSystem
 
             if (info.data.callback != null)
             {
-                tweener.OnComplete(() => info.data.callback());
-                tweener.OnKill(() => info.data.callback());
+                bool callbackInvoked = false;
+                tweener.OnComplete(() => { if (!callbackInvoked) { callbackInvoked = true; info.data.callback(); } });
+                tweener.OnKill(() => { if (!callbackInvoked) { callbackInvoked = true; info.data.callback(); } });
             }
         });
     }
