@@ -142,6 +142,10 @@ public class InteractableStateController : MonoBehaviour, IInteractableListener
             yield return null;
         }
         AdvanceState();
+        var state = GetCurrState();
+        // With no clip to wait for, the busy period ends once the start state is reached.
+        if (currStateIndex == startStateIndex && (animationRef == null || state == null || state.animClip == null))
+            isBusy = false;
     }
 
     #region Interaction event implementation
