@@ -47,6 +47,7 @@ public class InvisibleWall : EntitasMono<GameEntity, GameContext>, ISceneChangeS
     float lastZ;
 
     float wallDepth;
+    float depthMultiplier = 1f;
 
     void Start()
     {
@@ -99,9 +100,9 @@ public class InvisibleWall : EntitasMono<GameEntity, GameContext>, ISceneChangeS
             wallDepth = AddressableSingletonScriptableObject<GameConfig>.Instance.player.maxInvisibleWallSize.y;
         }
 
-        if (defaultZ != wallDepth)
+        if (defaultZ != wallDepth * depthMultiplier)
         {
-            defaultZ = wallDepth;
+            defaultZ = wallDepth * depthMultiplier;
             ResetHeight();
         }
         #endregion
@@ -599,6 +600,7 @@ public class InvisibleWall : EntitasMono<GameEntity, GameContext>, ISceneChangeS
                 // Interiors use half size, e.g. a configured width of 8 gives 4 per side.
                 float sizeMultiplier = sceneController.sceneData.isOverworld ? 1.0f : 0.5f;
                 defaultX = AddressableSingletonScriptableObject<GameConfig>.Instance.player.maxInvisibleWallSize.x * sizeMultiplier;
+                depthMultiplier = sizeMultiplier;
                 defaultZ = wallDepth * sizeMultiplier;
                 // Resets all offsets and maxima, which drops any growth from the previous scene.
                 maxWidth = rightOffset = leftOffset = defaultX;
