@@ -64,6 +64,7 @@ public class KeybindMapper : MonoBehaviour
     private WaitForSecondsRealtime restoreInputDuration = null;
 
     private bool hasConflict = false;
+    private bool isRemapping = false;
 
     public Relay<bool> OnRemappingInProgress = new Relay<bool>();
 
@@ -120,7 +121,7 @@ public class KeybindMapper : MonoBehaviour
 
     public void Shutdown()
     {
-        // Stopping also pops the input state, so this should only run after remapping started.
+        // Stopping pops the input state only when remapping started.
         StopRemapping();
         RefreshAllInputActionsDisplay();
     }
@@ -164,9 +165,9 @@ public class KeybindMapper : MonoBehaviour
         // StopRemapping runs before the display refresh so that the mappers stop listening before
         // the new state is drawn.
         StopRemapping();
-        // The lookup uses the action's descriptive name as is, so that name has to equal the text
-        // the button was registered under in CreateInputActionButton.
-        uiInputActions[aem.actionDescriptiveName].RefreshDisplay(inputState);
+        // The lookup trims keybindConfig.posAxisTrimEnd from the action's descriptive name, so that
+        // name has to equal the text the button was registered under in CreateInputActionButton.
+        uiInputActions[aem.actionDescriptiveName.TrimEnd(keybindConfig.posAxisTrimEnd)].RefreshDisplay(inputState);
         audioContext.PlaySound(sound);
     }
 
@@ -283,9 +284,9 @@ public class KeybindMapper : MonoBehaviour
             }
         }
 
-        // The callback always gets the configured conflictResponse, even after a conflict was
+        // The callback gets the configured conflictResponse, or Cancel when a conflict was
         // shown to the player.
-        data.responseCallback.Invoke(conflictResponse);
+        data.responseCallback.Invoke(hasConflict ? InputMapper.ConflictResponse.Cancel : conflictResponse);
         audioContext.PlaySound(sound);
         StopRemapping();
     }
@@ -432,6 +433,7 @@ public class KeybindMapper : MonoBehaviour
         // Push None state
         // To avoid player moving around while remapping and to reset inputs
         inputContext.CreateInputStateCommand(InputStateCommand.Push, InputState.None);
+        isRemapping = true;
         OnRemappingInProgress.Dispatch(true);
 
         // Get playerId.
@@ -625,7 +627,11 @@ public class KeybindMapper : MonoBehaviour
         inputMapper_Keyboard?.Stop();
         inputMapper_Mouse?.Stop();
 
-        StartCoroutine(RestoreInputs());
+        if (isRemapping)
+        {
+            isRemapping = false;
+            StartCoroutine(RestoreInputs());
+        }
     }
 
     /// <summary>
@@ -641,7 +647,7 @@ public class KeybindMapper : MonoBehaviour
 
         // Restore using None state next update.
         yield return null;
-        // Pops the None state pushed in StartRemapping; one pop runs for each StopRemapping call.
+        // Pops the None state pushed in StartRemapping; one pop runs for each push.
         inputContext.CreateInputStateCommand(InputStateCommand.Pop, InputState.None);
         hasConflict = false;
         OnRemappingInProgress.Dispatch(false);
@@ -665,7 +671,7 @@ public class KeybindMapper : MonoBehaviour
         btn.DeselectConfirm();
         btn.buttonState |= UIButton.ButtonState.Selected;
         audioContext.PlaySound(onRestoreDefaultSfx);
-        // StopRemapping pops the None state, so it expects a matching push from StartRemapping.
+        // StopRemapping pops the None state only after a matching push from StartRemapping.
         StopRemapping();
 
         SaveKBMControllerMapBindings();
