@@ -2,6 +2,7 @@ using DG.Tweening;
 using Sigtrap.Relays;
 using UnityEngine;
 using UnityEngine.Events;
+using UnityEngine.Localization;
 using UnityEngine.Localization.Settings;
 using UnityEngine.UI;
 
@@ -29,6 +30,7 @@ public class KeybindPanel : UIScreen
 
   // Internal
   private Vector2 oldPosition;
+  private System.Action<Locale> onLocaleChanged;
 
 #region Unity Methods
 
@@ -51,13 +53,20 @@ public class KeybindPanel : UIScreen
     // First refresh uses scale 1; later ones use the scaled canvas, since a locale change can
     // resize the labels.
     this.StartCoroutine(this.keyBindMapper.RefreshHitBoxes(1f));
-    LocalizationSettings.SelectedLocaleChanged += (action) =>
+    this.onLocaleChanged = (action) =>
     {
       this.StartCoroutine(this.keyBindMapper.RefreshHitBoxes(this.baseScaledCanvasRectTransform.localScale.x));
     };
+    LocalizationSettings.SelectedLocaleChanged += this.onLocaleChanged;
     // The remapping flag is inverted in EnableCanvasBlockLayers, so true here means input is
     // blocked.
     this.keyBindMapper.OnRemappingInProgress.AddListener(new System.Action<bool>(this.EnableCanvasBlockLayers), false);
+  }
+
+  protected override void OnDestroy()
+  {
+    base.OnDestroy();
+    LocalizationSettings.SelectedLocaleChanged -= this.onLocaleChanged;
   }
 
 #endregion
