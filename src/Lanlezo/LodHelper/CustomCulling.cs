@@ -259,7 +259,9 @@ namespace Lanlezo.LodHelper
             cullingObject.boundingSpheres.Clear();
             foreach (var target in cullingObject.targetTable)
             {
-                if (target == null) Debug.DebugBreak();
+                // A destroyed target keeps an empty sphere, so the later spheres stay at their
+                // targets' indices; the culling events skip it.
+                if (target == null) { Debug.DebugBreak(); cullingObject.AddBoundingSphere(target, Vector3.zero, 0f); continue; }
                 // TryGetComponent looks on the target's own object, so this is the target itself
                 // unless it has been destroyed.
                 if (target.TryGetComponent(out T targetComponent))
