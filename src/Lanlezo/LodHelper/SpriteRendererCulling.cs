@@ -89,6 +89,9 @@ namespace Lanlezo.LodHelper
 			}
 			else
 			{
+				var color = element.color;
+				color.a = endValue;
+				element.color = color;
 				CullStateLogicHelper(cullState, element);
 			}
 		}
@@ -96,7 +99,7 @@ namespace Lanlezo.LodHelper
 		public void CullStateLogicHelper(bool cullState, SpriteRenderer element)
 		{
 			// Disables only for a cull; an unculled sprite was already enabled above.
-			if (cullState && element.gameObject.activeInHierarchy)
+			if (cullState)
 			{
 				element.enabled = false;
 			}
