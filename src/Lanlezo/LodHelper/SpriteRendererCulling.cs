@@ -60,9 +60,7 @@ namespace Lanlezo.LodHelper
 		protected override void ToggleCulling(SpriteRenderer element, bool cullState)
 		{
 			float alphaValue = 1f;
-			// Targets with no stored alpha get the default here, which TryGetValue resets on a
-			// miss.
-			alphaTableContent.TryGetValue(element, out alphaValue);
+			if (!alphaTableContent.TryGetValue(element, out alphaValue)) alphaValue = 1f;
 
 			float endValue = cullState ? 0f : alphaValue;
 			if (!cullState)

@@ -40,7 +40,7 @@ namespace Lanlezo.LodHelper
 		protected override void ToggleCulling(Tilemap element, bool cullState)
 		{
 			float alphaValue = 1f;
-			alphaTableContent.TryGetValue(element, out alphaValue);
+			if (!alphaTableContent.TryGetValue(element, out alphaValue)) alphaValue = 1f;
 
 			float endValue = cullState ? 0f : alphaValue;
 			element.GetComponent<TilemapRenderer>().enabled = true;
