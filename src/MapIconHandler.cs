@@ -243,8 +243,8 @@ public class MapIconHandler : ReactiveSystem<GUIEntity>
                 ChestBehaviour chestBehaviour = mapIconWorldEntity.chest.value;
                 if (SaveGameManager.Instance.currSaveSlot.savedChestData.ContainsKey(chestBehaviour.GetChestID()))
                 {
-                    // A chest that has been opened skips before SetActive(false), so its icon
-                    // keeps whatever active state it already had.
+                    // A chest that has been opened has its icon hidden and is skipped.
+                    mapIcon.gameObject.SetActive(false);
                     continue;
                 }
             }
