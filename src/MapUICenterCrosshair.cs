@@ -47,6 +47,12 @@ public class MapUICenterCrosshair : EntitasMono<GUIEntity, GUIContext>, IMapCame
         }
     }
 
+    protected override void OnDestroy()
+    {
+        base.OnDestroy();
+        CinemachineCore.CameraUpdatedEvent.RemoveListener(OnCameraUpdated);
+    }
+
     protected override void Link(GUIEntity entity)
     {
         entity.AddMapUICenterCrosshair(this);
