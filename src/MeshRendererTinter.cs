@@ -134,9 +134,10 @@ public class MeshRendererTinter : RendererTinterBase {
         // compares both color and strength.
         tints.Remove(new TintInfo(tint, tintConfig.defaultTintStrength));
 
-        // The value 0.15 is passed as the duration, which sends it to the default-strength
-        // overload.
-        ApplyTint(tints[tints.Count - 1].color, 0.15f, ease);
+        // Fades to the entry now on top; ApplyTint pushes a copy of it, which is dropped again.
+        TintInfo top = tints[tints.Count - 1];
+        ApplyTint(top.color, top.strength, duration, ease);
+        tints.RemoveAt(tints.Count - 1);
     }
 
     public override void Flash(Color tint, float duration = 0.15f) {
