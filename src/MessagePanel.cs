@@ -153,8 +153,9 @@ public class MessagePanel : UIPanelDynamicData<MessageUIInfo>
             return;
         }
 
-        // With choices shown, only the player who opened the message can answer it.
-        if (player.hasPlayerId && cachedDisplayData != null && cachedDisplayData.showChoicePrompts && player.playerId.value != cachedDisplayData.initiatorPlayerID)
+        // With choices shown, only the player who opened the message can answer it; with no
+        // initiating player (-1), any player can.
+        if (player.hasPlayerId && cachedDisplayData != null && cachedDisplayData.showChoicePrompts && cachedDisplayData.initiatorPlayerID != -1 && player.playerId.value != cachedDisplayData.initiatorPlayerID)
         {
             return;
         }
