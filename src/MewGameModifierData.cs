@@ -46,11 +46,11 @@ public class MewGameModifierData : ScriptableObject, ILocalizableData, IOverride
 
     public void UpdateLocalizedContents(IDictionary<string, string> collection)
     {
-        if (!string.IsNullOrEmpty(modifierNameTerm))
-            modifierName = collection[modifierNameTerm];
+        if (!string.IsNullOrEmpty(modifierNameTerm) && collection.TryGetValue(modifierNameTerm, out string localizedName))
+            modifierName = localizedName;
 
-        if (!string.IsNullOrEmpty(modifierDescriptionTerm))
-            modifierDescription = collection[modifierDescriptionTerm];
+        if (!string.IsNullOrEmpty(modifierDescriptionTerm) && collection.TryGetValue(modifierDescriptionTerm, out string localizedDescription))
+            modifierDescription = localizedDescription;
     }
 
     public void RemoveGeneratedTerm()
