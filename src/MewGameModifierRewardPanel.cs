@@ -86,9 +86,10 @@ public class MewGameModifierRewardPanel : MonoBehaviour
             rewardDescriptions[i].gameObject.SetActive(false);
         }
 
-        // The last visible entry has no divisor below it. With an empty list the index would be
-        // -1.
-        rewardDescriptions[equipmentItemDataList.Count - 1].DisplayHorizontalDivisor(false);
+        // The last visible entry has no divisor below it. With an empty list there is no such
+        // entry.
+        if (equipmentItemDataList.Count > 0)
+            rewardDescriptions[equipmentItemDataList.Count - 1].DisplayHorizontalDivisor(false);
         
         // Any earlier loop is stopped and the position reset before a new one starts, so two
         // sequences never run at once.
