@@ -29,7 +29,7 @@ public class MonsterAttackAnimatorStateBehaviour : StateMachineBehaviour
         sequenceTriggered = false;
 
         // Event times are in seconds of clip time, taken from the first clip on this layer.
-        AnimationClip clip = animator.GetCurrentAnimatorClipInfo(layerIndex)[0].clip;
+        AnimationClip clip = (animator.IsInTransition(layerIndex) ? animator.GetNextAnimatorClipInfo(layerIndex) : animator.GetCurrentAnimatorClipInfo(layerIndex))[0].clip;
         var events = clip.events;
 
         float attackAnimationStartTime = -1f;
@@ -80,14 +80,14 @@ public class MonsterAttackAnimatorStateBehaviour : StateMachineBehaviour
             preAttackDuration = attackAnimationHitTime;
         }
 
-        gameEntity.attackAnimation.preAttackDuration = preAttackDuration * stateInfo.speedMultiplier * animator.speed;
+        gameEntity.attackAnimation.preAttackDuration = preAttackDuration / stateInfo.speedMultiplier / animator.speed;
         if (attackAnimationPreHitTime > 0 && attackAnimationStartTime >= 0)
         {
             gameEntity.attackAnimation.duringAttack = (attackAnimationPreHitTime - attackAnimationStartTime);
         }
         // The time after the hit is clip length minus hit time. For example, a 1.0 s clip with the
         // hit at 0.4 s and speedMultiplier 1 gives 0.6 s.
-        gameEntity.attackAnimation.postAttackDuration = (clip.length - attackAnimationHitTime) * stateInfo.speedMultiplier * 1.0f;
+        gameEntity.attackAnimation.postAttackDuration = (clip.length - attackAnimationHitTime) / stateInfo.speedMultiplier / animator.speed;
 
         if (float.IsInfinity(stateInfo.length))
         {
@@ -184,7 +184,7 @@ public class MonsterAttackAnimatorStateBehaviour : StateMachineBehaviour
 
         // At the end of the clip the next config is selected and the index advanced. Once every
         // config is used, the sequence ends.
-        if (sequence && stateInfo.normalizedTime >= 1f)
+        if (sequence && !sequenceTriggered && stateInfo.normalizedTime >= 1f)
         {
             // we've reached the max Attacks for the sequence, finish the sequence
             var aiEntity = (AIEntity)Contexts.sharedInstance.aI.GetEntityWithGameEntity(gameEntity);

@@ -159,6 +159,8 @@ namespace UnityEngine
             return new[] { new AnimatorClipInfo { clip = clip, weight = 1f } };
         }
         public bool IsInTransition(int layerIndex) => false;
+        // No transition is ever under way, so there is no next state and no next clip.
+        public AnimatorClipInfo[] GetNextAnimatorClipInfo(int layerIndex) => new AnimatorClipInfo[0];
         public float GetLayerWeight(int layerIndex) => weights.TryGetValue(layerIndex, out var w) ? w : layerIndex == 0 ? 1f : 0f;
         public void SetLayerWeight(int layerIndex, float weight) => weights[layerIndex] = weight;
         public void Rebind() { values.Clear(); states.Clear(); }
