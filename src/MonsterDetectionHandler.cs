@@ -108,9 +108,9 @@ public class MonsterDetectionHandler : IExecuteSystem {
 
             GameEntity e = entityLink.entity as GameEntity;
 
-            // e is dereferenced before its null check below. Killed or inactive entities still
+            // e may be null when the link is not a game entity. Killed or inactive entities still
             // count toward the required number.
-            if (!(e.isKilled || e.isInactive)) {
+            if (e != null && !(e.isKilled || e.isInactive)) {
                 tmpHit.Add(e);
             }
 
