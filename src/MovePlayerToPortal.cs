@@ -90,8 +90,8 @@ public class MovePlayerToPortal : ScreenEffectBase
     }
     
     /// <summary>
-    /// Restores every player, not only the target, and expects each to carry a NavMeshAgent
-    /// component from Play.
+    /// Restores every player that carries a NavMeshAgent component from Play, not only the
+    /// target.
     /// </summary>
     void MoveCharacterCompleted()
     {
@@ -101,6 +101,10 @@ public class MovePlayerToPortal : ScreenEffectBase
         for (int i = 0; i < ControllerManager.Instance.playerNum; i++)
         {
             GameEntity playerEntity = Contexts.sharedInstance.game.GetEntityWithPlayerId(i);
+            if (!playerEntity.hasNavMeshAgent)
+            {
+                continue;
+            }
             UnityEngine.AI.NavMeshAgent agent = playerEntity.navMeshAgent.value;
             agent.enabled = false;
             playerEntity.characterController.value.enabled = true;
