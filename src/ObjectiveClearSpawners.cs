@@ -63,10 +63,15 @@ public class ObjectiveClearSpawners : FsmStateAction, IActionPreprocessFastForwa
 
 	private void Increment()
 	{
+		if (!this.Active)
+		{
+			return;
+		}
+
 		this.counter++;
 
-		// Uses >= against the count taken on entry, so extra wave-clear callbacks after completion
-		// still land here and run the completion steps again.
+		// Uses >= against the count taken on entry; wave-clear callbacks that arrive once this
+		// action is no longer active are ignored above.
 		if (counter >= numSpawners)
 		{
 			// Credits the local player as objective interactor whenever the count is reached,
