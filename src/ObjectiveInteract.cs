@@ -94,11 +94,11 @@ public class ObjectiveInteract : FsmStateAction, IActionFastForwardable
 
 	public override void OnExit()
 	{
-		// Unsubscribes only through the direct field, so the handler is not removed when the FSM
-		// reference path was used.
-		if (interactable != null)
+		// Unsubscribes from whichever interactable the action is configured to use.
+		InteractableBehaviour interactableComponent = interactableBehaviour;
+		if (interactableComponent != null)
 		{
-			interactable.onInteractEvent.RemoveOnce(func);
+			interactableComponent.onInteractEvent.RemoveOnce(func);
 		}
 	}
 
@@ -110,9 +110,10 @@ public class ObjectiveInteract : FsmStateAction, IActionFastForwardable
 	{
 		GameObject playerShip = AddressableSingletonScriptableObject<RuntimeLookupTable>.Instance.Get(RuntimeLookupTable.Constants.playerShip);
 
-		if (interactable.gameObject != playerShip)
+		InteractableBehaviour interactableComponent = interactableBehaviour;
+		if (interactableComponent.gameObject != playerShip)
 		{
-			interactable.gameObject.SetActive(false);
+			interactableComponent.gameObject.SetActive(false);
 		}
 	}
 }
