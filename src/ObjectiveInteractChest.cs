@@ -24,6 +24,8 @@ public class ObjectiveInteractChest : FsmStateAction
 	public FsmGameObject interactableRef;
 
 	private Action<GameEntity> func;
+	private Action panelFunc;
+	private ChestBehaviour subscribedChest;
 	
 	//===================== Start: FSM Methods =====================
 	public bool IsUsingReference() => useFsmReference;
@@ -62,17 +64,27 @@ public class ObjectiveInteractChest : FsmStateAction
 			}
 		};
 
-		// The getter runs again for each subscription, so both resolve the chest from the
-		// reference at that moment.
-		chestBehaviour.onInteractEvent.AddOnce(func);
+		// The chest is resolved once, so both subscriptions and their removal use the same chest.
+		subscribedChest = chestBehaviour;
+		subscribedChest.onInteractEvent.AddOnce(func);
 
-		// The panel callback is an anonymous delegate that is never stored, so it is never
-		// unsubscribed on exit.
-		chestBehaviour.onItemPanelComplete.AddOnce(delegate()
+		// The panel callback is stored so it can be unsubscribed on exit.
+		panelFunc = delegate()
 		{
 			Finish();
 			PlayMakerUtils.UpdateFsmThisFrame(Fsm);
-		});
+		};
+		subscribedChest.onItemPanelComplete.AddOnce(panelFunc);
+	}
+
+	public override void OnExit()
+	{
+		if (subscribedChest != null)
+		{
+			subscribedChest.onInteractEvent.RemoveOnce(func);
+			subscribedChest.onItemPanelComplete.RemoveOnce(panelFunc);
+		}
+		subscribedChest = null;
 	}
 
 	public override string ErrorCheck()
