@@ -47,6 +47,7 @@ public class OptionsPanel : UIScreen {
     private WorldContext worldContext;
     private SaveSettingsData savedSettings;
     private bool exitToTitleScreen = false;
+    private Action<Locale> localeChangedHandler;
 
     /// <summary>
     /// Contexts are cached before base.Awake so anything the base setup touches already has them.
@@ -75,15 +76,23 @@ public class OptionsPanel : UIScreen {
 
         InitializePanel(savedSettings);
 
-        // The lambda is never unsubscribed, so it stays attached to the static event for the
-        // panel's lifetime.
-        LocalizationSettings.SelectedLocaleChanged += (locale) => {
+        // The handler stays attached to the static event until the panel is destroyed.
+        localeChangedHandler = (locale) => {
             LocalizationTools.CacheLocalizationStringTables();
             RefreshOptionsLocalization();
             // Hitboxes are refreshed a frame later because relabelled text may change slider
             // widths.
             StartCoroutine(RefreshHitboxes(baseScaledCanvasRectTransform.localScale.x));
         };
+        LocalizationSettings.SelectedLocaleChanged += localeChangedHandler;
+    }
+
+    protected override void OnDestroy() {
+        base.OnDestroy();
+        if (localeChangedHandler != null) {
+            LocalizationSettings.SelectedLocaleChanged -= localeChangedHandler;
+            localeChangedHandler = null;
+        }
     }
 
     public override void Show(UIButton activateBtn) {
