@@ -84,7 +84,7 @@ public class ParticleSystemBehaviour : MonoBehaviour
             {
                 foreach (var outParticlePair in outParticleList)
                 {
-                    ParticleSystem[] childParticles = outParticlePair.value.GetComponentsInChildren<ParticleSystem>();
+                    ParticleSystem[] childParticles = outParticlePair.value.GetComponentsInChildren<ParticleSystem>(true);
                     foreach (var item in childParticles)
                     {
                         var main = item.main;
