@@ -96,7 +96,7 @@ public class PlayVideoScreenEffect : ScreenEffectBase
         {
             Contexts.sharedInstance.gUI.videoSubtitles.value.PlaySubtitles(videoSubtitlesData);
         }
-        else
+        else if (Contexts.sharedInstance.gUI.hasVideoSubtitles)
         {
             // With no subtitle data the subtitles are shut down so text from an earlier video is
             // not left on screen.
@@ -111,7 +111,7 @@ public class PlayVideoScreenEffect : ScreenEffectBase
     }
     public VideoClip GetTargetVideoClip()
     {
-        return targetDeviceVideoClip;
+        return targetDeviceVideoClip != null ? targetDeviceVideoClip : defaultVideoClip;
     }
     void OnVideoPlayerPrepareCompleted(VideoPlayer source)
     {
