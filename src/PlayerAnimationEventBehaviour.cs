@@ -453,7 +453,9 @@ public class PlayerAnimationEventBehaviour : MonoBehaviour
         AudioConfig audioConfig = AddressableSingletonScriptableObject<GameConfig>.Instance.audioConfig;
         SoundData landing;
         VibrationPresetReferences vibration;
-        // Unlike footsteps, this reads currentZone without checking that the world has one.
+        // Like footsteps, without a current zone no landing sound or vibration plays.
+        if (!world.hasCurrentZone)
+            return;
         bool isDungeon = world.currentZone.zone == ZoneType.Caves || world.currentZone.zone == ZoneType.Ruins;
         bool isWoodWalkway = world.currentZone.zone == ZoneType.Castle || world.currentZone.zone == ZoneType.Tavern;
         // Landing in water plays no sound and no vibration.
