@@ -240,6 +240,7 @@ public class PlayerAttackAnimatorStateBehaviour : StateMachineBehaviour
                 // This query writes to the shared TemporaryResults buffer and points hitBuffer at
                 // it. Any other use of that buffer before the selection loop would corrupt the
                 // candidates.
+                direction = e.direction.value;
                 hitCount = PhysicsUtility.PerformCircleQuery(position, weaponConfig.autoAimDistance * scaleMultiplier, 10f, PhysicsUtility.TemporaryResults, Constants.LayerMask.Destructible, QueryTriggerInteraction.Collide);
                 hitBuffer = PhysicsUtility.TemporaryResults;
                 if (weaponConfig.weaponType.IsRangedWeapon())
