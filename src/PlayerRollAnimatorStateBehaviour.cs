@@ -26,7 +26,7 @@ public class PlayerRollAnimatorStateBehaviour : StateMachineBehaviour
         e.isRolling = true;
 
         // Check if additional roll cooldown is present
-        float backLogCooldown = e.advancedStatModifiers.value.GetModifier(AdvancedStatType.ADDITIONAL_ROLL_COOLDOWN_MILLISECONDS) * 0.001f;
+        float backLogCooldown = e.hasAdvancedStatModifiers ? e.advancedStatModifiers.value.GetModifier(AdvancedStatType.ADDITIONAL_ROLL_COOLDOWN_MILLISECONDS) * 0.001f : 0f;
 
         if (backLogCooldown > 0f)
         {
