@@ -39,11 +39,6 @@ public class PlayerSleepExitAnimatorStateBehaviour : StateMachineBehaviour {
                     stone.isDestroyed = true;
                 }
             }
-
-            GameEntity playerEntity;
-            if (!animator.gameObject.GetSpecificEntity(out playerEntity)) {
-                return;
-            }
         }
 
         // These resets run even when gameEntity has no animator, so the sleep flags are always
