@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class PositionReseter : MonoBehaviour
 {
-    void Update()
+    void LateUpdate()
     {
         transform.localPosition = Vector3.zero;
     }
