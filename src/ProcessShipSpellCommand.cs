@@ -27,6 +27,9 @@ public class ProcessShipSpellCommand : IExecuteSystem
 
 		foreach (var e in entities)
 		{
+			if (e.spellCommand.processed)
+				continue;
+
 			var shipEntity = e.shipReference.entity;
 			var equippedSpells = gameContext.equippedPlayerShipSpells.value;
 			var spellInputActionID = e.spellCommand.spellInputActionID;
