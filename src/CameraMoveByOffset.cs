@@ -28,6 +28,7 @@ public class CameraMoveByOffset : FsmStateAction
         // makes it wait.
         if(owner == null || owner == Fsm.GameObject)
         {
+            waiting = false;
             StartCameraMove();
         }
         else

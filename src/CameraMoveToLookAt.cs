@@ -29,6 +29,7 @@ public class CameraMoveToLookAt : FsmStateAction
         var owner = Contexts.sharedInstance.game.cutsceneOwner.value;
         if (owner == null || owner == Fsm.GameObject)
         {
+            waiting = false;
             StartCameraMove();
         }
         else

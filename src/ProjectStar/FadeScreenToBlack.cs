@@ -24,6 +24,7 @@ namespace ProjectStar
 			GameObject owner = Contexts.sharedInstance.game.cutsceneOwner.value;
 			if (owner == null || owner == Fsm.GameObject)
 			{
+				waiting = false;
 				FadeToBlack();
 			}
 			else

@@ -26,6 +26,7 @@ namespace ProjectStar
 			GameObject owner = Contexts.sharedInstance.game.cutsceneOwner.value;
 			if (owner == null || owner == Fsm.GameObject)
 			{
+				waiting = false;
 				FadeToWhite();
 			}
 			else
