@@ -33,14 +33,29 @@ namespace ProjectStar
                     // Create indicator for every player
                     for (int i = 0; i < numPlayers; i++)
                     {
-                        // Every player gets an indicator on each event, so several events in one
-                        // frame create duplicates.
-                        CreateWorldSpaceIndicator(i);
+                        // A player who already has an indicator gets no second one.
+                        if (!HasIndicator(i))
+                        {
+                            CreateWorldSpaceIndicator(i);
+                        }
                     }
 
                 }
                 entity.isDestroyed = true;
             }
+        }
+
+        private bool HasIndicator(int playerID)
+        {
+            GameEntity playerEntity = Contexts.sharedInstance.game.GetEntityWithPlayerId(playerID);
+            foreach (GUIEntity guiEntity in gUIContext.GetEntitiesWithGameEntityId(playerEntity.id.value))
+            {
+                if (guiEntity.isPlayerIndicator && !guiEntity.isDestroyed)
+                {
+                    return true;
+                }
+            }
+            return false;
         }
 
         private void CreateWorldSpaceIndicator(int playerID)
