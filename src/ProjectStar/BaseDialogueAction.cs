@@ -76,7 +76,10 @@ namespace ProjectStar
 					}
 					break;
 				case SpeakerPositionType.Spirit:
-					speaker = Contexts.sharedInstance.game.spiritEntity.transform.value.gameObject;
+					if (Contexts.sharedInstance.game.spiritEntity != null)
+					{
+						speaker = Contexts.sharedInstance.game.spiritEntity.transform.value.gameObject;
+					}
 					break;
 				case SpeakerPositionType.Variable:
 					speaker = storedVariableSpeaker.Value;
