@@ -79,9 +79,8 @@ public class SetShipNavMeshAgentDestination : IExecuteSystem
                             e.isStrafeMovement = true;
 
                             Vector3 dirToTarget = e.transform.value.position - target.transform.value.position;
-                            // This sets y to the ship's height rather than zeroing it, so the
-                            // direction keeps a vertical part whenever the ship's y is not zero.
-                            dirToTarget.y = e.transform.value.position.y;
+                            // y is zeroed, so the direction stays horizontal.
+                            dirToTarget.y = 0f;
                             float dist = dirToTarget.magnitude;
                             Vector3 normalised = dirToTarget/dist;
                             // Lanes 0 to 2. Even lanes turn -15 degrees and odd lanes +15, and the
@@ -110,7 +109,7 @@ public class SetShipNavMeshAgentDestination : IExecuteSystem
                         if (Vector3.SqrMagnitude(e.transform.value.position - targetPosition) < 6.0f)
                         {                            
                             Vector3 dirToTarget = e.transform.value.position - target.transform.value.position;
-                            dirToTarget.y = e.transform.value.position.y;
+                            dirToTarget.y = 0f;
                             float dist = dirToTarget.magnitude;
                             Vector3 normalised = dirToTarget / dist;
                             int degree = 30;

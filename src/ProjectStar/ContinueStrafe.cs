@@ -34,9 +34,8 @@ namespace ProjectStar
                 var targetPosition = target.Value.transform.value.position;
 
                 var forward = entityEntity.transform.value.position - targetPosition;
-                // This sets y to the entity height instead of zeroing it, so the direction keeps a
-                // vertical part.
-                forward.y = entityEntity.transform.value.position.y;
+                // This zeroes y, so the direction stays on the horizontal plane.
+                forward.y = 0f;
                 var scalar = forward.magnitude;
                 var unitForward = forward / scalar;
                 // Lane 1 turns -35 degrees and other lanes +35, so entities on different lanes

@@ -29,9 +29,8 @@ namespace ProjectStar
 				gameEntity.isStrafeMovement = true;
 
 				var p0 = gameEntity.transform.value.position - target.Value.transform.value.position;
-				// Ignores the y offset to the target, but writes the entity's own height into it,
-				// so the direction is not strictly horizontal.
-				p0.y = gameEntity.transform.value.position.y;
+				// Ignores the y offset to the target, so the direction stays horizontal.
+				p0.y = 0f;
 
 				float mag = p0.magnitude;
 				var v = p0 / mag;
