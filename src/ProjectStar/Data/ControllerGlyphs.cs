@@ -175,6 +175,10 @@ namespace ProjectStar.Data
                     joystickMap = uiJoystickMap;
                 }
             }
+            if (joystickMap == null)
+            {
+                return null;
+            }
             ActionElementMap aem = null;
 
             // Actions 0, 1, 26 and 27 are looked up as axes first; the cast assumes the joystick
