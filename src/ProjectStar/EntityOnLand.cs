@@ -49,7 +49,7 @@ namespace ProjectStar
 		{
 			var gameEntity = entity.Value;
 			path.ClearCorners();
-			bool has = NavMesh.CalculatePath(gameEntity.transform.value.position, target.Value.transform.value.position, waterArea, path);
+			bool has = NavMesh.CalculatePath(gameEntity.transform.value.position, target.Value.transform.value.position, 1 << waterArea, path);
 			if (has)
 			{
 				return path.corners[path.corners.Length - 1];
