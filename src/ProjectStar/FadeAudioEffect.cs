@@ -12,19 +12,22 @@ namespace ProjectStar
 
         public override void Play(System.Action completionCallback)
         {
-            // Returns without calling completionCallback when there is no zone or no audio
-            // settings, and the success path never calls it either.
+            // Calls completionCallback at once when there is no zone or no audio
+            // settings, and after playDuration on the success path.
             if (!Contexts.sharedInstance.world.hasCurrentSceneZoneVisual)
             {
+                completionCallback?.Invoke();
                 return;
             }
             AudioSettings zoneAudioSettings = Contexts.sharedInstance.world.currentSceneZoneVisual.data.zoneAudioSettings;
             if (zoneAudioSettings == null)
             {
+                completionCallback?.Invoke();
                 return;
             }
             Contexts.sharedInstance.audio.FadeAudio(fadeTransition, AudioType.Music, zoneAudioSettings.baseAudio, playDuration, 0.0f);
             Contexts.sharedInstance.audio.FadeAudio(fadeTransition, AudioType.Ambience, zoneAudioSettings.ambienceAudio, playDuration, 0.0f);
+            DOVirtual.DelayedCall(playDuration, () => completionCallback?.Invoke());
         }
     }
 }

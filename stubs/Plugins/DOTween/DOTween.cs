@@ -134,6 +134,9 @@ namespace DG.Tweening
     {
         public static Tweener Float(float from, float to, float duration, TweenCallback<float> onVirtualUpdate)
             => DOTween.To(x => onVirtualUpdate(x), from, to, duration);
+        // A tween of no value that calls back once its delay has passed.
+        public static Tween DelayedCall(float delay, TweenCallback callback, bool ignoreTimeScale = true)
+            => DOTween.To(x => { }, 0f, 1f, delay).SetUpdate(ignoreTimeScale).OnComplete(callback);
     }
 
     // The hidden object whose frame messages move the tweens.
