@@ -16,7 +16,7 @@ namespace ProjectStar {
     /// </summary>
     public void Cleanup() {
       foreach (var e in entities) {
-        if (e.isDestroyed) {
+        if (e.isDestroyed && e.transform.value) {
           var gObj = e.transform.value.gameObject;
           GameObjectManager.Instance.ProcessDestructionCollection(gObj);
           gObj.SafeUnlink();
