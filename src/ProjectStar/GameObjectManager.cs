@@ -256,7 +256,11 @@ namespace ProjectStar
             spawnedCollector.Keys.CopyTo(keys, 0);
             for (int i = keys.Length - 1; i >= 0; --i)
             {
-                GOPoolPair selectedPair = spawnedCollector[keys[i]];
+                GOPoolPair selectedPair;
+                if (!spawnedCollector.TryGetValue(keys[i], out selectedPair))
+                {
+                    continue;
+                }
 
                 // Objects that are already back in their pool are skipped.
                 if (!selectedPair.pool.Contains(selectedPair.go))
