@@ -183,13 +183,17 @@ namespace ProjectStar
         }
 
         /// <summary>
-        /// Releases every pooled instance through Addressables and empties the stack.
+        /// Releases every pooled instance through Addressables, destroying those it did not create,
+        /// and empties the stack.
         /// </summary>
         public void Clear()
         {
             foreach (var obj in objects)
             {
-                Addressables.ReleaseInstance(obj);
+                if (!Addressables.ReleaseInstance(obj))
+                {
+                    GameObject.Destroy(obj);
+                }
             }
 
             objects.Clear();
