@@ -25,6 +25,7 @@ namespace ProjectStar
 		{
 			if (waypoints.Value == null)
 			{
+				actualWaypoints = new List<GameObject>();
 				return;
 			}
 			if (waypoints.Value.Count > 0)
