@@ -212,9 +212,8 @@ namespace ProjectStar
                 if (fillBars.Count != maxAmmoValue)
                 {
                     DestroyGunAmmoFillBars();
-                    // maxAmmoValue is already divided, but CreateGunAmmoFillBars divides it again,
-                    // so with a divisor above 1 the counts can still differ on the next refresh.
-                    CreateGunAmmoFillBars(entity.gunAmmo.value.currValue, maxAmmoValue);
+                    // The raw maximum is passed as well, since CreateGunAmmoFillBars divides it itself.
+                    CreateGunAmmoFillBars(entity.gunAmmo.value.currValue, entity.gunAmmo.value.maxValue);
                 }
 
                 // Update FillBar Icon to indicate obtaining special ammunition.
@@ -414,7 +413,7 @@ namespace ProjectStar
                 // gun clip UI fill should be gray out when the gun is being reloaded
                 fillBars.ForEach((item) => item.SetClipReloadFillReloadColor());
 
-                SetGunAmmoFill(numOfBasedFill, false);
+                SetGunAmmoFill(numOfBasedFill * valueGaugeDivisor, false);
                 RefillLastBarHelper(progressInCurrBar);
             }
             else
