@@ -42,8 +42,11 @@ namespace ProjectStar
 			s.Append(cam.transform.DOMove(camPos, cameraPanDuration.Value).SetEase(Ease.OutExpo));
 			s.AppendCallback(() =>
 			{
-				// This runs even when playerAnimator is null, which the earlier check allowed.
-				playerAnimator.SetTrigger(AnimatorHash.WakeTrigger);
+				// Skipped when playerAnimator is null, which the earlier check allowed.
+				if (playerAnimator != null)
+				{
+					playerAnimator.SetTrigger(AnimatorHash.WakeTrigger);
+				}
 			});
 			// A fixed 1.5 s pause for the wake animation before input is popped and Follow is
 			// restored.
