@@ -28,7 +28,7 @@ namespace ProjectStar {
         if (graphic != null) {
           Material matInst = graphic.material;
 
-          if (matInst == null) {
+          if (matInst == null || matInst == graphic.defaultMaterial) {
             matInst = new Material(graphic.materialForRendering);
           }
 

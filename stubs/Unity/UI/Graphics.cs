@@ -14,9 +14,10 @@ namespace UnityEngine.UI
         /// <summary>Its own material, else the shared default UI material.</summary>
         public virtual Material material
         {
-            get => m_Material != null ? m_Material : s_DefaultMaterial ?? (s_DefaultMaterial = new Material(Shader.Find("UI/Default")));
+            get => m_Material != null ? m_Material : defaultMaterial;
             set => m_Material = value;
         }
+        public virtual Material defaultMaterial => s_DefaultMaterial ?? (s_DefaultMaterial = new Material(Shader.Find("UI/Default")));
         public virtual Material materialForRendering => material;
         public RectTransform rectTransform => transform as RectTransform;
         public virtual void SetNativeSize() { }
