@@ -42,9 +42,9 @@ public class ProjectileFiringTrapBehaviour : BaseTrapBehaviour {
                 yield return new WaitForSeconds(interval);
                 EmitProjectile();
             } else {
-                // A paused frame still increments shotCount, so pausing uses up shots without
-                // firing them.
+                // A paused frame waits without using up a shot.
                 yield return null;
+                continue;
             }
 
             ++shotCount;
