@@ -121,6 +121,7 @@ public class ProjectileInfo : IGenericPoolable
     /// </summary>
     protected ProjectileInfo(ProjectileInfo other)
     {
+        PoolInit();
         Init(other);
     }
 
@@ -162,13 +163,14 @@ public class ProjectileInfo : IGenericPoolable
 
     /// <summary>
     /// Copies settings field by field. The three attack infos are re-initialized in place, not
-    /// replaced, so pooled instances keep their own objects. specialProjectileFlags is not among
-    /// the copied fields, and a new field must be added here by hand.
+    /// replaced, so pooled instances keep their own objects. A new field must be added here by
+    /// hand.
     /// </summary>
     public void Init(ProjectileInfo other)
     {
         validTargets = other.validTargets;
         hitBehavior = other.hitBehavior;
+        specialProjectileFlags = other.specialProjectileFlags;
 
         onEnterInfo.Init(other.onEnterInfo);
         onTickInfo.Init(other.onTickInfo);
