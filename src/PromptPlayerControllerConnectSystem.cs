@@ -85,8 +85,9 @@ public class PromptPlayerControllerConnectSystem : ReactiveSystem<GUIEntity>, II
 
 	private void OnControllerConnected(int controllerID)
 	{
-		// Single player games never show this prompt, so there is nothing to close.
-		if (Contexts.sharedInstance.game.GetGroup(GameMatcher.PlayerId).count <= 1)
+		// In a single player game there is nothing to close unless a connection prompt is active.
+		if (Contexts.sharedInstance.game.GetGroup(GameMatcher.PlayerId).count <= 1
+			&& (!Contexts.sharedInstance.gUI.hasMessagePanelPromptPlayersConnectionState || Contexts.sharedInstance.gUI.messagePanelPromptPlayersConnectionState.value == MessagePanelPromptPlayersConnectionState.NONE))
 			return;
 
 		var controllerGroup = Contexts.sharedInstance.game.GetGroup(GameMatcher.PlayerId);
