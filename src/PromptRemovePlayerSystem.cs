@@ -49,9 +49,9 @@ public class PromptRemovePlayerSystem : IExecuteSystem
 				buttonLegend.haltRefresh = true;
 			}
 
-			// AddOnce plus an explicit removal in the handler keeps one yes press from raising two
-			// remove events.
-			messagePanel.onChoiceYesEvent.AddOnce(OnMessagePanelChoiceYesEventHandler);
+			// A persistent listener plus an explicit removal in the handler keeps one yes press from
+			// raising two remove events.
+			messagePanel.onChoiceYesEvent.AddListener(OnMessagePanelChoiceYesEventHandler);
 		}
 	}
 
