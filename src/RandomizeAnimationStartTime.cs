@@ -15,14 +15,14 @@ public class RandomizeAnimationStartTime : MonoBehaviour
     [SerializeField] private float randomizeFrom;
     /// <summary>
     /// The random factor is drawn between randomizeFrom and randomizeTo, 0 to 1 by default, and is
-    /// multiplied by the clip length before use as normalized time.
+    /// used directly as normalized time.
     /// </summary>
     [SerializeField] private float randomizeTo = 1f;
 
     private void OnEnable()
     {
         // Jump to Normalized Time
-        animation[animationStateName].normalizedTime = animation.clip.length * Random.Range(randomizeFrom, randomizeTo);
+        animation[animationStateName].normalizedTime = Random.Range(randomizeFrom, randomizeTo);
 
         // Play the Animation
         animation.Play(PlayMode.StopAll);
