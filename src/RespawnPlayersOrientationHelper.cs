@@ -126,9 +126,8 @@ public static class RespawnPlayersOrientationHelper
         SetPlayerState(nextPortal, p1Entity, p1Pos);
         SetPlayerState(nextPortal, p2Entity, p2Pos);
 
-        // A null portal reaches here and throws on GetSceneData, even though CalculateSpawnPos
-        // accepts null.
-        RespawnHelper(p1Entity, p2Entity, nextPortal.GetSceneData());
+        // A null portal has no scene data, so the camera reset in RespawnHelper is skipped.
+        RespawnHelper(p1Entity, p2Entity, nextPortal != null ? nextPortal.GetSceneData() : null);
     }
 
     /// <summary>
@@ -147,7 +146,8 @@ public static class RespawnPlayersOrientationHelper
             SetSpiritPositionAndOrientation(P1, P2);
         }
 
-        RespawnResetCamera(sceneData);
+        if (sceneData != null)
+            RespawnResetCamera(sceneData);
 
         // Refills happen only on game over or a scene change that asks for a forced reload; a
         // plain portal trip keeps current health and ammo.
