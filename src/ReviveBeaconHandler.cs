@@ -65,7 +65,7 @@ public class ReviveBeaconHandler : IExecuteSystem {
 			return;
 		}
 
-		bool isAnyPlayerInCombatMode = true;
+		bool isAnyPlayerInCombatMode = false;
 		foreach (var playerEntity in playerEntities) {
 			if(playerEntity.isInCombatMode) {
 				isAnyPlayerInCombatMode = true;
