@@ -93,12 +93,16 @@ public class RewiredEmitInputSystem : IInitializeSystem, ISystem, IExecuteSystem
             p.RemoveInputEventDelegate(OnInputUpdate, UpdateLoopType.Update, InputActionEventType.ButtonJustPressed);
             p.RemoveInputEventDelegate(OnInputUpdate, UpdateLoopType.Update, InputActionEventType.ButtonJustReleased);
             p.RemoveInputEventDelegate(OnInputUpdate, UpdateLoopType.Update, InputActionEventType.NegativeButtonJustPressed);
-            p.RemoveInputEventDelegate(OnInputUpdate, UpdateLoopType.Update, InputActionEventType.ButtonRepeating);
-            p.RemoveInputEventDelegate(OnInputUpdate, UpdateLoopType.Update, InputActionEventType.NegativeButtonRepeating);
+            p.RemoveInputEventDelegate(OnInputUpdate, UpdateLoopType.Update, InputActionEventType.ButtonRepeating, RewiredConsts.Action.UI_Navigation_Mode_HorzPanCamera);
+            p.RemoveInputEventDelegate(OnInputUpdate, UpdateLoopType.Update, InputActionEventType.NegativeButtonRepeating, RewiredConsts.Action.UI_Navigation_Mode_HorzPanCamera);
+            p.RemoveInputEventDelegate(OnInputUpdate, UpdateLoopType.Update, InputActionEventType.ButtonRepeating, RewiredConsts.Action.UI_Navigation_Mode_VertPanCamera);
+            p.RemoveInputEventDelegate(OnInputUpdate, UpdateLoopType.Update, InputActionEventType.NegativeButtonRepeating, RewiredConsts.Action.UI_Navigation_Mode_VertPanCamera);
+            p.RemoveInputEventDelegate(OnInputUpdate, UpdateLoopType.Update, InputActionEventType.ButtonRepeating, RewiredConsts.Action.UI_Navigation_Mode_Toggle);
+            p.RemoveInputEventDelegate(OnInputUpdate, UpdateLoopType.Update, InputActionEventType.ButtonRepeating, RewiredConsts.Action.SkipCutScene);
             p.RemoveInputEventDelegate(OnInputUpdate, UpdateLoopType.Update, InputActionEventType.ButtonJustLongPressed);
             p.RemoveInputEventDelegate(OnInputUpdate, UpdateLoopType.Update, InputActionEventType.ButtonShortPressJustReleased);
             p.RemoveInputEventDelegate(OnInputUpdate, UpdateLoopType.Update, InputActionEventType.ButtonPressed, RewiredConsts.Action.Interact_Cancel);
-            p.RemoveInputEventDelegate(OnInputUpdate, UpdateLoopType.Update, InputActionEventType.ButtonJustPressedForTime);
+            p.RemoveInputEventDelegate(OnInputUpdate, UpdateLoopType.Update, InputActionEventType.ButtonJustPressedForTime, RewiredConsts.Action.Confirm);
         }
     }
 
