@@ -116,7 +116,7 @@ public static class RichTextSpriteHelper
                                     if (execMap.controllerMap.controller.hardwareTypeGuid == controller.hardwareTypeGuid)
                                     {
                                         // if same hardware type guid, take the first map with a matching action name. Otherwise, take this one
-                                        ActionElementMap sameHardwareMap = tmpElementMapList.Find(item => string.Equals(item.actionDescriptiveName, actionName));
+                                        ActionElementMap sameHardwareMap = tmpElementMapList.Find(item => string.Equals(item.actionDescriptiveName, actionName) && item.controllerMap.hardwareGuid == controller.hardwareTypeGuid);
                                         if (sameHardwareMap != null)
                                         {
                                             tmpButtonNameList.Add(sameHardwareMap.elementIdentifierName);
