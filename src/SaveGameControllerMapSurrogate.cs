@@ -51,7 +51,7 @@ public class SaveGameControllerMapSurrogate : SurrogateBase
         }
 
 
-        info.AddValue(controllerMapKeyListName, controllerMapKeyList, typeof(List<int>));
+        info.AddValue(controllerMapKeyListName, controllerMapKeyList, typeof(List<string>));
         info.AddValue(controllerMapDataListName, controllerMapDataList, typeof(List<string>));
     }
 
