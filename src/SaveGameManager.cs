@@ -113,7 +113,7 @@ public class SaveGameManager : SingletonMonoBehaviour<SaveGameManager> {
         for (int i = 0; i < saveSlots.Count; ++i) {
             var path = Constants.Paths.GetAutoSavePath(i);
             if (filesystem.SavePathExists(path)) {
-                var autoSave = LoadFromFile(path);
+                var autoSave = LoadFromFile(path, i);
                 if (autoSave != null) {
                     autoSaves.saveSlots[i] = autoSave;
                     if (autoSave.lastSavedTime < minLastTime) {
@@ -186,7 +186,7 @@ public class SaveGameManager : SingletonMonoBehaviour<SaveGameManager> {
 
     public bool ReloadAndSyncSaveFromFile(int index) {
         var path = Constants.Paths.saveFilePath[index];
-        var saveData = LoadFromFile(path);
+        var saveData = LoadFromFile(path, index);
         if (saveData == null) {
             // A missing or corrupt file resets the slot to an empty save rather than keeping stale
             // data.
@@ -200,7 +200,7 @@ public class SaveGameManager : SingletonMonoBehaviour<SaveGameManager> {
 
     public bool ReloadAndSyncAutoSaveFromFile(int index) {
         var path = Constants.Paths.GetAutoSavePath(index);
-        var saveData = LoadFromFile(path);
+        var saveData = LoadFromFile(path, index);
         if (saveData == null) {
             // A failed auto-save load still leaves an empty entry, so TryGetValue succeeds for
             // this index afterwards.
