@@ -832,7 +832,7 @@ public class SaveLoadPanel : UIScreen, IUICommandListener
             case 37:
             case 69:
                 hideCursor = true;
-                SwapProfilesInCurrentSelectedSlot(player.id.value, isMouseInput);
+                SwapProfilesInCurrentSelectedSlot(player.playerId.value, isMouseInput);
                 break;
             
             //Delete Key
