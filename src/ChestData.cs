@@ -147,15 +147,11 @@ public class ChestData : MonoBehaviour, ILifetimeExpireFlickerTarget
     private List<Vector3> _playerPositions = new List<Vector3>();
     
     /// <summary>
-    /// Rebuilt whenever fewer than three points are cached, so the first read fills the list; later
-    /// changes to spawn radius or angles are not picked up once three points exist.
+    /// Rebuilt on every read, so changes to the position, spawn radius or angles are picked up.
     /// </summary>
     public List<Vector3> playerPositions { 
         get {
-            if (_playerPositions.Count < 3)
-            {
-                UpdatePlayerPositions();
-            }
+            UpdatePlayerPositions();
 
             return _playerPositions;
         }

@@ -12,10 +12,7 @@ public class SaveStoneBehaviour : InteractableBehaviour
 	{
 		get
 		{
-			if (_playerPositions.Count < 3)
-			{
-				UpdatePlayerPositions();
-			}
+			UpdatePlayerPositions();
 
 			return _playerPositions;
 		}
