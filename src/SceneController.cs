@@ -45,8 +45,11 @@ public class SceneController : EntitasMono<WorldEntity, WorldContext>
     {
         foreach (GameObject go in gameObject.scene.GetRootGameObjects())
         {
-            // The last root that has a Grid wins. Roots without one overwrite the field with null.
-            go.TryGetComponent(out tileMapGrid);
+            // The last root that has a Grid wins. Roots without one leave the field as it is.
+            if (go.TryGetComponent(out Grid grid))
+            {
+                tileMapGrid = grid;
+            }
 
             if (go.TryGetComponent(out playermakerGUI))
             {
