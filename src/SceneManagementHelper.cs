@@ -164,7 +164,7 @@ public static class SceneManagementHelper
             var addressableScene = sceneData.GetAddressableScene();
             addressableScene.UnLoadScene();
             addressableScene.ReleaseAsset();
-            var asyncHandle = addressableScene.LoadSceneAsync();
+            var asyncHandle = addressableScene.LoadSceneAsync(SceneManager.sceneCount > 1 ? LoadSceneMode.Additive : LoadSceneMode.Single);
             AddOperations(sceneData, operations, asyncHandle);
         }
         else
