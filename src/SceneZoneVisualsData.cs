@@ -261,11 +261,10 @@ public class SceneZoneVisualsData : ScriptableObject
             foreach (var rendererFeature in rendererFeatures)
             {
                 // Matches by runtime type only; throws if an entry has no rendererFeature
-                // assigned. Assigning info.rendererFeature back to the same entry leaves it
-                // unchanged.
+                // assigned. The entry is pointed at the renderer's live feature of that type.
                 if (rendererFeature.GetType() == info.rendererFeature.GetType())
                 {
-                    customRendererFeatures[i].rendererFeature = info.rendererFeature;
+                    customRendererFeatures[i].rendererFeature = rendererFeature;
                 }
             }
         }
@@ -542,9 +541,10 @@ public class SceneZoneVisualsData : ScriptableObject
             // Null entries in targetMaterials are skipped.
             if (material != null)
             {
-                // Stops DOTween tweens on the material; PrimeTween tweens started by
-                // BlendMaterialAttributes are not stopped here.
+                // Stops DOTween tweens on the material and PrimeTween tweens started by
+                // BlendMaterialAttributes.
                 material.DOKill();
+                Tween.StopAll(material);
 
                 foreach (var iter in colorTable)
                 {
