@@ -84,6 +84,7 @@ public class ScreenEffectPlayer : ScriptableObject
     {
         // Completing the tweens fires their callbacks, after which every effect is completed again
         // directly.
+        DOTween.Kill(this);
         DOTween.Kill(GetInstanceID(),true);
 
         foreach (var step in PlaySequence)
@@ -176,8 +177,9 @@ public class ScreenEffectPlayer : ScriptableObject
 
         //在特定时间点执行某回调
         {
-            // This sequence gets no ID, so KillSequence does not stop these callbacks.
+            // This sequence has its own ID, so KillSequence stops these callbacks without firing them.
             Sequence s = DOTween.Sequence();
+            s.SetId(this);
             float add = 0;
             float prev = 0;
 
