@@ -28,7 +28,7 @@ public class SelectableUIButtonHeldHandler : ReactiveSystem<GUIEntity>
             {
                 ResetHeld();
             }
-            else if ( UIButtonHeld == null )
+            else if ( UIButtonHeld != button )
             {
                 // A new button starts from zero: the reset clears timers and fill before the new
                 // button is stored, so no fill from an earlier button carries over.
