@@ -114,9 +114,15 @@ public class IntKeyDictionarySurrogate : SurrogateBase
         var ints = (List<int>)info.GetValue("ints", typeof(List<int>));
         for (int i = 0; i < guids.Count; i++)
         {
-            // An unknown guid passes whatever GetEntry returns as the key, and a duplicate key
-            // makes Add throw.
-            result.Add(KeyDatabase.Instance.GetEntry(guids[i]), ints[i]);
+            // An unknown guid gets a placeholder that keeps it, so saving again writes it back
+            // unchanged; a duplicate key makes Add throw.
+            var entry = KeyDatabase.Instance.GetEntry(guids[i]);
+            if (entry == null)
+            {
+                entry = new KeyData();
+                entry.Guid = guids[i];
+            }
+            result.Add(entry, ints[i]);
         }
         return result;
     }
@@ -453,11 +459,13 @@ public class SaveGameShipSpellDataSurrogate : SurrogateBase
         }
 
         equippedList.Clear();
-        // Iterating this collection throws if it is null, for example after a load where the key
-        // was missing.
-        foreach (var equippedStr in data.equippedShipSpellSaveData)
+        // This collection is null after a load where the key was missing, and then nothing is added.
+        if (data.equippedShipSpellSaveData != null)
         {
-            equippedList.Add(equippedStr);
+            foreach (var equippedStr in data.equippedShipSpellSaveData)
+            {
+                equippedList.Add(equippedStr);
+            }
         }
 
         info.AddValue("guids", guidList, typeof(List<string>));
