@@ -57,7 +57,7 @@ public class SetShipNavMeshAgentDestination : IExecuteSystem
                     {
                         NavMeshHit hit =new NavMeshHit();
             
-                        if (NavMesh.FindClosestEdge(target.transform.value.position, out hit, NavMesh.GetAreaFromName(Constants.NavAgents.waterAgent)))
+                        if (NavMesh.FindClosestEdge(target.transform.value.position, out hit, 1 << NavMesh.GetAreaFromName(Constants.NavAgents.waterAgent)))
                         {
                             e.agentDestination.value = hit.position;
                         }
@@ -130,7 +130,7 @@ public class SetShipNavMeshAgentDestination : IExecuteSystem
                             {
                                 // If the new point overlaps ground, the ship goes back to its
                                 // current offset from the target instead.
-                                e.agentDestination.value = target.transform.value.position - dirToTarget;
+                                e.agentDestination.value = target.transform.value.position + dirToTarget;
                             }
                             #endregion
                         }
