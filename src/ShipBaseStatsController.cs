@@ -16,9 +16,8 @@ public class ShipBaseStatsController : MonoBehaviour, IUIInventoryTabLinkListene
         inventEntity?.AddUIInventoryTabLinkListener(this);
 
         var shipBlueprintsRefreshRelay = Contexts.sharedInstance.game.shipBlueprintsRefreshedEvent.value.eventRelay;
-        // The lambda is never removed in OnDestroy, so the relay keeps calling Refresh for as long
-        // as it lives.
-        shipBlueprintsRefreshRelay.AddListener(() => { this.Refresh(); });
+        // The listener is removed in OnDestroy.
+        shipBlueprintsRefreshRelay.AddListener(Refresh);
     }
 
     void OnDestroy()
@@ -28,6 +27,8 @@ public class ShipBaseStatsController : MonoBehaviour, IUIInventoryTabLinkListene
         {
             inventEntity.RemoveUIInventoryTabLinkListener(this);
         }
+
+        Contexts.sharedInstance.game.shipBlueprintsRefreshedEvent.value.eventRelay.RemoveListener(Refresh);
     }
 
     public void OnUIInventoryTabLink(GUIEntity entity, UITabBtn tabBtn)
