@@ -11,7 +11,7 @@ public class SoundData : ScriptableObject
     {
         Device = 0,
         Controller = 1,
-        All = 1
+        All = 2
     }
     //---------------------------------------------
 
