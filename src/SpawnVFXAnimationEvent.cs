@@ -41,7 +41,7 @@ public class SpawnVFXAnimationEvent : MonoBehaviour
         }
         else
         {
-            var newVfx = VFXFactory.CreateVFX(config.vfx.name,
+            var newVfx = VFXFactory.CreateVFX(obj.name,
                 GameplayHelper.GetSpawnPosition(config: config, e: goEntity, parent: out Transform spawnPos));
             // Only config-driven spawns are scaled; a multiplier of 1 keeps the prefab scale.
             newVfx.transform.localScale *= config.scaleMultiplier;
