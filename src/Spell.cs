@@ -24,9 +24,9 @@ public class Spell : SpellBase
         var playerEntities          = Contexts.sharedInstance.game.GetGroup(GameMatcher.PlayerId);
         foreach (GameEntity currPlayerEntity in playerEntities)
         {
-            // Reads equippedSpells without checking hasEquippedSpells first, unlike IsEquipped
+            // Checks hasEquippedSpells before reading equippedSpells, like IsEquipped
             // below.
-            if (currPlayerEntity.equippedSpells.value.Contains(this))
+            if (currPlayerEntity.hasEquippedSpells && currPlayerEntity.equippedSpells.value.Contains(this))
             {
                 return currPlayerEntity;
             }
