@@ -72,11 +72,10 @@ public class SpellItemComparer : IComparer<Spell>
         if (item1 != null && item1.spellLevelConfig != null &&
             item2 != null && item2.spellLevelConfig != null)
         {
-            // Any two different elements return -1 in both argument orders, so there is no fixed
-            // ordering by element.
+            // Different elements are ordered by their elemental type value.
             if (item1.spellLevelConfig.elementalType != item2.spellLevelConfig.elementalType)
             {
-                return -1;
+                return item1.spellLevelConfig.elementalType.CompareTo(item2.spellLevelConfig.elementalType);
             }
             else if (item1.spellLevelConfig.elementalType == item2.spellLevelConfig.elementalType)
             {
