@@ -109,9 +109,12 @@ public class SpiritMove : FsmStateAction, IActionFastForwardable {
 
 		var sequence = DOTween.Sequence();
 		float fadeDuration = 0.5f;
-		// Completes any running tweens on this spirit first, so the colors recorded at fade start
-		// are not mid-fade values.
+		// Completes any running tweens on this spirit and its renderers first, so the colors
+		// recorded at fade start are not mid-fade values.
 		DOTween.Kill(spirit, true);
+		foreach (var r in renderers) {
+			r.DOKill(true);
+		}
 		sequence.SetTarget(spirit);
 		sequence.AppendCallback(() => {
 			foreach(var r in renderers) {
