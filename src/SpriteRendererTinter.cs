@@ -398,7 +398,7 @@ public class SpriteRendererTinter : RendererTinterBase {
 			.SetLoops(pulseCount * 2, LoopType.Yoyo)
 			.SetEase(Ease.InExpo)
 			.SetTarget(renderers)
-			.OnComplete(() => {
+			.OnKill(() => {
 				stack.Pop(data);
 				AddressableSingletonScriptableObject<GenericPoolHandler>.Instance.ReturnObjToPool(data);
 				ApplyStackTintColor();
@@ -407,7 +407,8 @@ public class SpriteRendererTinter : RendererTinterBase {
 
 	public void StopPulse()
 	{
-		DOTween.Complete(this, true);
+		DOTween.Complete(renderers, true);
+		DOTween.Kill(renderers);
 		ApplyStackTintColor();
 	}
 
