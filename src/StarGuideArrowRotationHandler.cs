@@ -41,6 +41,8 @@ public class StarGuideArrowRotationHandler : IExecuteSystem
         var arrow = starGuide.arrow;
 
         StarGuideTargetData data = context.starGuideManager.value.GetCurrentTargetDataWithoutCache();
+        if (data == null)
+            return;
 
         Vector3 guidePos = starGuide.transform.position;
         Vector3 targetPos = data.target.position;
