@@ -76,7 +76,7 @@ public class StartMonsterAttack : ReactiveSystem<AIEntity>
                             // This is mostly just precalculation to get the attached navMesh path
                             if (unit.navMeshAgent.value.path.corners.Length > 1)
                                 atkConfig.position = unit.navMeshAgent.value.path.corners[1];
-                            else
+                            else if (unit.navMeshAgent.value.path.corners.Length > 0)
                                 atkConfig.position = unit.navMeshAgent.value.path.corners[0];
 
                             var distPosToSourceTransform = (atkConfig.position - unit.transform.value.position);
