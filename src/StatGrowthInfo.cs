@@ -70,9 +70,9 @@ public class StatGrowthInfo {
         var calcVal = growthCalcType == StatGrowthParamType.BASE_VAL_MULTIPLIER ? growthVal * baseVal : growthVal;
 
         var absVal = Mathf.Abs(calcVal);
-        // Any growth between 0 and 1 in size becomes 1 or -1, so a tiny nonzero rate still changes
-        // the stat by one per step.
-        if (absVal > 0 && absVal < 1) // lowest val
+        // Outside the compound formula, any growth between 0 and 1 in size becomes 1 or -1, so a
+        // tiny nonzero rate still changes the stat by one per step.
+        if (absVal > 0 && absVal < 1 && growthType != StatGrowthFormula.COMPOUND_MULTIPLIER) // lowest val
             calcVal = calcVal > 0 ? 1 : -1;
 
         if (growthType == StatGrowthFormula.STEPPED_MULTIPLIER_INCREASE) {
@@ -88,9 +88,9 @@ public class StatGrowthInfo {
         if (growthType == StatGrowthFormula.INCREMENTAL_FLAT) {
             return baseVal + (int)(calcVal * (level - 1));
         } else if (growthType == StatGrowthFormula.COMPOUND_MULTIPLIER) {
-            // The power is cast to int before multiplying, so with base 100, growth 0.1, level 3
-            // it gives 100 * 1 = 100, not 121.
-            return baseVal * (int)Mathf.Pow((1 + calcVal), level - 1);
+            // The product is cast to int after multiplying, so with base 100, growth 0.1, level 3
+            // it gives 121.
+            return (int)(baseVal * Mathf.Pow((1 + calcVal), level - 1));
         } else if (growthType == StatGrowthFormula.INCREMENTAL_MULTIPLIER_FLAT) {
             return baseVal + (int)(calcVal * (level - 1));
         } else if (growthType == StatGrowthFormula.STEPPED_MULTIPLIER_INCREASE) {
