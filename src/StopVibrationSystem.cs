@@ -55,7 +55,7 @@ public class StopVibrationSystem : IExecuteSystem
 
         var currIntensity = rotationalData.intensity;
 
-        if (currIntensity <= Constants.EPSILON)
+        if (currIntensity <= Constants.EPSILON || vibrationItem == null)
         {
             return default;
         }
