@@ -41,8 +41,9 @@ public class TimedBuffCulledHandler : ReactiveSystem<GameEntity>
 
     protected override bool Filter(GameEntity entity)
     {
-        // Entities with an empty buff list are skipped.
-        return entity.timedBuff.list.Count > 0;
+        // Entities that lost the buff or are no longer culled, and those with an empty buff list,
+        // are skipped.
+        return entity.hasTimedBuff && (entity.isCulledVisuals || entity.isCulled) && entity.timedBuff.list.Count > 0;
     }
 
     protected override ICollector<GameEntity> GetTrigger(IContext<GameEntity> context)
