@@ -16,8 +16,11 @@ public class TitleBackgroundReference : MonoBehaviour
         // Registers itself with the GUI context so other screens can toggle this background
         // through the enabled flag.
         Contexts.sharedInstance.gUI.ReplaceSplashTitleBackground(this);
-        // Disabling here runs OnDisable at once, so the animation, compass and canvas all start
-        // off until another screen enables this component.
+        // OnDisable does not run for a component that was never enabled, so the animation,
+        // compass and canvas are switched off here and start off until another screen enables this component.
+        backgroundAnim.enabled = false;
+        compassAnim.enabled = false;
+        canvas.enabled = false;
         enabled = false;
     }
 
