@@ -66,7 +66,7 @@ public class TriggerEventsBehaviour : MonoBehaviour {
     }
 
     public void ValidateCollidedTargets() {
-        validTargets.RemoveWhere(coll => !CheckIfObjIsPlayer(coll.gameObject));
+        validTargets.RemoveWhere(coll => coll == null || !CheckIfObjIsPlayer(coll.gameObject));
     }
 
     bool CheckIfObjIsPlayer(GameObject obj) {
