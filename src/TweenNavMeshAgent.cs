@@ -25,7 +25,7 @@ public class TweenNavMeshAgent : IExecuteSystem
                 continue;
             }
 
-            var t = EasingFunction.GetEasingFunctionFromCache(e.positionTween.ease).Invoke(0f, 1f, (tween.elapsed - tween.delay) / tween.duration);
+            var t = EasingFunction.GetEasingFunctionFromCache(e.positionTween.ease).Invoke(0f, 1f, tween.duration > 0f ? (tween.elapsed - tween.delay) / tween.duration : 1f);
             // The delta is measured from the current transform, so drift made by other movers is
             // corrected on the next frame.
             var delta = Vector3.Lerp(tween.from, tween.to, t) - e.transform.value.position;
