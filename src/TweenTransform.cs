@@ -30,7 +30,7 @@ public class TweenTransform : IExecuteSystem
 
             // Progress is measured after the delay, so elapsed equal to delay + duration gives t =
             // 1.
-            var t = EasingFunction.GetEasingFunctionFromCache(e.positionTween.ease).Invoke(0f, 1f, (tween.elapsed - tween.delay) / tween.duration);
+            var t = EasingFunction.GetEasingFunctionFromCache(e.positionTween.ease).Invoke(0f, 1f, tween.duration > 0f ? (tween.elapsed - tween.delay) / tween.duration : 1f);
             var position = Vector3.Lerp(tween.from, tween.to, t);
 
             e.transform.value.position = position;
