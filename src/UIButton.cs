@@ -475,9 +475,9 @@ public class UIButton : Selectable
         if (!allowSelectionConfirmHold)
             return;
         
-        // Adds one frame's scaled time, so the held duration does not grow while timeScale is zero
-        // even though the wait before it uses real time.
-        selectConfirmHeldDuration += Time.deltaTime;
+        // Adds one frame's unscaled time, so the held duration still grows while timeScale is zero,
+        // matching the real-time wait before it.
+        selectConfirmHeldDuration += Time.unscaledDeltaTime;
         OnSelectionConfirmedHeld?.Dispatch(this, playerIndex, isMouseInput);
 
         var _entity = Contexts.sharedInstance.gUI.GetEntityWithPlayerUIButtonSelectConfirmHeld(playerIndex);
