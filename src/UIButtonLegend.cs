@@ -79,6 +79,14 @@ public class UIButtonLegend : EntitasMono<GUIEntity, GUIContext>, IUIPanelDispla
         {
             entity_iPanel.RemoveUIPanelDisplayStatusListener(this);
         }
+        
+        foreach (var _entity in Contexts.sharedInstance.gUI.GetGroup(GUIMatcher.UpgradePanel).GetEntities())
+        {
+            if (_entity.hasUIPanelDisplayStatusListener)
+            {
+                _entity.RemoveUIPanelDisplayStatusListener(this);
+            }
+        }
 
         //one time instantiate, not global for all scenes/panels to listen to
         var gUIContext = Contexts.sharedInstance.gUI;
