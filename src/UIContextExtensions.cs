@@ -265,7 +265,8 @@ public static class UIContextExtensions
         {
             uiInfo.passiveAbilityDescription.content = spellLevelConfig.spellDescriptionTerm.TranslateOrDefault(spellLevelConfig.spellDescription);
         }
-        uiInfo.passiveAbilityDescription.content = InsertSpriteSheetStatsIconColor(uiInfo.passiveAbilityDescription.content);
+        if (uiInfo.passiveAbilityDescription.content != null)
+            uiInfo.passiveAbilityDescription.content = InsertSpriteSheetStatsIconColor(uiInfo.passiveAbilityDescription.content);
         uiInfo.currLevel = itemPrevLevel;
         uiInfo.newLevel = itemNewLevel;
         uiInfo.targetEquipmentItemData = equipmentItemData;
