@@ -100,13 +100,13 @@ public class UIDifficultyMenu : UIScreen
             {
                 descriptionText.text = LocalizationTools.TranslateOrDefault(difficultyInfo.descriptionTerm, difficultyInfo.description);
                 // Killing the tween first lets rapid selection changes begin a fresh fade.
-                descriptionText.DOKill();
+                descriptionTextGroup.DOKill();
                 descriptionTextGroup.DOFade(1.0f, 0.25f);
             });
 
             button.OnDeselection.AddListener((btn) =>
             {
-                descriptionText.DOKill();
+                descriptionTextGroup.DOKill();
                 descriptionTextGroup.DOFade(0.0f, 0.25f);
             });
 
