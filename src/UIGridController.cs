@@ -298,7 +298,7 @@ public abstract class UIGridController<T> : UIInventorySubPanel
             }
         }
 
-        base.Hide(playAnim);
+        base.Hide(playAnim, hideAnimCompleted);
         this.ResetCells();
 
         this.parentScrollRect.verticalNormalizedPosition = 1f;
@@ -423,6 +423,10 @@ public abstract class UIGridController<T> : UIInventorySubPanel
             if(getRemainFillCount > 0)
             {
                 fillerCellCount = gridLayoutGroup.constraintCount - getRemainFillCount;
+            }
+            else
+            {
+                fillerCellCount = 0;
             }
         }
 
