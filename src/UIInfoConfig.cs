@@ -235,9 +235,9 @@ public class UIInfoConfig: ScriptableObject, ILocalizableData
 			}
 		}
 
-		// The indexer is used here, not TryGetValue, so a missing key throws instead of being
-		// skipped.
-		tooltipGridCellEquippedMSG = collection[tooltipGridCellEquippedMSGTerm];
+		// A missing or empty key is skipped, so the current text is kept.
+		if (!string.IsNullOrEmpty(tooltipGridCellEquippedMSGTerm) && collection.TryGetValue(tooltipGridCellEquippedMSGTerm, out var tooltipTranslated))
+			tooltipGridCellEquippedMSG = tooltipTranslated;
 
 		for(int i = 0; i < UIInventoryTabDescriptionInfoTable.Count; ++i)
         {
