@@ -87,6 +87,7 @@ public class UIInventoryPlayerStatSubPanel : MonoBehaviour
         }
 
         netChangeValue.gameObject.SetActive(valueDiff != 0);
+        incDecArrow.gameObject.SetActive(valueDiff != 0);
 
         int clampedValue = value;
         int mathValue = value;
