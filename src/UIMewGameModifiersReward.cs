@@ -72,7 +72,7 @@ public class UIMewGameModifiersReward : MonoBehaviour
     /// </summary>
     StatsUIDisplay GetAvailableStatDisplay()
     {
-        return genericBonusStatsTable.Find(item => !item.displayRoot.activeInHierarchy);
+        return genericBonusStatsTable.Find(item => !item.displayRoot.activeSelf);
     }
 
     public void DisplayHorizontalDivisor(bool display)
