@@ -43,6 +43,7 @@ public abstract class UIPanelBase : EntitasMono<GUIEntity, GUIContext>,
     protected int currDisplayStep;
     private string buttonPromptInputRichTextTagCache = "<BTN_UISUBMIT>";
     protected Relay callbackRelay = new Relay();
+    private Action pendingOutroComplete;
     public float displayDuration;
 
     [Tooltip("only shuts down after manually closing it")]
@@ -379,6 +380,7 @@ public abstract class UIPanelBase : EntitasMono<GUIEntity, GUIContext>,
             }
             else
             {
+                pendingOutroComplete = onOutroComplete;
                 animator.SetTrigger("Outro");
             }
         }
@@ -387,6 +389,10 @@ public abstract class UIPanelBase : EntitasMono<GUIEntity, GUIContext>,
     private void UIPanelOutroComplete()
     {
         Cleanup();
+        var outroComplete = pendingOutroComplete;
+        pendingOutroComplete = null;
+        outroComplete?.Invoke();
+        this.onHideOutroCompletedEvt?.Dispatch();
     }
 
     protected virtual void Cleanup()
@@ -418,11 +424,11 @@ public abstract class UIPanelBase : EntitasMono<GUIEntity, GUIContext>,
                     Contexts.sharedInstance.input.CreateInputStateCommand(InputStateCommand.Pop);
                 }
             }
+        }
 
-            if (CanAdvanceBySystemInput())
-            {
-                Contexts.sharedInstance.input.CreateInputStateCommand(InputStateCommand.Pop, InputState.System);
-            }
+        if (CanAdvanceBySystemInput())
+        {
+            Contexts.sharedInstance.input.CreateInputStateCommand(InputStateCommand.Pop, InputState.System);
         }
 
         // Dispatch must come before currDisplayStep is reset; callbacks run while the panel is
