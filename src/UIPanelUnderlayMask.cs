@@ -44,6 +44,7 @@ public class UIPanelUnderlayMask : EntitasMono<GUIEntity, GUIContext>
             return 0f;
         }
 
+        image.DOKill();
         gameObject.SetActive(true);
         image.color = new Color(image.color.r, image.color.g, image.color.b, 0f);
         // The fade ignores time scale so it still runs while the game is paused; note that Hide's
@@ -60,8 +61,8 @@ public class UIPanelUnderlayMask : EntitasMono<GUIEntity, GUIContext>
         }
 
         image.color = new Color(image.color.r, image.color.g, image.color.b, finalAlpha);
-        // The object is deactivated only after the fade completes, so a Show called during the
-        // fade-out can be undone by that late callback.
+        // The object is deactivated only after the fade completes; a Show called during the
+        // fade-out kills this fade, so its callback does not run.
         image.DOFade(0f, fadeDuration).OnComplete(() => { gameObject.SetActive(false); });
     }
 }
