@@ -63,8 +63,8 @@ public class UISaveSlotRender : UIButton
         {
             renderTexture.Release();
 
-            // Unhooks the shared save/load camera from this texture before it is destroyed, so it
-            // isn't left rendering into a destroyed target.
+            // Unhooks the shared save/load camera from this texture before it is released, so it
+            // isn't left rendering into a released target.
             if (Contexts.sharedInstance.gUI.hasSaveLoadPanel
                 && Contexts.sharedInstance.gUI.saveLoadPanel.value != null)
             {
@@ -76,9 +76,17 @@ public class UISaveSlotRender : UIButton
                 }
             }
 
+        }
+    }
+
+    protected override void OnDestroy()
+    {
+        base.OnDestroy();
+
+        if (renderTexture != null)
+        {
             Destroy(renderTexture);
-            // Cleared so a second OnDisable skips the release, and a later re-enable leaves no
-            // texture, since it is only made in Awake.
+            // Cleared so nothing touches the destroyed texture afterwards.
             renderTexture = null;
         }
     }
