@@ -46,7 +46,10 @@ public class UIScreenController : UIControllerPanel, ISceneChangeStatusListener
             guiContext.uIScreenStack.value.Clear();
         }
 
-        framework.sceneCommandOwnerEntity.AddSceneChangeStatusListener(this);
+        if (framework.sceneCommandOwnerEntity != null)
+        {
+            framework.sceneCommandOwnerEntity.AddSceneChangeStatusListener(this);
+        }
 
         var aContext = gContext.audio;
         aContext.ResetAudioStack(AudioType.Music);
