@@ -62,9 +62,9 @@ public class UIValueDiffDisplay : MonoBehaviour {
 		// Negative numbers already carry their own minus sign.
 		string mathSymbol = cacheValueDiff < 0 ? "" : "+";
 
-		// While a sequence runs, the text changes at the pulse peak instead, so the new number
-		// appears with the pulse.
-		if(!DOTween.IsTweening(valueDiffVisualsTweenID) && cacheValueDiff != 0) {
+		// While a sequence with a pulse runs, the text changes at the pulse peak instead, so the
+		// new number appears with the pulse.
+		if((!DOTween.IsTweening(valueDiffVisualsTweenID) || scalePulseSizeMultiplier <= 1) && cacheValueDiff != 0) {
 			valueDiffText.text = mathSymbol + cacheValueDiff;
 		}
 
