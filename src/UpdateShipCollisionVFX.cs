@@ -85,9 +85,9 @@ public class UpdateShipCollisionVFX : IExecuteSystem
                                     }
                                 }
 
-                                // Snapshots the whole buffer, including stale slots beyond
-                                // hitCount, as the set of colliders already touching.
-                                prevList = _result.ToList();
+                                // Snapshots the first hitCount slots of the buffer as the set
+                                // of colliders already touching.
+                                prevList = _result.Take(hitCount).ToList();
                             }
                         }
                     }
