@@ -68,9 +68,8 @@ public class UpdateShipNavMeshAgent : IExecuteSystem
             config = e.shipConfig.value;
 
             Vector3 diff = (navDest - e.transform.value.position);
-            // Y is set to the ship's own height rather than zero. This adds to the magnitude when
-            // the ship is not at height 0.
-            diff.y = e.transform.value.position.y;
+            // Y is set to zero so only the horizontal distance and direction are used.
+            diff.y = 0f;
             float magnitude = diff.magnitude;
             var normalized = diff / magnitude;
             e.direction.value = normalized;
@@ -151,7 +150,7 @@ public class UpdateShipNavMeshAgent : IExecuteSystem
     private bool CheckNextPosition(GameEntity e)
     {
         var diff = e.navPath.path.corners[e.navPath.currPoint] - e.transform.value.position;
-        diff.y = e.transform.value.position.y;
+        diff.y = 0f;
         
         if (diff.magnitude < e.navMeshAgent.value.stoppingDistance * 1.5f)
         {
