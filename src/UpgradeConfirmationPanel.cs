@@ -129,11 +129,11 @@ public class UpgradeConfirmationPanel : UIInventorySubPanel, IPlayerUIButtonSele
 	void OnUpgradeConfirmed(UIButton button, int playerID) {
 		if(previewItem != null) {
 			int previewItemLevel = ((ValueGauge)previewItem.level);
-			// A count of levels to gain: previewing 5 from level 3 gives 2, and cost and
-			// affordability use that count.
+			// A count of levels to gain: previewing 5 from level 3 gives 2, and cost uses
+			// that count.
 			int upgradeCount = (previewLevel) - previewItemLevel;
 
-			if(previewItem.CanAffordUpgradeAtLevel(upgradeCount)) {
+			if(previewItem.CanAffordUpgradeAtLevel(previewLevel)) {
 				int goldCost;
 				int crystalCost;
 				previewItem.GetItemUpgradeCost(out goldCost, out crystalCost, upgradeCount);
