@@ -31,7 +31,10 @@ public class WorldDialogueMessageQueueHandler : ReactiveSystem<GUIEntity>
 			{
                 // The next panel is spawned only from the completion callback, so messages appear
                 // one after another.
-                messageInfo.dialoguePanel.CompletePresentation(true, () => OnWorldDialoguePanelPresentationCompleted(messageInfo.dialoguePanel, messageInfo.nextMessage, messageInfo.completeCallback) );
+                var dialoguePanel = messageInfo.dialoguePanel;
+                var nextMessage = messageInfo.nextMessage;
+                var completeCallback = messageInfo.completeCallback;
+                dialoguePanel.CompletePresentation(true, () => OnWorldDialoguePanelPresentationCompleted(dialoguePanel, nextMessage, completeCallback) );
 				
 			}
 			// Destroyed even when no panel is set, so an empty queue entry is simply dropped.
