@@ -66,9 +66,10 @@ public class WorldGrid
 	private WorldGridCell[] cellChangeBuffer = new WorldGridCell[MAX_ACTIVE_CELLS * 2];
 
 	/// <summary>
-	/// Starts at origin, so a first update at cell (0,0) activates nothing.
+	/// Starts at origin; only compared once hasLastCoord is set, so a first update always activates cells.
 	/// </summary>
 	private WorldGridCellCoord lastCoord = WorldGridCellCoord.origin;
+	private bool hasLastCoord = false;
 	
 	private WorldGridCellCoord[] adjacents = new WorldGridCellCoord[]
     {
@@ -121,6 +122,7 @@ public class WorldGrid
 		}
 
 		activeCellCount = 0;
+		hasLastCoord = false;
 	}
 
 	public WorldGridCell GetCellAt(WorldGridCellCoord coord)
@@ -146,7 +148,7 @@ public class WorldGrid
 	{
 		WorldGridCellCoord newCoord = FromPosition(pos);
 
-		if(!WorldGridCellCoord.Equals(newCoord, lastCoord))
+		if(!hasLastCoord || !WorldGridCellCoord.Equals(newCoord, lastCoord))
 		{
 			cellChangeCount = 0;
 
@@ -191,6 +193,7 @@ public class WorldGrid
 		}
 
 		lastCoord = newCoord;
+		hasLastCoord = true;
 	}
 
 	public void UpdateElementPosition(IWorldGridCellElement element)
