@@ -69,6 +69,37 @@ namespace ProjectStar.Tests.Jobs
         }
 
         [Fact]
+        public void AMeleeSwingThroughABurningEnemyAndAnotherAmplifiesOnlyTheBurningOnesDamage()
+        {
+            UnitSpawner first = null, second = null;
+            using var game = Overworld.Enter(root =>
+            {
+                first = Overworld.Spawner(root, new Vector3(1.5f, 0, 0.2f), "Units/Slime");
+                second = Overworld.Spawner(root, new Vector3(1.5f, 0, -0.2f), "Units/Slime");
+            });
+            var player = Overworld.Player(0);
+            GameEntity a = Overworld.Enemy(first), b = Overworld.Enemy(second);
+            ReInput.SetButton(0, Action.SwapWeapon, true);
+            game.Frames(2);
+            ReInput.SetButton(0, Action.SwapWeapon, false);
+            game.Frames(2);
+            var animationEvents = player.animator.value.GetComponent<PlayerAnimationEventBehaviour>();
+
+            // One burns (as a burn marks it) while a swing hits both, then the other: only the burning one takes the extra damage.
+            foreach (var (burning, other) in new[] { (a, b), (b, a) })
+            {
+                burning.ReplaceBurnCounter(1);
+                int burningHealth = burning.combatAgent.value.health.currValue, otherHealth = other.combatAgent.value.health.currValue;
+                animationEvents.DoAttackHit((int)SwingCode.SWING_1);
+                game.Frames(3);
+                burning.RemoveBurnCounter();
+                int burningLoss = burningHealth - burning.combatAgent.value.health.currValue, otherLoss = otherHealth - other.combatAgent.value.health.currValue;
+                Assert.True(otherLoss > 0 && burningLoss > otherLoss, $"burning lost {burningLoss}, the other {otherLoss}");
+            }
+            game.AssertNoException();
+        }
+
+        [Fact]
         public void AnEnemyInReachAttacksAndItsHitDamagesThePlayer()
         {
             UnitSpawner spawner = null;
