@@ -66,5 +66,26 @@ namespace ProjectStar.Tests.Jobs
             Assert.Equal(InputState.World, GameRun.Contexts.input.GetCurrentInputState());
             game.AssertNoException();
         }
+
+        [Fact]
+        public void ATalkEndingInAStateWithNoActionsEndsTheInteraction()
+        {
+            using var game = Overworld.Enter();
+            var npc = World.Object("Innkeeper", World.Beside(4));
+            var fsm = World.Fsm(npc, false,
+                World.State("Greet", new AddDialogue { speaker = Resources.Load<CharacterData>("Characters/Innkeeper"), positionType = SpeakerPositionType.Custom,
+                    customPosition = new FsmGameObject { Value = npc }, dialogueInfo = Say("Welcome, traveller!") }).Then("Leave"),
+                World.State("Leave"));
+            World.Interactable<FSMInteractableBehaviour>(npc).fsm = fsm;
+            npc.SetActive(true);
+
+            game.WalkRight(25);
+            game.Press(Action.Interact);
+            game.Frames(120);
+
+            // Past its line the state machine rests in the empty end state: the talk is over and the machine stops for the next one.
+            Assert.False(fsm.enabled);
+            game.AssertNoException();
+        }
     }
 }
