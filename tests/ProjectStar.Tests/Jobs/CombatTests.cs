@@ -38,6 +38,27 @@ namespace ProjectStar.Tests.Jobs
             game.AssertNoException();
         }
 
+        [Fact]
+        public void AShotFromAFullClipReloadsItsBulletOnceTheReloadDelayHasPassed()
+        {
+            using var game = Overworld.Enter();
+            var player = Overworld.Player(0);
+            var gunData = EquipTheBlaster(game);
+            var ammo = player.gunAmmo.value;
+            player.animator.value.GetComponent<PlayerAnimationEventBehaviour>().DoAttackHit((int)SwingCode.SWING_1);
+            game.Frames(1);
+            Assert.Equal(ammo.maxValue - 1, ammo.currValue);
+
+            // The bullet reload first waits out the delay after a shot, so the bullet is not back when the reload alone would end.
+            int Frames(float seconds) => Mathf.CeilToInt(seconds * 60f);
+            float delay = GameConfig.Instance.gunAmmoConfig.reloadDelay;
+            game.Frames(Frames(gunData.gunReloadBulletDuration + delay / 2));
+            Assert.Equal(ammo.maxValue - 1, ammo.currValue);
+            for (int i = 0; i < Frames(delay) + 30 && ammo.currValue < ammo.maxValue; i++) game.Frames(1);
+            Assert.Equal(ammo.maxValue, ammo.currValue);
+            game.AssertNoException();
+        }
+
         /// <summary>The blaster obtained (as a chest gives it) and equipped on player 1 as the equipment menu does.</summary>
         static ProjectStar.Data.EquipmentItemData EquipTheBlaster(GameRun game)
         {
