@@ -169,5 +169,41 @@ namespace ProjectStar.Tests.Jobs
             Assert.True(player.combatAgent.value.health.currValue > 0);
             game.AssertNoException();
         }
+
+        [Fact]
+        public void APlayerKilledWithASecondPlayerIsRevivedAtTheBeaconOnceTheSecondHasKilledTheEnemy()
+        {
+            UnitSpawner spawner = null;
+            using var game = Overworld.Enter(root => spawner = Overworld.Spawner(root, new Vector3(1.2f, 0, 0), "Units/Slime"));
+            CoopTests.JoinWithAJoystick(game);
+            var player = Overworld.Player(0);
+            var player2 = Overworld.Player(1);
+            var enemy = EnemyAboutToKillPlayer1(game, spawner);
+            enemy.animator.value.GetComponent<MonsterAnimationEventBehaviour>().Attack_DoHit();
+            game.Frames(3);
+            Assert.True(player.isKilled);
+
+            // Player 2 (with its own pad) swaps to its melee weapon, turns to the enemy and swings until it is killed.
+            ReInput.SetButton(1, RewiredConsts.Action.SwapWeapon, true, ControllerType.Joystick);
+            game.Frames(2);
+            ReInput.SetButton(1, RewiredConsts.Action.SwapWeapon, false, ControllerType.Joystick);
+            game.Frames(2);
+            ReInput.SetAxis(1, RewiredConsts.Action.Move_Horizontal, Mathf.Sign(enemy.transform.value.position.x - player2.transform.value.position.x), ControllerType.Joystick);
+            game.Frames(1);
+            ReInput.SetAxis(1, RewiredConsts.Action.Move_Horizontal, 0f, ControllerType.Joystick);
+            game.Frames(2);
+            var swings = player2.animator.value.GetComponent<PlayerAnimationEventBehaviour>();
+            for (int i = 0; i < 20 && !enemy.isKilled; i++)
+            {
+                swings.DoAttackHit((int)SwingCode.SWING_1);
+                game.Frames(3);
+            }
+            Assert.True(enemy.isKilled);
+
+            // Out of combat the beacon revives player 1 by itself, player 2 staying where it fought.
+            for (int i = 0; i < 600 && player.isKilled; i++) game.Frames(1);
+            Assert.False(player.isKilled);
+            game.AssertNoException();
+        }
     }
 }
