@@ -8,7 +8,7 @@ using Action = RewiredConsts.Action;
 
 namespace ProjectStar.Tests.Jobs
 {
-    /// <summary>The map, its markers and the exploration in the overworld, whose scene holds its tile grid as its last root.</summary>
+    /// <summary>The map, its markers and the exploration in the overworld, whose scene holds its tile grid on a root that another follows.</summary>
     public class MapTests
     {
         static GameEntity P => GameRun.Contexts.game.GetEntityWithPlayerId(0);
@@ -23,6 +23,8 @@ namespace ProjectStar.Tests.Jobs
             var grid = IntoTheWorldTests.SceneRoot(scene, "Grid");
             grid.AddComponent<Grid>().cellSize = new Vector3(2f, 2f, 2f);
             grid.SetActive(true);
+            // A root without a grid after the grid's leaves the grid found.
+            IntoTheWorldTests.SceneRoot(scene, "Sea").SetActive(true);
             controller.SetActive(true);
         }
 
