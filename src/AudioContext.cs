@@ -12,7 +12,7 @@ public sealed class AudioContext : Entitas.Context<AudioEntity> {
     /// </summary>
     public AudioContext()
         : base(
-            42,
+            AudioComponentsLookup.TotalComponents,
             0,
             new Entitas.ContextInfo(
                 "Audio",

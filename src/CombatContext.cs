@@ -5,7 +5,7 @@ public sealed partial class CombatContext : Entitas.Context<CombatEntity>
     /// retainers so misuse shows up.
     /// </summary>
     public CombatContext() : base(
-        55,
+        CombatComponentsLookup.TotalComponents,
         0,
         new Entitas.ContextInfo(
             "Combat",

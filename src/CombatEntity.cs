@@ -61,8 +61,8 @@ public sealed class CombatEntity : Entitas.Entity, IAoeCastingHitEntity, IAoeCol
     }
 
     // AnyUpdatedManaEventListener (0)
-    public AnyUpdatedManaEventListenerComponent anyUpdatedManaEventListener { get { return (AnyUpdatedManaEventListenerComponent)GetComponent(0); } }
-    public bool hasAnyUpdatedManaEventListener { get { return HasComponent(0); } }
+    public AnyUpdatedManaEventListenerComponent anyUpdatedManaEventListener { get { return (AnyUpdatedManaEventListenerComponent)GetComponent(CombatComponentsLookup.AnyUpdatedManaEventListener); } }
+    public bool hasAnyUpdatedManaEventListener { get { return HasComponent(CombatComponentsLookup.AnyUpdatedManaEventListener); } }
 
     /// <summary>
     /// Like every Add method here, this expects the component to be absent. In Entitas, adding a
@@ -70,7 +70,7 @@ public sealed class CombatEntity : Entitas.Entity, IAoeCastingHitEntity, IAoeCol
     /// </summary>
     public void AddAnyUpdatedManaEventListener(List<IAnyUpdatedManaEventListener> newValue)
     {
-        var index = 0;
+        var index = CombatComponentsLookup.AnyUpdatedManaEventListener;
         var component = (AnyUpdatedManaEventListenerComponent)CreateComponent(index, typeof(AnyUpdatedManaEventListenerComponent));
         component.value = newValue;
         AddComponent(index, component);
@@ -82,7 +82,7 @@ public sealed class CombatEntity : Entitas.Entity, IAoeCastingHitEntity, IAoeCol
     /// </summary>
     public void ReplaceAnyUpdatedManaEventListener(List<IAnyUpdatedManaEventListener> newValue)
     {
-        var index = 0;
+        var index = CombatComponentsLookup.AnyUpdatedManaEventListener;
         var component = (AnyUpdatedManaEventListenerComponent)CreateComponent(index, typeof(AnyUpdatedManaEventListenerComponent));
         component.value = newValue;
         ReplaceComponent(index, component);
@@ -90,7 +90,7 @@ public sealed class CombatEntity : Entitas.Entity, IAoeCastingHitEntity, IAoeCol
 
     public void RemoveAnyUpdatedManaEventListener()
     {
-        RemoveComponent(0);
+        RemoveComponent(CombatComponentsLookup.AnyUpdatedManaEventListener);
     }
 
     /// <summary>
@@ -129,17 +129,17 @@ public sealed class CombatEntity : Entitas.Entity, IAoeCastingHitEntity, IAoeCol
     // AoeCastingHit (1)
     public bool isAoeCastingHit
     {
-        get { return HasComponent(1); }
+        get { return HasComponent(CombatComponentsLookup.AoeCastingHit); }
         set { SetFlag(1, value, aoeCastingHitComponent); }
     }
 
     // AoeColliderType (2)
-    public AoeColliderTypeComponent aoeColliderType { get { return (AoeColliderTypeComponent)GetComponent(2); } }
-    public bool hasAoeColliderType { get { return HasComponent(2); } }
+    public AoeColliderTypeComponent aoeColliderType { get { return (AoeColliderTypeComponent)GetComponent(CombatComponentsLookup.AoeColliderType); } }
+    public bool hasAoeColliderType { get { return HasComponent(CombatComponentsLookup.AoeColliderType); } }
 
     public void AddAoeColliderType(AoeColliderType newValue)
     {
-        var index = 2;
+        var index = CombatComponentsLookup.AoeColliderType;
         var component = (AoeColliderTypeComponent)CreateComponent(index, typeof(AoeColliderTypeComponent));
         component.value = newValue;
         AddComponent(index, component);
@@ -147,7 +147,7 @@ public sealed class CombatEntity : Entitas.Entity, IAoeCastingHitEntity, IAoeCol
 
     public void ReplaceAoeColliderType(AoeColliderType newValue)
     {
-        var index = 2;
+        var index = CombatComponentsLookup.AoeColliderType;
         var component = (AoeColliderTypeComponent)CreateComponent(index, typeof(AoeColliderTypeComponent));
         component.value = newValue;
         ReplaceComponent(index, component);
@@ -155,23 +155,23 @@ public sealed class CombatEntity : Entitas.Entity, IAoeCastingHitEntity, IAoeCol
 
     public void RemoveAoeColliderType()
     {
-        RemoveComponent(2);
+        RemoveComponent(CombatComponentsLookup.AoeColliderType);
     }
 
     // AoeCollision (3)
     public bool isAoeCollision
     {
-        get { return HasComponent(3); }
+        get { return HasComponent(CombatComponentsLookup.AoeCollision); }
         set { SetFlag(3, value, aoeCollisionComponent); }
     }
 
     // AoeInfo (4)
-    public AoeInfoComponent aoeInfo { get { return (AoeInfoComponent)GetComponent(4); } }
-    public bool hasAoeInfo { get { return HasComponent(4); } }
+    public AoeInfoComponent aoeInfo { get { return (AoeInfoComponent)GetComponent(CombatComponentsLookup.AoeInfo); } }
+    public bool hasAoeInfo { get { return HasComponent(CombatComponentsLookup.AoeInfo); } }
 
     public void AddAoeInfo(AoeInfo newValue)
     {
-        var index = 4;
+        var index = CombatComponentsLookup.AoeInfo;
         var component = (AoeInfoComponent)CreateComponent(index, typeof(AoeInfoComponent));
         component.value = newValue;
         AddComponent(index, component);
@@ -179,7 +179,7 @@ public sealed class CombatEntity : Entitas.Entity, IAoeCastingHitEntity, IAoeCol
 
     public void ReplaceAoeInfo(AoeInfo newValue)
     {
-        var index = 4;
+        var index = CombatComponentsLookup.AoeInfo;
         var component = (AoeInfoComponent)CreateComponent(index, typeof(AoeInfoComponent));
         component.value = newValue;
         ReplaceComponent(index, component);
@@ -187,37 +187,37 @@ public sealed class CombatEntity : Entitas.Entity, IAoeCastingHitEntity, IAoeCol
 
     public void RemoveAoeInfo()
     {
-        RemoveComponent(4);
+        RemoveComponent(CombatComponentsLookup.AoeInfo);
     }
 
     // AoeTick (5)
     public bool isAoeTick
     {
-        get { return HasComponent(5); }
+        get { return HasComponent(CombatComponentsLookup.AoeTick); }
         set { SetFlag(5, value, aoeTickComponent); }
     }
 
     // AoeTickingHit (6)
     public bool isAoeTickingHit
     {
-        get { return HasComponent(6); }
+        get { return HasComponent(CombatComponentsLookup.AoeTickingHit); }
         set { SetFlag(6, value, aoeTickingHitComponent); }
     }
 
     // Attack (7)
     public bool isAttack
     {
-        get { return HasComponent(7); }
+        get { return HasComponent(CombatComponentsLookup.Attack); }
         set { SetFlag(7, value, attackComponent); }
     }
 
     // AttackEventInfo (8)
-    public AttackEventInfoComponent attackEventInfo { get { return (AttackEventInfoComponent)GetComponent(8); } }
-    public bool hasAttackEventInfo { get { return HasComponent(8); } }
+    public AttackEventInfoComponent attackEventInfo { get { return (AttackEventInfoComponent)GetComponent(CombatComponentsLookup.AttackEventInfo); } }
+    public bool hasAttackEventInfo { get { return HasComponent(CombatComponentsLookup.AttackEventInfo); } }
 
     public void AddAttackEventInfo(AttackEventInfo newValue)
     {
-        var index = 8;
+        var index = CombatComponentsLookup.AttackEventInfo;
         var component = (AttackEventInfoComponent)CreateComponent(index, typeof(AttackEventInfoComponent));
         component.value = newValue;
         AddComponent(index, component);
@@ -225,7 +225,7 @@ public sealed class CombatEntity : Entitas.Entity, IAoeCastingHitEntity, IAoeCol
 
     public void ReplaceAttackEventInfo(AttackEventInfo newValue)
     {
-        var index = 8;
+        var index = CombatComponentsLookup.AttackEventInfo;
         var component = (AttackEventInfoComponent)CreateComponent(index, typeof(AttackEventInfoComponent));
         component.value = newValue;
         ReplaceComponent(index, component);
@@ -233,16 +233,16 @@ public sealed class CombatEntity : Entitas.Entity, IAoeCastingHitEntity, IAoeCol
 
     public void RemoveAttackEventInfo()
     {
-        RemoveComponent(8);
+        RemoveComponent(CombatComponentsLookup.AttackEventInfo);
     }
 
     // Collision (9)
-    public CollisionComponent collision { get { return (CollisionComponent)GetComponent(9); } }
-    public bool hasCollision { get { return HasComponent(9); } }
+    public CollisionComponent collision { get { return (CollisionComponent)GetComponent(CombatComponentsLookup.Collision); } }
+    public bool hasCollision { get { return HasComponent(CombatComponentsLookup.Collision); } }
 
     public void AddCollision(GameEntity newSource, GameEntity newOther)
     {
-        var index = 9;
+        var index = CombatComponentsLookup.Collision;
         var component = (CollisionComponent)CreateComponent(index, typeof(CollisionComponent));
         component.source = newSource;
         component.other = newOther;
@@ -251,7 +251,7 @@ public sealed class CombatEntity : Entitas.Entity, IAoeCastingHitEntity, IAoeCol
 
     public void ReplaceCollision(GameEntity newSource, GameEntity newOther)
     {
-        var index = 9;
+        var index = CombatComponentsLookup.Collision;
         var component = (CollisionComponent)CreateComponent(index, typeof(CollisionComponent));
         component.source = newSource;
         component.other = newOther;
@@ -260,30 +260,30 @@ public sealed class CombatEntity : Entitas.Entity, IAoeCastingHitEntity, IAoeCol
 
     public void RemoveCollision()
     {
-        RemoveComponent(9);
+        RemoveComponent(CombatComponentsLookup.Collision);
     }
 
     // CollisionEnter (10)
     public bool isCollisionEnter
     {
-        get { return HasComponent(10); }
+        get { return HasComponent(CombatComponentsLookup.CollisionEnter); }
         set { SetFlag(10, value, collisionEnterComponent); }
     }
 
     // CollisionExit (11)
     public bool isCollisionExit
     {
-        get { return HasComponent(11); }
+        get { return HasComponent(CombatComponentsLookup.CollisionExit); }
         set { SetFlag(11, value, collisionExitComponent); }
     }
 
     // CombatAgent (12)
-    public CombatAgentComponent combatAgent { get { return (CombatAgentComponent)GetComponent(12); } }
-    public bool hasCombatAgent { get { return HasComponent(12); } }
+    public CombatAgentComponent combatAgent { get { return (CombatAgentComponent)GetComponent(CombatComponentsLookup.CombatAgent); } }
+    public bool hasCombatAgent { get { return HasComponent(CombatComponentsLookup.CombatAgent); } }
 
     public void AddCombatAgent(CombatAgent newValue)
     {
-        var index = 12;
+        var index = CombatComponentsLookup.CombatAgent;
         var component = (CombatAgentComponent)CreateComponent(index, typeof(CombatAgentComponent));
         component.value = newValue;
         AddComponent(index, component);
@@ -291,7 +291,7 @@ public sealed class CombatEntity : Entitas.Entity, IAoeCastingHitEntity, IAoeCol
 
     public void ReplaceCombatAgent(CombatAgent newValue)
     {
-        var index = 12;
+        var index = CombatComponentsLookup.CombatAgent;
         var component = (CombatAgentComponent)CreateComponent(index, typeof(CombatAgentComponent));
         component.value = newValue;
         ReplaceComponent(index, component);
@@ -299,16 +299,16 @@ public sealed class CombatEntity : Entitas.Entity, IAoeCastingHitEntity, IAoeCol
 
     public void RemoveCombatAgent()
     {
-        RemoveComponent(12);
+        RemoveComponent(CombatComponentsLookup.CombatAgent);
     }
 
     // CombatAgentList (13)
-    public CombatAgentListComponent combatAgentList { get { return (CombatAgentListComponent)GetComponent(13); } }
-    public bool hasCombatAgentList { get { return HasComponent(13); } }
+    public CombatAgentListComponent combatAgentList { get { return (CombatAgentListComponent)GetComponent(CombatComponentsLookup.CombatAgentList); } }
+    public bool hasCombatAgentList { get { return HasComponent(CombatComponentsLookup.CombatAgentList); } }
 
     public void AddCombatAgentList(List<CombatAgent> newList)
     {
-        var index = 13;
+        var index = CombatComponentsLookup.CombatAgentList;
         var component = (CombatAgentListComponent)CreateComponent(index, typeof(CombatAgentListComponent));
         component.list = newList;
         AddComponent(index, component);
@@ -316,7 +316,7 @@ public sealed class CombatEntity : Entitas.Entity, IAoeCastingHitEntity, IAoeCol
 
     public void ReplaceCombatAgentList(List<CombatAgent> newList)
     {
-        var index = 13;
+        var index = CombatComponentsLookup.CombatAgentList;
         var component = (CombatAgentListComponent)CreateComponent(index, typeof(CombatAgentListComponent));
         component.list = newList;
         ReplaceComponent(index, component);
@@ -324,16 +324,16 @@ public sealed class CombatEntity : Entitas.Entity, IAoeCastingHitEntity, IAoeCol
 
     public void RemoveCombatAgentList()
     {
-        RemoveComponent(13);
+        RemoveComponent(CombatComponentsLookup.CombatAgentList);
     }
 
     // CombatDestroyedListener (14)
-    public CombatDestroyedListenerComponent combatDestroyedListener { get { return (CombatDestroyedListenerComponent)GetComponent(14); } }
-    public bool hasCombatDestroyedListener { get { return HasComponent(14); } }
+    public CombatDestroyedListenerComponent combatDestroyedListener { get { return (CombatDestroyedListenerComponent)GetComponent(CombatComponentsLookup.CombatDestroyedListener); } }
+    public bool hasCombatDestroyedListener { get { return HasComponent(CombatComponentsLookup.CombatDestroyedListener); } }
 
     public void AddCombatDestroyedListener(List<ICombatDestroyedListener> newValue)
     {
-        var index = 14;
+        var index = CombatComponentsLookup.CombatDestroyedListener;
         var component = (CombatDestroyedListenerComponent)CreateComponent(index, typeof(CombatDestroyedListenerComponent));
         component.value = newValue;
         AddComponent(index, component);
@@ -341,7 +341,7 @@ public sealed class CombatEntity : Entitas.Entity, IAoeCastingHitEntity, IAoeCol
 
     public void ReplaceCombatDestroyedListener(List<ICombatDestroyedListener> newValue)
     {
-        var index = 14;
+        var index = CombatComponentsLookup.CombatDestroyedListener;
         var component = (CombatDestroyedListenerComponent)CreateComponent(index, typeof(CombatDestroyedListenerComponent));
         component.value = newValue;
         ReplaceComponent(index, component);
@@ -349,7 +349,7 @@ public sealed class CombatEntity : Entitas.Entity, IAoeCastingHitEntity, IAoeCol
 
     public void RemoveCombatDestroyedListener()
     {
-        RemoveComponent(14);
+        RemoveComponent(CombatComponentsLookup.CombatDestroyedListener);
     }
 
     /// <summary>
@@ -384,12 +384,12 @@ public sealed class CombatEntity : Entitas.Entity, IAoeCastingHitEntity, IAoeCol
     }
 
     // CombatEvent (15)
-    public CombatEventComponent combatEvent { get { return (CombatEventComponent)GetComponent(15); } }
-    public bool hasCombatEvent { get { return HasComponent(15); } }
+    public CombatEventComponent combatEvent { get { return (CombatEventComponent)GetComponent(CombatComponentsLookup.CombatEvent); } }
+    public bool hasCombatEvent { get { return HasComponent(CombatComponentsLookup.CombatEvent); } }
 
     public void AddCombatEvent(CombatEvent newValue)
     {
-        var index = 15;
+        var index = CombatComponentsLookup.CombatEvent;
         var component = (CombatEventComponent)CreateComponent(index, typeof(CombatEventComponent));
         component.value = newValue;
         AddComponent(index, component);
@@ -397,7 +397,7 @@ public sealed class CombatEntity : Entitas.Entity, IAoeCastingHitEntity, IAoeCol
 
     public void ReplaceCombatEvent(CombatEvent newValue)
     {
-        var index = 15;
+        var index = CombatComponentsLookup.CombatEvent;
         var component = (CombatEventComponent)CreateComponent(index, typeof(CombatEventComponent));
         component.value = newValue;
         ReplaceComponent(index, component);
@@ -405,16 +405,16 @@ public sealed class CombatEntity : Entitas.Entity, IAoeCastingHitEntity, IAoeCol
 
     public void RemoveCombatEvent()
     {
-        RemoveComponent(15);
+        RemoveComponent(CombatComponentsLookup.CombatEvent);
     }
 
     // CombatLog (16)
-    public CombatLogComponent combatLog { get { return (CombatLogComponent)GetComponent(16); } }
-    public bool hasCombatLog { get { return HasComponent(16); } }
+    public CombatLogComponent combatLog { get { return (CombatLogComponent)GetComponent(CombatComponentsLookup.CombatLog); } }
+    public bool hasCombatLog { get { return HasComponent(CombatComponentsLookup.CombatLog); } }
 
     public void AddCombatLog(CombatLog newValue)
     {
-        var index = 16;
+        var index = CombatComponentsLookup.CombatLog;
         var component = (CombatLogComponent)CreateComponent(index, typeof(CombatLogComponent));
         component.value = newValue;
         AddComponent(index, component);
@@ -422,7 +422,7 @@ public sealed class CombatEntity : Entitas.Entity, IAoeCastingHitEntity, IAoeCol
 
     public void ReplaceCombatLog(CombatLog newValue)
     {
-        var index = 16;
+        var index = CombatComponentsLookup.CombatLog;
         var component = (CombatLogComponent)CreateComponent(index, typeof(CombatLogComponent));
         component.value = newValue;
         ReplaceComponent(index, component);
@@ -430,16 +430,16 @@ public sealed class CombatEntity : Entitas.Entity, IAoeCastingHitEntity, IAoeCol
 
     public void RemoveCombatLog()
     {
-        RemoveComponent(16);
+        RemoveComponent(CombatComponentsLookup.CombatLog);
     }
 
     // CombatProxyAgent (17)
-    public CombatProxyAgentComponent combatProxyAgent { get { return (CombatProxyAgentComponent)GetComponent(17); } }
-    public bool hasCombatProxyAgent { get { return HasComponent(17); } }
+    public CombatProxyAgentComponent combatProxyAgent { get { return (CombatProxyAgentComponent)GetComponent(CombatComponentsLookup.CombatProxyAgent); } }
+    public bool hasCombatProxyAgent { get { return HasComponent(CombatComponentsLookup.CombatProxyAgent); } }
 
     public void AddCombatProxyAgent(GameEntity newSourceEntity, CombatProxyAgent newValue)
     {
-        var index = 17;
+        var index = CombatComponentsLookup.CombatProxyAgent;
         var component = (CombatProxyAgentComponent)CreateComponent(index, typeof(CombatProxyAgentComponent));
         component.sourceEntity = newSourceEntity;
         component.value = newValue;
@@ -448,7 +448,7 @@ public sealed class CombatEntity : Entitas.Entity, IAoeCastingHitEntity, IAoeCol
 
     public void ReplaceCombatProxyAgent(GameEntity newSourceEntity, CombatProxyAgent newValue)
     {
-        var index = 17;
+        var index = CombatComponentsLookup.CombatProxyAgent;
         var component = (CombatProxyAgentComponent)CreateComponent(index, typeof(CombatProxyAgentComponent));
         component.sourceEntity = newSourceEntity;
         component.value = newValue;
@@ -457,30 +457,30 @@ public sealed class CombatEntity : Entitas.Entity, IAoeCastingHitEntity, IAoeCol
 
     public void RemoveCombatProxyAgent()
     {
-        RemoveComponent(17);
+        RemoveComponent(CombatComponentsLookup.CombatProxyAgent);
     }
 
     // CriticalHit (18)
     public bool isCriticalHit
     {
-        get { return HasComponent(18); }
+        get { return HasComponent(CombatComponentsLookup.CriticalHit); }
         set { SetFlag(18, value, criticalHitComponent); }
     }
 
     // DeathKnockback (19)
     public bool isDeathKnockback
     {
-        get { return HasComponent(19); }
+        get { return HasComponent(CombatComponentsLookup.DeathKnockback); }
         set { SetFlag(19, value, deathKnockbackComponent); }
     }
 
     // Delay (20)
-    public DelayComponent delay { get { return (DelayComponent)GetComponent(20); } }
-    public bool hasDelay { get { return HasComponent(20); } }
+    public DelayComponent delay { get { return (DelayComponent)GetComponent(CombatComponentsLookup.Delay); } }
+    public bool hasDelay { get { return HasComponent(CombatComponentsLookup.Delay); } }
 
     public void AddDelay(float newValue)
     {
-        var index = 20;
+        var index = CombatComponentsLookup.Delay;
         var component = (DelayComponent)CreateComponent(index, typeof(DelayComponent));
         component.value = newValue;
         AddComponent(index, component);
@@ -488,7 +488,7 @@ public sealed class CombatEntity : Entitas.Entity, IAoeCastingHitEntity, IAoeCol
 
     public void ReplaceDelay(float newValue)
     {
-        var index = 20;
+        var index = CombatComponentsLookup.Delay;
         var component = (DelayComponent)CreateComponent(index, typeof(DelayComponent));
         component.value = newValue;
         ReplaceComponent(index, component);
@@ -496,30 +496,30 @@ public sealed class CombatEntity : Entitas.Entity, IAoeCastingHitEntity, IAoeCol
 
     public void RemoveDelay()
     {
-        RemoveComponent(20);
+        RemoveComponent(CombatComponentsLookup.Delay);
     }
 
     // Destroyed (21)
     public bool isDestroyed
     {
-        get { return HasComponent(21); }
+        get { return HasComponent(CombatComponentsLookup.Destroyed); }
         set { SetFlag(21, value, destroyedComponent); }
     }
 
     // DestructibleHitEvent (22)
     public bool isDestructibleHitEvent
     {
-        get { return HasComponent(22); }
+        get { return HasComponent(CombatComponentsLookup.DestructibleHitEvent); }
         set { SetFlag(22, value, destructibleHitEventComponent); }
     }
 
     // Direction (23)
-    public DirectionComponent direction { get { return (DirectionComponent)GetComponent(23); } }
-    public bool hasDirection { get { return HasComponent(23); } }
+    public DirectionComponent direction { get { return (DirectionComponent)GetComponent(CombatComponentsLookup.Direction); } }
+    public bool hasDirection { get { return HasComponent(CombatComponentsLookup.Direction); } }
 
     public void AddDirection(UnityEngine.Vector3 newValue)
     {
-        var index = 23;
+        var index = CombatComponentsLookup.Direction;
         var component = (DirectionComponent)CreateComponent(index, typeof(DirectionComponent));
         component.value = newValue;
         AddComponent(index, component);
@@ -527,7 +527,7 @@ public sealed class CombatEntity : Entitas.Entity, IAoeCastingHitEntity, IAoeCol
 
     public void ReplaceDirection(UnityEngine.Vector3 newValue)
     {
-        var index = 23;
+        var index = CombatComponentsLookup.Direction;
         var component = (DirectionComponent)CreateComponent(index, typeof(DirectionComponent));
         component.value = newValue;
         ReplaceComponent(index, component);
@@ -535,30 +535,30 @@ public sealed class CombatEntity : Entitas.Entity, IAoeCastingHitEntity, IAoeCol
 
     public void RemoveDirection()
     {
-        RemoveComponent(23);
+        RemoveComponent(CombatComponentsLookup.Direction);
     }
 
     // EnemyAllegiance (24)
     public bool isEnemyAllegiance
     {
-        get { return HasComponent(24); }
+        get { return HasComponent(CombatComponentsLookup.EnemyAllegiance); }
         set { SetFlag(24, value, enemyAllegianceComponent); }
     }
 
     // EnemyOwnedProxy (25)
     public bool isEnemyOwnedProxy
     {
-        get { return HasComponent(25); }
+        get { return HasComponent(CombatComponentsLookup.EnemyOwnedProxy); }
         set { SetFlag(25, value, enemyOwnedProxyComponent); }
     }
 
     // FixedEventValue (26)
-    public FixedEventValueComponent fixedEventValue { get { return (FixedEventValueComponent)GetComponent(26); } }
-    public bool hasFixedEventValue { get { return HasComponent(26); } }
+    public FixedEventValueComponent fixedEventValue { get { return (FixedEventValueComponent)GetComponent(CombatComponentsLookup.FixedEventValue); } }
+    public bool hasFixedEventValue { get { return HasComponent(CombatComponentsLookup.FixedEventValue); } }
 
     public void AddFixedEventValue(int newValue)
     {
-        var index = 26;
+        var index = CombatComponentsLookup.FixedEventValue;
         var component = (FixedEventValueComponent)CreateComponent(index, typeof(FixedEventValueComponent));
         component.value = newValue;
         AddComponent(index, component);
@@ -566,7 +566,7 @@ public sealed class CombatEntity : Entitas.Entity, IAoeCastingHitEntity, IAoeCol
 
     public void ReplaceFixedEventValue(int newValue)
     {
-        var index = 26;
+        var index = CombatComponentsLookup.FixedEventValue;
         var component = (FixedEventValueComponent)CreateComponent(index, typeof(FixedEventValueComponent));
         component.value = newValue;
         ReplaceComponent(index, component);
@@ -574,30 +574,30 @@ public sealed class CombatEntity : Entitas.Entity, IAoeCastingHitEntity, IAoeCol
 
     public void RemoveFixedEventValue()
     {
-        RemoveComponent(26);
+        RemoveComponent(CombatComponentsLookup.FixedEventValue);
     }
 
     // HitTarget (27)
     public bool isHitTarget
     {
-        get { return HasComponent(27); }
+        get { return HasComponent(CombatComponentsLookup.HitTarget); }
         set { SetFlag(27, value, hitTargetComponent); }
     }
 
     // Inactive (28)
     public bool isInactive
     {
-        get { return HasComponent(28); }
+        get { return HasComponent(CombatComponentsLookup.Inactive); }
         set { SetFlag(28, value, inactiveComponent); }
     }
 
     // IntCounter (29)
-    public IntCounterComponent intCounter { get { return (IntCounterComponent)GetComponent(29); } }
-    public bool hasIntCounter { get { return HasComponent(29); } }
+    public IntCounterComponent intCounter { get { return (IntCounterComponent)GetComponent(CombatComponentsLookup.IntCounter); } }
+    public bool hasIntCounter { get { return HasComponent(CombatComponentsLookup.IntCounter); } }
 
     public void AddIntCounter(int newValue)
     {
-        var index = 29;
+        var index = CombatComponentsLookup.IntCounter;
         var component = (IntCounterComponent)CreateComponent(index, typeof(IntCounterComponent));
         component.value = newValue;
         AddComponent(index, component);
@@ -605,7 +605,7 @@ public sealed class CombatEntity : Entitas.Entity, IAoeCastingHitEntity, IAoeCol
 
     public void ReplaceIntCounter(int newValue)
     {
-        var index = 29;
+        var index = CombatComponentsLookup.IntCounter;
         var component = (IntCounterComponent)CreateComponent(index, typeof(IntCounterComponent));
         component.value = newValue;
         ReplaceComponent(index, component);
@@ -613,12 +613,12 @@ public sealed class CombatEntity : Entitas.Entity, IAoeCastingHitEntity, IAoeCol
 
     public void RemoveIntCounter()
     {
-        RemoveComponent(29);
+        RemoveComponent(CombatComponentsLookup.IntCounter);
     }
 
     // Knockback (30)
-    public KnockbackComponent knockback { get { return (KnockbackComponent)GetComponent(30); } }
-    public bool hasKnockback { get { return HasComponent(30); } }
+    public KnockbackComponent knockback { get { return (KnockbackComponent)GetComponent(CombatComponentsLookup.Knockback); } }
+    public bool hasKnockback { get { return HasComponent(CombatComponentsLookup.Knockback); } }
 
     /// <summary>
     /// The three values are written before AddComponent, so observers see a fully filled component
@@ -626,7 +626,7 @@ public sealed class CombatEntity : Entitas.Entity, IAoeCastingHitEntity, IAoeCol
     /// </summary>
     public void AddKnockback(float newDistance, float newDuration, EasingFunction.Ease newEase)
     {
-        var index = 30;
+        var index = CombatComponentsLookup.Knockback;
         var component = (KnockbackComponent)CreateComponent(index, typeof(KnockbackComponent));
         component.distance = newDistance;
         component.duration = newDuration;
@@ -636,7 +636,7 @@ public sealed class CombatEntity : Entitas.Entity, IAoeCastingHitEntity, IAoeCol
 
     public void ReplaceKnockback(float newDistance, float newDuration, EasingFunction.Ease newEase)
     {
-        var index = 30;
+        var index = CombatComponentsLookup.Knockback;
         var component = (KnockbackComponent)CreateComponent(index, typeof(KnockbackComponent));
         component.distance = newDistance;
         component.duration = newDuration;
@@ -646,19 +646,19 @@ public sealed class CombatEntity : Entitas.Entity, IAoeCastingHitEntity, IAoeCol
 
     public void RemoveKnockback()
     {
-        RemoveComponent(30);
+        RemoveComponent(CombatComponentsLookup.Knockback);
     }
 
     // Mana (31)
-    public ManaComponent mana { get { return (ManaComponent)GetComponent(31); } }
-    public bool hasMana { get { return HasComponent(31); } }
+    public ManaComponent mana { get { return (ManaComponent)GetComponent(CombatComponentsLookup.Mana); } }
+    public bool hasMana { get { return HasComponent(CombatComponentsLookup.Mana); } }
 
     /// <summary>
     /// Stores a reference to the gauge, so the caller and this entity share the same object.
     /// </summary>
     public void AddMana(ValueGauge newValue)
     {
-        var index = 31;
+        var index = CombatComponentsLookup.Mana;
         var component = (ManaComponent)CreateComponent(index, typeof(ManaComponent));
         component.value = newValue;
         AddComponent(index, component);
@@ -666,7 +666,7 @@ public sealed class CombatEntity : Entitas.Entity, IAoeCastingHitEntity, IAoeCol
 
     public void ReplaceMana(ValueGauge newValue)
     {
-        var index = 31;
+        var index = CombatComponentsLookup.Mana;
         var component = (ManaComponent)CreateComponent(index, typeof(ManaComponent));
         component.value = newValue;
         ReplaceComponent(index, component);
@@ -674,16 +674,16 @@ public sealed class CombatEntity : Entitas.Entity, IAoeCastingHitEntity, IAoeCol
 
     public void RemoveMana()
     {
-        RemoveComponent(31);
+        RemoveComponent(CombatComponentsLookup.Mana);
     }
 
     // ManaRegen (32)
-    public ManaRegenComponent manaRegen { get { return (ManaRegenComponent)GetComponent(32); } }
-    public bool hasManaRegen { get { return HasComponent(32); } }
+    public ManaRegenComponent manaRegen { get { return (ManaRegenComponent)GetComponent(CombatComponentsLookup.ManaRegen); } }
+    public bool hasManaRegen { get { return HasComponent(CombatComponentsLookup.ManaRegen); } }
 
     public void AddManaRegen(int newValue)
     {
-        var index = 32;
+        var index = CombatComponentsLookup.ManaRegen;
         var component = (ManaRegenComponent)CreateComponent(index, typeof(ManaRegenComponent));
         component.value = newValue;
         AddComponent(index, component);
@@ -691,7 +691,7 @@ public sealed class CombatEntity : Entitas.Entity, IAoeCastingHitEntity, IAoeCol
 
     public void ReplaceManaRegen(int newValue)
     {
-        var index = 32;
+        var index = CombatComponentsLookup.ManaRegen;
         var component = (ManaRegenComponent)CreateComponent(index, typeof(ManaRegenComponent));
         component.value = newValue;
         ReplaceComponent(index, component);
@@ -699,16 +699,16 @@ public sealed class CombatEntity : Entitas.Entity, IAoeCastingHitEntity, IAoeCol
 
     public void RemoveManaRegen()
     {
-        RemoveComponent(32);
+        RemoveComponent(CombatComponentsLookup.ManaRegen);
     }
 
     // NotEnoughManaEvent (33)
-    public NotEnoughManaEventComponent notEnoughManaEvent { get { return (NotEnoughManaEventComponent)GetComponent(33); } }
-    public bool hasNotEnoughManaEvent { get { return HasComponent(33); } }
+    public NotEnoughManaEventComponent notEnoughManaEvent { get { return (NotEnoughManaEventComponent)GetComponent(CombatComponentsLookup.NotEnoughManaEvent); } }
+    public bool hasNotEnoughManaEvent { get { return HasComponent(CombatComponentsLookup.NotEnoughManaEvent); } }
 
     public void AddNotEnoughManaEvent(int newRequiredMana)
     {
-        var index = 33;
+        var index = CombatComponentsLookup.NotEnoughManaEvent;
         var component = (NotEnoughManaEventComponent)CreateComponent(index, typeof(NotEnoughManaEventComponent));
         component.requiredMana = newRequiredMana;
         AddComponent(index, component);
@@ -716,7 +716,7 @@ public sealed class CombatEntity : Entitas.Entity, IAoeCastingHitEntity, IAoeCol
 
     public void ReplaceNotEnoughManaEvent(int newRequiredMana)
     {
-        var index = 33;
+        var index = CombatComponentsLookup.NotEnoughManaEvent;
         var component = (NotEnoughManaEventComponent)CreateComponent(index, typeof(NotEnoughManaEventComponent));
         component.requiredMana = newRequiredMana;
         ReplaceComponent(index, component);
@@ -724,16 +724,16 @@ public sealed class CombatEntity : Entitas.Entity, IAoeCastingHitEntity, IAoeCol
 
     public void RemoveNotEnoughManaEvent()
     {
-        RemoveComponent(33);
+        RemoveComponent(CombatComponentsLookup.NotEnoughManaEvent);
     }
 
     // OnReviveCallback (34)
-    public OnReviveCallbackComponent onReviveCallback { get { return (OnReviveCallbackComponent)GetComponent(34); } }
-    public bool hasOnReviveCallback { get { return HasComponent(34); } }
+    public OnReviveCallbackComponent onReviveCallback { get { return (OnReviveCallbackComponent)GetComponent(CombatComponentsLookup.OnReviveCallback); } }
+    public bool hasOnReviveCallback { get { return HasComponent(CombatComponentsLookup.OnReviveCallback); } }
 
     public void AddOnReviveCallback(Sigtrap.Relays.Relay newValue)
     {
-        var index = 34;
+        var index = CombatComponentsLookup.OnReviveCallback;
         var component = (OnReviveCallbackComponent)CreateComponent(index, typeof(OnReviveCallbackComponent));
         component.value = newValue;
         AddComponent(index, component);
@@ -741,7 +741,7 @@ public sealed class CombatEntity : Entitas.Entity, IAoeCastingHitEntity, IAoeCol
 
     public void ReplaceOnReviveCallback(Sigtrap.Relays.Relay newValue)
     {
-        var index = 34;
+        var index = CombatComponentsLookup.OnReviveCallback;
         var component = (OnReviveCallbackComponent)CreateComponent(index, typeof(OnReviveCallbackComponent));
         component.value = newValue;
         ReplaceComponent(index, component);
@@ -749,30 +749,30 @@ public sealed class CombatEntity : Entitas.Entity, IAoeCastingHitEntity, IAoeCol
 
     public void RemoveOnReviveCallback()
     {
-        RemoveComponent(34);
+        RemoveComponent(CombatComponentsLookup.OnReviveCallback);
     }
 
     // PlayerAllegiance (35)
     public bool isPlayerAllegiance
     {
-        get { return HasComponent(35); }
+        get { return HasComponent(CombatComponentsLookup.PlayerAllegiance); }
         set { SetFlag(35, value, playerAllegianceComponent); }
     }
 
     // PlayerOwnedProxy (36)
     public bool isPlayerOwnedProxy
     {
-        get { return HasComponent(36); }
+        get { return HasComponent(CombatComponentsLookup.PlayerOwnedProxy); }
         set { SetFlag(36, value, playerOwnedProxyComponent); }
     }
 
     // Position (37)
-    public PositionComponent position { get { return (PositionComponent)GetComponent(37); } }
-    public bool hasPosition { get { return HasComponent(37); } }
+    public PositionComponent position { get { return (PositionComponent)GetComponent(CombatComponentsLookup.Position); } }
+    public bool hasPosition { get { return HasComponent(CombatComponentsLookup.Position); } }
 
     public void AddPosition(UnityEngine.Vector3 newValue)
     {
-        var index = 37;
+        var index = CombatComponentsLookup.Position;
         var component = (PositionComponent)CreateComponent(index, typeof(PositionComponent));
         component.value = newValue;
         AddComponent(index, component);
@@ -780,7 +780,7 @@ public sealed class CombatEntity : Entitas.Entity, IAoeCastingHitEntity, IAoeCol
 
     public void ReplacePosition(UnityEngine.Vector3 newValue)
     {
-        var index = 37;
+        var index = CombatComponentsLookup.Position;
         var component = (PositionComponent)CreateComponent(index, typeof(PositionComponent));
         component.value = newValue;
         ReplaceComponent(index, component);
@@ -788,23 +788,23 @@ public sealed class CombatEntity : Entitas.Entity, IAoeCastingHitEntity, IAoeCol
 
     public void RemovePosition()
     {
-        RemoveComponent(37);
+        RemoveComponent(CombatComponentsLookup.Position);
     }
 
     // ProjectileCollision (38)
     public bool isProjectileCollision
     {
-        get { return HasComponent(38); }
+        get { return HasComponent(CombatComponentsLookup.ProjectileCollision); }
         set { SetFlag(38, value, projectileCollisionComponent); }
     }
 
     // ProjectileInfo (39)
-    public ProjectileInfoComponent projectileInfo { get { return (ProjectileInfoComponent)GetComponent(39); } }
-    public bool hasProjectileInfo { get { return HasComponent(39); } }
+    public ProjectileInfoComponent projectileInfo { get { return (ProjectileInfoComponent)GetComponent(CombatComponentsLookup.ProjectileInfo); } }
+    public bool hasProjectileInfo { get { return HasComponent(CombatComponentsLookup.ProjectileInfo); } }
 
     public void AddProjectileInfo(ProjectileInfo newValue)
     {
-        var index = 39;
+        var index = CombatComponentsLookup.ProjectileInfo;
         var component = (ProjectileInfoComponent)CreateComponent(index, typeof(ProjectileInfoComponent));
         component.value = newValue;
         AddComponent(index, component);
@@ -812,7 +812,7 @@ public sealed class CombatEntity : Entitas.Entity, IAoeCastingHitEntity, IAoeCol
 
     public void ReplaceProjectileInfo(ProjectileInfo newValue)
     {
-        var index = 39;
+        var index = CombatComponentsLookup.ProjectileInfo;
         var component = (ProjectileInfoComponent)CreateComponent(index, typeof(ProjectileInfoComponent));
         component.value = newValue;
         ReplaceComponent(index, component);
@@ -820,16 +820,16 @@ public sealed class CombatEntity : Entitas.Entity, IAoeCastingHitEntity, IAoeCol
 
     public void RemoveProjectileInfo()
     {
-        RemoveComponent(39);
+        RemoveComponent(CombatComponentsLookup.ProjectileInfo);
     }
 
     // ProjectileReference (40)
-    public ProjectileReferenceComponent projectileReference { get { return (ProjectileReferenceComponent)GetComponent(40); } }
-    public bool hasProjectileReference { get { return HasComponent(40); } }
+    public ProjectileReferenceComponent projectileReference { get { return (ProjectileReferenceComponent)GetComponent(CombatComponentsLookup.ProjectileReference); } }
+    public bool hasProjectileReference { get { return HasComponent(CombatComponentsLookup.ProjectileReference); } }
 
     public void AddProjectileReference(GameEntity newValue)
     {
-        var index = 40;
+        var index = CombatComponentsLookup.ProjectileReference;
         var component = (ProjectileReferenceComponent)CreateComponent(index, typeof(ProjectileReferenceComponent));
         component.value = newValue;
         AddComponent(index, component);
@@ -837,7 +837,7 @@ public sealed class CombatEntity : Entitas.Entity, IAoeCastingHitEntity, IAoeCol
 
     public void ReplaceProjectileReference(GameEntity newValue)
     {
-        var index = 40;
+        var index = CombatComponentsLookup.ProjectileReference;
         var component = (ProjectileReferenceComponent)CreateComponent(index, typeof(ProjectileReferenceComponent));
         component.value = newValue;
         ReplaceComponent(index, component);
@@ -845,37 +845,37 @@ public sealed class CombatEntity : Entitas.Entity, IAoeCastingHitEntity, IAoeCol
 
     public void RemoveProjectileReference()
     {
-        RemoveComponent(40);
+        RemoveComponent(CombatComponentsLookup.ProjectileReference);
     }
 
     // ProxyTargetAllies (41)
     public bool isProxyTargetAllies
     {
-        get { return HasComponent(41); }
+        get { return HasComponent(CombatComponentsLookup.ProxyTargetAllies); }
         set { SetFlag(41, value, proxyTargetAlliesComponent); }
     }
 
     // ProxyTargetEnemies (42)
     public bool isProxyTargetEnemies
     {
-        get { return HasComponent(42); }
+        get { return HasComponent(CombatComponentsLookup.ProxyTargetEnemies); }
         set { SetFlag(42, value, proxyTargetEnemiesComponent); }
     }
 
     // ProxyTargetSelf (43)
     public bool isProxyTargetSelf
     {
-        get { return HasComponent(43); }
+        get { return HasComponent(CombatComponentsLookup.ProxyTargetSelf); }
         set { SetFlag(43, value, proxyTargetSelfComponent); }
     }
 
     // ShipCannonAttackConfig (44)
-    public ShipCannonAttackConfigComponent shipCannonAttackConfig { get { return (ShipCannonAttackConfigComponent)GetComponent(44); } }
-    public bool hasShipCannonAttackConfig { get { return HasComponent(44); } }
+    public ShipCannonAttackConfigComponent shipCannonAttackConfig { get { return (ShipCannonAttackConfigComponent)GetComponent(CombatComponentsLookup.ShipCannonAttackConfig); } }
+    public bool hasShipCannonAttackConfig { get { return HasComponent(CombatComponentsLookup.ShipCannonAttackConfig); } }
 
     public void AddShipCannonAttackConfig(ShipCannonAttackConfig newValue)
     {
-        var index = 44;
+        var index = CombatComponentsLookup.ShipCannonAttackConfig;
         var component = (ShipCannonAttackConfigComponent)CreateComponent(index, typeof(ShipCannonAttackConfigComponent));
         component.value = newValue;
         AddComponent(index, component);
@@ -883,7 +883,7 @@ public sealed class CombatEntity : Entitas.Entity, IAoeCastingHitEntity, IAoeCol
 
     public void ReplaceShipCannonAttackConfig(ShipCannonAttackConfig newValue)
     {
-        var index = 44;
+        var index = CombatComponentsLookup.ShipCannonAttackConfig;
         var component = (ShipCannonAttackConfigComponent)CreateComponent(index, typeof(ShipCannonAttackConfigComponent));
         component.value = newValue;
         ReplaceComponent(index, component);
@@ -891,16 +891,16 @@ public sealed class CombatEntity : Entitas.Entity, IAoeCastingHitEntity, IAoeCol
 
     public void RemoveShipCannonAttackConfig()
     {
-        RemoveComponent(44);
+        RemoveComponent(CombatComponentsLookup.ShipCannonAttackConfig);
     }
 
     // ShipSpecialAttackConfig (45)
-    public ShipSpecialAttackConfigComponent shipSpecialAttackConfig { get { return (ShipSpecialAttackConfigComponent)GetComponent(45); } }
-    public bool hasShipSpecialAttackConfig { get { return HasComponent(45); } }
+    public ShipSpecialAttackConfigComponent shipSpecialAttackConfig { get { return (ShipSpecialAttackConfigComponent)GetComponent(CombatComponentsLookup.ShipSpecialAttackConfig); } }
+    public bool hasShipSpecialAttackConfig { get { return HasComponent(CombatComponentsLookup.ShipSpecialAttackConfig); } }
 
     public void AddShipSpecialAttackConfig(ShipCannonAttackConfig newValue)
     {
-        var index = 45;
+        var index = CombatComponentsLookup.ShipSpecialAttackConfig;
         var component = (ShipSpecialAttackConfigComponent)CreateComponent(index, typeof(ShipSpecialAttackConfigComponent));
         component.value = newValue;
         AddComponent(index, component);
@@ -908,7 +908,7 @@ public sealed class CombatEntity : Entitas.Entity, IAoeCastingHitEntity, IAoeCol
 
     public void ReplaceShipSpecialAttackConfig(ShipCannonAttackConfig newValue)
     {
-        var index = 45;
+        var index = CombatComponentsLookup.ShipSpecialAttackConfig;
         var component = (ShipSpecialAttackConfigComponent)CreateComponent(index, typeof(ShipSpecialAttackConfigComponent));
         component.value = newValue;
         ReplaceComponent(index, component);
@@ -916,16 +916,16 @@ public sealed class CombatEntity : Entitas.Entity, IAoeCastingHitEntity, IAoeCol
 
     public void RemoveShipSpecialAttackConfig()
     {
-        RemoveComponent(45);
+        RemoveComponent(CombatComponentsLookup.ShipSpecialAttackConfig);
     }
 
     // Source (46)
-    public SourceComponent source { get { return (SourceComponent)GetComponent(46); } }
-    public bool hasSource { get { return HasComponent(46); } }
+    public SourceComponent source { get { return (SourceComponent)GetComponent(CombatComponentsLookup.Source); } }
+    public bool hasSource { get { return HasComponent(CombatComponentsLookup.Source); } }
 
     public void AddSource(GameEntity newValue)
     {
-        var index = 46;
+        var index = CombatComponentsLookup.Source;
         var component = (SourceComponent)CreateComponent(index, typeof(SourceComponent));
         component.value = newValue;
         AddComponent(index, component);
@@ -933,7 +933,7 @@ public sealed class CombatEntity : Entitas.Entity, IAoeCastingHitEntity, IAoeCol
 
     public void ReplaceSource(GameEntity newValue)
     {
-        var index = 46;
+        var index = CombatComponentsLookup.Source;
         var component = (SourceComponent)CreateComponent(index, typeof(SourceComponent));
         component.value = newValue;
         ReplaceComponent(index, component);
@@ -941,16 +941,16 @@ public sealed class CombatEntity : Entitas.Entity, IAoeCastingHitEntity, IAoeCol
 
     public void RemoveSource()
     {
-        RemoveComponent(46);
+        RemoveComponent(CombatComponentsLookup.Source);
     }
 
     // SourceTransform (47)
-    public SourceTransformComponent sourceTransform { get { return (SourceTransformComponent)GetComponent(47); } }
-    public bool hasSourceTransform { get { return HasComponent(47); } }
+    public SourceTransformComponent sourceTransform { get { return (SourceTransformComponent)GetComponent(CombatComponentsLookup.SourceTransform); } }
+    public bool hasSourceTransform { get { return HasComponent(CombatComponentsLookup.SourceTransform); } }
 
     public void AddSourceTransform(UnityEngine.Transform newValue)
     {
-        var index = 47;
+        var index = CombatComponentsLookup.SourceTransform;
         var component = (SourceTransformComponent)CreateComponent(index, typeof(SourceTransformComponent));
         component.value = newValue;
         AddComponent(index, component);
@@ -958,7 +958,7 @@ public sealed class CombatEntity : Entitas.Entity, IAoeCastingHitEntity, IAoeCol
 
     public void ReplaceSourceTransform(UnityEngine.Transform newValue)
     {
-        var index = 47;
+        var index = CombatComponentsLookup.SourceTransform;
         var component = (SourceTransformComponent)CreateComponent(index, typeof(SourceTransformComponent));
         component.value = newValue;
         ReplaceComponent(index, component);
@@ -966,16 +966,16 @@ public sealed class CombatEntity : Entitas.Entity, IAoeCastingHitEntity, IAoeCol
 
     public void RemoveSourceTransform()
     {
-        RemoveComponent(47);
+        RemoveComponent(CombatComponentsLookup.SourceTransform);
     }
 
     // Target (48)
-    public TargetComponent target { get { return (TargetComponent)GetComponent(48); } }
-    public bool hasTarget { get { return HasComponent(48); } }
+    public TargetComponent target { get { return (TargetComponent)GetComponent(CombatComponentsLookup.Target); } }
+    public bool hasTarget { get { return HasComponent(CombatComponentsLookup.Target); } }
 
     public void AddTarget(GameEntity newValue)
     {
-        var index = 48;
+        var index = CombatComponentsLookup.Target;
         var component = (TargetComponent)CreateComponent(index, typeof(TargetComponent));
         component.value = newValue;
         AddComponent(index, component);
@@ -983,7 +983,7 @@ public sealed class CombatEntity : Entitas.Entity, IAoeCastingHitEntity, IAoeCol
 
     public void ReplaceTarget(GameEntity newValue)
     {
-        var index = 48;
+        var index = CombatComponentsLookup.Target;
         var component = (TargetComponent)CreateComponent(index, typeof(TargetComponent));
         component.value = newValue;
         ReplaceComponent(index, component);
@@ -991,16 +991,16 @@ public sealed class CombatEntity : Entitas.Entity, IAoeCastingHitEntity, IAoeCol
 
     public void RemoveTarget()
     {
-        RemoveComponent(48);
+        RemoveComponent(CombatComponentsLookup.Target);
     }
 
     // TargetList (49)
-    public TargetListComponent targetList { get { return (TargetListComponent)GetComponent(49); } }
-    public bool hasTargetList { get { return HasComponent(49); } }
+    public TargetListComponent targetList { get { return (TargetListComponent)GetComponent(CombatComponentsLookup.TargetList); } }
+    public bool hasTargetList { get { return HasComponent(CombatComponentsLookup.TargetList); } }
 
     public void AddTargetList(List<GameEntity> newList)
     {
-        var index = 49;
+        var index = CombatComponentsLookup.TargetList;
         var component = (TargetListComponent)CreateComponent(index, typeof(TargetListComponent));
         component.list = newList;
         AddComponent(index, component);
@@ -1008,7 +1008,7 @@ public sealed class CombatEntity : Entitas.Entity, IAoeCastingHitEntity, IAoeCol
 
     public void ReplaceTargetList(List<GameEntity> newList)
     {
-        var index = 49;
+        var index = CombatComponentsLookup.TargetList;
         var component = (TargetListComponent)CreateComponent(index, typeof(TargetListComponent));
         component.list = newList;
         ReplaceComponent(index, component);
@@ -1016,16 +1016,16 @@ public sealed class CombatEntity : Entitas.Entity, IAoeCastingHitEntity, IAoeCol
 
     public void RemoveTargetList()
     {
-        RemoveComponent(49);
+        RemoveComponent(CombatComponentsLookup.TargetList);
     }
 
     // TargetPosition (50)
-    public TargetPositionComponent targetPosition { get { return (TargetPositionComponent)GetComponent(50); } }
-    public bool hasTargetPosition { get { return HasComponent(50); } }
+    public TargetPositionComponent targetPosition { get { return (TargetPositionComponent)GetComponent(CombatComponentsLookup.TargetPosition); } }
+    public bool hasTargetPosition { get { return HasComponent(CombatComponentsLookup.TargetPosition); } }
 
     public void AddTargetPosition(UnityEngine.Vector3 newValue)
     {
-        var index = 50;
+        var index = CombatComponentsLookup.TargetPosition;
         var component = (TargetPositionComponent)CreateComponent(index, typeof(TargetPositionComponent));
         component.value = newValue;
         AddComponent(index, component);
@@ -1033,7 +1033,7 @@ public sealed class CombatEntity : Entitas.Entity, IAoeCastingHitEntity, IAoeCol
 
     public void ReplaceTargetPosition(UnityEngine.Vector3 newValue)
     {
-        var index = 50;
+        var index = CombatComponentsLookup.TargetPosition;
         var component = (TargetPositionComponent)CreateComponent(index, typeof(TargetPositionComponent));
         component.value = newValue;
         ReplaceComponent(index, component);
@@ -1041,16 +1041,16 @@ public sealed class CombatEntity : Entitas.Entity, IAoeCastingHitEntity, IAoeCol
 
     public void RemoveTargetPosition()
     {
-        RemoveComponent(50);
+        RemoveComponent(CombatComponentsLookup.TargetPosition);
     }
 
     // TargetTransform (51)
-    public TargetTransformComponent targetTransform { get { return (TargetTransformComponent)GetComponent(51); } }
-    public bool hasTargetTransform { get { return HasComponent(51); } }
+    public TargetTransformComponent targetTransform { get { return (TargetTransformComponent)GetComponent(CombatComponentsLookup.TargetTransform); } }
+    public bool hasTargetTransform { get { return HasComponent(CombatComponentsLookup.TargetTransform); } }
 
     public void AddTargetTransform(UnityEngine.Transform newValue)
     {
-        var index = 51;
+        var index = CombatComponentsLookup.TargetTransform;
         var component = (TargetTransformComponent)CreateComponent(index, typeof(TargetTransformComponent));
         component.value = newValue;
         AddComponent(index, component);
@@ -1058,7 +1058,7 @@ public sealed class CombatEntity : Entitas.Entity, IAoeCastingHitEntity, IAoeCol
 
     public void ReplaceTargetTransform(UnityEngine.Transform newValue)
     {
-        var index = 51;
+        var index = CombatComponentsLookup.TargetTransform;
         var component = (TargetTransformComponent)CreateComponent(index, typeof(TargetTransformComponent));
         component.value = newValue;
         ReplaceComponent(index, component);
@@ -1066,19 +1066,19 @@ public sealed class CombatEntity : Entitas.Entity, IAoeCastingHitEntity, IAoeCol
 
     public void RemoveTargetTransform()
     {
-        RemoveComponent(51);
+        RemoveComponent(CombatComponentsLookup.TargetTransform);
     }
 
     // TimedBuff (52)
-    public TimedBuffComponent timedBuff { get { return (TimedBuffComponent)GetComponent(52); } }
-    public bool hasTimedBuff { get { return HasComponent(52); } }
+    public TimedBuffComponent timedBuff { get { return (TimedBuffComponent)GetComponent(CombatComponentsLookup.TimedBuff); } }
+    public bool hasTimedBuff { get { return HasComponent(CombatComponentsLookup.TimedBuff); } }
 
     /// <summary>
     /// Both fields are set before the add, so observers never see a buff list without its relay.
     /// </summary>
     public void AddTimedBuff(List<CombatTimedBuff> newList, Sigtrap.Relays.Relay<BuffEventType> newBuffRelay)
     {
-        var index = 52;
+        var index = CombatComponentsLookup.TimedBuff;
         var component = (TimedBuffComponent)CreateComponent(index, typeof(TimedBuffComponent));
         component.list = newList;
         component.buffRelay = newBuffRelay;
@@ -1087,7 +1087,7 @@ public sealed class CombatEntity : Entitas.Entity, IAoeCastingHitEntity, IAoeCol
 
     public void ReplaceTimedBuff(List<CombatTimedBuff> newList, Sigtrap.Relays.Relay<BuffEventType> newBuffRelay)
     {
-        var index = 52;
+        var index = CombatComponentsLookup.TimedBuff;
         var component = (TimedBuffComponent)CreateComponent(index, typeof(TimedBuffComponent));
         component.list = newList;
         component.buffRelay = newBuffRelay;
@@ -1096,12 +1096,12 @@ public sealed class CombatEntity : Entitas.Entity, IAoeCastingHitEntity, IAoeCol
 
     public void RemoveTimedBuff()
     {
-        RemoveComponent(52);
+        RemoveComponent(CombatComponentsLookup.TimedBuff);
     }
 
     // UpdatedManaEvent (53)
-    public UpdatedManaEventComponent updatedManaEvent { get { return (UpdatedManaEventComponent)GetComponent(53); } }
-    public bool hasUpdatedManaEvent { get { return HasComponent(53); } }
+    public UpdatedManaEventComponent updatedManaEvent { get { return (UpdatedManaEventComponent)GetComponent(CombatComponentsLookup.UpdatedManaEvent); } }
+    public bool hasUpdatedManaEvent { get { return HasComponent(CombatComponentsLookup.UpdatedManaEvent); } }
 
     /// <summary>
     /// Both values are written before the add event fires, so a listener can read prevValue and
@@ -1109,7 +1109,7 @@ public sealed class CombatEntity : Entitas.Entity, IAoeCastingHitEntity, IAoeCol
     /// </summary>
     public void AddUpdatedManaEvent(int newPrevValue, int newNewValue)
     {
-        var index = 53;
+        var index = CombatComponentsLookup.UpdatedManaEvent;
         var component = (UpdatedManaEventComponent)CreateComponent(index, typeof(UpdatedManaEventComponent));
         component.prevValue = newPrevValue;
         component.newValue = newNewValue;
@@ -1118,7 +1118,7 @@ public sealed class CombatEntity : Entitas.Entity, IAoeCastingHitEntity, IAoeCol
 
     public void ReplaceUpdatedManaEvent(int newPrevValue, int newNewValue)
     {
-        var index = 53;
+        var index = CombatComponentsLookup.UpdatedManaEvent;
         var component = (UpdatedManaEventComponent)CreateComponent(index, typeof(UpdatedManaEventComponent));
         component.prevValue = newPrevValue;
         component.newValue = newNewValue;
@@ -1127,16 +1127,16 @@ public sealed class CombatEntity : Entitas.Entity, IAoeCastingHitEntity, IAoeCol
 
     public void RemoveUpdatedManaEvent()
     {
-        RemoveComponent(53);
+        RemoveComponent(CombatComponentsLookup.UpdatedManaEvent);
     }
 
     // WeaponSwingNumber (54)
-    public WeaponSwingNumberComponent weaponSwingNumber { get { return (WeaponSwingNumberComponent)GetComponent(54); } }
-    public bool hasWeaponSwingNumber { get { return HasComponent(54); } }
+    public WeaponSwingNumberComponent weaponSwingNumber { get { return (WeaponSwingNumberComponent)GetComponent(CombatComponentsLookup.WeaponSwingNumber); } }
+    public bool hasWeaponSwingNumber { get { return HasComponent(CombatComponentsLookup.WeaponSwingNumber); } }
 
     public void AddWeaponSwingNumber(int newValue)
     {
-        var index = 54;
+        var index = CombatComponentsLookup.WeaponSwingNumber;
         var component = (WeaponSwingNumberComponent)CreateComponent(index, typeof(WeaponSwingNumberComponent));
         component.value = newValue;
         AddComponent(index, component);
@@ -1144,7 +1144,7 @@ public sealed class CombatEntity : Entitas.Entity, IAoeCastingHitEntity, IAoeCol
 
     public void ReplaceWeaponSwingNumber(int newValue)
     {
-        var index = 54;
+        var index = CombatComponentsLookup.WeaponSwingNumber;
         var component = (WeaponSwingNumberComponent)CreateComponent(index, typeof(WeaponSwingNumberComponent));
         component.value = newValue;
         ReplaceComponent(index, component);
@@ -1152,6 +1152,6 @@ public sealed class CombatEntity : Entitas.Entity, IAoeCastingHitEntity, IAoeCol
 
     public void RemoveWeaponSwingNumber()
     {
-        RemoveComponent(54);
+        RemoveComponent(CombatComponentsLookup.WeaponSwingNumber);
     }
 }

@@ -288,7 +288,7 @@ public sealed class FrameworkContext : Entitas.Context<FrameworkEntity> {
     /// </summary>
     public FrameworkContext()
         : base(
-            14,
+            FrameworkComponentsLookup.TotalComponents,
             0,
             new Entitas.ContextInfo(
                 "Framework",

@@ -13,7 +13,7 @@ public sealed class GameContext : Entitas.Context<GameEntity> {
 
     public GameContext()
         : base(
-            401,
+            GameComponentsLookup.TotalComponents,
             0,
             new Entitas.ContextInfo(
                 "Game",

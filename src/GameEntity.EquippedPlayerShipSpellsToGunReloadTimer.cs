@@ -1,16 +1,11 @@
 using ProjectStar;
 public sealed partial class GameEntity {
 
-    /// <summary>
-    /// Index 96 must match the slot that the component lookup gives to
-    /// EquippedPlayerShipSpellsComponent. Every accessor in this file pairs a fixed index with one
-    /// component type in the same way, and a mismatched number makes the cast fail at runtime.
-    /// </summary>
-    public EquippedPlayerShipSpellsComponent equippedPlayerShipSpells { get { return (EquippedPlayerShipSpellsComponent)GetComponent(96); } }
-    public bool hasEquippedPlayerShipSpells { get { return HasComponent(96); } }
+    public EquippedPlayerShipSpellsComponent equippedPlayerShipSpells { get { return (EquippedPlayerShipSpellsComponent)GetComponent(GameComponentsLookup.EquippedPlayerShipSpells); } }
+    public bool hasEquippedPlayerShipSpells { get { return HasComponent(GameComponentsLookup.EquippedPlayerShipSpells); } }
 
     public void AddEquippedPlayerShipSpells(EquippedSpells newValue) {
-        var index = 96;
+        var index = GameComponentsLookup.EquippedPlayerShipSpells;
         // CreateComponent may return a pooled instance for index 96 rather than a new one, so
         // every field is assigned before the instance is attached. Any field added to the
         // component must be set here and in the matching Replace.
@@ -24,46 +19,46 @@ public sealed partial class GameEntity {
     /// Code that keeps a reference to the old component will not see the new value.
     /// </summary>
     public void ReplaceEquippedPlayerShipSpells(EquippedSpells newValue) {
-        var index = 96;
+        var index = GameComponentsLookup.EquippedPlayerShipSpells;
         var component = (EquippedPlayerShipSpellsComponent)CreateComponent(index, typeof(EquippedPlayerShipSpellsComponent));
         component.value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemoveEquippedPlayerShipSpells() {
-        RemoveComponent(96);
+        RemoveComponent(GameComponentsLookup.EquippedPlayerShipSpells);
     }
 
-    public EquippedShipBlueprintsComponent equippedShipBlueprints { get { return (EquippedShipBlueprintsComponent)GetComponent(97); } }
-    public bool hasEquippedShipBlueprints { get { return HasComponent(97); } }
+    public EquippedShipBlueprintsComponent equippedShipBlueprints { get { return (EquippedShipBlueprintsComponent)GetComponent(GameComponentsLookup.EquippedShipBlueprints); } }
+    public bool hasEquippedShipBlueprints { get { return HasComponent(GameComponentsLookup.EquippedShipBlueprints); } }
 
     public void AddEquippedShipBlueprints(ShipBlueprintCollection newValue) {
-        var index = 97;
+        var index = GameComponentsLookup.EquippedShipBlueprints;
         var component = (EquippedShipBlueprintsComponent)CreateComponent(index, typeof(EquippedShipBlueprintsComponent));
         component.value = newValue;
         AddComponent(index, component);
     }
 
     public void ReplaceEquippedShipBlueprints(ShipBlueprintCollection newValue) {
-        var index = 97;
+        var index = GameComponentsLookup.EquippedShipBlueprints;
         var component = (EquippedShipBlueprintsComponent)CreateComponent(index, typeof(EquippedShipBlueprintsComponent));
         component.value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemoveEquippedShipBlueprints() {
-        RemoveComponent(97);
+        RemoveComponent(GameComponentsLookup.EquippedShipBlueprints);
     }
 
-    public EquippedSpellsComponent equippedSpells { get { return (EquippedSpellsComponent)GetComponent(98); } }
-    public bool hasEquippedSpells { get { return HasComponent(98); } }
+    public EquippedSpellsComponent equippedSpells { get { return (EquippedSpellsComponent)GetComponent(GameComponentsLookup.EquippedSpells); } }
+    public bool hasEquippedSpells { get { return HasComponent(GameComponentsLookup.EquippedSpells); } }
 
     /// <summary>
     /// The owner is stored next to the spells. Both fields are set on every Add and Replace, and
     /// neither is kept from the previous component.
     /// </summary>
     public void AddEquippedSpells(GameEntity newOwner, EquippedSpells newValue) {
-        var index = 98;
+        var index = GameComponentsLookup.EquippedSpells;
         var component = (EquippedSpellsComponent)CreateComponent(index, typeof(EquippedSpellsComponent));
         component.owner = newOwner;
         component.value = newValue;
@@ -71,7 +66,7 @@ public sealed partial class GameEntity {
     }
 
     public void ReplaceEquippedSpells(GameEntity newOwner, EquippedSpells newValue) {
-        var index = 98;
+        var index = GameComponentsLookup.EquippedSpells;
         var component = (EquippedSpellsComponent)CreateComponent(index, typeof(EquippedSpellsComponent));
         component.owner = newOwner;
         component.value = newValue;
@@ -79,17 +74,17 @@ public sealed partial class GameEntity {
     }
 
     public void RemoveEquippedSpells() {
-        RemoveComponent(98);
+        RemoveComponent(GameComponentsLookup.EquippedSpells);
     }
 
     public bool isFacePlayerWhenFlee {
-        get { return HasComponent(99); }
+        get { return HasComponent(GameComponentsLookup.FacePlayerWhenFlee); }
         set {
             // Setting the flag to the value it already has does nothing, so a tag is never added
             // twice or removed when it is absent. The other is* flag properties below follow the
             // same pattern.
             if (value != isFacePlayerWhenFlee) {
-                var index = 99;
+                var index = GameComponentsLookup.FacePlayerWhenFlee;
                 if (value) {
                     var componentPool = GetComponentPool(index);
                     // A pooled instance for index 99 is reused when one is available. Otherwise
@@ -108,15 +103,15 @@ public sealed partial class GameEntity {
         }
     }
 
-    public FacingComponent facing { get { return (FacingComponent)GetComponent(100); } }
-    public bool hasFacing { get { return HasComponent(100); } }
+    public FacingComponent facing { get { return (FacingComponent)GetComponent(GameComponentsLookup.Facing); } }
+    public bool hasFacing { get { return HasComponent(GameComponentsLookup.Facing); } }
 
     /// <summary>
     /// All three fields are written on every call. A Replace that only means to change value must
     /// still pass the current wasFacingRight and wasFacingBack, or they are overwritten.
     /// </summary>
     public void AddFacing(UnityEngine.Vector3 newValue, bool newWasFacingRight, bool newWasFacingBack) {
-        var index = 100;
+        var index = GameComponentsLookup.Facing;
         var component = (FacingComponent)CreateComponent(index, typeof(FacingComponent));
         component.value = newValue;
         component.wasFacingRight = newWasFacingRight;
@@ -125,7 +120,7 @@ public sealed partial class GameEntity {
     }
 
     public void ReplaceFacing(UnityEngine.Vector3 newValue, bool newWasFacingRight, bool newWasFacingBack) {
-        var index = 100;
+        var index = GameComponentsLookup.Facing;
         var component = (FacingComponent)CreateComponent(index, typeof(FacingComponent));
         component.value = newValue;
         component.wasFacingRight = newWasFacingRight;
@@ -134,35 +129,35 @@ public sealed partial class GameEntity {
     }
 
     public void RemoveFacing() {
-        RemoveComponent(100);
+        RemoveComponent(GameComponentsLookup.Facing);
     }
 
-    public FadeDurationComponent fadeDuration { get { return (FadeDurationComponent)GetComponent(101); } }
-    public bool hasFadeDuration { get { return HasComponent(101); } }
+    public FadeDurationComponent fadeDuration { get { return (FadeDurationComponent)GetComponent(GameComponentsLookup.FadeDuration); } }
+    public bool hasFadeDuration { get { return HasComponent(GameComponentsLookup.FadeDuration); } }
 
     public void AddFadeDuration(float newValue) {
-        var index = 101;
+        var index = GameComponentsLookup.FadeDuration;
         var component = (FadeDurationComponent)CreateComponent(index, typeof(FadeDurationComponent));
         component.value = newValue;
         AddComponent(index, component);
     }
 
     public void ReplaceFadeDuration(float newValue) {
-        var index = 101;
+        var index = GameComponentsLookup.FadeDuration;
         var component = (FadeDurationComponent)CreateComponent(index, typeof(FadeDurationComponent));
         component.value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemoveFadeDuration() {
-        RemoveComponent(101);
+        RemoveComponent(GameComponentsLookup.FadeDuration);
     }
 
     public bool isFinalPoint {
-        get { return HasComponent(102); }
+        get { return HasComponent(GameComponentsLookup.FinalPoint); }
         set {
             if (value != isFinalPoint) {
-                var index = 102;
+                var index = GameComponentsLookup.FinalPoint;
                 if (value) {
                     var componentPool = GetComponentPool(index);
                     var component = componentPool.Count > 0
@@ -177,32 +172,32 @@ public sealed partial class GameEntity {
         }
     }
 
-    public FiringPointComponent firingPoint { get { return (FiringPointComponent)GetComponent(103); } }
-    public bool hasFiringPoint { get { return HasComponent(103); } }
+    public FiringPointComponent firingPoint { get { return (FiringPointComponent)GetComponent(GameComponentsLookup.FiringPoint); } }
+    public bool hasFiringPoint { get { return HasComponent(GameComponentsLookup.FiringPoint); } }
 
     public void AddFiringPoint(FiringPoint newValue) {
-        var index = 103;
+        var index = GameComponentsLookup.FiringPoint;
         var component = (FiringPointComponent)CreateComponent(index, typeof(FiringPointComponent));
         component.value = newValue;
         AddComponent(index, component);
     }
 
     public void ReplaceFiringPoint(FiringPoint newValue) {
-        var index = 103;
+        var index = GameComponentsLookup.FiringPoint;
         var component = (FiringPointComponent)CreateComponent(index, typeof(FiringPointComponent));
         component.value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemoveFiringPoint() {
-        RemoveComponent(103);
+        RemoveComponent(GameComponentsLookup.FiringPoint);
     }
 
     public bool isFleeing {
-        get { return HasComponent(104); }
+        get { return HasComponent(GameComponentsLookup.Fleeing); }
         set {
             if (value != isFleeing) {
-                var index = 104;
+                var index = GameComponentsLookup.Fleeing;
                 if (value) {
                     var componentPool = GetComponentPool(index);
                     var component = componentPool.Count > 0
@@ -221,32 +216,32 @@ public sealed partial class GameEntity {
     /// FleeingDistanceFromTarget has no Component suffix. The generated names here follow that type
     /// name as it stands.
     /// </summary>
-    public FleeingDistanceFromTarget fleeingDistanceFromTarget { get { return (FleeingDistanceFromTarget)GetComponent(105); } }
-    public bool hasFleeingDistanceFromTarget { get { return HasComponent(105); } }
+    public FleeingDistanceFromTarget fleeingDistanceFromTarget { get { return (FleeingDistanceFromTarget)GetComponent(GameComponentsLookup.FleeingDistanceFromTarget); } }
+    public bool hasFleeingDistanceFromTarget { get { return HasComponent(GameComponentsLookup.FleeingDistanceFromTarget); } }
 
     public void AddFleeingDistanceFromTarget(float newValue) {
-        var index = 105;
+        var index = GameComponentsLookup.FleeingDistanceFromTarget;
         var component = (FleeingDistanceFromTarget)CreateComponent(index, typeof(FleeingDistanceFromTarget));
         component.value = newValue;
         AddComponent(index, component);
     }
 
     public void ReplaceFleeingDistanceFromTarget(float newValue) {
-        var index = 105;
+        var index = GameComponentsLookup.FleeingDistanceFromTarget;
         var component = (FleeingDistanceFromTarget)CreateComponent(index, typeof(FleeingDistanceFromTarget));
         component.value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemoveFleeingDistanceFromTarget() {
-        RemoveComponent(105);
+        RemoveComponent(GameComponentsLookup.FleeingDistanceFromTarget);
     }
 
     public bool isFloatBlocked {
-        get { return HasComponent(106); }
+        get { return HasComponent(GameComponentsLookup.FloatBlocked); }
         set {
             if (value != isFloatBlocked) {
-                var index = 106;
+                var index = GameComponentsLookup.FloatBlocked;
                 if (value) {
                     var componentPool = GetComponentPool(index);
                     var component = componentPool.Count > 0
@@ -261,32 +256,32 @@ public sealed partial class GameEntity {
         }
     }
 
-    public FloatTransitionEventComponent floatTransitionEvent { get { return (FloatTransitionEventComponent)GetComponent(107); } }
-    public bool hasFloatTransitionEvent { get { return HasComponent(107); } }
+    public FloatTransitionEventComponent floatTransitionEvent { get { return (FloatTransitionEventComponent)GetComponent(GameComponentsLookup.FloatTransitionEvent); } }
+    public bool hasFloatTransitionEvent { get { return HasComponent(GameComponentsLookup.FloatTransitionEvent); } }
 
     public void AddFloatTransitionEvent(FloatTransitionType newTransitionType) {
-        var index = 107;
+        var index = GameComponentsLookup.FloatTransitionEvent;
         var component = (FloatTransitionEventComponent)CreateComponent(index, typeof(FloatTransitionEventComponent));
         component.transitionType = newTransitionType;
         AddComponent(index, component);
     }
 
     public void ReplaceFloatTransitionEvent(FloatTransitionType newTransitionType) {
-        var index = 107;
+        var index = GameComponentsLookup.FloatTransitionEvent;
         var component = (FloatTransitionEventComponent)CreateComponent(index, typeof(FloatTransitionEventComponent));
         component.transitionType = newTransitionType;
         ReplaceComponent(index, component);
     }
 
     public void RemoveFloatTransitionEvent() {
-        RemoveComponent(107);
+        RemoveComponent(GameComponentsLookup.FloatTransitionEvent);
     }
 
     public bool isFlyingTrait {
-        get { return HasComponent(108); }
+        get { return HasComponent(GameComponentsLookup.FlyingTrait); }
         set {
             if (value != isFlyingTrait) {
-                var index = 108;
+                var index = GameComponentsLookup.FlyingTrait;
                 if (value) {
                     var componentPool = GetComponentPool(index);
                     var component = componentPool.Count > 0
@@ -301,32 +296,32 @@ public sealed partial class GameEntity {
         }
     }
 
-    public FoamComponent foam { get { return (FoamComponent)GetComponent(109); } }
-    public bool hasFoam { get { return HasComponent(109); } }
+    public FoamComponent foam { get { return (FoamComponent)GetComponent(GameComponentsLookup.Foam); } }
+    public bool hasFoam { get { return HasComponent(GameComponentsLookup.Foam); } }
 
     public void AddFoam(UnityEngine.GameObject newValue) {
-        var index = 109;
+        var index = GameComponentsLookup.Foam;
         var component = (FoamComponent)CreateComponent(index, typeof(FoamComponent));
         component.value = newValue;
         AddComponent(index, component);
     }
 
     public void ReplaceFoam(UnityEngine.GameObject newValue) {
-        var index = 109;
+        var index = GameComponentsLookup.Foam;
         var component = (FoamComponent)CreateComponent(index, typeof(FoamComponent));
         component.value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemoveFoam() {
-        RemoveComponent(109);
+        RemoveComponent(GameComponentsLookup.Foam);
     }
 
     public bool isFollowing {
-        get { return HasComponent(110); }
+        get { return HasComponent(GameComponentsLookup.Following); }
         set {
             if (value != isFollowing) {
-                var index = 110;
+                var index = GameComponentsLookup.Following;
                 if (value) {
                     var componentPool = GetComponentPool(index);
                     var component = componentPool.Count > 0
@@ -342,10 +337,10 @@ public sealed partial class GameEntity {
     }
 
     public bool isFreezeFacing {
-        get { return HasComponent(111); }
+        get { return HasComponent(GameComponentsLookup.FreezeFacing); }
         set {
             if (value != isFreezeFacing) {
-                var index = 111;
+                var index = GameComponentsLookup.FreezeFacing;
                 if (value) {
                     var componentPool = GetComponentPool(index);
                     var component = componentPool.Count > 0
@@ -361,10 +356,10 @@ public sealed partial class GameEntity {
     }
 
     public bool isFSMInteractable {
-        get { return HasComponent(112); }
+        get { return HasComponent(GameComponentsLookup.FSMInteractable); }
         set {
             if (value != isFSMInteractable) {
-                var index = 112;
+                var index = GameComponentsLookup.FSMInteractable;
                 if (value) {
                     var componentPool = GetComponentPool(index);
                     var component = componentPool.Count > 0
@@ -379,25 +374,25 @@ public sealed partial class GameEntity {
         }
     }
 
-    public GameDestroyedListenerComponent gameDestroyedListener { get { return (GameDestroyedListenerComponent)GetComponent(113); } }
-    public bool hasGameDestroyedListener { get { return HasComponent(113); } }
+    public GameDestroyedListenerComponent gameDestroyedListener { get { return (GameDestroyedListenerComponent)GetComponent(GameComponentsLookup.GameDestroyedListener); } }
+    public bool hasGameDestroyedListener { get { return HasComponent(GameComponentsLookup.GameDestroyedListener); } }
 
     public void AddGameDestroyedListener(System.Collections.Generic.List<IGameDestroyedListener> newValue) {
-        var index = 113;
+        var index = GameComponentsLookup.GameDestroyedListener;
         var component = (GameDestroyedListenerComponent)CreateComponent(index, typeof(GameDestroyedListenerComponent));
         component.value = newValue;
         AddComponent(index, component);
     }
 
     public void ReplaceGameDestroyedListener(System.Collections.Generic.List<IGameDestroyedListener> newValue) {
-        var index = 113;
+        var index = GameComponentsLookup.GameDestroyedListener;
         var component = (GameDestroyedListenerComponent)CreateComponent(index, typeof(GameDestroyedListenerComponent));
         component.value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemoveGameDestroyedListener() {
-        RemoveComponent(113);
+        RemoveComponent(GameComponentsLookup.GameDestroyedListener);
     }
 
     /// <summary>
@@ -435,120 +430,120 @@ public sealed partial class GameEntity {
         }
     }
 
-    public GameDifficultyComponent gameDifficulty { get { return (GameDifficultyComponent)GetComponent(114); } }
-    public bool hasGameDifficulty { get { return HasComponent(114); } }
+    public GameDifficultyComponent gameDifficulty { get { return (GameDifficultyComponent)GetComponent(GameComponentsLookup.GameDifficulty); } }
+    public bool hasGameDifficulty { get { return HasComponent(GameComponentsLookup.GameDifficulty); } }
 
     public void AddGameDifficulty(SaveGameDifficulty newValue) {
-        var index = 114;
+        var index = GameComponentsLookup.GameDifficulty;
         var component = (GameDifficultyComponent)CreateComponent(index, typeof(GameDifficultyComponent));
         component.value = newValue;
         AddComponent(index, component);
     }
 
     public void ReplaceGameDifficulty(SaveGameDifficulty newValue) {
-        var index = 114;
+        var index = GameComponentsLookup.GameDifficulty;
         var component = (GameDifficultyComponent)CreateComponent(index, typeof(GameDifficultyComponent));
         component.value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemoveGameDifficulty() {
-        RemoveComponent(114);
+        RemoveComponent(GameComponentsLookup.GameDifficulty);
     }
 
-    public GameDifficultyDamageModifierComponent gameDifficultyDamageModifier { get { return (GameDifficultyDamageModifierComponent)GetComponent(115); } }
-    public bool hasGameDifficultyDamageModifier { get { return HasComponent(115); } }
+    public GameDifficultyDamageModifierComponent gameDifficultyDamageModifier { get { return (GameDifficultyDamageModifierComponent)GetComponent(GameComponentsLookup.GameDifficultyDamageModifier); } }
+    public bool hasGameDifficultyDamageModifier { get { return HasComponent(GameComponentsLookup.GameDifficultyDamageModifier); } }
 
     public void AddGameDifficultyDamageModifier(float newValue) {
-        var index = 115;
+        var index = GameComponentsLookup.GameDifficultyDamageModifier;
         var component = (GameDifficultyDamageModifierComponent)CreateComponent(index, typeof(GameDifficultyDamageModifierComponent));
         component.value = newValue;
         AddComponent(index, component);
     }
 
     public void ReplaceGameDifficultyDamageModifier(float newValue) {
-        var index = 115;
+        var index = GameComponentsLookup.GameDifficultyDamageModifier;
         var component = (GameDifficultyDamageModifierComponent)CreateComponent(index, typeof(GameDifficultyDamageModifierComponent));
         component.value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemoveGameDifficultyDamageModifier() {
-        RemoveComponent(115);
+        RemoveComponent(GameComponentsLookup.GameDifficultyDamageModifier);
     }
 
-    public GameDifficultyHeathModifierComponent gameDifficultyHeathModifier { get { return (GameDifficultyHeathModifierComponent)GetComponent(116); } }
-    public bool hasGameDifficultyHeathModifier { get { return HasComponent(116); } }
+    public GameDifficultyHeathModifierComponent gameDifficultyHeathModifier { get { return (GameDifficultyHeathModifierComponent)GetComponent(GameComponentsLookup.GameDifficultyHeathModifier); } }
+    public bool hasGameDifficultyHeathModifier { get { return HasComponent(GameComponentsLookup.GameDifficultyHeathModifier); } }
 
     public void AddGameDifficultyHeathModifier(float newValue) {
-        var index = 116;
+        var index = GameComponentsLookup.GameDifficultyHeathModifier;
         var component = (GameDifficultyHeathModifierComponent)CreateComponent(index, typeof(GameDifficultyHeathModifierComponent));
         component.value = newValue;
         AddComponent(index, component);
     }
 
     public void ReplaceGameDifficultyHeathModifier(float newValue) {
-        var index = 116;
+        var index = GameComponentsLookup.GameDifficultyHeathModifier;
         var component = (GameDifficultyHeathModifierComponent)CreateComponent(index, typeof(GameDifficultyHeathModifierComponent));
         component.value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemoveGameDifficultyHeathModifier() {
-        RemoveComponent(116);
+        RemoveComponent(GameComponentsLookup.GameDifficultyHeathModifier);
     }
 
-    public GameEntityIdComponent gameEntityId { get { return (GameEntityIdComponent)GetComponent(117); } }
-    public bool hasGameEntityId { get { return HasComponent(117); } }
+    public GameEntityIdComponent gameEntityId { get { return (GameEntityIdComponent)GetComponent(GameComponentsLookup.GameEntityId); } }
+    public bool hasGameEntityId { get { return HasComponent(GameComponentsLookup.GameEntityId); } }
 
     public void AddGameEntityId(int newValue) {
-        var index = 117;
+        var index = GameComponentsLookup.GameEntityId;
         var component = (GameEntityIdComponent)CreateComponent(index, typeof(GameEntityIdComponent));
         component.value = newValue;
         AddComponent(index, component);
     }
 
     public void ReplaceGameEntityId(int newValue) {
-        var index = 117;
+        var index = GameComponentsLookup.GameEntityId;
         var component = (GameEntityIdComponent)CreateComponent(index, typeof(GameEntityIdComponent));
         component.value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemoveGameEntityId() {
-        RemoveComponent(117);
+        RemoveComponent(GameComponentsLookup.GameEntityId);
     }
 
-    public GameOverEventComponent gameOverEvent { get { return (GameOverEventComponent)GetComponent(118); } }
-    public bool hasGameOverEvent { get { return HasComponent(118); } }
+    public GameOverEventComponent gameOverEvent { get { return (GameOverEventComponent)GetComponent(GameComponentsLookup.GameOverEvent); } }
+    public bool hasGameOverEvent { get { return HasComponent(GameComponentsLookup.GameOverEvent); } }
 
     public void AddGameOverEvent(float newElapsed) {
-        var index = 118;
+        var index = GameComponentsLookup.GameOverEvent;
         var component = (GameOverEventComponent)CreateComponent(index, typeof(GameOverEventComponent));
         component.elapsed = newElapsed;
         AddComponent(index, component);
     }
 
     public void ReplaceGameOverEvent(float newElapsed) {
-        var index = 118;
+        var index = GameComponentsLookup.GameOverEvent;
         var component = (GameOverEventComponent)CreateComponent(index, typeof(GameOverEventComponent));
         component.elapsed = newElapsed;
         ReplaceComponent(index, component);
     }
 
     public void RemoveGameOverEvent() {
-        RemoveComponent(118);
+        RemoveComponent(GameComponentsLookup.GameOverEvent);
     }
 
-    public GameOverNoSaveOverrideComponent gameOverNoSaveOverride { get { return (GameOverNoSaveOverrideComponent)GetComponent(119); } }
-    public bool hasGameOverNoSaveOverride { get { return HasComponent(119); } }
+    public GameOverNoSaveOverrideComponent gameOverNoSaveOverride { get { return (GameOverNoSaveOverrideComponent)GetComponent(GameComponentsLookup.GameOverNoSaveOverride); } }
+    public bool hasGameOverNoSaveOverride { get { return HasComponent(GameComponentsLookup.GameOverNoSaveOverride); } }
 
     /// <summary>
     /// The target portal and the override flags are always set together. A Replace needs both
     /// values even when only one of them changes.
     /// </summary>
     public void AddGameOverNoSaveOverride(PortalID newTargetPortal, GameOverOverrideFlags newGameOverOverrideFlags) {
-        var index = 119;
+        var index = GameComponentsLookup.GameOverNoSaveOverride;
         var component = (GameOverNoSaveOverrideComponent)CreateComponent(index, typeof(GameOverNoSaveOverrideComponent));
         component.targetPortal = newTargetPortal;
         component.gameOverOverrideFlags = newGameOverOverrideFlags;
@@ -556,7 +551,7 @@ public sealed partial class GameEntity {
     }
 
     public void ReplaceGameOverNoSaveOverride(PortalID newTargetPortal, GameOverOverrideFlags newGameOverOverrideFlags) {
-        var index = 119;
+        var index = GameComponentsLookup.GameOverNoSaveOverride;
         var component = (GameOverNoSaveOverrideComponent)CreateComponent(index, typeof(GameOverNoSaveOverrideComponent));
         component.targetPortal = newTargetPortal;
         component.gameOverOverrideFlags = newGameOverOverrideFlags;
@@ -564,14 +559,14 @@ public sealed partial class GameEntity {
     }
 
     public void RemoveGameOverNoSaveOverride() {
-        RemoveComponent(119);
+        RemoveComponent(GameComponentsLookup.GameOverNoSaveOverride);
     }
 
     public bool isGlobalInteractBlocked {
-        get { return HasComponent(120); }
+        get { return HasComponent(GameComponentsLookup.GlobalInteractBlocked); }
         set {
             if (value != isGlobalInteractBlocked) {
-                var index = 120;
+                var index = GameComponentsLookup.GlobalInteractBlocked;
                 if (value) {
                     var componentPool = GetComponentPool(index);
                     var component = componentPool.Count > 0
@@ -586,36 +581,36 @@ public sealed partial class GameEntity {
         }
     }
 
-    public GraphicObjContainerComponent graphicObjContainer { get { return (GraphicObjContainerComponent)GetComponent(121); } }
-    public bool hasGraphicObjContainer { get { return HasComponent(121); } }
+    public GraphicObjContainerComponent graphicObjContainer { get { return (GraphicObjContainerComponent)GetComponent(GameComponentsLookup.GraphicObjContainer); } }
+    public bool hasGraphicObjContainer { get { return HasComponent(GameComponentsLookup.GraphicObjContainer); } }
 
     public void AddGraphicObjContainer(UnityEngine.GameObject newGraphic) {
-        var index = 121;
+        var index = GameComponentsLookup.GraphicObjContainer;
         var component = (GraphicObjContainerComponent)CreateComponent(index, typeof(GraphicObjContainerComponent));
         component.graphic = newGraphic;
         AddComponent(index, component);
     }
 
     public void ReplaceGraphicObjContainer(UnityEngine.GameObject newGraphic) {
-        var index = 121;
+        var index = GameComponentsLookup.GraphicObjContainer;
         var component = (GraphicObjContainerComponent)CreateComponent(index, typeof(GraphicObjContainerComponent));
         component.graphic = newGraphic;
         ReplaceComponent(index, component);
     }
 
     public void RemoveGraphicObjContainer() {
-        RemoveComponent(121);
+        RemoveComponent(GameComponentsLookup.GraphicObjContainer);
     }
 
-    public GunAmmoComponent gunAmmo { get { return (GunAmmoComponent)GetComponent(122); } }
-    public bool hasGunAmmo { get { return HasComponent(122); } }
+    public GunAmmoComponent gunAmmo { get { return (GunAmmoComponent)GetComponent(GameComponentsLookup.GunAmmo); } }
+    public bool hasGunAmmo { get { return HasComponent(GameComponentsLookup.GunAmmo); } }
 
     /// <summary>
     /// specialAmmoCount is stored separately from the ValueGauge. Both must be supplied on each Add
     /// or Replace.
     /// </summary>
     public void AddGunAmmo(ValueGauge newValue, int newSpecialAmmoCount) {
-        var index = 122;
+        var index = GameComponentsLookup.GunAmmo;
         var component = (GunAmmoComponent)CreateComponent(index, typeof(GunAmmoComponent));
         component.value = newValue;
         component.specialAmmoCount = newSpecialAmmoCount;
@@ -623,7 +618,7 @@ public sealed partial class GameEntity {
     }
 
     public void ReplaceGunAmmo(ValueGauge newValue, int newSpecialAmmoCount) {
-        var index = 122;
+        var index = GameComponentsLookup.GunAmmo;
         var component = (GunAmmoComponent)CreateComponent(index, typeof(GunAmmoComponent));
         component.value = newValue;
         component.specialAmmoCount = newSpecialAmmoCount;
@@ -631,17 +626,17 @@ public sealed partial class GameEntity {
     }
 
     public void RemoveGunAmmo() {
-        RemoveComponent(122);
+        RemoveComponent(GameComponentsLookup.GunAmmo);
     }
 
-    public GunReloadComponent gunReload { get { return (GunReloadComponent)GetComponent(123); } }
-    public bool hasGunReload { get { return HasComponent(123); } }
+    public GunReloadComponent gunReload { get { return (GunReloadComponent)GetComponent(GameComponentsLookup.GunReload); } }
+    public bool hasGunReload { get { return HasComponent(GameComponentsLookup.GunReload); } }
 
     /// <summary>
     /// All three durations are replaced together on every call.
     /// </summary>
     public void AddGunReload(float newBulletReloadDuration, float newClipReloadDuration, float newStartDelayDuration) {
-        var index = 123;
+        var index = GameComponentsLookup.GunReload;
         var component = (GunReloadComponent)CreateComponent(index, typeof(GunReloadComponent));
         component.bulletReloadDuration = newBulletReloadDuration;
         component.clipReloadDuration = newClipReloadDuration;
@@ -650,7 +645,7 @@ public sealed partial class GameEntity {
     }
 
     public void ReplaceGunReload(float newBulletReloadDuration, float newClipReloadDuration, float newStartDelayDuration) {
-        var index = 123;
+        var index = GameComponentsLookup.GunReload;
         var component = (GunReloadComponent)CreateComponent(index, typeof(GunReloadComponent));
         component.bulletReloadDuration = newBulletReloadDuration;
         component.clipReloadDuration = newClipReloadDuration;
@@ -659,49 +654,49 @@ public sealed partial class GameEntity {
     }
 
     public void RemoveGunReload() {
-        RemoveComponent(123);
+        RemoveComponent(GameComponentsLookup.GunReload);
     }
 
-    public GunReloadProgressComponent gunReloadProgress { get { return (GunReloadProgressComponent)GetComponent(124); } }
-    public bool hasGunReloadProgress { get { return HasComponent(124); } }
+    public GunReloadProgressComponent gunReloadProgress { get { return (GunReloadProgressComponent)GetComponent(GameComponentsLookup.GunReloadProgress); } }
+    public bool hasGunReloadProgress { get { return HasComponent(GameComponentsLookup.GunReloadProgress); } }
 
     public void AddGunReloadProgress(float newProgress) {
-        var index = 124;
+        var index = GameComponentsLookup.GunReloadProgress;
         var component = (GunReloadProgressComponent)CreateComponent(index, typeof(GunReloadProgressComponent));
         component.progress = newProgress;
         AddComponent(index, component);
     }
 
     public void ReplaceGunReloadProgress(float newProgress) {
-        var index = 124;
+        var index = GameComponentsLookup.GunReloadProgress;
         var component = (GunReloadProgressComponent)CreateComponent(index, typeof(GunReloadProgressComponent));
         component.progress = newProgress;
         ReplaceComponent(index, component);
     }
 
     public void RemoveGunReloadProgress() {
-        RemoveComponent(124);
+        RemoveComponent(GameComponentsLookup.GunReloadProgress);
     }
 
-    public GunReloadProgressListenerComponent gunReloadProgressListener { get { return (GunReloadProgressListenerComponent)GetComponent(125); } }
-    public bool hasGunReloadProgressListener { get { return HasComponent(125); } }
+    public GunReloadProgressListenerComponent gunReloadProgressListener { get { return (GunReloadProgressListenerComponent)GetComponent(GameComponentsLookup.GunReloadProgressListener); } }
+    public bool hasGunReloadProgressListener { get { return HasComponent(GameComponentsLookup.GunReloadProgressListener); } }
 
     public void AddGunReloadProgressListener(System.Collections.Generic.List<IGunReloadProgressListener> newValue) {
-        var index = 125;
+        var index = GameComponentsLookup.GunReloadProgressListener;
         var component = (GunReloadProgressListenerComponent)CreateComponent(index, typeof(GunReloadProgressListenerComponent));
         component.value = newValue;
         AddComponent(index, component);
     }
 
     public void ReplaceGunReloadProgressListener(System.Collections.Generic.List<IGunReloadProgressListener> newValue) {
-        var index = 125;
+        var index = GameComponentsLookup.GunReloadProgressListener;
         var component = (GunReloadProgressListenerComponent)CreateComponent(index, typeof(GunReloadProgressListenerComponent));
         component.value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemoveGunReloadProgressListener() {
-        RemoveComponent(125);
+        RemoveComponent(GameComponentsLookup.GunReloadProgressListener);
     }
 
     /// <summary>
@@ -732,8 +727,8 @@ public sealed partial class GameEntity {
         }
     }
 
-    public GunReloadTimerComponent gunReloadTimer { get { return (GunReloadTimerComponent)GetComponent(126); } }
-    public bool hasGunReloadTimer { get { return HasComponent(126); } }
+    public GunReloadTimerComponent gunReloadTimer { get { return (GunReloadTimerComponent)GetComponent(GameComponentsLookup.GunReloadTimer); } }
+    public bool hasGunReloadTimer { get { return HasComponent(GameComponentsLookup.GunReloadTimer); } }
 
     /// <summary>
     /// All seven fields are assigned before AddComponent, so a reused pooled instance never keeps
@@ -741,7 +736,7 @@ public sealed partial class GameEntity {
     /// component until it is replaced or removed.
     /// </summary>
     public void AddGunReloadTimer(float newTimeElapsed, float newStartDelay, float newTimeDestination, GunReloadStatus newReloadStatus, System.Action newCallback, float newPauseDuration, int newCurrReloadingGunMaxAmmo) {
-        var index = 126;
+        var index = GameComponentsLookup.GunReloadTimer;
         var component = (GunReloadTimerComponent)CreateComponent(index, typeof(GunReloadTimerComponent));
         component.timeElapsed = newTimeElapsed;
         component.startDelay = newStartDelay;

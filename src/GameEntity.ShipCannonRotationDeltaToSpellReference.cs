@@ -2,15 +2,10 @@ using Core;
 using ProjectStar;
 public sealed partial class GameEntity : Entitas.Entity, IAoeCastingHitEntity, IAoeColliderTypeEntity, IAoeCollisionEntity, IAoeInfoEntity, IAoeTickEntity, IAoeTickingHitEntity, IAttackEventInfoEntity, ICombatAgentEntity, ICombatAgentListEntity, ICombatLogEntity, ICombatProxyAgentEntity, ICulledVisualsEntity, IDestroyedEntity, IDirectionEntity, IEnemyAllegianceEntity, IEnemyOwnedProxyEntity, IFadeDurationEntity, IGameEntityIdEntity, IHitTargetEntity, IIdEntity, IInactiveEntity, IInputStateCommandEntity, IIntCounterEntity, IInteractCommandEntity, IInteractCommandUpdateEntity, IManaEntity, IOnReviveCallbackEntity, IPlayerAllegianceEntity, IPlayerOwnedProxyEntity, IPositionAttachEntity, IPositionEntity, IProjectileInfoEntity, IProjectileReferenceEntity, IProxyTargetAlliesEntity, IProxyTargetEnemiesEntity, IProxyTargetSelfEntity, IShipCannonAttackConfigEntity, IShipSpecialAttackConfigEntity, ISourceEntity, ISourceTransformEntity, ISpawnerOverrideDurationEntity, ISpawnTableItemEntity, ITargetEntity, ITargetListEntity, ITargetPositionEntity, ITargetTransformEntity, ITimedBuffEntity, ITimerCallbackEntity, ITimerEntity, ITransformEntity {
 
-    /// <summary>
-    /// Index 314 must match the position of this component in the generated game component lookup.
-    /// Every member for this component repeats the same number, so all of them have to change
-    /// together.
-    /// </summary>
-    public bool hasShipCannonRotationDelta { get { return HasComponent(314); } }
+    public bool hasShipCannonRotationDelta { get { return HasComponent(GameComponentsLookup.ShipCannonRotationDelta); } }
 
     public void AddShipCannonRotationDelta(float newValue) {
-        var index = 314;
+        var index = GameComponentsLookup.ShipCannonRotationDelta;
         // CreateComponent takes an instance from this index's pool when one is free. The
         // assignment below must overwrite every field, because a recycled instance still holds the
         // values it had before.
@@ -22,7 +17,7 @@ public sealed partial class GameEntity : Entitas.Entity, IAoeCastingHitEntity, I
     }
 
     public void ReplaceShipCannonRotationDelta(float newValue) {
-        var index = 314;
+        var index = GameComponentsLookup.ShipCannonRotationDelta;
         var component = (ShipCannonRotationDeltaComponent)CreateComponent(index, typeof(ShipCannonRotationDeltaComponent));
         component.value = newValue;
         // ReplaceComponent also adds the component when it is missing. When present, the old
@@ -34,17 +29,17 @@ public sealed partial class GameEntity : Entitas.Entity, IAoeCastingHitEntity, I
     public void RemoveShipCannonRotationDelta() {
         // Entitas rejects removal of a component the entity lacks, so check
         // hasShipCannonRotationDelta first when presence is uncertain.
-        RemoveComponent(314);
+        RemoveComponent(GameComponentsLookup.ShipCannonRotationDelta);
     }
 
     public bool isShip {
-        get { return HasComponent(315); }
+        get { return HasComponent(GameComponentsLookup.Ship); }
         set {
             // The equality check keeps the setter idempotent: setting a flag to the state it
             // already has does nothing, so Entitas never adds a second copy or removes a missing
             // component, either of which would throw.
             if (value != isShip) {
-                var index = 315;
+                var index = GameComponentsLookup.Ship;
                 if (value) {
                     var componentPool = GetComponentPool(index);
                     // A pooled instance is reused when one exists; otherwise the single cached
@@ -68,46 +63,46 @@ public sealed partial class GameEntity : Entitas.Entity, IAoeCastingHitEntity, I
     /// The getter casts whatever sits at index 316. If the entity lacks it, the result is not a
     /// usable component, so check hasShipConfig before reading.
     /// </summary>
-    public ShipConfigComponent shipConfig { get { return (ShipConfigComponent)GetComponent(316); } }
-    public bool hasShipConfig { get { return HasComponent(316); } }
+    public ShipConfigComponent shipConfig { get { return (ShipConfigComponent)GetComponent(GameComponentsLookup.ShipConfig); } }
+    public bool hasShipConfig { get { return HasComponent(GameComponentsLookup.ShipConfig); } }
 
     public void AddShipConfig(ShipConfig newValue) {
-        var index = 316;
+        var index = GameComponentsLookup.ShipConfig;
         var component = (ShipConfigComponent)CreateComponent(index, typeof(ShipConfigComponent));
         component.value = newValue;
         AddComponent(index, component);
     }
 
     public void ReplaceShipConfig(ShipConfig newValue) {
-        var index = 316;
+        var index = GameComponentsLookup.ShipConfig;
         var component = (ShipConfigComponent)CreateComponent(index, typeof(ShipConfigComponent));
         component.value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemoveShipConfig() {
-        RemoveComponent(316);
+        RemoveComponent(GameComponentsLookup.ShipConfig);
     }
 
-    public ShipDockComponent shipDock { get { return (ShipDockComponent)GetComponent(317); } }
-    public bool hasShipDock { get { return HasComponent(317); } }
+    public ShipDockComponent shipDock { get { return (ShipDockComponent)GetComponent(GameComponentsLookup.ShipDock); } }
+    public bool hasShipDock { get { return HasComponent(GameComponentsLookup.ShipDock); } }
 
     public void AddShipDock(ShipDockBehaviour newValue) {
-        var index = 317;
+        var index = GameComponentsLookup.ShipDock;
         var component = (ShipDockComponent)CreateComponent(index, typeof(ShipDockComponent));
         component.value = newValue;
         AddComponent(index, component);
     }
 
     public void ReplaceShipDock(ShipDockBehaviour newValue) {
-        var index = 317;
+        var index = GameComponentsLookup.ShipDock;
         var component = (ShipDockComponent)CreateComponent(index, typeof(ShipDockComponent));
         component.value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemoveShipDock() {
-        RemoveComponent(317);
+        RemoveComponent(GameComponentsLookup.ShipDock);
     }
 
     /// <summary>
@@ -115,10 +110,10 @@ public sealed partial class GameEntity : Entitas.Entity, IAoeCastingHitEntity, I
     /// false value besides whether index 318 is attached.
     /// </summary>
     public bool isShipEnterBlocked {
-        get { return HasComponent(318); }
+        get { return HasComponent(GameComponentsLookup.ShipEnterBlocked); }
         set {
             if (value != isShipEnterBlocked) {
-                var index = 318;
+                var index = GameComponentsLookup.ShipEnterBlocked;
                 if (value) {
                     var componentPool = GetComponentPool(index);
                     var component = componentPool.Count > 0
@@ -133,29 +128,29 @@ public sealed partial class GameEntity : Entitas.Entity, IAoeCastingHitEntity, I
         }
     }
 
-    public ShipEnterCamFocusRuntimeScreenEffectComponent shipEnterCamFocusRuntimeScreenEffect { get { return (ShipEnterCamFocusRuntimeScreenEffectComponent)GetComponent(319); } }
-    public bool hasShipEnterCamFocusRuntimeScreenEffect { get { return HasComponent(319); } }
+    public ShipEnterCamFocusRuntimeScreenEffectComponent shipEnterCamFocusRuntimeScreenEffect { get { return (ShipEnterCamFocusRuntimeScreenEffectComponent)GetComponent(GameComponentsLookup.ShipEnterCamFocusRuntimeScreenEffect); } }
+    public bool hasShipEnterCamFocusRuntimeScreenEffect { get { return HasComponent(GameComponentsLookup.ShipEnterCamFocusRuntimeScreenEffect); } }
 
     /// <summary>
     /// The field name here is ScreenEffect, capitalised, rather than value. Writers of this
     /// component must use that name.
     /// </summary>
     public void AddShipEnterCamFocusRuntimeScreenEffect(GenericCamFocus newScreenEffect) {
-        var index = 319;
+        var index = GameComponentsLookup.ShipEnterCamFocusRuntimeScreenEffect;
         var component = (ShipEnterCamFocusRuntimeScreenEffectComponent)CreateComponent(index, typeof(ShipEnterCamFocusRuntimeScreenEffectComponent));
         component.ScreenEffect = newScreenEffect;
         AddComponent(index, component);
     }
 
     public void ReplaceShipEnterCamFocusRuntimeScreenEffect(GenericCamFocus newScreenEffect) {
-        var index = 319;
+        var index = GameComponentsLookup.ShipEnterCamFocusRuntimeScreenEffect;
         var component = (ShipEnterCamFocusRuntimeScreenEffectComponent)CreateComponent(index, typeof(ShipEnterCamFocusRuntimeScreenEffectComponent));
         component.ScreenEffect = newScreenEffect;
         ReplaceComponent(index, component);
     }
 
     public void RemoveShipEnterCamFocusRuntimeScreenEffect() {
-        RemoveComponent(319);
+        RemoveComponent(GameComponentsLookup.ShipEnterCamFocusRuntimeScreenEffect);
     }
 
     /// <summary>
@@ -163,10 +158,10 @@ public sealed partial class GameEntity : Entitas.Entity, IAoeCastingHitEntity, I
     /// entity at the same time.
     /// </summary>
     public bool isShipEnterEvent {
-        get { return HasComponent(320); }
+        get { return HasComponent(GameComponentsLookup.ShipEnterEvent); }
         set {
             if (value != isShipEnterEvent) {
-                var index = 320;
+                var index = GameComponentsLookup.ShipEnterEvent;
                 if (value) {
                     var componentPool = GetComponentPool(index);
                     var component = componentPool.Count > 0
@@ -182,10 +177,10 @@ public sealed partial class GameEntity : Entitas.Entity, IAoeCastingHitEntity, I
     }
 
     public bool isShipExitEvent {
-        get { return HasComponent(321); }
+        get { return HasComponent(GameComponentsLookup.ShipExitEvent); }
         set {
             if (value != isShipExitEvent) {
-                var index = 321;
+                var index = GameComponentsLookup.ShipExitEvent;
                 if (value) {
                     var componentPool = GetComponentPool(index);
                     var component = componentPool.Count > 0
@@ -204,57 +199,57 @@ public sealed partial class GameEntity : Entitas.Entity, IAoeCastingHitEntity, I
     /// This component type has no Component suffix, unlike most of its neighbours. Use the name as
     /// written when searching for it or matching it in code.
     /// </summary>
-    public ShipExitSensorRange shipExitSensorRange { get { return (ShipExitSensorRange)GetComponent(322); } }
-    public bool hasShipExitSensorRange { get { return HasComponent(322); } }
+    public ShipExitSensorRange shipExitSensorRange { get { return (ShipExitSensorRange)GetComponent(GameComponentsLookup.ShipExitSensorRange); } }
+    public bool hasShipExitSensorRange { get { return HasComponent(GameComponentsLookup.ShipExitSensorRange); } }
 
     public void AddShipExitSensorRange(float newValue) {
-        var index = 322;
+        var index = GameComponentsLookup.ShipExitSensorRange;
         var component = (ShipExitSensorRange)CreateComponent(index, typeof(ShipExitSensorRange));
         component.value = newValue;
         AddComponent(index, component);
     }
 
     public void ReplaceShipExitSensorRange(float newValue) {
-        var index = 322;
+        var index = GameComponentsLookup.ShipExitSensorRange;
         var component = (ShipExitSensorRange)CreateComponent(index, typeof(ShipExitSensorRange));
         component.value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemoveShipExitSensorRange() {
-        RemoveComponent(322);
+        RemoveComponent(GameComponentsLookup.ShipExitSensorRange);
     }
 
-    public ShipFeedbackStateComponent shipFeedbackState { get { return (ShipFeedbackStateComponent)GetComponent(323); } }
-    public bool hasShipFeedbackState { get { return HasComponent(323); } }
+    public ShipFeedbackStateComponent shipFeedbackState { get { return (ShipFeedbackStateComponent)GetComponent(GameComponentsLookup.ShipFeedbackState); } }
+    public bool hasShipFeedbackState { get { return HasComponent(GameComponentsLookup.ShipFeedbackState); } }
 
     /// <summary>
     /// ShipFeedbackState is stored as passed. Replace notifies observers even if the new state
     /// equals the old one.
     /// </summary>
     public void AddShipFeedbackState(ShipFeedbackState newValue) {
-        var index = 323;
+        var index = GameComponentsLookup.ShipFeedbackState;
         var component = (ShipFeedbackStateComponent)CreateComponent(index, typeof(ShipFeedbackStateComponent));
         component.value = newValue;
         AddComponent(index, component);
     }
 
     public void ReplaceShipFeedbackState(ShipFeedbackState newValue) {
-        var index = 323;
+        var index = GameComponentsLookup.ShipFeedbackState;
         var component = (ShipFeedbackStateComponent)CreateComponent(index, typeof(ShipFeedbackStateComponent));
         component.value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemoveShipFeedbackState() {
-        RemoveComponent(323);
+        RemoveComponent(GameComponentsLookup.ShipFeedbackState);
     }
 
     public bool isShipInteriorEnterEvent {
-        get { return HasComponent(324); }
+        get { return HasComponent(GameComponentsLookup.ShipInteriorEnterEvent); }
         set {
             if (value != isShipInteriorEnterEvent) {
-                var index = 324;
+                var index = GameComponentsLookup.ShipInteriorEnterEvent;
                 if (value) {
                     var componentPool = GetComponentPool(index);
                     var component = componentPool.Count > 0
@@ -273,107 +268,107 @@ public sealed partial class GameEntity : Entitas.Entity, IAoeCastingHitEntity, I
     /// This type also lacks the Component suffix. Its value holds a world-space point as a
     /// UnityEngine.Vector3.
     /// </summary>
-    public ShipMovementPoint shipMovementPoint { get { return (ShipMovementPoint)GetComponent(325); } }
-    public bool hasShipMovementPoint { get { return HasComponent(325); } }
+    public ShipMovementPoint shipMovementPoint { get { return (ShipMovementPoint)GetComponent(GameComponentsLookup.ShipMovementPoint); } }
+    public bool hasShipMovementPoint { get { return HasComponent(GameComponentsLookup.ShipMovementPoint); } }
 
     public void AddShipMovementPoint(UnityEngine.Vector3 newValue) {
-        var index = 325;
+        var index = GameComponentsLookup.ShipMovementPoint;
         var component = (ShipMovementPoint)CreateComponent(index, typeof(ShipMovementPoint));
         component.value = newValue;
         AddComponent(index, component);
     }
 
     public void ReplaceShipMovementPoint(UnityEngine.Vector3 newValue) {
-        var index = 325;
+        var index = GameComponentsLookup.ShipMovementPoint;
         var component = (ShipMovementPoint)CreateComponent(index, typeof(ShipMovementPoint));
         component.value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemoveShipMovementPoint() {
-        RemoveComponent(325);
+        RemoveComponent(GameComponentsLookup.ShipMovementPoint);
     }
 
-    public ShipPassengerUpdatedEventComponent shipPassengerUpdatedEvent { get { return (ShipPassengerUpdatedEventComponent)GetComponent(326); } }
-    public bool hasShipPassengerUpdatedEvent { get { return HasComponent(326); } }
+    public ShipPassengerUpdatedEventComponent shipPassengerUpdatedEvent { get { return (ShipPassengerUpdatedEventComponent)GetComponent(GameComponentsLookup.ShipPassengerUpdatedEvent); } }
+    public bool hasShipPassengerUpdatedEvent { get { return HasComponent(GameComponentsLookup.ShipPassengerUpdatedEvent); } }
 
     /// <summary>
     /// The referenced ship is another GameEntity held directly by reference. Once that entity is
     /// destroyed, this field is not cleared by the code here.
     /// </summary>
     public void AddShipPassengerUpdatedEvent(GameEntity newShip) {
-        var index = 326;
+        var index = GameComponentsLookup.ShipPassengerUpdatedEvent;
         var component = (ShipPassengerUpdatedEventComponent)CreateComponent(index, typeof(ShipPassengerUpdatedEventComponent));
         component.ship = newShip;
         AddComponent(index, component);
     }
 
     public void ReplaceShipPassengerUpdatedEvent(GameEntity newShip) {
-        var index = 326;
+        var index = GameComponentsLookup.ShipPassengerUpdatedEvent;
         var component = (ShipPassengerUpdatedEventComponent)CreateComponent(index, typeof(ShipPassengerUpdatedEventComponent));
         component.ship = newShip;
         ReplaceComponent(index, component);
     }
 
     public void RemoveShipPassengerUpdatedEvent() {
-        RemoveComponent(326);
+        RemoveComponent(GameComponentsLookup.ShipPassengerUpdatedEvent);
     }
 
-    public ShipPathAgent shipPathAgent { get { return (ShipPathAgent)GetComponent(327); } }
-    public bool hasShipPathAgent { get { return HasComponent(327); } }
+    public ShipPathAgent shipPathAgent { get { return (ShipPathAgent)GetComponent(GameComponentsLookup.ShipPathAgent); } }
+    public bool hasShipPathAgent { get { return HasComponent(GameComponentsLookup.ShipPathAgent); } }
 
     public void AddShipPathAgent(UnityEngine.AI.NavMeshAgent newValue) {
-        var index = 327;
+        var index = GameComponentsLookup.ShipPathAgent;
         var component = (ShipPathAgent)CreateComponent(index, typeof(ShipPathAgent));
         component.value = newValue;
         AddComponent(index, component);
     }
 
     public void ReplaceShipPathAgent(UnityEngine.AI.NavMeshAgent newValue) {
-        var index = 327;
+        var index = GameComponentsLookup.ShipPathAgent;
         var component = (ShipPathAgent)CreateComponent(index, typeof(ShipPathAgent));
         component.value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemoveShipPathAgent() {
-        RemoveComponent(327);
+        RemoveComponent(GameComponentsLookup.ShipPathAgent);
     }
 
-    public ShipReferenceComponent shipReference { get { return (ShipReferenceComponent)GetComponent(328); } }
-    public bool hasShipReference { get { return HasComponent(328); } }
+    public ShipReferenceComponent shipReference { get { return (ShipReferenceComponent)GetComponent(GameComponentsLookup.ShipReference); } }
+    public bool hasShipReference { get { return HasComponent(GameComponentsLookup.ShipReference); } }
 
     /// <summary>
     /// A reference to another entity. Keeping it stale after the target is destroyed is the
     /// caller's concern, because this method only stores it.
     /// </summary>
     public void AddShipReference(GameEntity newEntity) {
-        var index = 328;
+        var index = GameComponentsLookup.ShipReference;
         var component = (ShipReferenceComponent)CreateComponent(index, typeof(ShipReferenceComponent));
         component.entity = newEntity;
         AddComponent(index, component);
     }
 
     public void ReplaceShipReference(GameEntity newEntity) {
-        var index = 328;
+        var index = GameComponentsLookup.ShipReference;
         var component = (ShipReferenceComponent)CreateComponent(index, typeof(ShipReferenceComponent));
         component.entity = newEntity;
         ReplaceComponent(index, component);
     }
 
     public void RemoveShipReference() {
-        RemoveComponent(328);
+        RemoveComponent(GameComponentsLookup.ShipReference);
     }
 
-    public ShipSailInfoComponent shipSailInfo { get { return (ShipSailInfoComponent)GetComponent(329); } }
-    public bool hasShipSailInfo { get { return HasComponent(329); } }
+    public ShipSailInfoComponent shipSailInfo { get { return (ShipSailInfoComponent)GetComponent(GameComponentsLookup.ShipSailInfo); } }
+    public bool hasShipSailInfo { get { return HasComponent(GameComponentsLookup.ShipSailInfo); } }
 
     /// <summary>
     /// All three fields are written on every call so that a pooled instance carries no leftover
     /// sail data. As an example, a newMaxMoveSpeedReciprocal of 0.2 fits a maximum move speed of 5.
     /// </summary>
     public void AddShipSailInfo(UnityEngine.Cloth newCloth, UnityEngine.Vector3 newDefaultClothValues, float newMaxMoveSpeedReciprocal) {
-        var index = 329;
+        var index = GameComponentsLookup.ShipSailInfo;
         var component = (ShipSailInfoComponent)CreateComponent(index, typeof(ShipSailInfoComponent));
         component.cloth = newCloth;
         component.defaultClothValues = newDefaultClothValues;
@@ -386,7 +381,7 @@ public sealed partial class GameEntity : Entitas.Entity, IAoeCastingHitEntity, I
     /// two, or they are lost.
     /// </summary>
     public void ReplaceShipSailInfo(UnityEngine.Cloth newCloth, UnityEngine.Vector3 newDefaultClothValues, float newMaxMoveSpeedReciprocal) {
-        var index = 329;
+        var index = GameComponentsLookup.ShipSailInfo;
         var component = (ShipSailInfoComponent)CreateComponent(index, typeof(ShipSailInfoComponent));
         component.cloth = newCloth;
         component.defaultClothValues = newDefaultClothValues;
@@ -395,7 +390,7 @@ public sealed partial class GameEntity : Entitas.Entity, IAoeCastingHitEntity, I
     }
 
     public void RemoveShipSailInfo() {
-        RemoveComponent(329);
+        RemoveComponent(GameComponentsLookup.ShipSailInfo);
     }
 
     /// <summary>
@@ -403,10 +398,10 @@ public sealed partial class GameEntity : Entitas.Entity, IAoeCastingHitEntity, I
     /// until something sets it back to false.
     /// </summary>
     public bool isShipSpecialAmmoCapacityUpdatedEvent {
-        get { return HasComponent(330); }
+        get { return HasComponent(GameComponentsLookup.ShipSpecialAmmoCapacityUpdatedEvent); }
         set {
             if (value != isShipSpecialAmmoCapacityUpdatedEvent) {
-                var index = 330;
+                var index = GameComponentsLookup.ShipSpecialAmmoCapacityUpdatedEvent;
                 if (value) {
                     var componentPool = GetComponentPool(index);
                     var component = componentPool.Count > 0
@@ -421,50 +416,50 @@ public sealed partial class GameEntity : Entitas.Entity, IAoeCastingHitEntity, I
         }
     }
 
-    public ShipSpecialAttackConfigComponent shipSpecialAttackConfig { get { return (ShipSpecialAttackConfigComponent)GetComponent(331); } }
-    public bool hasShipSpecialAttackConfig { get { return HasComponent(331); } }
+    public ShipSpecialAttackConfigComponent shipSpecialAttackConfig { get { return (ShipSpecialAttackConfigComponent)GetComponent(GameComponentsLookup.ShipSpecialAttackConfig); } }
+    public bool hasShipSpecialAttackConfig { get { return HasComponent(GameComponentsLookup.ShipSpecialAttackConfig); } }
 
     /// <summary>
     /// This stores a ShipCannonAttackConfig, not a separate special config type, so cannon and
     /// special attacks share one config shape and differ only by component index.
     /// </summary>
     public void AddShipSpecialAttackConfig(ShipCannonAttackConfig newValue) {
-        var index = 331;
+        var index = GameComponentsLookup.ShipSpecialAttackConfig;
         var component = (ShipSpecialAttackConfigComponent)CreateComponent(index, typeof(ShipSpecialAttackConfigComponent));
         component.value = newValue;
         AddComponent(index, component);
     }
 
     public void ReplaceShipSpecialAttackConfig(ShipCannonAttackConfig newValue) {
-        var index = 331;
+        var index = GameComponentsLookup.ShipSpecialAttackConfig;
         var component = (ShipSpecialAttackConfigComponent)CreateComponent(index, typeof(ShipSpecialAttackConfigComponent));
         component.value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemoveShipSpecialAttackConfig() {
-        RemoveComponent(331);
+        RemoveComponent(GameComponentsLookup.ShipSpecialAttackConfig);
     }
 
-    public ShopInteractableComponent shopInteractable { get { return (ShopInteractableComponent)GetComponent(332); } }
-    public bool hasShopInteractable { get { return HasComponent(332); } }
+    public ShopInteractableComponent shopInteractable { get { return (ShopInteractableComponent)GetComponent(GameComponentsLookup.ShopInteractable); } }
+    public bool hasShopInteractable { get { return HasComponent(GameComponentsLookup.ShopInteractable); } }
 
     public void AddShopInteractable(ShopInteractableBehaviour newValue) {
-        var index = 332;
+        var index = GameComponentsLookup.ShopInteractable;
         var component = (ShopInteractableComponent)CreateComponent(index, typeof(ShopInteractableComponent));
         component.value = newValue;
         AddComponent(index, component);
     }
 
     public void ReplaceShopInteractable(ShopInteractableBehaviour newValue) {
-        var index = 332;
+        var index = GameComponentsLookup.ShopInteractable;
         var component = (ShopInteractableComponent)CreateComponent(index, typeof(ShopInteractableComponent));
         component.value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemoveShopInteractable() {
-        RemoveComponent(332);
+        RemoveComponent(GameComponentsLookup.ShopInteractable);
     }
 
     /// <summary>
@@ -472,10 +467,10 @@ public sealed partial class GameEntity : Entitas.Entity, IAoeCastingHitEntity, I
     /// having index 333.
     /// </summary>
     public bool isSideScrollingMode {
-        get { return HasComponent(333); }
+        get { return HasComponent(GameComponentsLookup.SideScrollingMode); }
         set {
             if (value != isSideScrollingMode) {
-                var index = 333;
+                var index = GameComponentsLookup.SideScrollingMode;
                 if (value) {
                     var componentPool = GetComponentPool(index);
                     var component = componentPool.Count > 0
@@ -490,131 +485,131 @@ public sealed partial class GameEntity : Entitas.Entity, IAoeCastingHitEntity, I
         }
     }
 
-    public SoundStatesReferenceComponent soundStatesReference { get { return (SoundStatesReferenceComponent)GetComponent(334); } }
-    public bool hasSoundStatesReference { get { return HasComponent(334); } }
+    public SoundStatesReferenceComponent soundStatesReference { get { return (SoundStatesReferenceComponent)GetComponent(GameComponentsLookup.SoundStatesReference); } }
+    public bool hasSoundStatesReference { get { return HasComponent(GameComponentsLookup.SoundStatesReference); } }
 
     public void AddSoundStatesReference(SoundStates newValue) {
-        var index = 334;
+        var index = GameComponentsLookup.SoundStatesReference;
         var component = (SoundStatesReferenceComponent)CreateComponent(index, typeof(SoundStatesReferenceComponent));
         component.value = newValue;
         AddComponent(index, component);
     }
 
     public void ReplaceSoundStatesReference(SoundStates newValue) {
-        var index = 334;
+        var index = GameComponentsLookup.SoundStatesReference;
         var component = (SoundStatesReferenceComponent)CreateComponent(index, typeof(SoundStatesReferenceComponent));
         component.value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemoveSoundStatesReference() {
-        RemoveComponent(334);
+        RemoveComponent(GameComponentsLookup.SoundStatesReference);
     }
 
-    public SourceComponent source { get { return (SourceComponent)GetComponent(335); } }
-    public bool hasSource { get { return HasComponent(335); } }
+    public SourceComponent source { get { return (SourceComponent)GetComponent(GameComponentsLookup.Source); } }
+    public bool hasSource { get { return HasComponent(GameComponentsLookup.Source); } }
 
     /// <summary>
     /// The source is stored as a live entity reference, so readers see that entity's current state
     /// rather than a snapshot taken here.
     /// </summary>
     public void AddSource(GameEntity newValue) {
-        var index = 335;
+        var index = GameComponentsLookup.Source;
         var component = (SourceComponent)CreateComponent(index, typeof(SourceComponent));
         component.value = newValue;
         AddComponent(index, component);
     }
 
     public void ReplaceSource(GameEntity newValue) {
-        var index = 335;
+        var index = GameComponentsLookup.Source;
         var component = (SourceComponent)CreateComponent(index, typeof(SourceComponent));
         component.value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemoveSource() {
-        RemoveComponent(335);
+        RemoveComponent(GameComponentsLookup.Source);
     }
 
-    public SourceTransformComponent sourceTransform { get { return (SourceTransformComponent)GetComponent(336); } }
-    public bool hasSourceTransform { get { return HasComponent(336); } }
+    public SourceTransformComponent sourceTransform { get { return (SourceTransformComponent)GetComponent(GameComponentsLookup.SourceTransform); } }
+    public bool hasSourceTransform { get { return HasComponent(GameComponentsLookup.SourceTransform); } }
 
     /// <summary>
     /// A UnityEngine.Transform becomes invalid when its GameObject is destroyed, and this component
     /// keeps the reference regardless.
     /// </summary>
     public void AddSourceTransform(UnityEngine.Transform newValue) {
-        var index = 336;
+        var index = GameComponentsLookup.SourceTransform;
         var component = (SourceTransformComponent)CreateComponent(index, typeof(SourceTransformComponent));
         component.value = newValue;
         AddComponent(index, component);
     }
 
     public void ReplaceSourceTransform(UnityEngine.Transform newValue) {
-        var index = 336;
+        var index = GameComponentsLookup.SourceTransform;
         var component = (SourceTransformComponent)CreateComponent(index, typeof(SourceTransformComponent));
         component.value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemoveSourceTransform() {
-        RemoveComponent(336);
+        RemoveComponent(GameComponentsLookup.SourceTransform);
     }
 
-    public SpawnerOverrideDurationComponent spawnerOverrideDuration { get { return (SpawnerOverrideDurationComponent)GetComponent(337); } }
-    public bool hasSpawnerOverrideDuration { get { return HasComponent(337); } }
+    public SpawnerOverrideDurationComponent spawnerOverrideDuration { get { return (SpawnerOverrideDurationComponent)GetComponent(GameComponentsLookup.SpawnerOverrideDuration); } }
+    public bool hasSpawnerOverrideDuration { get { return HasComponent(GameComponentsLookup.SpawnerOverrideDuration); } }
 
     /// <summary>
     /// The duration is a raw float. Zero or negative values are stored without any check.
     /// </summary>
     public void AddSpawnerOverrideDuration(float newValue) {
-        var index = 337;
+        var index = GameComponentsLookup.SpawnerOverrideDuration;
         var component = (SpawnerOverrideDurationComponent)CreateComponent(index, typeof(SpawnerOverrideDurationComponent));
         component.value = newValue;
         AddComponent(index, component);
     }
 
     public void ReplaceSpawnerOverrideDuration(float newValue) {
-        var index = 337;
+        var index = GameComponentsLookup.SpawnerOverrideDuration;
         var component = (SpawnerOverrideDurationComponent)CreateComponent(index, typeof(SpawnerOverrideDurationComponent));
         component.value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemoveSpawnerOverrideDuration() {
-        RemoveComponent(337);
+        RemoveComponent(GameComponentsLookup.SpawnerOverrideDuration);
     }
 
-    public SpawnTableItemComponent spawnTableItem { get { return (SpawnTableItemComponent)GetComponent(338); } }
-    public bool hasSpawnTableItem { get { return HasComponent(338); } }
+    public SpawnTableItemComponent spawnTableItem { get { return (SpawnTableItemComponent)GetComponent(GameComponentsLookup.SpawnTableItem); } }
+    public bool hasSpawnTableItem { get { return HasComponent(GameComponentsLookup.SpawnTableItem); } }
 
     public void AddSpawnTableItem(SpawnTableItem newValue) {
-        var index = 338;
+        var index = GameComponentsLookup.SpawnTableItem;
         var component = (SpawnTableItemComponent)CreateComponent(index, typeof(SpawnTableItemComponent));
         component.value = newValue;
         AddComponent(index, component);
     }
 
     public void ReplaceSpawnTableItem(SpawnTableItem newValue) {
-        var index = 338;
+        var index = GameComponentsLookup.SpawnTableItem;
         var component = (SpawnTableItemComponent)CreateComponent(index, typeof(SpawnTableItemComponent));
         component.value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemoveSpawnTableItem() {
-        RemoveComponent(338);
+        RemoveComponent(GameComponentsLookup.SpawnTableItem);
     }
 
-    public SpawnTextEventComponent spawnTextEvent { get { return (SpawnTextEventComponent)GetComponent(339); } }
-    public bool hasSpawnTextEvent { get { return HasComponent(339); } }
+    public SpawnTextEventComponent spawnTextEvent { get { return (SpawnTextEventComponent)GetComponent(GameComponentsLookup.SpawnTextEvent); } }
+    public bool hasSpawnTextEvent { get { return HasComponent(GameComponentsLookup.SpawnTextEvent); } }
 
     /// <summary>
     /// The text and its animation travel together in one component, so replacing the event
     /// overwrites all three fields at once.
     /// </summary>
     public void AddSpawnTextEvent(UnityEngine.Vector3 newPosition, string newText, CombatTextAnimation newTextAnimation) {
-        var index = 339;
+        var index = GameComponentsLookup.SpawnTextEvent;
         var component = (SpawnTextEventComponent)CreateComponent(index, typeof(SpawnTextEventComponent));
         component.position = newPosition;
         component.text = newText;
@@ -623,7 +618,7 @@ public sealed partial class GameEntity : Entitas.Entity, IAoeCastingHitEntity, I
     }
 
     public void ReplaceSpawnTextEvent(UnityEngine.Vector3 newPosition, string newText, CombatTextAnimation newTextAnimation) {
-        var index = 339;
+        var index = GameComponentsLookup.SpawnTextEvent;
         var component = (SpawnTextEventComponent)CreateComponent(index, typeof(SpawnTextEventComponent));
         component.position = newPosition;
         component.text = newText;
@@ -632,14 +627,14 @@ public sealed partial class GameEntity : Entitas.Entity, IAoeCastingHitEntity, I
     }
 
     public void RemoveSpawnTextEvent() {
-        RemoveComponent(339);
+        RemoveComponent(GameComponentsLookup.SpawnTextEvent);
     }
 
     public bool isSpecialAudioPlay {
-        get { return HasComponent(340); }
+        get { return HasComponent(GameComponentsLookup.SpecialAudioPlay); }
         set {
             if (value != isSpecialAudioPlay) {
-                var index = 340;
+                var index = GameComponentsLookup.SpecialAudioPlay;
                 if (value) {
                     var componentPool = GetComponentPool(index);
                     var component = componentPool.Count > 0
@@ -654,15 +649,15 @@ public sealed partial class GameEntity : Entitas.Entity, IAoeCastingHitEntity, I
         }
     }
 
-    public SpeedTweenComponent speedTween { get { return (SpeedTweenComponent)GetComponent(341); } }
-    public bool hasSpeedTween { get { return HasComponent(341); } }
+    public SpeedTweenComponent speedTween { get { return (SpeedTweenComponent)GetComponent(GameComponentsLookup.SpeedTween); } }
+    public bool hasSpeedTween { get { return HasComponent(GameComponentsLookup.SpeedTween); } }
 
     /// <summary>
     /// newElapsed is stored as given, so a tween can start partway through. For example, from 0, to
     /// 10, duration 2 and elapsed 1 starts halfway along the eased curve.
     /// </summary>
     public void AddSpeedTween(float newFrom, float newTo, float newDuration, EasingFunction.Ease newEase, float newElapsed) {
-        var index = 341;
+        var index = GameComponentsLookup.SpeedTween;
         var component = (SpeedTweenComponent)CreateComponent(index, typeof(SpeedTweenComponent));
         component.from = newFrom;
         component.to = newTo;
@@ -677,7 +672,7 @@ public sealed partial class GameEntity : Entitas.Entity, IAoeCastingHitEntity, I
     /// duration and ease back in.
     /// </summary>
     public void ReplaceSpeedTween(float newFrom, float newTo, float newDuration, EasingFunction.Ease newEase, float newElapsed) {
-        var index = 341;
+        var index = GameComponentsLookup.SpeedTween;
         var component = (SpeedTweenComponent)CreateComponent(index, typeof(SpeedTweenComponent));
         component.from = newFrom;
         component.to = newTo;
@@ -688,7 +683,7 @@ public sealed partial class GameEntity : Entitas.Entity, IAoeCastingHitEntity, I
     }
 
     public void RemoveSpeedTween() {
-        RemoveComponent(341);
+        RemoveComponent(GameComponentsLookup.SpeedTween);
     }
 
     /// <summary>
@@ -696,10 +691,10 @@ public sealed partial class GameEntity : Entitas.Entity, IAoeCastingHitEntity, I
     /// instance to that index's pool.
     /// </summary>
     public bool isSpellCastBlocked {
-        get { return HasComponent(342); }
+        get { return HasComponent(GameComponentsLookup.SpellCastBlocked); }
         set {
             if (value != isSpellCastBlocked) {
-                var index = 342;
+                var index = GameComponentsLookup.SpellCastBlocked;
                 if (value) {
                     var componentPool = GetComponentPool(index);
                     var component = componentPool.Count > 0
@@ -714,15 +709,15 @@ public sealed partial class GameEntity : Entitas.Entity, IAoeCastingHitEntity, I
         }
     }
 
-    public SpellCommandComponent spellCommand { get { return (SpellCommandComponent)GetComponent(343); } }
-    public bool hasSpellCommand { get { return HasComponent(343); } }
+    public SpellCommandComponent spellCommand { get { return (SpellCommandComponent)GetComponent(GameComponentsLookup.SpellCommand); } }
+    public bool hasSpellCommand { get { return HasComponent(GameComponentsLookup.SpellCommand); } }
 
     /// <summary>
     /// processed and lifetime are plain caller-supplied fields. Nothing here checks them, so a
     /// command enters the entity in whatever state the caller gives.
     /// </summary>
     public void AddSpellCommand(int newSpellSlot, int newSpellInputActionID, UnityEngine.Vector3 newDirection, float newLifetime, bool newProcessed) {
-        var index = 343;
+        var index = GameComponentsLookup.SpellCommand;
         var component = (SpellCommandComponent)CreateComponent(index, typeof(SpellCommandComponent));
         component.spellSlot = newSpellSlot;
         component.spellInputActionID = newSpellInputActionID;
@@ -737,7 +732,7 @@ public sealed partial class GameEntity : Entitas.Entity, IAoeCastingHitEntity, I
     /// update even when the values are unchanged.
     /// </summary>
     public void ReplaceSpellCommand(int newSpellSlot, int newSpellInputActionID, UnityEngine.Vector3 newDirection, float newLifetime, bool newProcessed) {
-        var index = 343;
+        var index = GameComponentsLookup.SpellCommand;
         var component = (SpellCommandComponent)CreateComponent(index, typeof(SpellCommandComponent));
         component.spellSlot = newSpellSlot;
         component.spellInputActionID = newSpellInputActionID;
@@ -748,64 +743,64 @@ public sealed partial class GameEntity : Entitas.Entity, IAoeCastingHitEntity, I
     }
 
     public void RemoveSpellCommand() {
-        RemoveComponent(343);
+        RemoveComponent(GameComponentsLookup.SpellCommand);
     }
 
-    public SpellConfigComponent spellConfig { get { return (SpellConfigComponent)GetComponent(344); } }
-    public bool hasSpellConfig { get { return HasComponent(344); } }
+    public SpellConfigComponent spellConfig { get { return (SpellConfigComponent)GetComponent(GameComponentsLookup.SpellConfig); } }
+    public bool hasSpellConfig { get { return HasComponent(GameComponentsLookup.SpellConfig); } }
 
     /// <summary>
     /// Spell config and spell level config sit at separate indices, 344 and 345, so an entity may
     /// carry either one, both or neither.
     /// </summary>
     public void AddSpellConfig(SpellConfig newValue) {
-        var index = 344;
+        var index = GameComponentsLookup.SpellConfig;
         var component = (SpellConfigComponent)CreateComponent(index, typeof(SpellConfigComponent));
         component.value = newValue;
         AddComponent(index, component);
     }
 
     public void ReplaceSpellConfig(SpellConfig newValue) {
-        var index = 344;
+        var index = GameComponentsLookup.SpellConfig;
         var component = (SpellConfigComponent)CreateComponent(index, typeof(SpellConfigComponent));
         component.value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemoveSpellConfig() {
-        RemoveComponent(344);
+        RemoveComponent(GameComponentsLookup.SpellConfig);
     }
 
-    public SpellLevelConfigComponent spellLevelConfig { get { return (SpellLevelConfigComponent)GetComponent(345); } }
-    public bool hasSpellLevelConfig { get { return HasComponent(345); } }
+    public SpellLevelConfigComponent spellLevelConfig { get { return (SpellLevelConfigComponent)GetComponent(GameComponentsLookup.SpellLevelConfig); } }
+    public bool hasSpellLevelConfig { get { return HasComponent(GameComponentsLookup.SpellLevelConfig); } }
 
     public void AddSpellLevelConfig(SpellLevelConfig newValue) {
-        var index = 345;
+        var index = GameComponentsLookup.SpellLevelConfig;
         var component = (SpellLevelConfigComponent)CreateComponent(index, typeof(SpellLevelConfigComponent));
         component.value = newValue;
         AddComponent(index, component);
     }
 
     public void ReplaceSpellLevelConfig(SpellLevelConfig newValue) {
-        var index = 345;
+        var index = GameComponentsLookup.SpellLevelConfig;
         var component = (SpellLevelConfigComponent)CreateComponent(index, typeof(SpellLevelConfigComponent));
         component.value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemoveSpellLevelConfig() {
-        RemoveComponent(345);
+        RemoveComponent(GameComponentsLookup.SpellLevelConfig);
     }
 
-    public SpellReferenceComponent spellReference { get { return (SpellReferenceComponent)GetComponent(346); } }
-    public bool hasSpellReference { get { return HasComponent(346); } }
+    public SpellReferenceComponent spellReference { get { return (SpellReferenceComponent)GetComponent(GameComponentsLookup.SpellReference); } }
+    public bool hasSpellReference { get { return HasComponent(GameComponentsLookup.SpellReference); } }
 
     /// <summary>
     /// Both the owner entity and the level config are stored together. Passing a null owner is not
     /// rejected here.
     /// </summary>
     public void AddSpellReference(GameEntity newOwner, SpellLevelConfig newSpell) {
-        var index = 346;
+        var index = GameComponentsLookup.SpellReference;
         var component = (SpellReferenceComponent)CreateComponent(index, typeof(SpellReferenceComponent));
         component.owner = newOwner;
         component.spell = newSpell;

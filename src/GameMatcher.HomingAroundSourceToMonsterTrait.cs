@@ -2,9 +2,7 @@ public sealed partial class GameMatcher {
 
     /// <summary>
     /// Each property lazily builds a matcher for one component index and caches it, so every caller
-    /// after the first gets the same instance back. The index must agree with the position of that
-    /// component in GameComponentsLookup; if the lookup is reordered without these numbers
-    /// changing, the filter silently selects the wrong component.
+    /// after the first gets the same instance back.
     /// </summary>
     public static Entitas.IMatcher<GameEntity> HomingAroundSource {
         get {
@@ -15,7 +13,7 @@ public sealed partial class GameMatcher {
                 // The cast to the concrete Matcher is needed because componentNames is set on
                 // Matcher and is not part of IMatcher. AllOf with a single index matches any
                 // entity that has component 136, whatever else it carries.
-                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(136);
+                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(GameComponentsLookup.HomingAroundSource);
                 // This only supplies display names, such as in ToString output, so the matcher can
                 // print a component name instead of a bare index. It does not affect which
                 // entities match.
@@ -40,7 +38,7 @@ public sealed partial class GameMatcher {
             if (_matcherId == null) {
                 // The index 137 must be the position of the Id component in GameComponentsLookup
                 // for this filter to be correct.
-                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(137);
+                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(GameComponentsLookup.Id);
                 matcher.componentNames = GameComponentsLookup.componentNames;
                 _matcherId = matcher;
             }
@@ -56,7 +54,7 @@ public sealed partial class GameMatcher {
     public static Entitas.IMatcher<GameEntity> IFrame {
         get {
             if (_matcherIFrame == null) {
-                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(138);
+                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(GameComponentsLookup.IFrame);
                 matcher.componentNames = GameComponentsLookup.componentNames;
                 _matcherIFrame = matcher;
             }
@@ -72,7 +70,7 @@ public sealed partial class GameMatcher {
     public static Entitas.IMatcher<GameEntity> Inactive {
         get {
             if (_matcherInactive == null) {
-                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(139);
+                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(GameComponentsLookup.Inactive);
                 matcher.componentNames = GameComponentsLookup.componentNames;
                 _matcherInactive = matcher;
             }
@@ -88,7 +86,7 @@ public sealed partial class GameMatcher {
     public static Entitas.IMatcher<GameEntity> InActiveTrap {
         get {
             if (_matcherInActiveTrap == null) {
-                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(140);
+                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(GameComponentsLookup.InActiveTrap);
                 matcher.componentNames = GameComponentsLookup.componentNames;
                 _matcherInActiveTrap = matcher;
             }
@@ -104,7 +102,7 @@ public sealed partial class GameMatcher {
     public static Entitas.IMatcher<GameEntity> InCombatMode {
         get {
             if (_matcherInCombatMode == null) {
-                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(141);
+                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(GameComponentsLookup.InCombatMode);
                 matcher.componentNames = GameComponentsLookup.componentNames;
                 _matcherInCombatMode = matcher;
             }
@@ -119,7 +117,7 @@ public sealed partial class GameMatcher {
     public static Entitas.IMatcher<GameEntity> InCutscene {
         get {
             if (_matcherInCutscene == null) {
-                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(142);
+                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(GameComponentsLookup.InCutscene);
                 matcher.componentNames = GameComponentsLookup.componentNames;
                 _matcherInCutscene = matcher;
             }
@@ -135,7 +133,7 @@ public sealed partial class GameMatcher {
     public static Entitas.IMatcher<GameEntity> Infinity {
         get {
             if (_matcherInfinity == null) {
-                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(143);
+                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(GameComponentsLookup.Infinity);
                 matcher.componentNames = GameComponentsLookup.componentNames;
                 _matcherInfinity = matcher;
             }
@@ -150,7 +148,7 @@ public sealed partial class GameMatcher {
     public static Entitas.IMatcher<GameEntity> InfinityTowerTimer {
         get {
             if (_matcherInfinityTowerTimer == null) {
-                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(144);
+                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(GameComponentsLookup.InfinityTowerTimer);
                 matcher.componentNames = GameComponentsLookup.componentNames;
                 _matcherInfinityTowerTimer = matcher;
             }
@@ -166,7 +164,7 @@ public sealed partial class GameMatcher {
     public static Entitas.IMatcher<GameEntity> InHealRegion {
         get {
             if (_matcherInHealRegion == null) {
-                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(145);
+                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(GameComponentsLookup.InHealRegion);
                 matcher.componentNames = GameComponentsLookup.componentNames;
                 _matcherInHealRegion = matcher;
             }
@@ -182,7 +180,7 @@ public sealed partial class GameMatcher {
     public static Entitas.IMatcher<GameEntity> InitialDirection {
         get {
             if (_matcherInitialDirection == null) {
-                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(146);
+                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(GameComponentsLookup.InitialDirection);
                 matcher.componentNames = GameComponentsLookup.componentNames;
                 _matcherInitialDirection = matcher;
             }
@@ -194,7 +192,7 @@ public sealed partial class GameMatcher {
     public static Entitas.IMatcher<GameEntity> InitialPosition {
         get {
             if (_matcherInitialPosition == null) {
-                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(147);
+                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(GameComponentsLookup.InitialPosition);
                 matcher.componentNames = GameComponentsLookup.componentNames;
                 _matcherInitialPosition = matcher;
             }
@@ -209,7 +207,7 @@ public sealed partial class GameMatcher {
     public static Entitas.IMatcher<GameEntity> InPotentialHealRegion {
         get {
             if (_matcherInPotentialHealRegion == null) {
-                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(148);
+                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(GameComponentsLookup.InPotentialHealRegion);
                 matcher.componentNames = GameComponentsLookup.componentNames;
                 _matcherInPotentialHealRegion = matcher;
             }
@@ -224,7 +222,7 @@ public sealed partial class GameMatcher {
     public static Entitas.IMatcher<GameEntity> InputStateCommand {
         get {
             if (_matcherInputStateCommand == null) {
-                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(149);
+                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(GameComponentsLookup.InputStateCommand);
                 matcher.componentNames = GameComponentsLookup.componentNames;
                 _matcherInputStateCommand = matcher;
             }
@@ -239,7 +237,7 @@ public sealed partial class GameMatcher {
     public static Entitas.IMatcher<GameEntity> InShip {
         get {
             if (_matcherInShip == null) {
-                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(150);
+                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(GameComponentsLookup.InShip);
                 matcher.componentNames = GameComponentsLookup.componentNames;
                 _matcherInShip = matcher;
             }
@@ -254,7 +252,7 @@ public sealed partial class GameMatcher {
     public static Entitas.IMatcher<GameEntity> InstancePortal {
         get {
             if (_matcherInstancePortal == null) {
-                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(151);
+                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(GameComponentsLookup.InstancePortal);
                 matcher.componentNames = GameComponentsLookup.componentNames;
                 _matcherInstancePortal = matcher;
             }
@@ -269,7 +267,7 @@ public sealed partial class GameMatcher {
     public static Entitas.IMatcher<GameEntity> IntCounter {
         get {
             if (_matcherIntCounter == null) {
-                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(152);
+                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(GameComponentsLookup.IntCounter);
                 matcher.componentNames = GameComponentsLookup.componentNames;
                 _matcherIntCounter = matcher;
             }
@@ -285,7 +283,7 @@ public sealed partial class GameMatcher {
     public static Entitas.IMatcher<GameEntity> Interactable {
         get {
             if (_matcherInteractable == null) {
-                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(153);
+                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(GameComponentsLookup.Interactable);
                 matcher.componentNames = GameComponentsLookup.componentNames;
                 _matcherInteractable = matcher;
             }
@@ -301,7 +299,7 @@ public sealed partial class GameMatcher {
     public static Entitas.IMatcher<GameEntity> InteractableFailInteractableEvent {
         get {
             if (_matcherInteractableFailInteractableEvent == null) {
-                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(154);
+                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(GameComponentsLookup.InteractableFailInteractableEvent);
                 matcher.componentNames = GameComponentsLookup.componentNames;
                 _matcherInteractableFailInteractableEvent = matcher;
             }
@@ -316,7 +314,7 @@ public sealed partial class GameMatcher {
     public static Entitas.IMatcher<GameEntity> InteractableFailValidateEvent {
         get {
             if (_matcherInteractableFailValidateEvent == null) {
-                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(155);
+                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(GameComponentsLookup.InteractableFailValidateEvent);
                 matcher.componentNames = GameComponentsLookup.componentNames;
                 _matcherInteractableFailValidateEvent = matcher;
             }
@@ -332,7 +330,7 @@ public sealed partial class GameMatcher {
     public static Entitas.IMatcher<GameEntity> InteractableStatus {
         get {
             if (_matcherInteractableStatus == null) {
-                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(156);
+                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(GameComponentsLookup.InteractableStatus);
                 matcher.componentNames = GameComponentsLookup.componentNames;
                 _matcherInteractableStatus = matcher;
             }
@@ -347,7 +345,7 @@ public sealed partial class GameMatcher {
     public static Entitas.IMatcher<GameEntity> InteractableStatusUpdatedEvent {
         get {
             if (_matcherInteractableStatusUpdatedEvent == null) {
-                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(157);
+                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(GameComponentsLookup.InteractableStatusUpdatedEvent);
                 matcher.componentNames = GameComponentsLookup.componentNames;
                 _matcherInteractableStatusUpdatedEvent = matcher;
             }
@@ -362,7 +360,7 @@ public sealed partial class GameMatcher {
     public static Entitas.IMatcher<GameEntity> InteractableTriggeredTargetEntitiesUpdatedEvent {
         get {
             if (_matcherInteractableTriggeredTargetEntitiesUpdatedEvent == null) {
-                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(158);
+                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(GameComponentsLookup.InteractableTriggeredTargetEntitiesUpdatedEvent);
                 matcher.componentNames = GameComponentsLookup.componentNames;
                 _matcherInteractableTriggeredTargetEntitiesUpdatedEvent = matcher;
             }
@@ -377,7 +375,7 @@ public sealed partial class GameMatcher {
     public static Entitas.IMatcher<GameEntity> InteractBlocked {
         get {
             if (_matcherInteractBlocked == null) {
-                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(159);
+                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(GameComponentsLookup.InteractBlocked);
                 matcher.componentNames = GameComponentsLookup.componentNames;
                 _matcherInteractBlocked = matcher;
             }
@@ -393,7 +391,7 @@ public sealed partial class GameMatcher {
     public static Entitas.IMatcher<GameEntity> InteractCommand {
         get {
             if (_matcherInteractCommand == null) {
-                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(160);
+                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(GameComponentsLookup.InteractCommand);
                 matcher.componentNames = GameComponentsLookup.componentNames;
                 _matcherInteractCommand = matcher;
             }
@@ -408,7 +406,7 @@ public sealed partial class GameMatcher {
     public static Entitas.IMatcher<GameEntity> InteractCommandUpdate {
         get {
             if (_matcherInteractCommandUpdate == null) {
-                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(161);
+                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(GameComponentsLookup.InteractCommandUpdate);
                 matcher.componentNames = GameComponentsLookup.componentNames;
                 _matcherInteractCommandUpdate = matcher;
             }
@@ -423,7 +421,7 @@ public sealed partial class GameMatcher {
     public static Entitas.IMatcher<GameEntity> InteractLookAt {
         get {
             if (_matcherInteractLookAt == null) {
-                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(162);
+                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(GameComponentsLookup.InteractLookAt);
                 matcher.componentNames = GameComponentsLookup.componentNames;
                 _matcherInteractLookAt = matcher;
             }
@@ -438,7 +436,7 @@ public sealed partial class GameMatcher {
     public static Entitas.IMatcher<GameEntity> InventoryCommand {
         get {
             if (_matcherInventoryCommand == null) {
-                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(163);
+                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(GameComponentsLookup.InventoryCommand);
                 matcher.componentNames = GameComponentsLookup.componentNames;
                 _matcherInventoryCommand = matcher;
             }
@@ -453,7 +451,7 @@ public sealed partial class GameMatcher {
     public static Entitas.IMatcher<GameEntity> InventoryLevel {
         get {
             if (_matcherInventoryLevel == null) {
-                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(164);
+                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(GameComponentsLookup.InventoryLevel);
                 matcher.componentNames = GameComponentsLookup.componentNames;
                 _matcherInventoryLevel = matcher;
             }
@@ -468,7 +466,7 @@ public sealed partial class GameMatcher {
     public static Entitas.IMatcher<GameEntity> InventorySpellInfo {
         get {
             if (_matcherInventorySpellInfo == null) {
-                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(165);
+                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(GameComponentsLookup.InventorySpellInfo);
                 matcher.componentNames = GameComponentsLookup.componentNames;
                 _matcherInventorySpellInfo = matcher;
             }
@@ -484,7 +482,7 @@ public sealed partial class GameMatcher {
     public static Entitas.IMatcher<GameEntity> Invincible {
         get {
             if (_matcherInvincible == null) {
-                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(166);
+                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(GameComponentsLookup.Invincible);
                 matcher.componentNames = GameComponentsLookup.componentNames;
                 _matcherInvincible = matcher;
             }
@@ -499,7 +497,7 @@ public sealed partial class GameMatcher {
     public static Entitas.IMatcher<GameEntity> InvisibleWall {
         get {
             if (_matcherInvisibleWall == null) {
-                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(167);
+                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(GameComponentsLookup.InvisibleWall);
                 matcher.componentNames = GameComponentsLookup.componentNames;
                 _matcherInvisibleWall = matcher;
             }
@@ -514,7 +512,7 @@ public sealed partial class GameMatcher {
     public static Entitas.IMatcher<GameEntity> Invulnerable {
         get {
             if (_matcherInvulnerable == null) {
-                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(168);
+                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(GameComponentsLookup.Invulnerable);
                 matcher.componentNames = GameComponentsLookup.componentNames;
                 _matcherInvulnerable = matcher;
             }
@@ -530,7 +528,7 @@ public sealed partial class GameMatcher {
     public static Entitas.IMatcher<GameEntity> inWall {
         get {
             if (_matcherinWall == null) {
-                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(169);
+                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(GameComponentsLookup.inWall);
                 matcher.componentNames = GameComponentsLookup.componentNames;
                 _matcherinWall = matcher;
             }
@@ -545,7 +543,7 @@ public sealed partial class GameMatcher {
     public static Entitas.IMatcher<GameEntity> inWater {
         get {
             if (_matcherinWater == null) {
-                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(170);
+                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(GameComponentsLookup.inWater);
                 matcher.componentNames = GameComponentsLookup.componentNames;
                 _matcherinWater = matcher;
             }
@@ -560,7 +558,7 @@ public sealed partial class GameMatcher {
     public static Entitas.IMatcher<GameEntity> JustSpawned {
         get {
             if (_matcherJustSpawned == null) {
-                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(171);
+                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(GameComponentsLookup.JustSpawned);
                 matcher.componentNames = GameComponentsLookup.componentNames;
                 _matcherJustSpawned = matcher;
             }
@@ -576,7 +574,7 @@ public sealed partial class GameMatcher {
     public static Entitas.IMatcher<GameEntity> Killed {
         get {
             if (_matcherKilled == null) {
-                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(172);
+                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(GameComponentsLookup.Killed);
                 matcher.componentNames = GameComponentsLookup.componentNames;
                 _matcherKilled = matcher;
             }
@@ -591,7 +589,7 @@ public sealed partial class GameMatcher {
     public static Entitas.IMatcher<GameEntity> KilledListener {
         get {
             if (_matcherKilledListener == null) {
-                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(173);
+                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(GameComponentsLookup.KilledListener);
                 matcher.componentNames = GameComponentsLookup.componentNames;
                 _matcherKilledListener = matcher;
             }
@@ -606,7 +604,7 @@ public sealed partial class GameMatcher {
     public static Entitas.IMatcher<GameEntity> KnockbackMultiplier {
         get {
             if (_matcherKnockbackMultiplier == null) {
-                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(174);
+                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(GameComponentsLookup.KnockbackMultiplier);
                 matcher.componentNames = GameComponentsLookup.componentNames;
                 _matcherKnockbackMultiplier = matcher;
             }
@@ -621,7 +619,7 @@ public sealed partial class GameMatcher {
     public static Entitas.IMatcher<GameEntity> LastBoss {
         get {
             if (_matcherLastBoss == null) {
-                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(175);
+                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(GameComponentsLookup.LastBoss);
                 matcher.componentNames = GameComponentsLookup.componentNames;
                 _matcherLastBoss = matcher;
             }
@@ -636,7 +634,7 @@ public sealed partial class GameMatcher {
     public static Entitas.IMatcher<GameEntity> LastSeenDuration {
         get {
             if (_matcherLastSeenDuration == null) {
-                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(176);
+                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(GameComponentsLookup.LastSeenDuration);
                 matcher.componentNames = GameComponentsLookup.componentNames;
                 _matcherLastSeenDuration = matcher;
             }
@@ -651,7 +649,7 @@ public sealed partial class GameMatcher {
     public static Entitas.IMatcher<GameEntity> LatestInfinityTowerClearedWave {
         get {
             if (_matcherLatestInfinityTowerClearedWave == null) {
-                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(177);
+                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(GameComponentsLookup.LatestInfinityTowerClearedWave);
                 matcher.componentNames = GameComponentsLookup.componentNames;
                 _matcherLatestInfinityTowerClearedWave = matcher;
             }
@@ -666,7 +664,7 @@ public sealed partial class GameMatcher {
     public static Entitas.IMatcher<GameEntity> Lifetime {
         get {
             if (_matcherLifetime == null) {
-                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(178);
+                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(GameComponentsLookup.Lifetime);
                 matcher.componentNames = GameComponentsLookup.componentNames;
                 _matcherLifetime = matcher;
             }
@@ -681,7 +679,7 @@ public sealed partial class GameMatcher {
     public static Entitas.IMatcher<GameEntity> LifetimeTarget {
         get {
             if (_matcherLifetimeTarget == null) {
-                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(179);
+                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(GameComponentsLookup.LifetimeTarget);
                 matcher.componentNames = GameComponentsLookup.componentNames;
                 _matcherLifetimeTarget = matcher;
             }
@@ -696,7 +694,7 @@ public sealed partial class GameMatcher {
     public static Entitas.IMatcher<GameEntity> LocationData {
         get {
             if (_matcherLocationData == null) {
-                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(180);
+                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(GameComponentsLookup.LocationData);
                 matcher.componentNames = GameComponentsLookup.componentNames;
                 _matcherLocationData = matcher;
             }
@@ -712,7 +710,7 @@ public sealed partial class GameMatcher {
     public static Entitas.IMatcher<GameEntity> LootDropEvent {
         get {
             if (_matcherLootDropEvent == null) {
-                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(181);
+                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(GameComponentsLookup.LootDropEvent);
                 matcher.componentNames = GameComponentsLookup.componentNames;
                 _matcherLootDropEvent = matcher;
             }
@@ -727,7 +725,7 @@ public sealed partial class GameMatcher {
     public static Entitas.IMatcher<GameEntity> LootDropLevel {
         get {
             if (_matcherLootDropLevel == null) {
-                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(182);
+                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(GameComponentsLookup.LootDropLevel);
                 matcher.componentNames = GameComponentsLookup.componentNames;
                 _matcherLootDropLevel = matcher;
             }
@@ -742,7 +740,7 @@ public sealed partial class GameMatcher {
     public static Entitas.IMatcher<GameEntity> LootMagnet {
         get {
             if (_matcherLootMagnet == null) {
-                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(183);
+                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(GameComponentsLookup.LootMagnet);
                 matcher.componentNames = GameComponentsLookup.componentNames;
                 _matcherLootMagnet = matcher;
             }
@@ -757,7 +755,7 @@ public sealed partial class GameMatcher {
     public static Entitas.IMatcher<GameEntity> LootMultiplier {
         get {
             if (_matcherLootMultiplier == null) {
-                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(184);
+                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(GameComponentsLookup.LootMultiplier);
                 matcher.componentNames = GameComponentsLookup.componentNames;
                 _matcherLootMultiplier = matcher;
             }
@@ -772,7 +770,7 @@ public sealed partial class GameMatcher {
     public static Entitas.IMatcher<GameEntity> LootTable {
         get {
             if (_matcherLootTable == null) {
-                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(185);
+                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(GameComponentsLookup.LootTable);
                 matcher.componentNames = GameComponentsLookup.componentNames;
                 _matcherLootTable = matcher;
             }
@@ -787,7 +785,7 @@ public sealed partial class GameMatcher {
     public static Entitas.IMatcher<GameEntity> LootTimer {
         get {
             if (_matcherLootTimer == null) {
-                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(186);
+                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(GameComponentsLookup.LootTimer);
                 matcher.componentNames = GameComponentsLookup.componentNames;
                 _matcherLootTimer = matcher;
             }
@@ -802,7 +800,7 @@ public sealed partial class GameMatcher {
     public static Entitas.IMatcher<GameEntity> MagicMirrorEquippedItems {
         get {
             if (_matcherMagicMirrorEquippedItems == null) {
-                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(187);
+                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(GameComponentsLookup.MagicMirrorEquippedItems);
                 matcher.componentNames = GameComponentsLookup.componentNames;
                 _matcherMagicMirrorEquippedItems = matcher;
             }
@@ -817,7 +815,7 @@ public sealed partial class GameMatcher {
     public static Entitas.IMatcher<GameEntity> MagicStat {
         get {
             if (_matcherMagicStat == null) {
-                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(188);
+                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(GameComponentsLookup.MagicStat);
                 matcher.componentNames = GameComponentsLookup.componentNames;
                 _matcherMagicStat = matcher;
             }
@@ -832,7 +830,7 @@ public sealed partial class GameMatcher {
     public static Entitas.IMatcher<GameEntity> MainSprite {
         get {
             if (_matcherMainSprite == null) {
-                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(189);
+                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(GameComponentsLookup.MainSprite);
                 matcher.componentNames = GameComponentsLookup.componentNames;
                 _matcherMainSprite = matcher;
             }
@@ -848,7 +846,7 @@ public sealed partial class GameMatcher {
     public static Entitas.IMatcher<GameEntity> ManaBar {
         get {
             if (_matcherManaBar == null) {
-                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(190);
+                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(GameComponentsLookup.ManaBar);
                 matcher.componentNames = GameComponentsLookup.componentNames;
                 _matcherManaBar = matcher;
             }
@@ -863,7 +861,7 @@ public sealed partial class GameMatcher {
     public static Entitas.IMatcher<GameEntity> Mana {
         get {
             if (_matcherMana == null) {
-                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(191);
+                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(GameComponentsLookup.Mana);
                 matcher.componentNames = GameComponentsLookup.componentNames;
                 _matcherMana = matcher;
             }
@@ -878,7 +876,7 @@ public sealed partial class GameMatcher {
     public static Entitas.IMatcher<GameEntity> MapIconDisplayLink {
         get {
             if (_matcherMapIconDisplayLink == null) {
-                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(192);
+                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(GameComponentsLookup.MapIconDisplayLink);
                 matcher.componentNames = GameComponentsLookup.componentNames;
                 _matcherMapIconDisplayLink = matcher;
             }
@@ -894,7 +892,7 @@ public sealed partial class GameMatcher {
     public static Entitas.IMatcher<GameEntity> MapMarkerWorld {
         get {
             if (_matcherMapMarkerWorld == null) {
-                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(193);
+                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(GameComponentsLookup.MapMarkerWorld);
                 matcher.componentNames = GameComponentsLookup.componentNames;
                 _matcherMapMarkerWorld = matcher;
             }
@@ -909,7 +907,7 @@ public sealed partial class GameMatcher {
     public static Entitas.IMatcher<GameEntity> MapMarkerWorldIndex {
         get {
             if (_matcherMapMarkerWorldIndex == null) {
-                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(194);
+                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(GameComponentsLookup.MapMarkerWorldIndex);
                 matcher.componentNames = GameComponentsLookup.componentNames;
                 _matcherMapMarkerWorldIndex = matcher;
             }
@@ -924,7 +922,7 @@ public sealed partial class GameMatcher {
     public static Entitas.IMatcher<GameEntity> MaxMoveSpeed {
         get {
             if (_matcherMaxMoveSpeed == null) {
-                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(195);
+                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(GameComponentsLookup.MaxMoveSpeed);
                 matcher.componentNames = GameComponentsLookup.componentNames;
                 _matcherMaxMoveSpeed = matcher;
             }
@@ -939,7 +937,7 @@ public sealed partial class GameMatcher {
     public static Entitas.IMatcher<GameEntity> MeleeAttackCommand {
         get {
             if (_matcherMeleeAttackCommand == null) {
-                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(196);
+                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(GameComponentsLookup.MeleeAttackCommand);
                 matcher.componentNames = GameComponentsLookup.componentNames;
                 _matcherMeleeAttackCommand = matcher;
             }
@@ -954,7 +952,7 @@ public sealed partial class GameMatcher {
     public static Entitas.IMatcher<GameEntity> MonsterBehaviour {
         get {
             if (_matcherMonsterBehaviour == null) {
-                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(197);
+                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(GameComponentsLookup.MonsterBehaviour);
                 matcher.componentNames = GameComponentsLookup.componentNames;
                 _matcherMonsterBehaviour = matcher;
             }
@@ -969,7 +967,7 @@ public sealed partial class GameMatcher {
     public static Entitas.IMatcher<GameEntity> MonsterCaptured {
         get {
             if (_matcherMonsterCaptured == null) {
-                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(198);
+                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(GameComponentsLookup.MonsterCaptured);
                 matcher.componentNames = GameComponentsLookup.componentNames;
                 _matcherMonsterCaptured = matcher;
             }
@@ -985,7 +983,7 @@ public sealed partial class GameMatcher {
     public static Entitas.IMatcher<GameEntity> Monster {
         get {
             if (_matcherMonster == null) {
-                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(199);
+                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(GameComponentsLookup.Monster);
                 matcher.componentNames = GameComponentsLookup.componentNames;
                 _matcherMonster = matcher;
             }
@@ -1001,7 +999,7 @@ public sealed partial class GameMatcher {
     public static Entitas.IMatcher<GameEntity> MonsterDetector {
         get {
             if (_matcherMonsterDetector == null) {
-                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(200);
+                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(GameComponentsLookup.MonsterDetector);
                 matcher.componentNames = GameComponentsLookup.componentNames;
                 _matcherMonsterDetector = matcher;
             }
@@ -1016,7 +1014,7 @@ public sealed partial class GameMatcher {
     public static Entitas.IMatcher<GameEntity> MonsterDetectorInfo {
         get {
             if (_matcherMonsterDetectorInfo == null) {
-                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(201);
+                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(GameComponentsLookup.MonsterDetectorInfo);
                 matcher.componentNames = GameComponentsLookup.componentNames;
                 _matcherMonsterDetectorInfo = matcher;
             }
@@ -1031,7 +1029,7 @@ public sealed partial class GameMatcher {
     public static Entitas.IMatcher<GameEntity> MonsterDetectorRequestor {
         get {
             if (_matcherMonsterDetectorRequestor == null) {
-                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(202);
+                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(GameComponentsLookup.MonsterDetectorRequestor);
                 matcher.componentNames = GameComponentsLookup.componentNames;
                 _matcherMonsterDetectorRequestor = matcher;
             }
@@ -1046,7 +1044,7 @@ public sealed partial class GameMatcher {
     public static Entitas.IMatcher<GameEntity> MonsterDetectorResultInfo {
         get {
             if (_matcherMonsterDetectorResultInfo == null) {
-                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(203);
+                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(GameComponentsLookup.MonsterDetectorResultInfo);
                 matcher.componentNames = GameComponentsLookup.componentNames;
                 _matcherMonsterDetectorResultInfo = matcher;
             }
@@ -1062,7 +1060,7 @@ public sealed partial class GameMatcher {
     public static Entitas.IMatcher<GameEntity> MonsterTrait {
         get {
             if (_matcherMonsterTrait == null) {
-                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(204);
+                var matcher = (Entitas.Matcher<GameEntity>)Entitas.Matcher<GameEntity>.AllOf(GameComponentsLookup.MonsterTrait);
                 matcher.componentNames = GameComponentsLookup.componentNames;
                 _matcherMonsterTrait = matcher;
             }

@@ -6,8 +6,7 @@ public sealed partial class GameMatcher
 {
     /// <summary>
     /// Built on first read and cached in the static field, so every later call returns the same
-    /// instance. The 339 here is this filter's slot in GameComponentsLookup. All the filters below
-    /// follow the same pattern, with their slot numbers running on in sequence.
+    /// instance. All the filters below follow the same pattern.
     /// </summary>
     public static IMatcher<GameEntity> SpawnTextEvent
     {
@@ -20,7 +19,7 @@ public sealed partial class GameMatcher
                 // The cast to the concrete Matcher type is needed because componentNames is set on
                 // that class, not on IMatcher. AllOf with one index matches any entity that holds
                 // that single component, whatever else it carries.
-                Matcher<GameEntity> matcher = (Matcher<GameEntity>)Matcher<GameEntity>.AllOf(339);
+                Matcher<GameEntity> matcher = (Matcher<GameEntity>)Matcher<GameEntity>.AllOf(GameComponentsLookup.SpawnTextEvent);
                 // Attaching the name table lets the filter's text form show component names
                 // instead of bare index numbers.
                 matcher.componentNames = GameComponentsLookup.componentNames;
@@ -32,8 +31,7 @@ public sealed partial class GameMatcher
     }
 
     /// <summary>
-    /// Slot 340. If a component is added or removed earlier in the lookup, this number must move
-    /// with it, or the filter selects different data.
+    /// Slot 340.
     /// </summary>
     public static IMatcher<GameEntity> SpecialAudioPlay
     {
@@ -41,7 +39,7 @@ public sealed partial class GameMatcher
         {
             if (_matcherSpecialAudioPlay == null)
             {
-                Matcher<GameEntity> matcher = (Matcher<GameEntity>)Matcher<GameEntity>.AllOf(340);
+                Matcher<GameEntity> matcher = (Matcher<GameEntity>)Matcher<GameEntity>.AllOf(GameComponentsLookup.SpecialAudioPlay);
                 matcher.componentNames = GameComponentsLookup.componentNames;
                 _matcherSpecialAudioPlay = matcher;
             }
@@ -60,7 +58,7 @@ public sealed partial class GameMatcher
         {
             if (_matcherSpeedTween == null)
             {
-                Matcher<GameEntity> matcher = (Matcher<GameEntity>)Matcher<GameEntity>.AllOf(341);
+                Matcher<GameEntity> matcher = (Matcher<GameEntity>)Matcher<GameEntity>.AllOf(GameComponentsLookup.SpeedTween);
                 matcher.componentNames = GameComponentsLookup.componentNames;
                 _matcherSpeedTween = matcher;
             }
@@ -78,7 +76,7 @@ public sealed partial class GameMatcher
         {
             if (_matcherSpellCastBlocked == null)
             {
-                Matcher<GameEntity> matcher = (Matcher<GameEntity>)Matcher<GameEntity>.AllOf(342);
+                Matcher<GameEntity> matcher = (Matcher<GameEntity>)Matcher<GameEntity>.AllOf(GameComponentsLookup.SpellCastBlocked);
                 matcher.componentNames = GameComponentsLookup.componentNames;
                 _matcherSpellCastBlocked = matcher;
             }
@@ -97,7 +95,7 @@ public sealed partial class GameMatcher
         {
             if (_matcherSpellCommand == null)
             {
-                Matcher<GameEntity> matcher = (Matcher<GameEntity>)Matcher<GameEntity>.AllOf(343);
+                Matcher<GameEntity> matcher = (Matcher<GameEntity>)Matcher<GameEntity>.AllOf(GameComponentsLookup.SpellCommand);
                 matcher.componentNames = GameComponentsLookup.componentNames;
                 _matcherSpellCommand = matcher;
             }
@@ -116,7 +114,7 @@ public sealed partial class GameMatcher
         {
             if (_matcherSpellConfig == null)
             {
-                Matcher<GameEntity> matcher = (Matcher<GameEntity>)Matcher<GameEntity>.AllOf(344);
+                Matcher<GameEntity> matcher = (Matcher<GameEntity>)Matcher<GameEntity>.AllOf(GameComponentsLookup.SpellConfig);
                 matcher.componentNames = GameComponentsLookup.componentNames;
                 _matcherSpellConfig = matcher;
             }
@@ -135,7 +133,7 @@ public sealed partial class GameMatcher
         {
             if (_matcherSpellLevelConfig == null)
             {
-                Matcher<GameEntity> matcher = (Matcher<GameEntity>)Matcher<GameEntity>.AllOf(345);
+                Matcher<GameEntity> matcher = (Matcher<GameEntity>)Matcher<GameEntity>.AllOf(GameComponentsLookup.SpellLevelConfig);
                 matcher.componentNames = GameComponentsLookup.componentNames;
                 _matcherSpellLevelConfig = matcher;
             }
@@ -153,7 +151,7 @@ public sealed partial class GameMatcher
         {
             if (_matcherSpellReference == null)
             {
-                Matcher<GameEntity> matcher = (Matcher<GameEntity>)Matcher<GameEntity>.AllOf(346);
+                Matcher<GameEntity> matcher = (Matcher<GameEntity>)Matcher<GameEntity>.AllOf(GameComponentsLookup.SpellReference);
                 matcher.componentNames = GameComponentsLookup.componentNames;
                 _matcherSpellReference = matcher;
             }
@@ -172,7 +170,7 @@ public sealed partial class GameMatcher
         {
             if (_matcherSpellTracker == null)
             {
-                Matcher<GameEntity> matcher = (Matcher<GameEntity>)Matcher<GameEntity>.AllOf(347);
+                Matcher<GameEntity> matcher = (Matcher<GameEntity>)Matcher<GameEntity>.AllOf(GameComponentsLookup.SpellTracker);
                 matcher.componentNames = GameComponentsLookup.componentNames;
                 _matcherSpellTracker = matcher;
             }
@@ -190,7 +188,7 @@ public sealed partial class GameMatcher
         {
             if (_matcherSpirit == null)
             {
-                Matcher<GameEntity> matcher = (Matcher<GameEntity>)Matcher<GameEntity>.AllOf(348);
+                Matcher<GameEntity> matcher = (Matcher<GameEntity>)Matcher<GameEntity>.AllOf(GameComponentsLookup.Spirit);
                 matcher.componentNames = GameComponentsLookup.componentNames;
                 _matcherSpirit = matcher;
             }
@@ -209,7 +207,7 @@ public sealed partial class GameMatcher
         {
             if (_matcherSprinting == null)
             {
-                Matcher<GameEntity> matcher = (Matcher<GameEntity>)Matcher<GameEntity>.AllOf(349);
+                Matcher<GameEntity> matcher = (Matcher<GameEntity>)Matcher<GameEntity>.AllOf(GameComponentsLookup.Sprinting);
                 matcher.componentNames = GameComponentsLookup.componentNames;
                 _matcherSprinting = matcher;
             }
@@ -228,7 +226,7 @@ public sealed partial class GameMatcher
         {
             if (_matcherStarGuide == null)
             {
-                Matcher<GameEntity> matcher = (Matcher<GameEntity>)Matcher<GameEntity>.AllOf(350);
+                Matcher<GameEntity> matcher = (Matcher<GameEntity>)Matcher<GameEntity>.AllOf(GameComponentsLookup.StarGuide);
                 matcher.componentNames = GameComponentsLookup.componentNames;
                 _matcherStarGuide = matcher;
             }
@@ -246,7 +244,7 @@ public sealed partial class GameMatcher
         {
             if (_matcherStarGuideManager == null)
             {
-                Matcher<GameEntity> matcher = (Matcher<GameEntity>)Matcher<GameEntity>.AllOf(351);
+                Matcher<GameEntity> matcher = (Matcher<GameEntity>)Matcher<GameEntity>.AllOf(GameComponentsLookup.StarGuideManager);
                 matcher.componentNames = GameComponentsLookup.componentNames;
                 _matcherStarGuideManager = matcher;
             }
@@ -264,7 +262,7 @@ public sealed partial class GameMatcher
         {
             if (_matcherStopAddPlayerEvent == null)
             {
-                Matcher<GameEntity> matcher = (Matcher<GameEntity>)Matcher<GameEntity>.AllOf(352);
+                Matcher<GameEntity> matcher = (Matcher<GameEntity>)Matcher<GameEntity>.AllOf(GameComponentsLookup.StopAddPlayerEvent);
                 matcher.componentNames = GameComponentsLookup.componentNames;
                 _matcherStopAddPlayerEvent = matcher;
             }
@@ -282,7 +280,7 @@ public sealed partial class GameMatcher
         {
             if (_matcherStrafeLane == null)
             {
-                Matcher<GameEntity> matcher = (Matcher<GameEntity>)Matcher<GameEntity>.AllOf(353);
+                Matcher<GameEntity> matcher = (Matcher<GameEntity>)Matcher<GameEntity>.AllOf(GameComponentsLookup.StrafeLane);
                 matcher.componentNames = GameComponentsLookup.componentNames;
                 _matcherStrafeLane = matcher;
             }
@@ -300,7 +298,7 @@ public sealed partial class GameMatcher
         {
             if (_matcherStrafeMovement == null)
             {
-                Matcher<GameEntity> matcher = (Matcher<GameEntity>)Matcher<GameEntity>.AllOf(354);
+                Matcher<GameEntity> matcher = (Matcher<GameEntity>)Matcher<GameEntity>.AllOf(GameComponentsLookup.StrafeMovement);
                 matcher.componentNames = GameComponentsLookup.componentNames;
                 _matcherStrafeMovement = matcher;
             }
@@ -318,7 +316,7 @@ public sealed partial class GameMatcher
         {
             if (_matcherStrengthStat == null)
             {
-                Matcher<GameEntity> matcher = (Matcher<GameEntity>)Matcher<GameEntity>.AllOf(355);
+                Matcher<GameEntity> matcher = (Matcher<GameEntity>)Matcher<GameEntity>.AllOf(GameComponentsLookup.StrengthStat);
                 matcher.componentNames = GameComponentsLookup.componentNames;
                 _matcherStrengthStat = matcher;
             }
@@ -328,7 +326,7 @@ public sealed partial class GameMatcher
     }
 
     /// <summary>
-    /// Slot 356. The value of this slot must match GameComponentsLookup.
+    /// Slot 356.
     /// </summary>
     public static IMatcher<GameEntity> SwapWeaponBlocked
     {
@@ -336,7 +334,7 @@ public sealed partial class GameMatcher
         {
             if (_matcherSwapWeaponBlocked == null)
             {
-                Matcher<GameEntity> matcher = (Matcher<GameEntity>)Matcher<GameEntity>.AllOf(356);
+                Matcher<GameEntity> matcher = (Matcher<GameEntity>)Matcher<GameEntity>.AllOf(GameComponentsLookup.SwapWeaponBlocked);
                 matcher.componentNames = GameComponentsLookup.componentNames;
                 _matcherSwapWeaponBlocked = matcher;
             }
@@ -355,7 +353,7 @@ public sealed partial class GameMatcher
         {
             if (_matcherSwapWeaponCommand == null)
             {
-                Matcher<GameEntity> matcher = (Matcher<GameEntity>)Matcher<GameEntity>.AllOf(357);
+                Matcher<GameEntity> matcher = (Matcher<GameEntity>)Matcher<GameEntity>.AllOf(GameComponentsLookup.SwapWeaponCommand);
                 matcher.componentNames = GameComponentsLookup.componentNames;
                 _matcherSwapWeaponCommand = matcher;
             }
@@ -373,7 +371,7 @@ public sealed partial class GameMatcher
         {
             if (_matcherTakeDamageEvent == null)
             {
-                Matcher<GameEntity> matcher = (Matcher<GameEntity>)Matcher<GameEntity>.AllOf(358);
+                Matcher<GameEntity> matcher = (Matcher<GameEntity>)Matcher<GameEntity>.AllOf(GameComponentsLookup.TakeDamageEvent);
                 matcher.componentNames = GameComponentsLookup.componentNames;
                 _matcherTakeDamageEvent = matcher;
             }
@@ -392,7 +390,7 @@ public sealed partial class GameMatcher
         {
             if (_matcherTarget == null)
             {
-                Matcher<GameEntity> matcher = (Matcher<GameEntity>)Matcher<GameEntity>.AllOf(359);
+                Matcher<GameEntity> matcher = (Matcher<GameEntity>)Matcher<GameEntity>.AllOf(GameComponentsLookup.Target);
                 matcher.componentNames = GameComponentsLookup.componentNames;
                 _matcherTarget = matcher;
             }
@@ -410,7 +408,7 @@ public sealed partial class GameMatcher
         {
             if (_matcherTargetGroup == null)
             {
-                Matcher<GameEntity> matcher = (Matcher<GameEntity>)Matcher<GameEntity>.AllOf(360);
+                Matcher<GameEntity> matcher = (Matcher<GameEntity>)Matcher<GameEntity>.AllOf(GameComponentsLookup.TargetGroup);
                 matcher.componentNames = GameComponentsLookup.componentNames;
                 _matcherTargetGroup = matcher;
             }
@@ -428,7 +426,7 @@ public sealed partial class GameMatcher
         {
             if (_matcherTargetList == null)
             {
-                Matcher<GameEntity> matcher = (Matcher<GameEntity>)Matcher<GameEntity>.AllOf(361);
+                Matcher<GameEntity> matcher = (Matcher<GameEntity>)Matcher<GameEntity>.AllOf(GameComponentsLookup.TargetList);
                 matcher.componentNames = GameComponentsLookup.componentNames;
                 _matcherTargetList = matcher;
             }
@@ -446,7 +444,7 @@ public sealed partial class GameMatcher
         {
             if (_matcherTargetPosition == null)
             {
-                Matcher<GameEntity> matcher = (Matcher<GameEntity>)Matcher<GameEntity>.AllOf(362);
+                Matcher<GameEntity> matcher = (Matcher<GameEntity>)Matcher<GameEntity>.AllOf(GameComponentsLookup.TargetPosition);
                 matcher.componentNames = GameComponentsLookup.componentNames;
                 _matcherTargetPosition = matcher;
             }
@@ -464,7 +462,7 @@ public sealed partial class GameMatcher
         {
             if (_matcherTargetTransform == null)
             {
-                Matcher<GameEntity> matcher = (Matcher<GameEntity>)Matcher<GameEntity>.AllOf(363);
+                Matcher<GameEntity> matcher = (Matcher<GameEntity>)Matcher<GameEntity>.AllOf(GameComponentsLookup.TargetTransform);
                 matcher.componentNames = GameComponentsLookup.componentNames;
                 _matcherTargetTransform = matcher;
             }
@@ -482,7 +480,7 @@ public sealed partial class GameMatcher
         {
             if (_matcherTeleportCallback == null)
             {
-                Matcher<GameEntity> matcher = (Matcher<GameEntity>)Matcher<GameEntity>.AllOf(364);
+                Matcher<GameEntity> matcher = (Matcher<GameEntity>)Matcher<GameEntity>.AllOf(GameComponentsLookup.TeleportCallback);
                 matcher.componentNames = GameComponentsLookup.componentNames;
                 _matcherTeleportCallback = matcher;
             }
@@ -501,7 +499,7 @@ public sealed partial class GameMatcher
         {
             if (_matcherTerrainExploredCellsTable == null)
             {
-                Matcher<GameEntity> matcher = (Matcher<GameEntity>)Matcher<GameEntity>.AllOf(365);
+                Matcher<GameEntity> matcher = (Matcher<GameEntity>)Matcher<GameEntity>.AllOf(GameComponentsLookup.TerrainExploredCellsTable);
                 matcher.componentNames = GameComponentsLookup.componentNames;
                 _matcherTerrainExploredCellsTable = matcher;
             }
@@ -519,7 +517,7 @@ public sealed partial class GameMatcher
         {
             if (_matcherTilt == null)
             {
-                Matcher<GameEntity> matcher = (Matcher<GameEntity>)Matcher<GameEntity>.AllOf(366);
+                Matcher<GameEntity> matcher = (Matcher<GameEntity>)Matcher<GameEntity>.AllOf(GameComponentsLookup.Tilt);
                 matcher.componentNames = GameComponentsLookup.componentNames;
                 _matcherTilt = matcher;
             }
@@ -537,7 +535,7 @@ public sealed partial class GameMatcher
         {
             if (_matcherTiltSpeed == null)
             {
-                Matcher<GameEntity> matcher = (Matcher<GameEntity>)Matcher<GameEntity>.AllOf(367);
+                Matcher<GameEntity> matcher = (Matcher<GameEntity>)Matcher<GameEntity>.AllOf(GameComponentsLookup.TiltSpeed);
                 matcher.componentNames = GameComponentsLookup.componentNames;
                 _matcherTiltSpeed = matcher;
             }
@@ -555,7 +553,7 @@ public sealed partial class GameMatcher
         {
             if (_matcherTimedBuff == null)
             {
-                Matcher<GameEntity> matcher = (Matcher<GameEntity>)Matcher<GameEntity>.AllOf(368);
+                Matcher<GameEntity> matcher = (Matcher<GameEntity>)Matcher<GameEntity>.AllOf(GameComponentsLookup.TimedBuff);
                 matcher.componentNames = GameComponentsLookup.componentNames;
                 _matcherTimedBuff = matcher;
             }
@@ -574,7 +572,7 @@ public sealed partial class GameMatcher
         {
             if (_matcherTimerCallback == null)
             {
-                Matcher<GameEntity> matcher = (Matcher<GameEntity>)Matcher<GameEntity>.AllOf(369);
+                Matcher<GameEntity> matcher = (Matcher<GameEntity>)Matcher<GameEntity>.AllOf(GameComponentsLookup.TimerCallback);
                 matcher.componentNames = GameComponentsLookup.componentNames;
                 _matcherTimerCallback = matcher;
             }
@@ -592,7 +590,7 @@ public sealed partial class GameMatcher
         {
             if (_matcherTimer == null)
             {
-                Matcher<GameEntity> matcher = (Matcher<GameEntity>)Matcher<GameEntity>.AllOf(370);
+                Matcher<GameEntity> matcher = (Matcher<GameEntity>)Matcher<GameEntity>.AllOf(GameComponentsLookup.Timer);
                 matcher.componentNames = GameComponentsLookup.componentNames;
                 _matcherTimer = matcher;
             }
@@ -610,7 +608,7 @@ public sealed partial class GameMatcher
         {
             if (_matcherTint == null)
             {
-                Matcher<GameEntity> matcher = (Matcher<GameEntity>)Matcher<GameEntity>.AllOf(371);
+                Matcher<GameEntity> matcher = (Matcher<GameEntity>)Matcher<GameEntity>.AllOf(GameComponentsLookup.Tint);
                 matcher.componentNames = GameComponentsLookup.componentNames;
                 _matcherTint = matcher;
             }
@@ -628,7 +626,7 @@ public sealed partial class GameMatcher
         {
             if (_matcherTrailRenderer == null)
             {
-                Matcher<GameEntity> matcher = (Matcher<GameEntity>)Matcher<GameEntity>.AllOf(372);
+                Matcher<GameEntity> matcher = (Matcher<GameEntity>)Matcher<GameEntity>.AllOf(GameComponentsLookup.TrailRenderer);
                 matcher.componentNames = GameComponentsLookup.componentNames;
                 _matcherTrailRenderer = matcher;
             }
@@ -647,7 +645,7 @@ public sealed partial class GameMatcher
         {
             if (_matcherTransform == null)
             {
-                Matcher<GameEntity> matcher = (Matcher<GameEntity>)Matcher<GameEntity>.AllOf(373);
+                Matcher<GameEntity> matcher = (Matcher<GameEntity>)Matcher<GameEntity>.AllOf(GameComponentsLookup.Transform);
                 matcher.componentNames = GameComponentsLookup.componentNames;
                 _matcherTransform = matcher;
             }
@@ -665,7 +663,7 @@ public sealed partial class GameMatcher
         {
             if (_matcherTransitioning == null)
             {
-                Matcher<GameEntity> matcher = (Matcher<GameEntity>)Matcher<GameEntity>.AllOf(374);
+                Matcher<GameEntity> matcher = (Matcher<GameEntity>)Matcher<GameEntity>.AllOf(GameComponentsLookup.Transitioning);
                 matcher.componentNames = GameComponentsLookup.componentNames;
                 _matcherTransitioning = matcher;
             }
@@ -683,7 +681,7 @@ public sealed partial class GameMatcher
         {
             if (_matcherTrap == null)
             {
-                Matcher<GameEntity> matcher = (Matcher<GameEntity>)Matcher<GameEntity>.AllOf(375);
+                Matcher<GameEntity> matcher = (Matcher<GameEntity>)Matcher<GameEntity>.AllOf(GameComponentsLookup.Trap);
                 matcher.componentNames = GameComponentsLookup.componentNames;
                 _matcherTrap = matcher;
             }
@@ -701,7 +699,7 @@ public sealed partial class GameMatcher
         {
             if (_matcherTriggerableInteractable == null)
             {
-                Matcher<GameEntity> matcher = (Matcher<GameEntity>)Matcher<GameEntity>.AllOf(376);
+                Matcher<GameEntity> matcher = (Matcher<GameEntity>)Matcher<GameEntity>.AllOf(GameComponentsLookup.TriggerableInteractable);
                 matcher.componentNames = GameComponentsLookup.componentNames;
                 _matcherTriggerableInteractable = matcher;
             }
@@ -719,7 +717,7 @@ public sealed partial class GameMatcher
         {
             if (_matcherTriggerableInteractableType == null)
             {
-                Matcher<GameEntity> matcher = (Matcher<GameEntity>)Matcher<GameEntity>.AllOf(377);
+                Matcher<GameEntity> matcher = (Matcher<GameEntity>)Matcher<GameEntity>.AllOf(GameComponentsLookup.TriggerableInteractableType);
                 matcher.componentNames = GameComponentsLookup.componentNames;
                 _matcherTriggerableInteractableType = matcher;
             }
@@ -737,7 +735,7 @@ public sealed partial class GameMatcher
         {
             if (_matcherTriggerHashSet == null)
             {
-                Matcher<GameEntity> matcher = (Matcher<GameEntity>)Matcher<GameEntity>.AllOf(378);
+                Matcher<GameEntity> matcher = (Matcher<GameEntity>)Matcher<GameEntity>.AllOf(GameComponentsLookup.TriggerHashSet);
                 matcher.componentNames = GameComponentsLookup.componentNames;
                 _matcherTriggerHashSet = matcher;
             }
@@ -755,7 +753,7 @@ public sealed partial class GameMatcher
         {
             if (_matcherTurnSpeed == null)
             {
-                Matcher<GameEntity> matcher = (Matcher<GameEntity>)Matcher<GameEntity>.AllOf(379);
+                Matcher<GameEntity> matcher = (Matcher<GameEntity>)Matcher<GameEntity>.AllOf(GameComponentsLookup.TurnSpeed);
                 matcher.componentNames = GameComponentsLookup.componentNames;
                 _matcherTurnSpeed = matcher;
             }
@@ -773,7 +771,7 @@ public sealed partial class GameMatcher
         {
             if (_matcherUndamageableUnit == null)
             {
-                Matcher<GameEntity> matcher = (Matcher<GameEntity>)Matcher<GameEntity>.AllOf(380);
+                Matcher<GameEntity> matcher = (Matcher<GameEntity>)Matcher<GameEntity>.AllOf(GameComponentsLookup.UndamageableUnit);
                 matcher.componentNames = GameComponentsLookup.componentNames;
                 _matcherUndamageableUnit = matcher;
             }
@@ -791,7 +789,7 @@ public sealed partial class GameMatcher
         {
             if (_matcherUnequipItemCommand == null)
             {
-                Matcher<GameEntity> matcher = (Matcher<GameEntity>)Matcher<GameEntity>.AllOf(381);
+                Matcher<GameEntity> matcher = (Matcher<GameEntity>)Matcher<GameEntity>.AllOf(GameComponentsLookup.UnequipItemCommand);
                 matcher.componentNames = GameComponentsLookup.componentNames;
                 _matcherUnequipItemCommand = matcher;
             }
@@ -809,7 +807,7 @@ public sealed partial class GameMatcher
         {
             if (_matcherUnitConfig == null)
             {
-                Matcher<GameEntity> matcher = (Matcher<GameEntity>)Matcher<GameEntity>.AllOf(382);
+                Matcher<GameEntity> matcher = (Matcher<GameEntity>)Matcher<GameEntity>.AllOf(GameComponentsLookup.UnitConfig);
                 matcher.componentNames = GameComponentsLookup.componentNames;
                 _matcherUnitConfig = matcher;
             }
@@ -827,7 +825,7 @@ public sealed partial class GameMatcher
         {
             if (_matcherUnitLevel == null)
             {
-                Matcher<GameEntity> matcher = (Matcher<GameEntity>)Matcher<GameEntity>.AllOf(383);
+                Matcher<GameEntity> matcher = (Matcher<GameEntity>)Matcher<GameEntity>.AllOf(GameComponentsLookup.UnitLevel);
                 matcher.componentNames = GameComponentsLookup.componentNames;
                 _matcherUnitLevel = matcher;
             }
@@ -845,7 +843,7 @@ public sealed partial class GameMatcher
         {
             if (_matcherUnlockedEquipmentList == null)
             {
-                Matcher<GameEntity> matcher = (Matcher<GameEntity>)Matcher<GameEntity>.AllOf(384);
+                Matcher<GameEntity> matcher = (Matcher<GameEntity>)Matcher<GameEntity>.AllOf(GameComponentsLookup.UnlockedEquipmentList);
                 matcher.componentNames = GameComponentsLookup.componentNames;
                 _matcherUnlockedEquipmentList = matcher;
             }
@@ -863,7 +861,7 @@ public sealed partial class GameMatcher
         {
             if (_matcherUnlockedShipBlueprints == null)
             {
-                Matcher<GameEntity> matcher = (Matcher<GameEntity>)Matcher<GameEntity>.AllOf(385);
+                Matcher<GameEntity> matcher = (Matcher<GameEntity>)Matcher<GameEntity>.AllOf(GameComponentsLookup.UnlockedShipBlueprints);
                 matcher.componentNames = GameComponentsLookup.componentNames;
                 _matcherUnlockedShipBlueprints = matcher;
             }
@@ -881,7 +879,7 @@ public sealed partial class GameMatcher
         {
             if (_matcherUnlockedShipSpellTable == null)
             {
-                Matcher<GameEntity> matcher = (Matcher<GameEntity>)Matcher<GameEntity>.AllOf(386);
+                Matcher<GameEntity> matcher = (Matcher<GameEntity>)Matcher<GameEntity>.AllOf(GameComponentsLookup.UnlockedShipSpellTable);
                 matcher.componentNames = GameComponentsLookup.componentNames;
                 _matcherUnlockedShipSpellTable = matcher;
             }
@@ -899,7 +897,7 @@ public sealed partial class GameMatcher
         {
             if (_matcherUnlockedSpellTable == null)
             {
-                Matcher<GameEntity> matcher = (Matcher<GameEntity>)Matcher<GameEntity>.AllOf(387);
+                Matcher<GameEntity> matcher = (Matcher<GameEntity>)Matcher<GameEntity>.AllOf(GameComponentsLookup.UnlockedSpellTable);
                 matcher.componentNames = GameComponentsLookup.componentNames;
                 _matcherUnlockedSpellTable = matcher;
             }
@@ -918,7 +916,7 @@ public sealed partial class GameMatcher
         {
             if (_matcherUpdatedGunAmmo == null)
             {
-                Matcher<GameEntity> matcher = (Matcher<GameEntity>)Matcher<GameEntity>.AllOf(388);
+                Matcher<GameEntity> matcher = (Matcher<GameEntity>)Matcher<GameEntity>.AllOf(GameComponentsLookup.UpdatedGunAmmo);
                 matcher.componentNames = GameComponentsLookup.componentNames;
                 _matcherUpdatedGunAmmo = matcher;
             }
@@ -936,7 +934,7 @@ public sealed partial class GameMatcher
         {
             if (_matcherUpdatedGunAmmoListener == null)
             {
-                Matcher<GameEntity> matcher = (Matcher<GameEntity>)Matcher<GameEntity>.AllOf(389);
+                Matcher<GameEntity> matcher = (Matcher<GameEntity>)Matcher<GameEntity>.AllOf(GameComponentsLookup.UpdatedGunAmmoListener);
                 matcher.componentNames = GameComponentsLookup.componentNames;
                 _matcherUpdatedGunAmmoListener = matcher;
             }
@@ -954,7 +952,7 @@ public sealed partial class GameMatcher
         {
             if (_matcherVelocityBuffer == null)
             {
-                Matcher<GameEntity> matcher = (Matcher<GameEntity>)Matcher<GameEntity>.AllOf(390);
+                Matcher<GameEntity> matcher = (Matcher<GameEntity>)Matcher<GameEntity>.AllOf(GameComponentsLookup.VelocityBuffer);
                 matcher.componentNames = GameComponentsLookup.componentNames;
                 _matcherVelocityBuffer = matcher;
             }
@@ -972,7 +970,7 @@ public sealed partial class GameMatcher
         {
             if (_matcherVFXFollowParent == null)
             {
-                Matcher<GameEntity> matcher = (Matcher<GameEntity>)Matcher<GameEntity>.AllOf(391);
+                Matcher<GameEntity> matcher = (Matcher<GameEntity>)Matcher<GameEntity>.AllOf(GameComponentsLookup.VFXFollowParent);
                 matcher.componentNames = GameComponentsLookup.componentNames;
                 _matcherVFXFollowParent = matcher;
             }
@@ -990,7 +988,7 @@ public sealed partial class GameMatcher
         {
             if (_matcherVFXSpawnpoint == null)
             {
-                Matcher<GameEntity> matcher = (Matcher<GameEntity>)Matcher<GameEntity>.AllOf(392);
+                Matcher<GameEntity> matcher = (Matcher<GameEntity>)Matcher<GameEntity>.AllOf(GameComponentsLookup.VFXSpawnpoint);
                 matcher.componentNames = GameComponentsLookup.componentNames;
                 _matcherVFXSpawnpoint = matcher;
             }
@@ -1008,7 +1006,7 @@ public sealed partial class GameMatcher
         {
             if (_matcherWallColliders == null)
             {
-                Matcher<GameEntity> matcher = (Matcher<GameEntity>)Matcher<GameEntity>.AllOf(393);
+                Matcher<GameEntity> matcher = (Matcher<GameEntity>)Matcher<GameEntity>.AllOf(GameComponentsLookup.WallColliders);
                 matcher.componentNames = GameComponentsLookup.componentNames;
                 _matcherWallColliders = matcher;
             }
@@ -1026,7 +1024,7 @@ public sealed partial class GameMatcher
         {
             if (_matcherWaterRipplesParticles == null)
             {
-                Matcher<GameEntity> matcher = (Matcher<GameEntity>)Matcher<GameEntity>.AllOf(394);
+                Matcher<GameEntity> matcher = (Matcher<GameEntity>)Matcher<GameEntity>.AllOf(GameComponentsLookup.WaterRipplesParticles);
                 matcher.componentNames = GameComponentsLookup.componentNames;
                 _matcherWaterRipplesParticles = matcher;
             }
@@ -1044,7 +1042,7 @@ public sealed partial class GameMatcher
         {
             if (_matcherWaterTrait == null)
             {
-                Matcher<GameEntity> matcher = (Matcher<GameEntity>)Matcher<GameEntity>.AllOf(395);
+                Matcher<GameEntity> matcher = (Matcher<GameEntity>)Matcher<GameEntity>.AllOf(GameComponentsLookup.WaterTrait);
                 matcher.componentNames = GameComponentsLookup.componentNames;
                 _matcherWaterTrait = matcher;
             }
@@ -1062,7 +1060,7 @@ public sealed partial class GameMatcher
         {
             if (_matcherWaypoint == null)
             {
-                Matcher<GameEntity> matcher = (Matcher<GameEntity>)Matcher<GameEntity>.AllOf(396);
+                Matcher<GameEntity> matcher = (Matcher<GameEntity>)Matcher<GameEntity>.AllOf(GameComponentsLookup.Waypoint);
                 matcher.componentNames = GameComponentsLookup.componentNames;
                 _matcherWaypoint = matcher;
             }
@@ -1081,7 +1079,7 @@ public sealed partial class GameMatcher
         {
             if (_matcherWorldUIButtonAnchorPosOffset == null)
             {
-                Matcher<GameEntity> matcher = (Matcher<GameEntity>)Matcher<GameEntity>.AllOf(397);
+                Matcher<GameEntity> matcher = (Matcher<GameEntity>)Matcher<GameEntity>.AllOf(GameComponentsLookup.WorldUIButtonAnchorPosOffset);
                 matcher.componentNames = GameComponentsLookup.componentNames;
                 _matcherWorldUIButtonAnchorPosOffset = matcher;
             }
@@ -1099,7 +1097,7 @@ public sealed partial class GameMatcher
         {
             if (_matcherWorldUIButtonAttachFlipSprite == null)
             {
-                Matcher<GameEntity> matcher = (Matcher<GameEntity>)Matcher<GameEntity>.AllOf(398);
+                Matcher<GameEntity> matcher = (Matcher<GameEntity>)Matcher<GameEntity>.AllOf(GameComponentsLookup.WorldUIButtonAttachFlipSprite);
                 matcher.componentNames = GameComponentsLookup.componentNames;
                 _matcherWorldUIButtonAttachFlipSprite = matcher;
             }
@@ -1117,7 +1115,7 @@ public sealed partial class GameMatcher
         {
             if (_matcherWorldUIButtonAttachParent == null)
             {
-                Matcher<GameEntity> matcher = (Matcher<GameEntity>)Matcher<GameEntity>.AllOf(399);
+                Matcher<GameEntity> matcher = (Matcher<GameEntity>)Matcher<GameEntity>.AllOf(GameComponentsLookup.WorldUIButtonAttachParent);
                 matcher.componentNames = GameComponentsLookup.componentNames;
                 _matcherWorldUIButtonAttachParent = matcher;
             }
@@ -1136,7 +1134,7 @@ public sealed partial class GameMatcher
         {
             if (_matcherXAxisOnly == null)
             {
-                Matcher<GameEntity> matcher = (Matcher<GameEntity>)Matcher<GameEntity>.AllOf(400);
+                Matcher<GameEntity> matcher = (Matcher<GameEntity>)Matcher<GameEntity>.AllOf(GameComponentsLookup.XAxisOnly);
                 matcher.componentNames = GameComponentsLookup.componentNames;
                 _matcherXAxisOnly = matcher;
             }

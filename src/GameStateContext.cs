@@ -13,7 +13,7 @@ public sealed class GameStateContext : Entitas.Context<GameStateEntity>
     /// </summary>
     public GameStateContext()
         : base(
-            18,
+            GameStateComponentsLookup.TotalComponents,
             0,
             new Entitas.ContextInfo(
                 "GameState",

@@ -23,19 +23,15 @@ public sealed class InputEntity : Entity, IAudioSourceEntity, IAudioSourceIdEnti
 
     // AnyInputSystemTypeListener
 
-    public AnyInputSystemTypeListenerComponent anyInputSystemTypeListener { get { return (AnyInputSystemTypeListenerComponent)GetComponent(0); } }
-    /// <summary>
-    /// Each component has a fixed index, 0 here. The getter, has-check, Add, Replace and Remove
-    /// must all use the same number, or they would read and write a different component slot.
-    /// </summary>
-    public bool hasAnyInputSystemTypeListener { get { return HasComponent(0); } }
+    public AnyInputSystemTypeListenerComponent anyInputSystemTypeListener { get { return (AnyInputSystemTypeListenerComponent)GetComponent(InputComponentsLookup.AnyInputSystemTypeListener); } }
+    public bool hasAnyInputSystemTypeListener { get { return HasComponent(InputComponentsLookup.AnyInputSystemTypeListener); } }
 
     /// <summary>
     /// AddComponent throws if this entity already has the component at this index. Use Replace when
     /// the component may already be present. The list is stored by reference, not copied.
     /// </summary>
     public void AddAnyInputSystemTypeListener(List<IAnyInputSystemTypeListener> newValue) {
-        var index = 0;
+        var index = InputComponentsLookup.AnyInputSystemTypeListener;
         // CreateComponent may hand back a pooled instance whose fields hold values from a previous
         // use. Every field is therefore assigned before the component is attached.
         var component = (AnyInputSystemTypeListenerComponent)CreateComponent(index, typeof(AnyInputSystemTypeListenerComponent));
@@ -48,7 +44,7 @@ public sealed class InputEntity : Entity, IAudioSourceEntity, IAudioSourceIdEnti
     /// event even when the new list is the same object as the old one.
     /// </summary>
     public void ReplaceAnyInputSystemTypeListener(List<IAnyInputSystemTypeListener> newValue) {
-        var index = 0;
+        var index = InputComponentsLookup.AnyInputSystemTypeListener;
         var component = (AnyInputSystemTypeListenerComponent)CreateComponent(index, typeof(AnyInputSystemTypeListenerComponent));
         component.value = newValue;
         ReplaceComponent(index, component);
@@ -57,7 +53,7 @@ public sealed class InputEntity : Entity, IAudioSourceEntity, IAudioSourceIdEnti
     public void RemoveAnyInputSystemTypeListener() {
         // RemoveComponent throws if the component is not present. Check
         // hasAnyInputSystemTypeListener first when that is uncertain.
-        RemoveComponent(0);
+        RemoveComponent(InputComponentsLookup.AnyInputSystemTypeListener);
     }
 
     /// <summary>
@@ -96,65 +92,65 @@ public sealed class InputEntity : Entity, IAudioSourceEntity, IAudioSourceIdEnti
 
     // AudioSource
 
-    public AudioSourceComponent audioSource { get { return (AudioSourceComponent)GetComponent(1); } }
-    public bool hasAudioSource { get { return HasComponent(1); } }
+    public AudioSourceComponent audioSource { get { return (AudioSourceComponent)GetComponent(InputComponentsLookup.AudioSource); } }
+    public bool hasAudioSource { get { return HasComponent(InputComponentsLookup.AudioSource); } }
 
     /// <summary>
     /// The Unity AudioSource is stored by reference. Its lifetime is governed by Unity, not by this
     /// entity.
     /// </summary>
     public void AddAudioSource(UnityEngine.AudioSource newValue) {
-        var index = 1;
+        var index = InputComponentsLookup.AudioSource;
         var component = (AudioSourceComponent)CreateComponent(index, typeof(AudioSourceComponent));
         component.value = newValue;
         AddComponent(index, component);
     }
 
     public void ReplaceAudioSource(UnityEngine.AudioSource newValue) {
-        var index = 1;
+        var index = InputComponentsLookup.AudioSource;
         var component = (AudioSourceComponent)CreateComponent(index, typeof(AudioSourceComponent));
         component.value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemoveAudioSource() {
-        RemoveComponent(1);
+        RemoveComponent(InputComponentsLookup.AudioSource);
     }
 
     // AudioSourceId
 
-    public AudioSourceIdComponent audioSourceId { get { return (AudioSourceIdComponent)GetComponent(2); } }
-    public bool hasAudioSourceId { get { return HasComponent(2); } }
+    public AudioSourceIdComponent audioSourceId { get { return (AudioSourceIdComponent)GetComponent(InputComponentsLookup.AudioSourceId); } }
+    public bool hasAudioSourceId { get { return HasComponent(InputComponentsLookup.AudioSourceId); } }
 
     /// <summary>
     /// The id is unsigned. Negative values cannot be stored, and callers passing an int must
     /// convert it explicitly.
     /// </summary>
     public void AddAudioSourceId(uint newValue) {
-        var index = 2;
+        var index = InputComponentsLookup.AudioSourceId;
         var component = (AudioSourceIdComponent)CreateComponent(index, typeof(AudioSourceIdComponent));
         component.value = newValue;
         AddComponent(index, component);
     }
 
     public void ReplaceAudioSourceId(uint newValue) {
-        var index = 2;
+        var index = InputComponentsLookup.AudioSourceId;
         var component = (AudioSourceIdComponent)CreateComponent(index, typeof(AudioSourceIdComponent));
         component.value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemoveAudioSourceId() {
-        RemoveComponent(2);
+        RemoveComponent(InputComponentsLookup.AudioSourceId);
     }
 
     // CameraPanInputAxis
 
-    public CameraPanInputAxisComponent cameraPanInputAxis { get { return (CameraPanInputAxisComponent)GetComponent(3); } }
-    public bool hasCameraPanInputAxis { get { return HasComponent(3); } }
+    public CameraPanInputAxisComponent cameraPanInputAxis { get { return (CameraPanInputAxisComponent)GetComponent(InputComponentsLookup.CameraPanInputAxis); } }
+    public bool hasCameraPanInputAxis { get { return HasComponent(InputComponentsLookup.CameraPanInputAxis); } }
 
     public void AddCameraPanInputAxis(int newPlayerId, float newPitch, float newYaw) {
-        var index = 3;
+        var index = InputComponentsLookup.CameraPanInputAxis;
         var component = (CameraPanInputAxisComponent)CreateComponent(index, typeof(CameraPanInputAxisComponent));
         component.playerId = newPlayerId;
         component.pitch = newPitch;
@@ -167,7 +163,7 @@ public sealed class InputEntity : Entity, IAudioSourceEntity, IAudioSourceIdEnti
     /// therefore never see a mix of old and new pitch, yaw and player id.
     /// </summary>
     public void ReplaceCameraPanInputAxis(int newPlayerId, float newPitch, float newYaw) {
-        var index = 3;
+        var index = InputComponentsLookup.CameraPanInputAxis;
         var component = (CameraPanInputAxisComponent)CreateComponent(index, typeof(CameraPanInputAxisComponent));
         component.playerId = newPlayerId;
         component.pitch = newPitch;
@@ -176,34 +172,34 @@ public sealed class InputEntity : Entity, IAudioSourceEntity, IAudioSourceIdEnti
     }
 
     public void RemoveCameraPanInputAxis() {
-        RemoveComponent(3);
+        RemoveComponent(InputComponentsLookup.CameraPanInputAxis);
     }
 
     // Cursor
 
-    public CursorComponent cursor { get { return (CursorComponent)GetComponent(4); } }
-    public bool hasCursor { get { return HasComponent(4); } }
+    public CursorComponent cursor { get { return (CursorComponent)GetComponent(InputComponentsLookup.Cursor); } }
+    public bool hasCursor { get { return HasComponent(InputComponentsLookup.Cursor); } }
 
     /// <summary>
     /// Cursor visibility is stored as a plain bool. Replace it to toggle, because Add throws if a
     /// Cursor component already exists.
     /// </summary>
     public void AddCursor(bool newEnabled) {
-        var index = 4;
+        var index = InputComponentsLookup.Cursor;
         var component = (CursorComponent)CreateComponent(index, typeof(CursorComponent));
         component.enabled = newEnabled;
         AddComponent(index, component);
     }
 
     public void ReplaceCursor(bool newEnabled) {
-        var index = 4;
+        var index = InputComponentsLookup.Cursor;
         var component = (CursorComponent)CreateComponent(index, typeof(CursorComponent));
         component.enabled = newEnabled;
         ReplaceComponent(index, component);
     }
 
     public void RemoveCursor() {
-        RemoveComponent(4);
+        RemoveComponent(InputComponentsLookup.Cursor);
     }
 
     // Destroyed
@@ -211,13 +207,13 @@ public sealed class InputEntity : Entity, IAudioSourceEntity, IAudioSourceIdEnti
     public bool isDestroyed {
         // The flag is represented purely by the presence of a component at index 5, so isDestroyed
         // is the same as HasComponent(5).
-        get { return HasComponent(5); }
+        get { return HasComponent(InputComponentsLookup.Destroyed); }
         set {
             // The guard keeps the setter idempotent: assigning the current value adds or removes
             // nothing and raises no component events. Without it, setting true twice would call
             // AddComponent on an index already present, which Entitas rejects with an exception.
             if (value != isDestroyed) {
-                var index = 5;
+                var index = InputComponentsLookup.Destroyed;
                 if (value) {
                     // Flag components carry no data, so any instance will do. A pooled instance is
                     // reused when one is available. Otherwise the single static instance is added,
@@ -239,88 +235,88 @@ public sealed class InputEntity : Entity, IAudioSourceEntity, IAudioSourceIdEnti
 
     // FadeDuration
 
-    public FadeDurationComponent fadeDuration { get { return (FadeDurationComponent)GetComponent(6); } }
-    public bool hasFadeDuration { get { return HasComponent(6); } }
+    public FadeDurationComponent fadeDuration { get { return (FadeDurationComponent)GetComponent(InputComponentsLookup.FadeDuration); } }
+    public bool hasFadeDuration { get { return HasComponent(InputComponentsLookup.FadeDuration); } }
 
     /// <summary>
     /// The fade duration is stored as given, without a range check. Zero or negative values pass
     /// through unchanged.
     /// </summary>
     public void AddFadeDuration(float newValue) {
-        var index = 6;
+        var index = InputComponentsLookup.FadeDuration;
         var component = (FadeDurationComponent)CreateComponent(index, typeof(FadeDurationComponent));
         component.value = newValue;
         AddComponent(index, component);
     }
 
     public void ReplaceFadeDuration(float newValue) {
-        var index = 6;
+        var index = InputComponentsLookup.FadeDuration;
         var component = (FadeDurationComponent)CreateComponent(index, typeof(FadeDurationComponent));
         component.value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemoveFadeDuration() {
-        RemoveComponent(6);
+        RemoveComponent(InputComponentsLookup.FadeDuration);
     }
 
     // InputAction
 
-    public InputActionComponent inputAction { get { return (InputActionComponent)GetComponent(7); } }
-    public bool hasInputAction { get { return HasComponent(7); } }
+    public InputActionComponent inputAction { get { return (InputActionComponent)GetComponent(InputComponentsLookup.InputAction); } }
+    public bool hasInputAction { get { return HasComponent(InputComponentsLookup.InputAction); } }
 
     public void AddInputAction(int newActionId) {
-        var index = 7;
+        var index = InputComponentsLookup.InputAction;
         var component = (InputActionComponent)CreateComponent(index, typeof(InputActionComponent));
         component.actionId = newActionId;
         AddComponent(index, component);
     }
 
     public void ReplaceInputAction(int newActionId) {
-        var index = 7;
+        var index = InputComponentsLookup.InputAction;
         var component = (InputActionComponent)CreateComponent(index, typeof(InputActionComponent));
         component.actionId = newActionId;
         ReplaceComponent(index, component);
     }
 
     public void RemoveInputAction() {
-        RemoveComponent(7);
+        RemoveComponent(InputComponentsLookup.InputAction);
     }
 
     // InputActionData
 
-    public InputActionDataComponent inputActionData { get { return (InputActionDataComponent)GetComponent(8); } }
-    public bool hasInputActionData { get { return HasComponent(8); } }
+    public InputActionDataComponent inputActionData { get { return (InputActionDataComponent)GetComponent(InputComponentsLookup.InputActionData); } }
+    public bool hasInputActionData { get { return HasComponent(InputComponentsLookup.InputActionData); } }
 
     /// <summary>
     /// InputActionEventData is stored as given. Only the value captured at add or replace time is
     /// kept on the entity.
     /// </summary>
     public void AddInputActionData(Rewired.InputActionEventData newValue) {
-        var index = 8;
+        var index = InputComponentsLookup.InputActionData;
         var component = (InputActionDataComponent)CreateComponent(index, typeof(InputActionDataComponent));
         component.value = newValue;
         AddComponent(index, component);
     }
 
     public void ReplaceInputActionData(Rewired.InputActionEventData newValue) {
-        var index = 8;
+        var index = InputComponentsLookup.InputActionData;
         var component = (InputActionDataComponent)CreateComponent(index, typeof(InputActionDataComponent));
         component.value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemoveInputActionData() {
-        RemoveComponent(8);
+        RemoveComponent(InputComponentsLookup.InputActionData);
     }
 
     // InputAxis
 
-    public InputAxisComponent inputAxis { get { return (InputAxisComponent)GetComponent(9); } }
-    public bool hasInputAxis { get { return HasComponent(9); } }
+    public InputAxisComponent inputAxis { get { return (InputAxisComponent)GetComponent(InputComponentsLookup.InputAxis); } }
+    public bool hasInputAxis { get { return HasComponent(InputComponentsLookup.InputAxis); } }
 
     public void AddInputAxis(int newPlayerId, float newX, float newY) {
-        var index = 9;
+        var index = InputComponentsLookup.InputAxis;
         var component = (InputAxisComponent)CreateComponent(index, typeof(InputAxisComponent));
         component.playerId = newPlayerId;
         component.x = newX;
@@ -333,7 +329,7 @@ public sealed class InputEntity : Entity, IAudioSourceEntity, IAudioSourceIdEnti
     /// consistent snapshot of this frame's movement input.
     /// </summary>
     public void ReplaceInputAxis(int newPlayerId, float newX, float newY) {
-        var index = 9;
+        var index = InputComponentsLookup.InputAxis;
         var component = (InputAxisComponent)CreateComponent(index, typeof(InputAxisComponent));
         component.playerId = newPlayerId;
         component.x = newX;
@@ -342,30 +338,30 @@ public sealed class InputEntity : Entity, IAudioSourceEntity, IAudioSourceIdEnti
     }
 
     public void RemoveInputAxis() {
-        RemoveComponent(9);
+        RemoveComponent(InputComponentsLookup.InputAxis);
     }
 
     // InputDestroyedListener
 
-    public InputDestroyedListenerComponent inputDestroyedListener { get { return (InputDestroyedListenerComponent)GetComponent(10); } }
-    public bool hasInputDestroyedListener { get { return HasComponent(10); } }
+    public InputDestroyedListenerComponent inputDestroyedListener { get { return (InputDestroyedListenerComponent)GetComponent(InputComponentsLookup.InputDestroyedListener); } }
+    public bool hasInputDestroyedListener { get { return HasComponent(InputComponentsLookup.InputDestroyedListener); } }
 
     public void AddInputDestroyedListener(List<IInputDestroyedListener> newValue) {
-        var index = 10;
+        var index = InputComponentsLookup.InputDestroyedListener;
         var component = (InputDestroyedListenerComponent)CreateComponent(index, typeof(InputDestroyedListenerComponent));
         component.value = newValue;
         AddComponent(index, component);
     }
 
     public void ReplaceInputDestroyedListener(List<IInputDestroyedListener> newValue) {
-        var index = 10;
+        var index = InputComponentsLookup.InputDestroyedListener;
         var component = (InputDestroyedListenerComponent)CreateComponent(index, typeof(InputDestroyedListenerComponent));
         component.value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemoveInputDestroyedListener() {
-        RemoveComponent(10);
+        RemoveComponent(InputComponentsLookup.InputDestroyedListener);
     }
 
     /// <summary>
@@ -399,84 +395,84 @@ public sealed class InputEntity : Entity, IAudioSourceEntity, IAudioSourceIdEnti
 
     // InputMotor
 
-    public InputMotorComponent inputMotor { get { return (InputMotorComponent)GetComponent(11); } }
-    public bool hasInputMotor { get { return HasComponent(11); } }
+    public InputMotorComponent inputMotor { get { return (InputMotorComponent)GetComponent(InputComponentsLookup.InputMotor); } }
+    public bool hasInputMotor { get { return HasComponent(InputComponentsLookup.InputMotor); } }
 
     public void AddInputMotor(ProjectStar.Haptics.Motor newValue) {
-        var index = 11;
+        var index = InputComponentsLookup.InputMotor;
         var component = (InputMotorComponent)CreateComponent(index, typeof(InputMotorComponent));
         component.value = newValue;
         AddComponent(index, component);
     }
 
     public void ReplaceInputMotor(ProjectStar.Haptics.Motor newValue) {
-        var index = 11;
+        var index = InputComponentsLookup.InputMotor;
         var component = (InputMotorComponent)CreateComponent(index, typeof(InputMotorComponent));
         component.value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemoveInputMotor() {
-        RemoveComponent(11);
+        RemoveComponent(InputComponentsLookup.InputMotor);
     }
 
     // InputPlayerId
 
-    public InputPlayerIdComponent inputPlayerId { get { return (InputPlayerIdComponent)GetComponent(12); } }
-    public bool hasInputPlayerId { get { return HasComponent(12); } }
+    public InputPlayerIdComponent inputPlayerId { get { return (InputPlayerIdComponent)GetComponent(InputComponentsLookup.InputPlayerId); } }
+    public bool hasInputPlayerId { get { return HasComponent(InputComponentsLookup.InputPlayerId); } }
 
     public void AddInputPlayerId(int newValue) {
-        var index = 12;
+        var index = InputComponentsLookup.InputPlayerId;
         var component = (InputPlayerIdComponent)CreateComponent(index, typeof(InputPlayerIdComponent));
         component.value = newValue;
         AddComponent(index, component);
     }
 
     public void ReplaceInputPlayerId(int newValue) {
-        var index = 12;
+        var index = InputComponentsLookup.InputPlayerId;
         var component = (InputPlayerIdComponent)CreateComponent(index, typeof(InputPlayerIdComponent));
         component.value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemoveInputPlayerId() {
-        RemoveComponent(12);
+        RemoveComponent(InputComponentsLookup.InputPlayerId);
     }
 
     // InputStack
 
-    public InputStackComponent inputStack { get { return (InputStackComponent)GetComponent(13); } }
-    public bool hasInputStack { get { return HasComponent(13); } }
+    public InputStackComponent inputStack { get { return (InputStackComponent)GetComponent(InputComponentsLookup.InputStack); } }
+    public bool hasInputStack { get { return HasComponent(InputComponentsLookup.InputStack); } }
 
     public void AddInputStack(InputStack newValue) {
-        var index = 13;
+        var index = InputComponentsLookup.InputStack;
         var component = (InputStackComponent)CreateComponent(index, typeof(InputStackComponent));
         component.value = newValue;
         AddComponent(index, component);
     }
 
     public void ReplaceInputStack(InputStack newValue) {
-        var index = 13;
+        var index = InputComponentsLookup.InputStack;
         var component = (InputStackComponent)CreateComponent(index, typeof(InputStackComponent));
         component.value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemoveInputStack() {
-        RemoveComponent(13);
+        RemoveComponent(InputComponentsLookup.InputStack);
     }
 
     // InputStackLastUpdatedTimer
 
-    public InputStackLastUpdatedTimerComponent inputStackLastUpdatedTimer { get { return (InputStackLastUpdatedTimerComponent)GetComponent(14); } }
-    public bool hasInputStackLastUpdatedTimer { get { return HasComponent(14); } }
+    public InputStackLastUpdatedTimerComponent inputStackLastUpdatedTimer { get { return (InputStackLastUpdatedTimerComponent)GetComponent(InputComponentsLookup.InputStackLastUpdatedTimer); } }
+    public bool hasInputStackLastUpdatedTimer { get { return HasComponent(InputComponentsLookup.InputStackLastUpdatedTimer); } }
 
     /// <summary>
     /// The time and the frame count are stored side by side. Both must be passed on every add or
     /// replace, since neither field is carried over from the earlier component.
     /// </summary>
     public void AddInputStackLastUpdatedTimer(float newTimeOfLastUpdate, int newFramesSinceLastUpdate) {
-        var index = 14;
+        var index = InputComponentsLookup.InputStackLastUpdatedTimer;
         var component = (InputStackLastUpdatedTimerComponent)CreateComponent(index, typeof(InputStackLastUpdatedTimerComponent));
         component.timeOfLastUpdate = newTimeOfLastUpdate;
         component.framesSinceLastUpdate = newFramesSinceLastUpdate;
@@ -484,7 +480,7 @@ public sealed class InputEntity : Entity, IAudioSourceEntity, IAudioSourceIdEnti
     }
 
     public void ReplaceInputStackLastUpdatedTimer(float newTimeOfLastUpdate, int newFramesSinceLastUpdate) {
-        var index = 14;
+        var index = InputComponentsLookup.InputStackLastUpdatedTimer;
         var component = (InputStackLastUpdatedTimerComponent)CreateComponent(index, typeof(InputStackLastUpdatedTimerComponent));
         component.timeOfLastUpdate = newTimeOfLastUpdate;
         component.framesSinceLastUpdate = newFramesSinceLastUpdate;
@@ -492,30 +488,30 @@ public sealed class InputEntity : Entity, IAudioSourceEntity, IAudioSourceIdEnti
     }
 
     public void RemoveInputStackLastUpdatedTimer() {
-        RemoveComponent(14);
+        RemoveComponent(InputComponentsLookup.InputStackLastUpdatedTimer);
     }
 
     // InputStackListener
 
-    public InputStackListenerComponent inputStackListener { get { return (InputStackListenerComponent)GetComponent(15); } }
-    public bool hasInputStackListener { get { return HasComponent(15); } }
+    public InputStackListenerComponent inputStackListener { get { return (InputStackListenerComponent)GetComponent(InputComponentsLookup.InputStackListener); } }
+    public bool hasInputStackListener { get { return HasComponent(InputComponentsLookup.InputStackListener); } }
 
     public void AddInputStackListener(List<IInputStackListener> newValue) {
-        var index = 15;
+        var index = InputComponentsLookup.InputStackListener;
         var component = (InputStackListenerComponent)CreateComponent(index, typeof(InputStackListenerComponent));
         component.value = newValue;
         AddComponent(index, component);
     }
 
     public void ReplaceInputStackListener(List<IInputStackListener> newValue) {
-        var index = 15;
+        var index = InputComponentsLookup.InputStackListener;
         var component = (InputStackListenerComponent)CreateComponent(index, typeof(InputStackListenerComponent));
         component.value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemoveInputStackListener() {
-        RemoveComponent(15);
+        RemoveComponent(InputComponentsLookup.InputStackListener);
     }
 
     /// <summary>
@@ -547,15 +543,15 @@ public sealed class InputEntity : Entity, IAudioSourceEntity, IAudioSourceIdEnti
 
     // InputStackUpdatedEvent
 
-    public InputStackUpdatedEventComponent inputStackUpdatedEvent { get { return (InputStackUpdatedEventComponent)GetComponent(16); } }
-    public bool hasInputStackUpdatedEvent { get { return HasComponent(16); } }
+    public InputStackUpdatedEventComponent inputStackUpdatedEvent { get { return (InputStackUpdatedEventComponent)GetComponent(InputComponentsLookup.InputStackUpdatedEvent); } }
+    public bool hasInputStackUpdatedEvent { get { return HasComponent(InputComponentsLookup.InputStackUpdatedEvent); } }
 
     /// <summary>
     /// Prev and curr are written before the component is attached. Listeners reacting to the add
     /// see both states at once.
     /// </summary>
     public void AddInputStackUpdatedEvent(InputState newPrev, InputState newCurr) {
-        var index = 16;
+        var index = InputComponentsLookup.InputStackUpdatedEvent;
         var component = (InputStackUpdatedEventComponent)CreateComponent(index, typeof(InputStackUpdatedEventComponent));
         component.prev = newPrev;
         component.curr = newCurr;
@@ -563,7 +559,7 @@ public sealed class InputEntity : Entity, IAudioSourceEntity, IAudioSourceIdEnti
     }
 
     public void ReplaceInputStackUpdatedEvent(InputState newPrev, InputState newCurr) {
-        var index = 16;
+        var index = InputComponentsLookup.InputStackUpdatedEvent;
         var component = (InputStackUpdatedEventComponent)CreateComponent(index, typeof(InputStackUpdatedEventComponent));
         component.prev = newPrev;
         component.curr = newCurr;
@@ -571,20 +567,20 @@ public sealed class InputEntity : Entity, IAudioSourceEntity, IAudioSourceIdEnti
     }
 
     public void RemoveInputStackUpdatedEvent() {
-        RemoveComponent(16);
+        RemoveComponent(InputComponentsLookup.InputStackUpdatedEvent);
     }
 
     // InputStateCommand
 
-    public InputStateCommandComponent inputStateCommand { get { return (InputStateCommandComponent)GetComponent(17); } }
-    public bool hasInputStateCommand { get { return HasComponent(17); } }
+    public InputStateCommandComponent inputStateCommand { get { return (InputStateCommandComponent)GetComponent(InputComponentsLookup.InputStateCommand); } }
+    public bool hasInputStateCommand { get { return HasComponent(InputComponentsLookup.InputStateCommand); } }
 
     /// <summary>
     /// State is nullable, so a command can be issued with no accompanying InputState. Consumers
     /// must check HasValue before reading it.
     /// </summary>
     public void AddInputStateCommand(InputStateCommand newValue, InputState? newState) {
-        var index = 17;
+        var index = InputComponentsLookup.InputStateCommand;
         var component = (InputStateCommandComponent)CreateComponent(index, typeof(InputStateCommandComponent));
         component.value = newValue;
         component.state = newState;
@@ -592,7 +588,7 @@ public sealed class InputEntity : Entity, IAudioSourceEntity, IAudioSourceIdEnti
     }
 
     public void ReplaceInputStateCommand(InputStateCommand newValue, InputState? newState) {
-        var index = 17;
+        var index = InputComponentsLookup.InputStateCommand;
         var component = (InputStateCommandComponent)CreateComponent(index, typeof(InputStateCommandComponent));
         component.value = newValue;
         component.state = newState;
@@ -600,165 +596,165 @@ public sealed class InputEntity : Entity, IAudioSourceEntity, IAudioSourceIdEnti
     }
 
     public void RemoveInputStateCommand() {
-        RemoveComponent(17);
+        RemoveComponent(InputComponentsLookup.InputStateCommand);
     }
 
     // InputSystemType
 
-    public InputSystemTypeComponent inputSystemType { get { return (InputSystemTypeComponent)GetComponent(18); } }
-    public bool hasInputSystemType { get { return HasComponent(18); } }
+    public InputSystemTypeComponent inputSystemType { get { return (InputSystemTypeComponent)GetComponent(InputComponentsLookup.InputSystemType); } }
+    public bool hasInputSystemType { get { return HasComponent(InputComponentsLookup.InputSystemType); } }
 
     public void AddInputSystemType(InputSystemType newValue) {
-        var index = 18;
+        var index = InputComponentsLookup.InputSystemType;
         var component = (InputSystemTypeComponent)CreateComponent(index, typeof(InputSystemTypeComponent));
         component.value = newValue;
         AddComponent(index, component);
     }
 
     public void ReplaceInputSystemType(InputSystemType newValue) {
-        var index = 18;
+        var index = InputComponentsLookup.InputSystemType;
         var component = (InputSystemTypeComponent)CreateComponent(index, typeof(InputSystemTypeComponent));
         component.value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemoveInputSystemType() {
-        RemoveComponent(18);
+        RemoveComponent(InputComponentsLookup.InputSystemType);
     }
 
     // InputVibration
 
-    public InputVibrationComponent inputVibration { get { return (InputVibrationComponent)GetComponent(19); } }
-    public bool hasInputVibration { get { return HasComponent(19); } }
+    public InputVibrationComponent inputVibration { get { return (InputVibrationComponent)GetComponent(InputComponentsLookup.InputVibration); } }
+    public bool hasInputVibration { get { return HasComponent(InputComponentsLookup.InputVibration); } }
 
     public void AddInputVibration(ProjectStar.Haptics.VibrationData newValue) {
-        var index = 19;
+        var index = InputComponentsLookup.InputVibration;
         var component = (InputVibrationComponent)CreateComponent(index, typeof(InputVibrationComponent));
         component.value = newValue;
         AddComponent(index, component);
     }
 
     public void ReplaceInputVibration(ProjectStar.Haptics.VibrationData newValue) {
-        var index = 19;
+        var index = InputComponentsLookup.InputVibration;
         var component = (InputVibrationComponent)CreateComponent(index, typeof(InputVibrationComponent));
         component.value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemoveInputVibration() {
-        RemoveComponent(19);
+        RemoveComponent(InputComponentsLookup.InputVibration);
     }
 
     // InputVibrationContainer
 
-    public InputVibrationContainerComponent inputVibrationContainer { get { return (InputVibrationContainerComponent)GetComponent(20); } }
-    public bool hasInputVibrationContainer { get { return HasComponent(20); } }
+    public InputVibrationContainerComponent inputVibrationContainer { get { return (InputVibrationContainerComponent)GetComponent(InputComponentsLookup.InputVibrationContainer); } }
+    public bool hasInputVibrationContainer { get { return HasComponent(InputComponentsLookup.InputVibrationContainer); } }
 
     public void AddInputVibrationContainer(InputVibrationContainer newValue) {
-        var index = 20;
+        var index = InputComponentsLookup.InputVibrationContainer;
         var component = (InputVibrationContainerComponent)CreateComponent(index, typeof(InputVibrationContainerComponent));
         component.value = newValue;
         AddComponent(index, component);
     }
 
     public void ReplaceInputVibrationContainer(InputVibrationContainer newValue) {
-        var index = 20;
+        var index = InputComponentsLookup.InputVibrationContainer;
         var component = (InputVibrationContainerComponent)CreateComponent(index, typeof(InputVibrationContainerComponent));
         component.value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemoveInputVibrationContainer() {
-        RemoveComponent(20);
+        RemoveComponent(InputComponentsLookup.InputVibrationContainer);
     }
 
     // InputVibrationId
 
-    public InputVibrationIdComponent inputVibrationId { get { return (InputVibrationIdComponent)GetComponent(21); } }
-    public bool hasInputVibrationId { get { return HasComponent(21); } }
+    public InputVibrationIdComponent inputVibrationId { get { return (InputVibrationIdComponent)GetComponent(InputComponentsLookup.InputVibrationId); } }
+    public bool hasInputVibrationId { get { return HasComponent(InputComponentsLookup.InputVibrationId); } }
 
     public void AddInputVibrationId(int newId) {
-        var index = 21;
+        var index = InputComponentsLookup.InputVibrationId;
         var component = (InputVibrationIdComponent)CreateComponent(index, typeof(InputVibrationIdComponent));
         component.id = newId;
         AddComponent(index, component);
     }
 
     public void ReplaceInputVibrationId(int newId) {
-        var index = 21;
+        var index = InputComponentsLookup.InputVibrationId;
         var component = (InputVibrationIdComponent)CreateComponent(index, typeof(InputVibrationIdComponent));
         component.id = newId;
         ReplaceComponent(index, component);
     }
 
     public void RemoveInputVibrationId() {
-        RemoveComponent(21);
+        RemoveComponent(InputComponentsLookup.InputVibrationId);
     }
 
     // InputVibrationName
 
-    public InputVibrationNameComponent inputVibrationName { get { return (InputVibrationNameComponent)GetComponent(22); } }
-    public bool hasInputVibrationName { get { return HasComponent(22); } }
+    public InputVibrationNameComponent inputVibrationName { get { return (InputVibrationNameComponent)GetComponent(InputComponentsLookup.InputVibrationName); } }
+    public bool hasInputVibrationName { get { return HasComponent(InputComponentsLookup.InputVibrationName); } }
 
     /// <summary>
     /// A null or empty name is stored as is. Nothing here validates it.
     /// </summary>
     public void AddInputVibrationName(string newValue) {
-        var index = 22;
+        var index = InputComponentsLookup.InputVibrationName;
         var component = (InputVibrationNameComponent)CreateComponent(index, typeof(InputVibrationNameComponent));
         component.value = newValue;
         AddComponent(index, component);
     }
 
     public void ReplaceInputVibrationName(string newValue) {
-        var index = 22;
+        var index = InputComponentsLookup.InputVibrationName;
         var component = (InputVibrationNameComponent)CreateComponent(index, typeof(InputVibrationNameComponent));
         component.value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemoveInputVibrationName() {
-        RemoveComponent(22);
+        RemoveComponent(InputComponentsLookup.InputVibrationName);
     }
 
     // InputVibrationSensitivity
 
-    public InputVibrationSensitivityComponent inputVibrationSensitivity { get { return (InputVibrationSensitivityComponent)GetComponent(23); } }
-    public bool hasInputVibrationSensitivity { get { return HasComponent(23); } }
+    public InputVibrationSensitivityComponent inputVibrationSensitivity { get { return (InputVibrationSensitivityComponent)GetComponent(InputComponentsLookup.InputVibrationSensitivity); } }
+    public bool hasInputVibrationSensitivity { get { return HasComponent(InputComponentsLookup.InputVibrationSensitivity); } }
 
     /// <summary>
     /// The sensitivity is stored unclamped. Any range limits must be applied by the code that reads
     /// it.
     /// </summary>
     public void AddInputVibrationSensitivity(float newValue) {
-        var index = 23;
+        var index = InputComponentsLookup.InputVibrationSensitivity;
         var component = (InputVibrationSensitivityComponent)CreateComponent(index, typeof(InputVibrationSensitivityComponent));
         component.value = newValue;
         AddComponent(index, component);
     }
 
     public void ReplaceInputVibrationSensitivity(float newValue) {
-        var index = 23;
+        var index = InputComponentsLookup.InputVibrationSensitivity;
         var component = (InputVibrationSensitivityComponent)CreateComponent(index, typeof(InputVibrationSensitivityComponent));
         component.value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemoveInputVibrationSensitivity() {
-        RemoveComponent(23);
+        RemoveComponent(InputComponentsLookup.InputVibrationSensitivity);
     }
 
     // InteractCommand
 
-    public InteractCommandComponent interactCommand { get { return (InteractCommandComponent)GetComponent(24); } }
-    public bool hasInteractCommand { get { return HasComponent(24); } }
+    public InteractCommandComponent interactCommand { get { return (InteractCommandComponent)GetComponent(InputComponentsLookup.InteractCommand); } }
+    public bool hasInteractCommand { get { return HasComponent(InputComponentsLookup.InteractCommand); } }
 
     /// <summary>
     /// All four fields are set before AddComponent, because a reused pooled component would
     /// otherwise keep the previous command's lifetime, processed flag, press mode and action id.
     /// </summary>
     public void AddInteractCommand(float newLifetime, bool newProcessed, PressMode newPressMode, int newInputActionID) {
-        var index = 24;
+        var index = InputComponentsLookup.InteractCommand;
         var component = (InteractCommandComponent)CreateComponent(index, typeof(InteractCommandComponent));
         component.lifetime = newLifetime;
         component.processed = newProcessed;
@@ -768,7 +764,7 @@ public sealed class InputEntity : Entity, IAudioSourceEntity, IAudioSourceIdEnti
     }
 
     public void ReplaceInteractCommand(float newLifetime, bool newProcessed, PressMode newPressMode, int newInputActionID) {
-        var index = 24;
+        var index = InputComponentsLookup.InteractCommand;
         var component = (InteractCommandComponent)CreateComponent(index, typeof(InteractCommandComponent));
         component.lifetime = newLifetime;
         component.processed = newProcessed;
@@ -778,20 +774,20 @@ public sealed class InputEntity : Entity, IAudioSourceEntity, IAudioSourceIdEnti
     }
 
     public void RemoveInteractCommand() {
-        RemoveComponent(24);
+        RemoveComponent(InputComponentsLookup.InteractCommand);
     }
 
     // InteractCommandUpdate
 
-    public InteractCommandUpdateComponent interactCommandUpdate { get { return (InteractCommandUpdateComponent)GetComponent(25); } }
-    public bool hasInteractCommandUpdate { get { return HasComponent(25); } }
+    public InteractCommandUpdateComponent interactCommandUpdate { get { return (InteractCommandUpdateComponent)GetComponent(InputComponentsLookup.InteractCommandUpdate); } }
+    public bool hasInteractCommandUpdate { get { return HasComponent(InputComponentsLookup.InteractCommandUpdate); } }
 
     /// <summary>
     /// Player id, completion, hold time and validity are written as one unit. A partial update
     /// would leave stale values from a pooled instance.
     /// </summary>
     public void AddInteractCommandUpdate(int newPlayerID, float newCompletionParam, float newTimeHeld, bool newIsValid) {
-        var index = 25;
+        var index = InputComponentsLookup.InteractCommandUpdate;
         var component = (InteractCommandUpdateComponent)CreateComponent(index, typeof(InteractCommandUpdateComponent));
         component.playerID = newPlayerID;
         component.completionParam = newCompletionParam;
@@ -801,7 +797,7 @@ public sealed class InputEntity : Entity, IAudioSourceEntity, IAudioSourceIdEnti
     }
 
     public void ReplaceInteractCommandUpdate(int newPlayerID, float newCompletionParam, float newTimeHeld, bool newIsValid) {
-        var index = 25;
+        var index = InputComponentsLookup.InteractCommandUpdate;
         var component = (InteractCommandUpdateComponent)CreateComponent(index, typeof(InteractCommandUpdateComponent));
         component.playerID = newPlayerID;
         component.completionParam = newCompletionParam;
@@ -811,16 +807,16 @@ public sealed class InputEntity : Entity, IAudioSourceEntity, IAudioSourceIdEnti
     }
 
     public void RemoveInteractCommandUpdate() {
-        RemoveComponent(25);
+        RemoveComponent(InputComponentsLookup.InteractCommandUpdate);
     }
 
     // MapUIInputAxis
 
-    public MapUIInputAxisComponent mapUIInputAxis { get { return (MapUIInputAxisComponent)GetComponent(26); } }
-    public bool hasMapUIInputAxis { get { return HasComponent(26); } }
+    public MapUIInputAxisComponent mapUIInputAxis { get { return (MapUIInputAxisComponent)GetComponent(InputComponentsLookup.MapUIInputAxis); } }
+    public bool hasMapUIInputAxis { get { return HasComponent(InputComponentsLookup.MapUIInputAxis); } }
 
     public void AddMapUIInputAxis(int newPlayerId, float newX, float newY) {
-        var index = 26;
+        var index = InputComponentsLookup.MapUIInputAxis;
         var component = (MapUIInputAxisComponent)CreateComponent(index, typeof(MapUIInputAxisComponent));
         component.playerId = newPlayerId;
         component.x = newX;
@@ -829,7 +825,7 @@ public sealed class InputEntity : Entity, IAudioSourceEntity, IAudioSourceIdEnti
     }
 
     public void ReplaceMapUIInputAxis(int newPlayerId, float newX, float newY) {
-        var index = 26;
+        var index = InputComponentsLookup.MapUIInputAxis;
         var component = (MapUIInputAxisComponent)CreateComponent(index, typeof(MapUIInputAxisComponent));
         component.playerId = newPlayerId;
         component.x = newX;
@@ -838,16 +834,16 @@ public sealed class InputEntity : Entity, IAudioSourceEntity, IAudioSourceIdEnti
     }
 
     public void RemoveMapUIInputAxis() {
-        RemoveComponent(26);
+        RemoveComponent(InputComponentsLookup.MapUIInputAxis);
     }
 
     // MapUIInputZoomAxis
 
-    public MapUIInputZoomAxisComponent mapUIInputZoomAxis { get { return (MapUIInputZoomAxisComponent)GetComponent(27); } }
-    public bool hasMapUIInputZoomAxis { get { return HasComponent(27); } }
+    public MapUIInputZoomAxisComponent mapUIInputZoomAxis { get { return (MapUIInputZoomAxisComponent)GetComponent(InputComponentsLookup.MapUIInputZoomAxis); } }
+    public bool hasMapUIInputZoomAxis { get { return HasComponent(InputComponentsLookup.MapUIInputZoomAxis); } }
 
     public void AddMapUIInputZoomAxis(int newPlayerId, float newValue) {
-        var index = 27;
+        var index = InputComponentsLookup.MapUIInputZoomAxis;
         var component = (MapUIInputZoomAxisComponent)CreateComponent(index, typeof(MapUIInputZoomAxisComponent));
         component.playerId = newPlayerId;
         component.value = newValue;
@@ -855,7 +851,7 @@ public sealed class InputEntity : Entity, IAudioSourceEntity, IAudioSourceIdEnti
     }
 
     public void ReplaceMapUIInputZoomAxis(int newPlayerId, float newValue) {
-        var index = 27;
+        var index = InputComponentsLookup.MapUIInputZoomAxis;
         var component = (MapUIInputZoomAxisComponent)CreateComponent(index, typeof(MapUIInputZoomAxisComponent));
         component.playerId = newPlayerId;
         component.value = newValue;
@@ -863,45 +859,45 @@ public sealed class InputEntity : Entity, IAudioSourceEntity, IAudioSourceIdEnti
     }
 
     public void RemoveMapUIInputZoomAxis() {
-        RemoveComponent(27);
+        RemoveComponent(InputComponentsLookup.MapUIInputZoomAxis);
     }
 
     // PlayingAudioEntity
 
-    public PlayingAudioEntityComponent playingAudioEntity { get { return (PlayingAudioEntityComponent)GetComponent(28); } }
-    public bool hasPlayingAudioEntity { get { return HasComponent(28); } }
+    public PlayingAudioEntityComponent playingAudioEntity { get { return (PlayingAudioEntityComponent)GetComponent(InputComponentsLookup.PlayingAudioEntity); } }
+    public bool hasPlayingAudioEntity { get { return HasComponent(InputComponentsLookup.PlayingAudioEntity); } }
 
     /// <summary>
     /// The played entity is referenced by an integer id rather than by an entity reference, so the
     /// id can outlive the entity it names.
     /// </summary>
     public void AddPlayingAudioEntity(int newPlayedEntityID) {
-        var index = 28;
+        var index = InputComponentsLookup.PlayingAudioEntity;
         var component = (PlayingAudioEntityComponent)CreateComponent(index, typeof(PlayingAudioEntityComponent));
         component.playedEntityID = newPlayedEntityID;
         AddComponent(index, component);
     }
 
     public void ReplacePlayingAudioEntity(int newPlayedEntityID) {
-        var index = 28;
+        var index = InputComponentsLookup.PlayingAudioEntity;
         var component = (PlayingAudioEntityComponent)CreateComponent(index, typeof(PlayingAudioEntityComponent));
         component.playedEntityID = newPlayedEntityID;
         ReplaceComponent(index, component);
     }
 
     public void RemovePlayingAudioEntity() {
-        RemoveComponent(28);
+        RemoveComponent(InputComponentsLookup.PlayingAudioEntity);
     }
 
     // StopInputVibration
 
     public bool isStopInputVibration {
-        get { return HasComponent(29); }
+        get { return HasComponent(InputComponentsLookup.StopInputVibration); }
         set {
             // This uses the same idempotent guard as isDestroyed. Setting the flag to its current
             // value is a no-op and fires no add or remove events.
             if (value != isStopInputVibration) {
-                var index = 29;
+                var index = InputComponentsLookup.StopInputVibration;
                 if (value) {
                     var componentPool = GetComponentPool(index);
                     // The pooled instance is preferred. Otherwise the static
@@ -922,28 +918,28 @@ public sealed class InputEntity : Entity, IAudioSourceEntity, IAudioSourceIdEnti
 
     // Transform
 
-    public TransformComponent transform { get { return (TransformComponent)GetComponent(30); } }
-    public bool hasTransform { get { return HasComponent(30); } }
+    public TransformComponent transform { get { return (TransformComponent)GetComponent(InputComponentsLookup.Transform); } }
+    public bool hasTransform { get { return HasComponent(InputComponentsLookup.Transform); } }
 
     /// <summary>
     /// The Unity Transform is stored by reference. If the GameObject is destroyed, the component
     /// still holds the destroyed object until it is replaced or removed.
     /// </summary>
     public void AddTransform(UnityEngine.Transform newValue) {
-        var index = 30;
+        var index = InputComponentsLookup.Transform;
         var component = (TransformComponent)CreateComponent(index, typeof(TransformComponent));
         component.value = newValue;
         AddComponent(index, component);
     }
 
     public void ReplaceTransform(UnityEngine.Transform newValue) {
-        var index = 30;
+        var index = InputComponentsLookup.Transform;
         var component = (TransformComponent)CreateComponent(index, typeof(TransformComponent));
         component.value = newValue;
         ReplaceComponent(index, component);
     }
 
     public void RemoveTransform() {
-        RemoveComponent(30);
+        RemoveComponent(InputComponentsLookup.Transform);
     }
 }
