@@ -116,29 +116,29 @@ public class ActivateAllSpawners : IExecuteSystem
                             if (entity.spawnLocation.value == SpawnLocation.WAYPOINT)
                             {
                                 SharedGameObjectList variable =
-                                    (SharedGameObjectList)((Behavior)baseEnemyBehaviour.behaviourTree).GetVariable(
+                                    (SharedGameObjectList)baseEnemyBehaviour.behaviourTree.GetVariable(
                                         "PatrolPoints");
                                 // The value read from the tree is replaced straight away by the
                                 // spawner's own waypoint list.
                                 variable = (SharedGameObjectList)entity.waypoint.value;
-                                ((Behavior)baseEnemyBehaviour.behaviourTree).SetVariableValue("PatrolPoints", (object)variable);
+                                baseEnemyBehaviour.behaviourTree.SetVariableValue("PatrolPoints", variable);
 
                                 baseEnemyBehaviour.AddWaypointComponent();
                                 
                                 // Set distance so it doesnt clumb together on spawntime
                                 if (getNextEnemy.unitType == UnitType.Ship)
                                 {
-                                    ((Behavior)baseEnemyBehaviour.behaviourTree).SetVariableValue("MinimumDistance",
+                                    baseEnemyBehaviour.behaviourTree.SetVariableValue("MinimumDistance",
                                         getNextEnemy.agentRadius * 2.4f); //magic number
                                 }
                                 else
                                 {
-                                    ((Behavior)baseEnemyBehaviour.behaviourTree).SetVariableValue("MinimumDistance",
+                                    baseEnemyBehaviour.behaviourTree.SetVariableValue("MinimumDistance",
                                         getNextEnemy.agentRadius * 1.2f); //magic number
                                 }
                             }
                             else
-                                ((Behavior)baseEnemyBehaviour.behaviourTree).SetVariableValue("PatrolPoints", (object)null);
+                                baseEnemyBehaviour.behaviourTree.SetVariableValue("PatrolPoints", null);
 
                             GameEntity linkedGameEntity;
                             if (enemy.GetSpecificEntity<GameEntity>(out linkedGameEntity))

@@ -77,7 +77,7 @@ public class AoeBehaviour : EntitasMono<GameEntity, GameContext>, IPoolable, IPo
         if (animator)
         {
             entity.AddAnimator(animator);
-            ((Component) animator).gameObject.Link(entity);
+            animator.gameObject.Link(entity);
         }
 
         if (coll)

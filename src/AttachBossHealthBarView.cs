@@ -29,7 +29,7 @@ public class AttachBossHealthBarView : ReactiveSystem<GameEntity>
                 bool flag = false;
                 foreach (GUIEntity item in hashSet)
                 {
-                    if (item.hasHealthBarView && ((Component)item.healthBarView.value).gameObject.activeInHierarchy)
+                    if (item.hasHealthBarView && item.healthBarView.value.gameObject.activeInHierarchy)
                     {
                         item.healthBarView.value.ContinueFadeIn();
                         flag = true;
@@ -43,7 +43,7 @@ public class AttachBossHealthBarView : ReactiveSystem<GameEntity>
                 {
                     continue;
                 }
-                PlayerUICanvasBehaviour component = ((Component)value).GetComponent<PlayerUICanvasBehaviour>();
+                PlayerUICanvasBehaviour component = value.GetComponent<PlayerUICanvasBehaviour>();
                 int activeChildCount = Gardaro.Core.TransformExtensions.GetActiveChildCount(component.bossHPGroup);
                 GameObject gameObject = SingletonMonoBehaviour<GameObjectManager>.Instance.Spawn(key);
                 Vector3 localScale = gameObject.transform.localScale;
@@ -59,7 +59,7 @@ public class AttachBossHealthBarView : ReactiveSystem<GameEntity>
                 component2.childIndex = activeChildCount;
                 component2.noFollow = true;
                 component2.FadeIn();
-                GUIEntity specificEntity = UnityEntitasHelper.GetSpecificEntity<GUIEntity>(((Component)component2).gameObject);
+                GUIEntity specificEntity = UnityEntitasHelper.GetSpecificEntity<GUIEntity>(component2.gameObject);
                 specificEntity.AddGameEntityId(entity.id.value);
                 specificEntity.AddAttachedCombatAgent(entity.combatAgent.value);
                 specificEntity.AddGameEntityRef(entity);

@@ -36,7 +36,7 @@ public class AttachDenyInteractionUI : ReactiveSystem<GameEntity>, IInitializeSy
                 specificEntity.AddCanvas(value);
                 specificEntity.AddGameEntityId(interactableOwnerEntity.id.value);
                 specificEntity.AddPositionAttach(interactableOwnerEntity.transform.value, new Vector3(0f, 0f, 0f));
-                if (((Component)value).TryGetComponent<WorldSpaceOverlayUI>(out var component3))
+                if (value.TryGetComponent<WorldSpaceOverlayUI>(out var component3))
                 {
                     component3.UpdateZTestMode();
                 }

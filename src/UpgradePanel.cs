@@ -50,7 +50,7 @@ public class UpgradePanel : UIControllerPanel, IUICommandListener
 		});
 		// Tab focus is dropped while the confirmation panel is open so the tabs do not take input
 		// meant for the confirmation.
-		if ((bool)confirmationPanel && (bool)categoryTabController)
+		if (confirmationPanel && categoryTabController)
 		{
 			confirmationPanel.onPanelShow.AddListener(delegate
 			{
@@ -83,7 +83,7 @@ public class UpgradePanel : UIControllerPanel, IUICommandListener
 		foreach (GameEntity item in Contexts.sharedInstance.game.GetGroup(GameMatcher.PlayerId))
 		{
 			PlayerHealthHUD playerHealthHUD = Contexts.sharedInstance.gUI.playerHUD.value.GetPlayerHealthHUD(item.playerId.value);
-			if ((bool)playerHealthHUD)
+			if (playerHealthHUD)
 			{
 				playerHealthHUD.Toggle(showFlag: false);
 			}
@@ -106,7 +106,7 @@ public class UpgradePanel : UIControllerPanel, IUICommandListener
 		onPanelShowCompleted.AddOnce(delegate
 		{
 			CollectibleBaseUIBehaviour displayedCollectibleResource = GetDisplayedCollectibleResource();
-			if ((bool)displayedCollectibleResource)
+			if (displayedCollectibleResource)
 			{
 				// Keeps the resource counter on screen after a rollup; HideComplete restores
 				// auto-hide.
@@ -140,10 +140,10 @@ public class UpgradePanel : UIControllerPanel, IUICommandListener
 			UpdateCursorStateSystem.ResetCursorState();
 			// Panels without category tabs give every player a starting selection on the first
 			// magic grid button.
-			if (!categoryTabController && (bool)magicGridController)
+			if (!categoryTabController && magicGridController)
 			{
 				UIButton contentFirstSelectableUIButton = magicGridController.GetContentFirstSelectableUIButton();
-				if ((bool)contentFirstSelectableUIButton)
+				if (contentFirstSelectableUIButton)
 				{
 					foreach (GameEntity item4 in Contexts.sharedInstance.game.GetGroup(GameMatcher.PlayerId))
 					{
@@ -177,7 +177,7 @@ public class UpgradePanel : UIControllerPanel, IUICommandListener
 			Contexts.sharedInstance.input.CreateInputStateCommand(InputStateCommand.Pop);
 		}
 		CollectibleBaseUIBehaviour displayedCollectibleResource = GetDisplayedCollectibleResource();
-		if ((bool)displayedCollectibleResource)
+		if (displayedCollectibleResource)
 		{
 			displayedCollectibleResource.autoHidePostRollup = true;
 			displayedCollectibleResource.Hide();

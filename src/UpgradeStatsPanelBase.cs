@@ -148,7 +148,7 @@ public class UpgradeStatsPanelBase : UIInventorySubPanel, IPlayerUIButtonSelecti
 
 	public virtual void PreviewItem(InventoryItemBase item, int currLevel, int previewLevel)
 	{
-		if ((bool)contentRoot)
+		if (contentRoot)
 		{
 			contentRoot.DOKill();
 			// Independent update keeps the fade running when the game time scale is changed.
@@ -156,7 +156,7 @@ public class UpgradeStatsPanelBase : UIInventorySubPanel, IPlayerUIButtonSelecti
 		}
 		RefreshItemDisplaySprite(item, previewLevel);
 		equipmentTitle.text = item.GetItemName();
-		if ((bool)equipmentLevel)
+		if (equipmentLevel)
 		{
 			equipmentLevel.text = item.level.ToString();
 		}
@@ -214,7 +214,7 @@ public class UpgradeStatsPanelBase : UIInventorySubPanel, IPlayerUIButtonSelecti
 
 	protected void ShowEmptyPreview()
 	{
-		if ((bool)contentRoot)
+		if (contentRoot)
 		{
 			contentRoot.DOKill();
 			contentRoot.DOFade(0f, 0.3f);
@@ -250,7 +250,7 @@ public class UpgradeStatsPanelBase : UIInventorySubPanel, IPlayerUIButtonSelecti
 	{
 		// Only denied confirms on equipment cells flash the cost, and only when the next level
 		// cannot be afforded.
-		if (denied && (bool)button && button.TryGetComponent<UpgradeEquipmentGridCell>(out var component))
+		if (denied && button && button.TryGetComponent<UpgradeEquipmentGridCell>(out var component))
 		{
 			InventoryItemBase cachedInventoryItem = component.GetCachedInventoryItem();
 			if (cachedInventoryItem != null && !cachedInventoryItem.CanAffordUpgradeAtLevel(cachedInventoryItem.level.currValue + 1))

@@ -193,7 +193,7 @@ public class WorldUIButton : EntitasMono<GUIEntity, GUIContext>, IPoolable
 
     public void SetDungeonDifficulty(GameEntity interactableEntity)
     {
-        if (interactableEntity != null && interactableEntity.hasTransform && interactableEntity.transform.value.TryGetComponent<InstancePortalBehaviour>(out var component) && (bool)component.destinationPortal && (bool)component.destinationPortal.GetSceneData())
+        if (interactableEntity != null && interactableEntity.hasTransform && interactableEntity.transform.value.TryGetComponent<InstancePortalBehaviour>(out var component) && component.destinationPortal && component.destinationPortal.GetSceneData())
         {
             int difficultyRating = component.destinationPortal.GetSceneData().difficultyRating;
             ShowDifficultyRating(difficultyRating);
