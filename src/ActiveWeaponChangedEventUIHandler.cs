@@ -10,24 +10,24 @@ public class ActiveWeaponChangedEventUIHandler : ReactiveSystem<GameEntity>
 
     protected override void Execute(List<GameEntity> entities)
     {
-        PlayerUICanvasBehaviour value = Contexts.sharedInstance.gUI.playerHUD.value;
+        PlayerUICanvasBehaviour playerHUD = Contexts.sharedInstance.gUI.playerHUD.value;
         foreach (GameEntity entity in entities)
         {
-            int num = 0;
+            int playerId = 0;
             WeaponType iconType = WeaponType.SWORD;
             if (entity.hasActiveWeaponChangedEvent)
             {
                 if (entity.activeWeaponChangedEvent.owner != null && entity.activeWeaponChangedEvent.owner.hasPlayerId)
                 {
-                    num = entity.activeWeaponChangedEvent.owner.playerId.value;
+                    playerId = entity.activeWeaponChangedEvent.owner.playerId.value;
                 }
                 entity.isDestroyed = true;
             }
             else if (entity.hasEquipmentChangedEvent && entity.equipmentChangedEvent.owner != null && entity.equipmentChangedEvent.owner.hasPlayerId)
             {
-                num = entity.equipmentChangedEvent.owner.playerId.value;
+                playerId = entity.equipmentChangedEvent.owner.playerId.value;
             }
-            GameEntity entityWithPlayerId = Contexts.sharedInstance.game.GetEntityWithPlayerId(num);
+            GameEntity entityWithPlayerId = Contexts.sharedInstance.game.GetEntityWithPlayerId(playerId);
             if (entityWithPlayerId == null)
             {
                 break;
@@ -36,7 +36,7 @@ public class ActiveWeaponChangedEventUIHandler : ReactiveSystem<GameEntity>
             {
                 iconType = equipment.itemData.weaponType;
             }
-            value.GetPlayerHealthHUD(num).UpdateWeaponIcon(iconType);
+            playerHUD.GetPlayerHealthHUD(playerId).UpdateWeaponIcon(iconType);
         }
     }
 

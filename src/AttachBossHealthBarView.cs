@@ -18,7 +18,7 @@ public class AttachBossHealthBarView : ReactiveSystem<GameEntity>
 
     protected override void Execute(List<GameEntity> entities)
     {
-        Canvas value = gUIContext.playerHUDEntity.canvas.value;
+        Canvas canvas = gUIContext.playerHUDEntity.canvas.value;
         foreach (GameEntity entity in entities)
         {
             string key = "";
@@ -26,49 +26,49 @@ public class AttachBossHealthBarView : ReactiveSystem<GameEntity>
             {
                 key = "HealthEnemyBoss";
                 HashSet<GUIEntity> hashSet = ContextsExtensions.GetEntitiesWithGameEntityId(Contexts.sharedInstance.gUI, entity.id.value);
-                bool flag = false;
+                bool barShown = false;
                 foreach (GUIEntity item in hashSet)
                 {
                     if (item.hasHealthBarView && item.healthBarView.value.gameObject.activeInHierarchy)
                     {
                         item.healthBarView.value.ContinueFadeIn();
-                        flag = true;
+                        barShown = true;
                         if (item.hasAttachedCombatAgent)
                         {
                             item.attachedCombatAgent.value.health.onValueChangedEvent.AddListener(item.healthBarView.value.OnCombatAgentHealthChange);
                         }
                     }
                 }
-                if (flag)
+                if (barShown)
                 {
                     continue;
                 }
-                PlayerUICanvasBehaviour component = value.GetComponent<PlayerUICanvasBehaviour>();
-                int activeChildCount = Gardaro.Core.TransformExtensions.GetActiveChildCount(component.bossHPGroup);
+                PlayerUICanvasBehaviour playerUICanvas = canvas.GetComponent<PlayerUICanvasBehaviour>();
+                int activeChildCount = Gardaro.Core.TransformExtensions.GetActiveChildCount(playerUICanvas.bossHPGroup);
                 GameObject gameObject = SingletonMonoBehaviour<GameObjectManager>.Instance.Spawn(key);
                 Vector3 localScale = gameObject.transform.localScale;
-                if (gameObject.transform.parent != component.bossHPGroup)
+                if (gameObject.transform.parent != playerUICanvas.bossHPGroup)
                 {
-                    gameObject.transform.SetParent(component.bossHPGroup);
+                    gameObject.transform.SetParent(playerUICanvas.bossHPGroup);
                 }
                 gameObject.transform.localScale = localScale;
                 gameObject.SetActive(value: true);
-                HealthBarView component2 = gameObject.GetComponent<HealthBarView>();
+                HealthBarView healthBarView = gameObject.GetComponent<HealthBarView>();
                 gameObject.transform.SetSiblingIndex(activeChildCount);
-                component2.textField.text = LocalizationTools.TranslateOrDefault(entity.unitConfig.value.unitNameTerm, entity.unitConfig.value.unitName);
-                component2.childIndex = activeChildCount;
-                component2.noFollow = true;
-                component2.FadeIn();
-                GUIEntity specificEntity = UnityEntitasHelper.GetSpecificEntity<GUIEntity>(component2.gameObject);
+                healthBarView.textField.text = LocalizationTools.TranslateOrDefault(entity.unitConfig.value.unitNameTerm, entity.unitConfig.value.unitName);
+                healthBarView.childIndex = activeChildCount;
+                healthBarView.noFollow = true;
+                healthBarView.FadeIn();
+                GUIEntity specificEntity = UnityEntitasHelper.GetSpecificEntity<GUIEntity>(healthBarView.gameObject);
                 specificEntity.AddGameEntityId(entity.id.value);
                 specificEntity.AddAttachedCombatAgent(entity.combatAgent.value);
                 specificEntity.AddGameEntityRef(entity);
                 float targetFill = Mathf.InverseLerp(0f, entity.combatAgent.value.health.maxValue, entity.combatAgent.value.health.currValue);
-                component2.SetFillImmediate(targetFill);
-                int value2 = Contexts.sharedInstance.gameState.level.value;
-                if (entity.hasUnitLevel && entity.unitLevel.value >= value2 + AddressableSingletonScriptableObject<GameConfig>.Instance.globalMonsterConfig.enemyLevelGapToDisplaySkullHealth)
+                healthBarView.SetFillImmediate(targetFill);
+                int playerLevel = Contexts.sharedInstance.gameState.level.value;
+                if (entity.hasUnitLevel && entity.unitLevel.value >= playerLevel + AddressableSingletonScriptableObject<GameConfig>.Instance.globalMonsterConfig.enemyLevelGapToDisplaySkullHealth)
                 {
-                    component2.DisplayAsHighLevelEnemy(entity.unitLevel.value);
+                    healthBarView.DisplayAsHighLevelEnemy(entity.unitLevel.value);
                 }
                 if (Contexts.sharedInstance.gUI.hasSaveNotifierHUD)
                 {

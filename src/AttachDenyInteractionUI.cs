@@ -22,23 +22,23 @@ public class AttachDenyInteractionUI : ReactiveSystem<GameEntity>, IInitializeSy
 
     protected override void Execute(List<GameEntity> entities)
     {
-        Canvas value = gUIContext.worldAnchorEntity.canvas.value;
+        Canvas canvas = gUIContext.worldAnchorEntity.canvas.value;
         foreach (GameEntity entity in entities)
         {
             GameEntity interactableOwnerEntity = entity.interactableStatusUpdatedEvent.interactableOwnerEntity;
-            if (!interactableOwnerEntity.transform.value.TryGetComponent<InteractableBehaviour>(out var component) || component.showDenyInteractionUI)
+            if (!interactableOwnerEntity.transform.value.TryGetComponent<InteractableBehaviour>(out var interactable) || interactable.showDenyInteractionUI)
             {
                 GameObject gameObject = SingletonMonoBehaviour<GameObjectManager>.Instance.Spawn("DenyInteractionUI");
-                DenyInteractionUIBehaviour component2 = gameObject.GetComponent<DenyInteractionUIBehaviour>();
-                bool userIsLocked = GameplayHelper.IsInteractableRequiredKeyLocked(component);
-                component2.Show(userIsLocked);
+                DenyInteractionUIBehaviour denyInteractionUI = gameObject.GetComponent<DenyInteractionUIBehaviour>();
+                bool userIsLocked = GameplayHelper.IsInteractableRequiredKeyLocked(interactable);
+                denyInteractionUI.Show(userIsLocked);
                 GUIEntity specificEntity = UnityEntitasHelper.GetSpecificEntity<GUIEntity>(gameObject);
-                specificEntity.AddCanvas(value);
+                specificEntity.AddCanvas(canvas);
                 specificEntity.AddGameEntityId(interactableOwnerEntity.id.value);
                 specificEntity.AddPositionAttach(interactableOwnerEntity.transform.value, new Vector3(0f, 0f, 0f));
-                if (value.TryGetComponent<WorldSpaceOverlayUI>(out var component3))
+                if (canvas.TryGetComponent<WorldSpaceOverlayUI>(out var overlayUI))
                 {
-                    component3.UpdateZTestMode();
+                    overlayUI.UpdateZTestMode();
                 }
                 UIPanelHelper.ReparentToCanvas(gameObject);
                 if (entity.hasInteractableStatusUpdatedEvent)

@@ -259,8 +259,8 @@ public class EquippedItems : EquippedItemsHandler
         // The previous type is captured so that the event below fires only on a real change.
         var prevActiveWeapon = entity.equippedItems.value.activeWeaponType;
         // Fails and changes nothing when no equipment occupies that part type.
-        var flag = DoSetActiveWeapon(partType);
-        if (flag)
+        var weaponSet = DoSetActiveWeapon(partType);
+        if (weaponSet)
         {
             GetEquipment(partType, out var equipment);
             
@@ -291,7 +291,7 @@ public class EquippedItems : EquippedItemsHandler
             }
         }
 
-        return flag;
+        return weaponSet;
     }
     
     /// <summary>

@@ -35,17 +35,17 @@ public class InfinityTowerSpawnerManager : MonoBehaviour
     {
         // Wave numbers start at 1 and follow the summed wave counts of earlier batches, so each
         // label shows this batch's range.
-        int num = 1;
+        int batchStartNum = 1;
         for (int i = index - 1; i >= 0; i--)
         {
-            num += allBatches[i].GetWaveCount();
+            batchStartNum += allBatches[i].GetWaveCount();
         }
 
         var batch = allBatches[index];
-        int batchEndNum = num + batch.GetWaveCount() - 1;
+        int batchEndNum = batchStartNum + batch.GetWaveCount() - 1;
         
-        batch.waveNumberLabel = $"{num}";
-        if (batchEndNum > num)
+        batch.waveNumberLabel = $"{batchStartNum}";
+        if (batchEndNum > batchStartNum)
         {
             batch.waveNumberLabel += $" - {batchEndNum}";
         }

@@ -18,22 +18,22 @@ public static class MathUtility
             return 1;
         }
         // Discriminant example: a=1, b=-3, c=2 gives 9-8=1, so the roots are 1 and 2.
-        float num = b * b - 4f * a * c;
-        if (num < 0f)
+        float discriminant = b * b - 4f * a * c;
+        if (discriminant < 0f)
         {
             return 0;
         }
-        float num2 = 2f * a;
+        float denominator = 2f * a;
         // A discriminant this close to zero is treated as one repeated root, so both outputs get
         // the same value.
-        if (Mathf.Abs(num) < float.Epsilon)
+        if (Mathf.Abs(discriminant) < float.Epsilon)
         {
-            x1 = -b / num2;
+            x1 = -b / denominator;
             x2 = x1;
             return 1;
         }
-        x1 = (-b + Mathf.Sqrt(num)) / num2;
-        x2 = (-b - Mathf.Sqrt(num)) / num2;
+        x1 = (-b + Mathf.Sqrt(discriminant)) / denominator;
+        x2 = (-b - Mathf.Sqrt(discriminant)) / denominator;
         // When a is negative the "+" root is the smaller one, so the roots are swapped to keep x1
         // <= x2.
         if (x1 > x2)

@@ -24,18 +24,18 @@ public class PlayerCheckNumberOfPlayers : FsmStateAction
 	{
 		// Counts only entities that carry a PlayerId.
 		players = Contexts.sharedInstance.game.GetGroup(GameMatcher.PlayerId);
-		int num = players.count;
+		int playerCount = players.count;
 
 		if (storeNumOfPlayers != null)
 		{
-			storeNumOfPlayers.Value = num;
+			storeNumOfPlayers.Value = playerCount;
 		}
 		
 		FsmEvent toDo;
 		
 		// Only exactly one player goes to onSinglePlayer; zero players falls through to
 		// onMultiplayer.
-		if (num == 1)
+		if (playerCount == 1)
 		{
 			toDo = onSinglePlayer;
 		}

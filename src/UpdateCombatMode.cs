@@ -173,7 +173,7 @@ public class UpdateCombatMode : IExecuteSystem {
             }
         }
         
-        // The buffer is cleared because OverlapSphereNonAlloc writes only the first num slots, and
+        // The buffer is cleared because OverlapSphereNonAlloc writes only the first hitCount slots, and
         // stale colliders from the previous enemy would otherwise be read.
         results[0] = null;
         results[1] = null;
@@ -187,7 +187,7 @@ public class UpdateCombatMode : IExecuteSystem {
             aggroRadius = 50f;
         }
 
-        int num = Physics.OverlapSphereNonAlloc(e.transform.value.position, aggroRadius, results,
+        int hitCount = Physics.OverlapSphereNonAlloc(e.transform.value.position, aggroRadius, results,
             Constants.LayerMask.Player,
             QueryTriggerInteraction.Ignore);
 
@@ -211,7 +211,7 @@ public class UpdateCombatMode : IExecuteSystem {
         
         int index = 0;
 
-        if (num > 0)
+        if (hitCount > 0)
         {
             bool areAnyPlayerNotls = false;
 

@@ -80,9 +80,9 @@ public class UpgradePanel : UIControllerPanel, IUICommandListener
 	{
 		Contexts.sharedInstance.gUI.isSinglePlayerUIInteractionMode = isSinglePlayerUIInteractionMode;
 		// Player health HUDs are hidden while the panel is open.
-		foreach (GameEntity item in Contexts.sharedInstance.game.GetGroup(GameMatcher.PlayerId))
+		foreach (GameEntity player in Contexts.sharedInstance.game.GetGroup(GameMatcher.PlayerId))
 		{
-			PlayerHealthHUD playerHealthHUD = Contexts.sharedInstance.gUI.playerHUD.value.GetPlayerHealthHUD(item.playerId.value);
+			PlayerHealthHUD playerHealthHUD = Contexts.sharedInstance.gUI.playerHUD.value.GetPlayerHealthHUD(player.playerId.value);
 			if (playerHealthHUD)
 			{
 				playerHealthHUD.Toggle(showFlag: false);
@@ -95,10 +95,10 @@ public class UpgradePanel : UIControllerPanel, IUICommandListener
 			Contexts.sharedInstance.input.CreateInputStateCommand(InputStateCommand.Push, InputState.UI);
 		}
 		GameplayHelper.SetTimeScale();
-		foreach (GameEntity item2 in Contexts.sharedInstance.game.GetGroup(GameMatcher.PlayerId))
+		foreach (GameEntity player in Contexts.sharedInstance.game.GetGroup(GameMatcher.PlayerId))
 		{
-			Contexts.sharedInstance.gUI.UpdatePlayerUIButtonSelections(item2.playerId.value);
-			Contexts.sharedInstance.gUI.UpdatePlayerUIButtonSelectionConfirm(item2.playerId.value);
+			Contexts.sharedInstance.gUI.UpdatePlayerUIButtonSelections(player.playerId.value);
+			Contexts.sharedInstance.gUI.UpdatePlayerUIButtonSelectionConfirm(player.playerId.value);
 		}
 		base.Show(activateBtn);
 		// Runs once after the show animation finishes, so the counter and cursor are set up on a
@@ -114,22 +114,22 @@ public class UpgradePanel : UIControllerPanel, IUICommandListener
 				displayedCollectibleResource.Show();
 			}
 			Contexts.sharedInstance.gUI.playerHUD.value.FadeIn();
-			bool flag = false;
+			bool usesKeyboardMouse = false;
 			// The cursor is shown if any player last used keyboard or mouse; the loop stops at the
 			// first such player.
-			foreach (GameEntity item3 in Contexts.sharedInstance.game.GetGroup(GameMatcher.PlayerId))
+			foreach (GameEntity player in Contexts.sharedInstance.game.GetGroup(GameMatcher.PlayerId))
 			{
-				Controller lastActiveController = ReInput.players.GetPlayer(item3.playerId.value).controllers.GetLastActiveController();
+				Controller lastActiveController = ReInput.players.GetPlayer(player.playerId.value).controllers.GetLastActiveController();
 				if (lastActiveController != null)
 				{
-					flag = lastActiveController.identifier.controllerType.IsKBM();
-					if (flag)
+					usesKeyboardMouse = lastActiveController.identifier.controllerType.IsKBM();
+					if (usesKeyboardMouse)
 					{
 						break;
 					}
 				}
 			}
-			if (flag)
+			if (usesKeyboardMouse)
 			{
 				Contexts.sharedInstance.input.ShowCursor();
 			}
@@ -145,9 +145,9 @@ public class UpgradePanel : UIControllerPanel, IUICommandListener
 				UIButton contentFirstSelectableUIButton = magicGridController.GetContentFirstSelectableUIButton();
 				if (contentFirstSelectableUIButton)
 				{
-					foreach (GameEntity item4 in Contexts.sharedInstance.game.GetGroup(GameMatcher.PlayerId))
+					foreach (GameEntity player in Contexts.sharedInstance.game.GetGroup(GameMatcher.PlayerId))
 					{
-						contentFirstSelectableUIButton.Select(item4.playerId.value);
+						contentFirstSelectableUIButton.Select(player.playerId.value);
 					}
 				}
 			}

@@ -238,9 +238,9 @@ public class WorldUIButton : EntitasMono<GUIEntity, GUIContext>, IPoolable
         localScale.y = scaleParam;
         localScale.z = scaleParam;
         displayRoot.transform.localScale = localScale;
-        float num = scaleParam * 0.75f;
-        num = Mathf.Clamp(num, 1f, num);
-        displayRoot.GetComponent<RectTransform>().anchoredPosition = showOffset * num;
+        float offsetScale = scaleParam * 0.75f;
+        offsetScale = Mathf.Clamp(offsetScale, 1f, offsetScale);
+        displayRoot.GetComponent<RectTransform>().anchoredPosition = showOffset * offsetScale;
     }
 
     private void SetIconHelper(Image targetImage, ButtonIcon iconRef)

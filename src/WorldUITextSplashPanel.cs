@@ -35,13 +35,13 @@ public class WorldUITextSplashPanel : UIPanelDynamicData<TextSplashInfo>, IPoola
         base.Link(entity);
         GUIContext gUI = Contexts.sharedInstance.gUI;
         GUIEntity linkedEntity = GetLinkedEntity();
-        Canvas value = gUI.worldTextCanvas.value;
-        linkedEntity.AddCanvas(value);
+        Canvas canvas = gUI.worldTextCanvas.value;
+        linkedEntity.AddCanvas(canvas);
         linkedEntity.AddWorldTextSplashPanel(this);
         linkedEntity.AddAttachOwnerEntity((GameEntity)null);
-        if (value.TryGetComponent<WorldSpaceOverlayUI>(out var component))
+        if (canvas.TryGetComponent<WorldSpaceOverlayUI>(out var overlayUI))
         {
-            component.UpdateZTestMode();
+            overlayUI.UpdateZTestMode();
         }
         UIPanelHelper.ReparentToCanvas(base.gameObject);
     }
