@@ -1,6 +1,6 @@
 using Xunit;
 
-namespace ProjectStar.Tests.Mends
+namespace ProjectStar.Tests.OwnGame
 {
     [Collection("Unity engine")]
     public class InputContextExtensionsTests
