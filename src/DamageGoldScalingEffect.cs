@@ -24,10 +24,11 @@ public class DamageGoldScalingEffect : EffectConfigBase, IPreCombatEffect
         multiplier.separateStatMultipliers = false;
         multiplier.SetFlatMultiplier(goldNormalization);
 
-        // Both the multiplier and a proxy built from it are added to the attack.
+        // The multiplier goes to the calculation, and a proxy built from it to the attack info the
+        // log carries on.
         proxyMultiplier.Init(multiplier);
 
         combatEvent.combatEventInfo.attackInfo.multipliers.Add(multiplier);
-        combatEvent.combatEventInfo.attackInfo.multipliers.Add(proxyMultiplier);
+        combatEvent.attackEventInfo.attackInfo.multipliers.Add(proxyMultiplier);
     }
 }

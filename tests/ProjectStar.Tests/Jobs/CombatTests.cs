@@ -113,6 +113,37 @@ namespace ProjectStar.Tests.Jobs
             game.AssertNoException();
         }
 
+        /// <summary>Damage one hit of player 1 aimed at the enemy deals (as a repeated hit is made), with a pre-combat effect or a multiplier it carries.</summary>
+        static int Hit(GameRun game, GameEntity enemy, EffectConfigBase effect, DamageMultiplier carried)
+        {
+            var attack = GenericPoolHandler.Instance.GetObjFromPool<AttackEventInfo>();
+            attack.Init(Overworld.Player(0));
+            attack.attackInfo.sourceStats = Overworld.Player(0).combatAgent.value.stats;
+            if (effect != null) attack.effects.RegisterEffect(effect);
+            if (carried != null) attack.attackInfo.multipliers.Add(carried);
+            var health = enemy.combatAgent.value.health;
+            health.maxValue = 1000;
+            health.currValue = 1000;
+            GameRun.Contexts.combat.CreateAttackEventWithTarget(attack, enemy);
+            game.Frames(2);
+            return 1000 - health.currValue;
+        }
+
+        [Fact]
+        public void GoldScalingRaisesAHitByItsClampedMultiplierOnce()
+        {
+            UnitSpawner spawner = null;
+            using var game = Overworld.Enter(root => spawner = Overworld.Spawner(root, new Vector3(9f, 0, 0), "Units/Slime"));
+            var enemy = Overworld.Enemy(spawner);
+            GameRun.Contexts.gameState.gold.value.currValue = 10000;
+            var gold = ScriptableObject.CreateInstance<DamageGoldScalingEffect>();
+            gold.additionalMutliplier = 2f;
+            var clamp = GenericPoolHandler.Instance.GetObjFromPool<DamageMultiplier>();
+            clamp.SetFlatMultiplier(gold.highestMultiplierClamp);
+            Assert.Equal(Hit(game, enemy, null, clamp), Hit(game, enemy, gold, null));
+            game.AssertNoException();
+        }
+
         /// <summary>An enemy in reach of player 1, whose health earlier hits have worn down to one.</summary>
         static GameEntity EnemyAboutToKillPlayer1(GameRun game, UnitSpawner spawner)
         {
