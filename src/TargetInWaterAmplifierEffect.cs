@@ -11,15 +11,15 @@ public class TargetInWaterAmplifierEffect : EffectConfigBase, IPreCombatEffect
             return;
         }
 
-        // Two pooled copies are added, one for the message and one for the calculation; since both
-        // join the same list, that list has two entries for this effect.
+        // Two pooled copies are added, one to the message (the attack info the log carries on) and
+        // one to the calculation, so the damage counts this multiplier once.
         var messageMultiplier = AddressableSingletonScriptableObject<GenericPoolHandler>.Instance.GetObjFromPool<DamageMultiplier>();
         var calculationMultiplier = AddressableSingletonScriptableObject<GenericPoolHandler>.Instance.GetObjFromPool<DamageMultiplier>();
         // Init copies the configured values into the pooled instances, so the config asset is
         // never put in the list itself.
         messageMultiplier.Init(this.multiplier);
         calculationMultiplier.Init(this.multiplier);
-        combatEvent.combatEventInfo.attackInfo.multipliers.Add(messageMultiplier);
+        combatEvent.attackEventInfo.attackInfo.multipliers.Add(messageMultiplier);
         combatEvent.combatEventInfo.attackInfo.multipliers.Add(calculationMultiplier);
     }
 }

@@ -144,6 +144,22 @@ namespace ProjectStar.Tests.Jobs
             game.AssertNoException();
         }
 
+        [Fact]
+        public void AWaterAmplifierRaisesAHitOnAWaterTargetOnce()
+        {
+            UnitSpawner spawner = null;
+            using var game = Overworld.Enter(root => spawner = Overworld.Spawner(root, new Vector3(9f, 0, 0), "Units/Slime"));
+            var enemy = Overworld.Enemy(spawner);
+            enemy.isWaterTrait = true; // as a unit on the water nav type spawns
+            var water = ScriptableObject.CreateInstance<TargetInWaterAmplifierEffect>();
+            water.multiplier = new DamageMultiplier();
+            water.multiplier.SetFlatMultiplier(2f);
+            var once = GenericPoolHandler.Instance.GetObjFromPool<DamageMultiplier>();
+            once.Init(water.multiplier);
+            Assert.Equal(Hit(game, enemy, null, once), Hit(game, enemy, water, null));
+            game.AssertNoException();
+        }
+
         /// <summary>An enemy in reach of player 1, whose health earlier hits have worn down to one.</summary>
         static GameEntity EnemyAboutToKillPlayer1(GameRun game, UnitSpawner spawner)
         {
