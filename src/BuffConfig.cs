@@ -210,8 +210,8 @@ public class BuffConfig : SpawningEffectConfigBase, ICombatEffect, IPreAttackEff
         if (numOfExistingBuffs > 0)
         {
             // For a non-stacking or refresh-all behaviour, every existing copy keeps the longer of
-            // its own and the new duration. A new copy is still added while the count is below
-            // MaxStacks.
+            // its own and the new duration. For every behaviour a new copy is still added while the
+            // count is below MaxStacks.
             if (!buff.behavior.stackable || (buff.behavior.stackable && buff.behavior.refreshAllDurationOnStack))
             {
                 foreach (var existingBuff in existingBuffs)
@@ -224,13 +224,11 @@ public class BuffConfig : SpawningEffectConfigBase, ICombatEffect, IPreAttackEff
                 }
 
                 target.timedBuff.buffRelay.Dispatch(BuffEventType.REFRESHED);
+            }
 
-                // Stacking buffs without refresh-all skip this check, so they reach the add below
-                // with no cap in this method.
-                if (numOfExistingBuffs >= buff.behavior.MaxStacks)
-                {
-                    return;
-                }
+            if (numOfExistingBuffs >= buff.behavior.MaxStacks)
+            {
+                return;
             }
         }
 

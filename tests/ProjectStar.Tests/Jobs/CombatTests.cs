@@ -160,6 +160,21 @@ namespace ProjectStar.Tests.Jobs
             game.AssertNoException();
         }
 
+        [Fact]
+        public void AStackableBuffWithoutRefreshAllStopsAtItsMaxStacks()
+        {
+            using var game = Overworld.Enter();
+            var player = Overworld.Player(0);
+            var config = ScriptableObject.CreateInstance<BuffConfig>();
+            config.buffTargetType = BuffTargetType.ALLIES;
+            config.buff = GenericPoolHandler.Instance.GetObjFromPool<CombatTimedBuff>();
+            config.buff.behavior = JsonUtility.FromJson<BuffBehavior>("{\"stackable\": true, \"maxStacks\": 2}");
+            config.buff.duration = 10f;
+            for (int i = 0; i < 4; i++) GameRun.Contexts.combat.CreateBuff(player, config);
+            Assert.Equal(2, player.timedBuff.list.FindAll(b => b.behavior == config.buff.behavior).Count);
+            game.AssertNoException();
+        }
+
         /// <summary>An enemy in reach of player 1, whose health earlier hits have worn down to one.</summary>
         static GameEntity EnemyAboutToKillPlayer1(GameRun game, UnitSpawner spawner)
         {
