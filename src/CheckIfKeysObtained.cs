@@ -52,15 +52,13 @@ public class CheckIfKeysObtained : FsmStateAction
             @event = onSomeKeysObtained;
         }
 
-        // The event is sent before the count is stored, so a handler that reads the stored
-        // variable on this transition may see the earlier value.
-        Fsm.Event(@event);
-
         // optionally store the key count
         if (storeKeyCountValue != null)
         {
             storeKeyCountValue.Value = keysObtainedCount;
         }
+
+        Fsm.Event(@event);
 
         Finish();
     }

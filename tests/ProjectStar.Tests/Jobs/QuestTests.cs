@@ -1,3 +1,4 @@
+using HutongGames.PlayMaker;
 using UnityEngine;
 using Xunit;
 using Action = RewiredConsts.Action;
@@ -84,6 +85,28 @@ namespace ProjectStar.Tests.Jobs
             Assert.True(SaveGameKeyData.currSaveFileInstance.ContainsKey(compass.key));
             Assert.Equal(InputState.World, GameRun.Contexts.input.GetCurrentInputState());
             Assert.Equal("AfterReward", fsm.Fsm.ActiveStateName);
+            game.AssertNoException();
+        }
+
+        class ReadCount : FsmStateAction { public FsmInt count; public int seen = -1; public override void OnEnter() => seen = count.Value; }
+
+        [Fact]
+        public void AKeyCheckStoresTheKeyCountBeforeTheStateItLeadsToReadsIt()
+        {
+            using var game = Overworld.Enter();
+            var doneKey = QuestDatabase.Instance.GetEntry("quest-old-lever").questCompleteKey;
+            SaveGameKeyData.currSaveFileInstance.AddKey(doneKey);
+            var count = new FsmInt { Value = 5 };
+            var read = new ReadCount { count = count };
+            var questObject = World.Object("KeyCheck", Vector3.zero);
+            World.Fsm(questObject, false,
+                World.State("Check", new CheckIfKeysObtained { keys = new FsmArray { Values = new object[] { doneKey, KeyDatabase.Instance.GetEntry("key-catuga-cave") } },
+                    onSomeKeysObtained = FsmEvent.GetFsmEvent("Some"), storeKeyCountValue = count }).On("Some", "Some"),
+                World.State("Some", read));
+            questObject.SetActive(true);
+            game.Frames(3);
+
+            Assert.Equal(1, read.seen);
             game.AssertNoException();
         }
     }
