@@ -279,7 +279,7 @@ public class DockRepair : InteractableBehaviour, IInteractableListener
 	public override void OnTriggerExitTriggered(Collider other)
 	{
 		var entity = other.gameObject.GetSpecificEntity<GameEntity>();
-		if (entity != null && entity.isPlayerShip && entity.hasInHealRegion)
+		if (entity != null && entity.isPlayerShip && entity.hasInHealRegion && entity.inHealRegion.healer == GetLinkedEntity())
         {
             StopHealingAnim();
             entity.RemoveInHealRegion();
@@ -321,7 +321,7 @@ public class DockRepair : InteractableBehaviour, IInteractableListener
             Contexts.sharedInstance.game.CreateEntity().ReplaceDockRepairOccupantsUpdatedEvent(dockEntity);
         }
 
-        if (entity != null && entity.isPlayerShip)
+        if (entity != null && entity.isPlayerShip && entity.hasInPotentialHealRegion && entity.inPotentialHealRegion.healer == GetLinkedEntity())
         {
             entity.RemoveInPotentialHealRegion();
         }

@@ -266,6 +266,36 @@ namespace ProjectStar.Tests.Jobs
         }
 
         [Fact]
+        public void AShipSailingFromOneDockIntoAnOverlappingOneKeepsTheSecondDocksMarks()
+        {
+            using var game = InTheOverworld();
+            var ship = BoardShip(game, out var at);
+            // Two docks whose rings overlap: the ship sails out of the first's rings while still inside the second's.
+            GameEntity second = null;
+            foreach (var (x, radius) in new[] { (8f, 3f), (11f, 5f) })
+            {
+                var repair = Repair(at + new Vector3(x, 0f, 0f));
+                // The dock's outer ring: a buffer handing its trigger to the dock.
+                var outer = Child(repair.gameObject, "Outer");
+                outer.SetActive(false);
+                var buffer = outer.AddComponent<InteractableGenericBuffer>();
+                buffer.triggerType = InteractableTriggerType.ON_TRIGGERENTER;
+                buffer.listeners.Add(repair.gameObject);
+                Detector(buffer, radius);
+                outer.SetActive(true);
+                second = Entity(repair.gameObject);
+            }
+            ReInput.SetAxis(0, Action.Move_Horizontal, 1f);
+            for (int i = 0; i < 400 && ship.transform.value.position.x < at.x + 12.5f; i++) game.Frames(1);
+            ReInput.SetAxis(0, Action.Move_Horizontal, 0f);
+            game.Frames(5);
+            Assert.InRange(ship.transform.value.position.x, at.x + 12.5f, at.x + 14f);
+            Assert.Equal(second, ship.inPotentialHealRegion.healer);
+            Assert.Equal(second, ship.inHealRegion.healer);
+            game.AssertNoException();
+        }
+
+        [Fact]
         public void TheShipTakesDamageToDeathThrowsThePlayerOutAndIsRepairedBackAtItsBeacon()
         {
             using var game = InTheOverworld();
