@@ -52,6 +52,8 @@ public class EquipmentUpgradeUIHandler : IExecuteSystem {
                 }
 
                 var currentLvl = equipmentData.level.CappedCurrLevel;
+                // The cost is read before the level-up, so it is the price of the level applied.
+                equipmentData.GetUpgradeCost(out int lowerBoundGoldCost, out int upperBoundGoldCost, 1);
                 // A level that can be uncapped is uncapped and levelled in one call. Otherwise it
                 // is levelled up normally.
                 if (equipmentData.CanUncapLevel() ) {
@@ -61,9 +63,6 @@ public class EquipmentUpgradeUIHandler : IExecuteSystem {
                 }
                 
                 
-                // The cost is read after the level-up, so it is worked out from the new level.
-                equipmentData.GetUpgradeCost(out int lowerBoundGoldCost, out int upperBoundGoldCost, 1);
-
 
                 // Only the lower bound is charged, and nothing here checks the gold balance first,
                 // so the gold can go below zero.
