@@ -183,7 +183,7 @@ public abstract class UIInventoryStatsPanelBase : UIInventorySubPanel, IPlayerUI
             secondaryDetailsInfoPanelCanvasGroup.alpha = 0;
         }
 
-        isShowingSecondaryDetails = false;
+        isShowingSecondaryDetailsValue = false;
     }
 
     /// <summary>
@@ -200,7 +200,7 @@ public abstract class UIInventoryStatsPanelBase : UIInventorySubPanel, IPlayerUI
             secondaryDetailsInfoPanelCanvasGroup.alpha = 0;
         }
 
-        isShowingSecondaryDetails = false;
+        isShowingSecondaryDetailsValue = false;
         previewItem = null;
     }
 
