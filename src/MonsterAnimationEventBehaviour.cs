@@ -224,9 +224,9 @@ public class MonsterAnimationEventBehaviour : MonoBehaviour
         // This flag is cleared again in MonsterAttackAnimatorStateBehaviour.OnStateExit.
         gameEntity.isAttackDoHit = true;
 
-        // PROJECTILE configs also carry the JUMPER and CHARGE movement. CHARGE never creates an
+        // MELEE configs also carry the JUMPER and CHARGE movement. CHARGE never creates an
         // attack event in this method.
-        if (component.config.attackConfigType == AttackType.RANGED)
+        if (component.config.attackConfigType == AttackType.MELEE)
         {
             if (component.config.meleeAttackType == MeleeAttackType.JUMPER)
             {
@@ -317,7 +317,7 @@ public class MonsterAnimationEventBehaviour : MonoBehaviour
         }
         else
         {
-            // This branch sets no hitbox, unlike the PROJECTILE branch. Otherwise it builds the
+            // This branch sets no hitbox, unlike the MELEE branch. Otherwise it builds the
             // same pooled attack event.
             var newComponent = AddressableSingletonScriptableObject<GenericPoolHandler>.Instance.GetObjFromPool<AttackEventInfo>();
             newComponent.Init(gameEntity);

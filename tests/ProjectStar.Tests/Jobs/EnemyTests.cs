@@ -131,6 +131,22 @@ namespace ProjectStar.Tests.Jobs
         }
 
         [Fact]
+        public void AChargingEnemysHitEventStartsItsChargeInsteadOfAStrike()
+        {
+            UnitSpawner spawner = null;
+            using var game = Overworld.Enter(root => spawner = Overworld.Spawner(root, new Vector3(1.2f, 0, 0), "Units/Slime"));
+            // Its melee attack made a chasing charge, as a charger's unit config holds it.
+            var charge = spawner.spawnList[0].spawnConfig.attacks[0].configs[0];
+            (charge.meleeAttackType, charge.chasing) = (MeleeAttackType.CHARGE, true);
+            var enemy = Overworld.Enemy(spawner);
+            for (int i = 0; i < 60 && !enemy.hasMeleeAttackCommand; i++) game.Frames(1);
+            enemy.animator.value.GetComponent<MonsterAnimationEventBehaviour>().Attack_DoHit();
+            Assert.True(enemy.isChargingAttack);
+            game.Frames(3);
+            game.AssertNoException();
+        }
+
+        [Fact]
         public void AnEnemySpawnedOutOfReachWalksToThePlayerAndAttacks()
         {
             UnitSpawner spawner = null;
