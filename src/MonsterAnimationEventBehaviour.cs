@@ -387,9 +387,8 @@ public class MonsterAnimationEventBehaviour : MonoBehaviour
     {
         Contexts contexts = Contexts.sharedInstance;
 
-        // Footsteps play only while the input state is UI. In every other state this returns
-        // before any sound.
-        if (contexts.input.GetCurrentInputState() != InputState.UI) 
+        // Footsteps stay silent while the input state is UI. In every other state they play.
+        if (contexts.input.GetCurrentInputState() == InputState.UI) 
         {
             return;
         }

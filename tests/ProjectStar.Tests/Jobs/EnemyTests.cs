@@ -1,3 +1,4 @@
+using System.Linq;
 using Rewired;
 using UnityEngine;
 using Xunit;
@@ -143,6 +144,20 @@ namespace ProjectStar.Tests.Jobs
             enemy.animator.value.GetComponent<MonsterAnimationEventBehaviour>().Attack_DoHit();
             Assert.True(enemy.isChargingAttack);
             game.Frames(3);
+            game.AssertNoException();
+        }
+
+        [Fact]
+        public void AnEnemysFootstepEventPlaysItsFootstepSoundInTheWorld()
+        {
+            UnitSpawner spawner = null;
+            using var game = Overworld.Enter(root => spawner = Overworld.Spawner(root, new Vector3(5f, 0, 0), "Units/Slime"));
+            var enemy = Overworld.Enemy(spawner);
+            var footstep = GameConfig.Instance.audioConfig.grassEnemiesFootstep;
+            int Footsteps() => GameRun.Contexts.audio.GetEntities().Count(e => e.hasSoundData && e.soundData.value == footstep);
+            int before = Footsteps();
+            enemy.animator.value.GetComponent<MonsterAnimationEventBehaviour>().Do_Footstep();
+            Assert.Equal(before + 1, Footsteps());
             game.AssertNoException();
         }
 
