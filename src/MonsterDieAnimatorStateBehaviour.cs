@@ -146,12 +146,11 @@ public class MonsterDieAnimatorStateBehaviour : StateMachineBehaviour
                             spritePosition = e.mainSprite.main_Back.transform.position;
                             zRotate = e.mainSprite.main_Back.transform.rotation.eulerAngles;
                         }
-                        // Without a main sprite, explosionInterval and zRotate keep their previous
-                        // values.
-                        explosionInterval = e.unitConfig.value.deathplosionInterval;
+                        // Without a main sprite, zRotate keeps its previous value.
                     } else {
                         spritePosition = e.transform.value.position;
                     }
+                    explosionInterval = e.unitConfig.value.deathplosionInterval;
                     break;
             }
             currentAnimationPhase = nextState;

@@ -162,6 +162,36 @@ namespace ProjectStar.Tests.Jobs
         }
 
         [Fact]
+        public void ADyingEnemyWithoutAMainSpriteSpacesItsExplosionsByItsInterval()
+        {
+            UnitSpawner spawner = null;
+            using var game = Overworld.Enter(root => spawner = Overworld.Spawner(root, new Vector3(5f, 0, 0), "Units/Slime"));
+            var enemy = Overworld.Enemy(spawner);
+            enemy.unitConfig.value.secondaryDeathplosion = enemy.unitConfig.value.primaryDeathplosion;
+            enemy.RemoveMainSprite();
+
+            // Its death clip, as its art holds it, explodes from a tenth of the way in; the animator is past that point.
+            var animator = enemy.animator.value;
+            animator.Play(AnimatorHash.DieState, 0, 0.5f);
+            var clip = animator.GetCurrentAnimatorClipInfo(0)[0].clip;
+            clip.length = 1f;
+            clip.events = new[] { new AnimationEvent { functionName = "Screen_Shake" }, new AnimationEvent { functionName = "Start_Explosion", time = 0.1f } };
+            var death = animator.GetBehaviour<MonsterDieAnimatorStateBehaviour>();
+            death.OnStateEnter(animator, animator.GetCurrentAnimatorStateInfo(0), 0);
+            int Booms() => GameRun.Contexts.audio.GetEntities().Count(e => e.hasSoundData && e.soundData.value == GameConfig.Instance.audioConfig.bossDeath);
+            int explosions = 0;
+            for (int i = 0; i < 12; i++)
+            {
+                int before = Booms();
+                death.OnStateUpdate(animator, animator.GetCurrentAnimatorStateInfo(0), 0);
+                explosions += Booms() - before;
+                game.Frames(1);
+            }
+            Assert.InRange(explosions, 1, 2);
+            game.AssertNoException();
+        }
+
+        [Fact]
         public void AnEnemySpawnedOutOfReachWalksToThePlayerAndAttacks()
         {
             UnitSpawner spawner = null;
