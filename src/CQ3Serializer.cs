@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
@@ -35,6 +37,7 @@ public class CQ3Serializer : ISerializer
         selector.AddSurrogate(typeof(SaveGameControllerMapData), context, new SaveGameControllerMapSurrogate());
 
         formatter = new BinaryFormatter(selector, context);
+        formatter.Binder = new SaveTypeBinder();
     }
 
     public T Deserialize<T>(Stream stream)
@@ -46,5 +49,40 @@ public class CQ3Serializer : ISerializer
     public void Serialize(Stream stream, object obj)
     {
         formatter.Serialize(stream, obj);
+    }
+
+    /// <summary>
+    /// Admits only the types a save holds: the game's own, Vector3, the System primitives and
+    /// strings, and Lists and HashSets of those (with a HashSet's default comparer); any other type
+    /// in the file stops the load.
+    /// </summary>
+    private class SaveTypeBinder : SerializationBinder
+    {
+        static readonly Type[] collections = { typeof(List<>), typeof(HashSet<>), Type.GetType("System.Collections.Generic.GenericEqualityComparer`1") };
+
+        public override Type BindToType(string assemblyName, string typeName)
+        {
+            Type type = Type.GetType(typeName + ", " + assemblyName);
+            if (type == null || !IsSaveType(type))
+            {
+                throw new SerializationException("A save cannot hold the type " + typeName);
+            }
+            return type;
+        }
+
+        static bool IsSaveType(Type type)
+        {
+            if (type.IsArray)
+            {
+                return IsSaveType(type.GetElementType());
+            }
+            if (type.IsGenericType && !Array.TrueForAll(type.GetGenericArguments(), IsSaveType))
+            {
+                return false;
+            }
+            Type definition = type.IsGenericType ? type.GetGenericTypeDefinition() : type;
+            return definition.Assembly == typeof(CQ3Serializer).Assembly || definition == typeof(UnityEngine.Vector3)
+                || definition.IsPrimitive || definition == typeof(string) || Array.IndexOf(collections, definition) >= 0;
+        }
     }
 }

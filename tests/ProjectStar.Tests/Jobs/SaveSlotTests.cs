@@ -1,4 +1,5 @@
 using System.IO;
+using System.Runtime.Serialization;
 using ProjectStar.Localization;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -116,6 +117,15 @@ namespace ProjectStar.Tests.Jobs
             Assert.Equal(1, SaveGameManager.Instance.currSaveSlot.newGamePlusLevel);
             Assert.Equal(2, GameRun.Contexts.gameState.level.value);
             game.AssertNoException();
+        }
+
+        [Fact]
+        public void AFileHoldingATypeNoSaveHoldsIsNotLoaded()
+        {
+            var serializer = new CQ3Serializer();
+            using var file = new MemoryStream();
+            serializer.Serialize(file, new System.Collections.ArrayList { "Town" });
+            Assert.Throws<SerializationException>(() => serializer.Deserialize<object>(file));
         }
     }
 }

@@ -8,13 +8,6 @@ namespace ProjectStar.Tests.OwnTypes
 {
     public class StandaloneFileSystemTests : IDisposable
     {
-        [Serializable]
-        public class Slot
-        {
-            public string scene;
-            public List<int> keys = new List<int>();
-        }
-
         readonly string root = Path.Combine(Path.GetTempPath(), "own-types-fs-" + Guid.NewGuid().ToString("N"));
         readonly StandaloneFileSystem fs;
 
@@ -32,26 +25,26 @@ namespace ProjectStar.Tests.OwnTypes
         [Fact]
         public void ASaveWrittenIsReadBackWithItsData()
         {
-            fs.Serialize("save0.dat", new Slot { scene = "Town", keys = { 3, 5 } });
+            fs.Serialize("save0.dat", new QuestSaveData("Town", new List<string> { "Gate", "Town" }));
 
             Assert.True(fs.Exists("save0.dat"));
-            var loaded = fs.Deserialize<Slot>("save0.dat");
-            Assert.Equal("Town", loaded.scene);
-            Assert.Equal(new[] { 3, 5 }, loaded.keys);
+            var loaded = fs.Deserialize<QuestSaveData>("save0.dat");
+            Assert.Equal("Town", loaded.currentFsmState);
+            Assert.Equal(new[] { "Gate", "Town" }, loaded.fsmStateHistory);
         }
 
         [Fact]
         public void ABrokenSaveIsReadFromTheBackupOfThePreviousWrite()
         {
-            fs.Serialize("save0.dat", new Slot { scene = "Town" });
-            fs.Serialize("save0.dat", new Slot { scene = "Castle" });
-            Assert.Equal("Castle", fs.Deserialize<Slot>("save0.dat").scene);
+            fs.Serialize("save0.dat", new QuestSaveData("Town", null));
+            fs.Serialize("save0.dat", new QuestSaveData("Castle", null));
+            Assert.Equal("Castle", fs.Deserialize<QuestSaveData>("save0.dat").currentFsmState);
 
             File.WriteAllBytes(fs.GetFilePath("save0.dat"), new byte[] { 1, 2, 3 });
-            Assert.Equal("Town", fs.Deserialize<Slot>("save0.dat").scene);
+            Assert.Equal("Town", fs.Deserialize<QuestSaveData>("save0.dat").currentFsmState);
 
             File.WriteAllBytes(fs.GetFilePath("save0.dat") + ".bak", new byte[] { 4 });
-            Assert.Null(fs.Deserialize<Slot>("save0.dat"));
+            Assert.Null(fs.Deserialize<QuestSaveData>("save0.dat"));
         }
     }
 }
