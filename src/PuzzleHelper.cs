@@ -19,13 +19,13 @@ public static class PuzzleHelper
                 e.AddPuzzleAnswerState(PuzzleAnswerState.Idle);
                 e.AddPuzzleAnswer(answerData, new List<PuzzlePieceID>(), null);
             }
-            // Each answer starts inactive and Idle, and drops to Deactivated if any of its loot
+            // Each answer starts inactive and Deactivated, and goes back to Idle if any of its loot
             // chests is missing from the save.
             e.isInactive = true;
-            e.puzzleAnswerState.value = PuzzleAnswerState.Idle;
+            e.puzzleAnswerState.value = PuzzleAnswerState.Deactivated;
             foreach (var chestId in e.puzzleAnswer.puzzleAnswerData.GetLootChestIDTable()) {
                 if (!SaveGameChestID.currSaveFileInstance.ContainsKey(chestId)) {
-                    e.puzzleAnswerState.value = PuzzleAnswerState.Deactivated;
+                    e.puzzleAnswerState.value = PuzzleAnswerState.Idle;
                 }
             }
             // Pieces are reset without animation because this runs while a save is being restored.

@@ -66,5 +66,20 @@ namespace ProjectStar.Tests.Jobs
             Assert.Equal(b.transform.position.x, rewardChest.transform.position.x, 3);
             game.AssertNoException();
         }
+
+        [Fact]
+        public void RestoringTheSaveKeepsAnUnlootedAnswerOpenAndDeactivatesALootedOne()
+        {
+            using var game = Overworld.Enter();
+            var answer = PuzzleAnswerDatabase.Instance.GetEntry("puzzle-three-stones");
+            PuzzleHelper.RestorePuzzleStates();
+            Assert.Equal(PuzzleAnswerState.Idle, Game.GetEntityWithPuzzleAnswer(answer).puzzleAnswerState.value);
+
+            foreach (var chestId in answer.GetLootChestIDTable())
+                SaveGameChestID.currSaveFileInstance.AddChestID(chestId);
+            PuzzleHelper.RestorePuzzleStates();
+            Assert.Equal(PuzzleAnswerState.Deactivated, Game.GetEntityWithPuzzleAnswer(answer).puzzleAnswerState.value);
+            game.AssertNoException();
+        }
     }
 }
