@@ -27,8 +27,9 @@ public class KeyEvents
 
     public Relay GetKeyEvent(string guid)
     {
-        // A guid the database cannot resolve is still passed on as the dictionary key.
+        // A guid the database cannot resolve gets a relay of its own, as no key of it can be
+        // obtained to raise it.
         var keyData = AddressableSingletonScriptableObject<KeyDatabase>.Instance.GetEntry(guid);
-        return GetKeyEvent(keyData);
+        return keyData == null ? new Relay() : GetKeyEvent(keyData);
     }
 }

@@ -56,7 +56,7 @@ public class SaveGameKeyData {
 	}
 	public bool ContainsKey(string guid) {
 		var newKey = AddressableSingletonScriptableObject<KeyDatabase>.Instance.GetEntry(guid);
-		return ContainsKey(newKey);
+		return newKey != null && ContainsKey(newKey);
 	}
 
 	public int GetKeyValue(KeyData data) {

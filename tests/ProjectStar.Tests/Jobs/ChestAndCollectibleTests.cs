@@ -94,5 +94,14 @@ namespace ProjectStar.Tests.Jobs
             Assert.True(panel.regionComplete.gameObject.activeSelf);
             game.AssertNoException();
         }
+
+        [Fact]
+        public void AKeyByAGuidTheDatabaseLacksIsNotHeldAndHasAnEvent()
+        {
+            using var game = Scenes.Launch();
+            Assert.False(SaveGameKeyData.currSaveFileInstance.ContainsKey("key-no-longer-in-the-game"));
+            Assert.NotNull(Relays.keyEvents.GetKeyEvent("key-no-longer-in-the-game"));
+            game.AssertNoException();
+        }
     }
 }
