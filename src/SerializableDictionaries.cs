@@ -129,22 +129,19 @@ public class IntKeyDictionarySurrogate : SurrogateBase
 }
 
 /// <summary>
-/// Stores the set as a single value and rebuilds its internal state after reading it.
+/// Stores the set's elements as a single list and rebuilds the set from it after reading it.
 /// </summary>
 public class HashSetSurrogate<T> : SurrogateBase
 {
     public override void GetObjData(object obj, SerializationInfo info, StreamingContext context)
     {
         var hashSet = (HashSet<T>)obj;
-        info.AddValue("HashSet", hashSet);
+        info.AddValue("HashSet", new List<T>(hashSet));
     }
 
     public override object SetObjData(object obj, SerializationInfo info, StreamingContext context, ISurrogateSelector selector)
     {
-        var result = (HashSet<T>)info.GetValue("HashSet", typeof(HashSet<T>));
-        // A deserialized HashSet fills its buckets only in OnDeserialization, so it is empty until
-        // this call runs.
-        result.OnDeserialization(this);
+        var result = new HashSet<T>((List<T>)info.GetValue("HashSet", typeof(List<T>)));
         return result;
     }
 }

@@ -1,5 +1,7 @@
+using System.Collections.Generic;
 using System.IO;
 using System.Runtime.Serialization;
+using System.Runtime.Serialization.Formatters.Binary;
 using ProjectStar.Localization;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -126,6 +128,19 @@ namespace ProjectStar.Tests.Jobs
             using var file = new MemoryStream();
             serializer.Serialize(file, new System.Collections.ArrayList { "Town" });
             Assert.Throws<SerializationException>(() => serializer.Deserialize<object>(file));
+        }
+
+        [Fact]
+        public void AHashSetWrittenThroughItsSurrogateIsReadBackWithItsElements()
+        {
+            var context = new StreamingContext(StreamingContextStates.All);
+            var selector = new SurrogateSelector();
+            selector.AddSurrogate(typeof(HashSet<string>), context, new HashSetSurrogate<string>());
+            var formatter = new BinaryFormatter(selector, context);
+            using var file = new MemoryStream();
+            formatter.Serialize(file, new HashSet<string> { "spawner-1", "spawner-2" });
+            file.Position = 0;
+            Assert.Equal(new HashSet<string> { "spawner-1", "spawner-2" }, (HashSet<string>)formatter.Deserialize(file));
         }
     }
 }
