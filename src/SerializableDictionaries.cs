@@ -171,9 +171,9 @@ public class DatabaseDataHashsetSurrogate<DatabaseT, DataT> : SurrogateBase wher
         {
             guidList.Add(data.Guid);
         }
-        // The shared static list is what gets stored, so the same rule about not clearing it early
-        // applies.
-        info.AddValue("guids", guidList, typeof(List<string>));
+        // A copy of the shared static list is stored, as the formatter writes it only later and a
+        // save holds two sets of puzzle answers that would both refill the shared one.
+        info.AddValue("guids", new List<string>(guidList), typeof(List<string>));
     }
 
     public override object SetObjData(object obj, SerializationInfo info, StreamingContext context, ISurrogateSelector selector)

@@ -81,5 +81,17 @@ namespace ProjectStar.Tests.Jobs
             Assert.Equal(PuzzleAnswerState.Deactivated, Game.GetEntityWithPuzzleAnswer(answer).puzzleAnswerState.value);
             game.AssertNoException();
         }
+
+        [Fact]
+        public void ASolvedAnswerIsStillSolvedInTheSaveLoadedBack()
+        {
+            using var game = Overworld.Enter();
+            var answer = PuzzleAnswerDatabase.Instance.GetEntry("puzzle-three-stones");
+            SaveGameCompletedPuzzleAnswerData.currSaveFileInstance.AddKey(answer);
+            var save = SaveGameManager.Instance.currSaveSlot;
+            save.SaveToFile();
+            Assert.True(SaveGameManager.LoadFromFile(save.SavePath, save.saveSlotIndex).savedGameCompletedPuzzleAnswerData.ContainsKey(answer));
+            game.AssertNoException();
+        }
     }
 }
