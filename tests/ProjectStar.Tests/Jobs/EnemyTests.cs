@@ -136,9 +136,9 @@ namespace ProjectStar.Tests.Jobs
         {
             UnitSpawner spawner = null;
             using var game = Overworld.Enter(root => spawner = Overworld.Spawner(root, new Vector3(1.2f, 0, 0), "Units/Slime"));
-            // Its melee attack made a chasing charge, as a charger's unit config holds it.
+            // Its melee attack made a charge at a fixed point, as a charger's unit config holds it.
             var charge = spawner.spawnList[0].spawnConfig.attacks[0].configs[0];
-            (charge.meleeAttackType, charge.chasing) = (MeleeAttackType.CHARGE, true);
+            (charge.meleeAttackType, charge.chasing) = (MeleeAttackType.CHARGE, false);
             var enemy = Overworld.Enemy(spawner);
             for (int i = 0; i < 60 && !enemy.hasMeleeAttackCommand; i++) game.Frames(1);
             enemy.animator.value.GetComponent<MonsterAnimationEventBehaviour>().Attack_DoHit();
