@@ -386,7 +386,7 @@ public class NewGamePlusConfig {
 [System.Serializable] // Build Purpose Config
 public class BuildSettingsConfig
 {
-    [UnityEngine.Tooltip("Used to decide where the main menu will transition to, whether it's the regular overworld or the demo version.")]
+    // Used to decide where the main menu will transition to, whether it's the regular overworld or the demo version.
     public bool demoMode => gameMode == GameMode.Demo;
     
     public enum GameMode
